@@ -1,0 +1,22 @@
+using CaldeTec.Core.Classes;
+
+namespace CaldeTec.Core.Domain.Messages
+{
+	/// <summary>
+	/// Represents a queued email priority
+	/// </summary>
+	public enum QueuedEmailPriority
+	{
+		/// <summary>
+		/// Low
+		/// </summary>
+		[EnumFriendlyName("Düşük")]
+		Low = 0,
+
+		/// <summary>
+		/// High
+		/// </summary>
+		[EnumFriendlyName("Yüksek")]
+		High = 5
+	}
+}

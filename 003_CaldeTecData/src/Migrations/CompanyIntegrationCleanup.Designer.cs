@@ -1,0 +1,23 @@
+namespace CaldeTec.Data.Migrations {
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.4.0")]
+    public sealed partial class CompanyIntegrationCleanup : IMigrationMetadata {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(CompanyIntegrationCleanup));
+        
+        string IMigrationMetadata.Id {
+            get { return "202009221114541_Company-Integration-Cleanup"; }
+        }
+        
+        string IMigrationMetadata.Source {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

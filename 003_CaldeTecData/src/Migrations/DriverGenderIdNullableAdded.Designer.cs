@@ -1,0 +1,29 @@
+namespace CaldeTec.Data.Migrations
+{
+    using System;
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.4.0")]
+    public sealed partial class DriverGenderIdNullableAdded : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(DriverGenderIdNullableAdded));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202006170811332_Driver-GenderId-Nullable-Added"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

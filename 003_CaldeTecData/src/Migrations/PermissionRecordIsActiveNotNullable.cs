@@ -1,0 +1,20 @@
+namespace CaldeTec.Data.Migrations
+{
+    using System;
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.4.0")]
+    public sealed partial class PermissionRecordIsActiveNotNullable : DbMigration
+    {
+        public override void Up()
+        {
+            AlterColumn("dbo.PermissionRecord", "IsActive", c => c.Boolean(nullable: false));
+        }
+        
+        public override void Down()
+        {
+            AlterColumn("dbo.PermissionRecord", "IsActive", c => c.Boolean());
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace CaldeTec.Data.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+
+    [GeneratedCode("EntityFramework.Migrations", "6.4.0")]
+    public sealed partial class TransportOrderBillNumberRemoved : DbMigration, IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(TransportOrderBillNumberRemoved));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202009221156275_TransportOrder-BillNumber-Removed"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

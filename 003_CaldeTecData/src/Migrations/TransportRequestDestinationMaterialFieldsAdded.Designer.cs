@@ -1,0 +1,28 @@
+namespace CaldeTec.Data.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.4.0")]
+    public sealed partial class TransportRequestDestinationMaterialFieldsAdded : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(TransportRequestDestinationMaterialFieldsAdded));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202002270823550_TransportRequestDestinationMaterial-Fields-Added"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,29 @@
+namespace CaldeTec.Data.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Infrastructure;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.4.0")]
+    public sealed partial class TransportVehicleWageIsDeletedFieldAdded : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(TransportVehicleWageIsDeletedFieldAdded));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202004201240312_TransportVehicleWage-IsDeleted-Field-Added"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,30 @@
+namespace CaldeTec.Data.Migrations
+{
+    using System;
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.4.0")]
+    public sealed partial class UETDSQueryQueueUETDSProcessTypeIdFirstQueryRunDateIsDeletedFieldAddedQueryAddedDateFieldUpdated : DbMigration
+    {
+        public override void Up()
+        {
+            AddColumn("dbo.UETDSQueryQueue", "UETDSProcessTypeId", c => c.Int(nullable: false));
+            AddColumn("dbo.UETDSQueryQueue", "UETDSProcessType", c => c.Int(nullable: false));
+            AddColumn("dbo.UETDSQueryQueue", "CreatedOn", c => c.DateTime(nullable: false));
+            AddColumn("dbo.UETDSQueryQueue", "FirstQueryRunDate", c => c.DateTime());
+            AddColumn("dbo.UETDSQueryQueue", "IsDeleted", c => c.Boolean(nullable: false));
+            DropColumn("dbo.UETDSQueryQueue", "QueryAddedDate");
+        }
+        
+        public override void Down()
+        {
+            AddColumn("dbo.UETDSQueryQueue", "QueryAddedDate", c => c.DateTime(nullable: false));
+            DropColumn("dbo.UETDSQueryQueue", "IsDeleted");
+            DropColumn("dbo.UETDSQueryQueue", "FirstQueryRunDate");
+            DropColumn("dbo.UETDSQueryQueue", "CreatedOn");
+            DropColumn("dbo.UETDSQueryQueue", "UETDSProcessType");
+            DropColumn("dbo.UETDSQueryQueue", "UETDSProcessTypeId");
+        }
+    }
+}

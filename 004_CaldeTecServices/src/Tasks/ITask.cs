@@ -1,0 +1,11 @@
+namespace CaldeTec.Services.Tasks
+{
+    public interface ITask
+    {
+        /// <summary>
+        /// Takes no arguments and returns nothing, so an implementation gets its input through its
+        /// own dependencies.
+        /// </summary>
+        void Execute();
+    }
+}

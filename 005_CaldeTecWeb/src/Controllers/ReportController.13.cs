@@ -1,0 +1,6 @@
+namespace CaldeTec.Web.Controllers
+{
+    public partial class ReportController : BaseSystemController
+    {
+    }
+}

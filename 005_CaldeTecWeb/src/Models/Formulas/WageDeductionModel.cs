@@ -1,0 +1,16 @@
+using CaldeTec.Web.Framework;
+using CaldeTec.Web.Framework.Mvc;
+using System.Web.Mvc;
+
+namespace CaldeTec.Web.Models.Formulas
+{
+	/// <summary>
+	/// Wage deduction simulation takes only the shared base inputs.
+	/// </summary>
+	public class WageDeductionModel : FormulaSimulateBaseModel
+	{
+		public WageDeductionModel() : base()
+		{
+		}
+	}
+}
