@@ -1,0 +1,9 @@
+namespace TelneRen.Abstract
+{
+    /// <summary>
+    /// A freight in caller-facing names.
+    /// </summary>
+    public interface IUETDSFreight
+    {
+    }
+}
