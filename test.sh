@@ -12,7 +12,7 @@ passed=0; failed=0
 [ "$build" = 0 ] || failed=$((failed+1))
 runner=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
 mkdir -p tests/results
-for proj in $(grep -o "tests/[^"]*\.csproj" CaldeTec.slnx); do
+for proj in $(grep -o 'tests/[^"]*\.csproj' CaldeTec.slnx); do
   name=$(basename "$proj" .csproj)
   if grep -q "<TargetFramework>net48" "$proj"; then
     dll=$(dirname "$proj")/bin/Debug/$name.dll
