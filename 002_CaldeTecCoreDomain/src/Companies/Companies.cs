@@ -1,5 +1,3 @@
-using CaldeTec.Core.Classes;
-
 namespace CaldeTec.Core.Domain.Companies
 {
 	/// <summary>
@@ -18,5 +16,29 @@ namespace CaldeTec.Core.Domain.Companies
 		/// </summary>
 		[EnumFriendlyName("dalrevo")]
 		DALREVO = 2,
+
+		/// <summary>
+		/// Şirket flo
+		/// </summary>
+		[EnumFriendlyName("flo")]
+		Flo = 3,
+
+		/// <summary>
+		/// Şirket filo
+		/// </summary>
+		[EnumFriendlyName("filo")]
+		Filo = 4,
+
+		/// <summary>
+		/// Şirket calmenia
+		/// </summary>
+		[EnumFriendlyName("calmenia")]
+		Calmenia = 5,
+
+		/// <summary>
+		/// Şirket melritorbilisim
+		/// </summary>
+		[EnumFriendlyName("melritorbilisim")]
+		MelritorBilisim = 6
 	}
 }

@@ -1,5 +1,3 @@
-using CaldeTec.Core.Classes;
-
 namespace CaldeTec.Core.Domain.Companies
 {
 	/// <summary>

@@ -51,6 +51,8 @@ namespace CaldeTec.Core.Domain.Customers
         public int ActualDistance { get; set; }
 
         public string PriceTypeName { get; set; }
+        public int UnitRateId { get; set; }
+        public decimal TransferDistancePrice { get; set; }
 
         /// <summary>
         /// Settlement ücreti. Boş geliyorsa sistemde bulunan fiyat bilgileri yazılı değil demektir.

@@ -45,6 +45,10 @@ namespace CaldeTec.Core.Domain.Membership
         /// Gets or sets a value indicating whether membership package is special package which CANNOT be bought but only granted by admin.
         /// </summary>
         public bool IsSpecialPackage { get; set; }
+        /// <summary>
+        /// Gets or sets a value indicating whether membership package is deleted (kept, but hidden from the lists).
+        /// </summary>
+        public bool IsDeleted { get; set; }
         #region Record management
         /// <summary>
         /// Gets or sets the date and time of creation.

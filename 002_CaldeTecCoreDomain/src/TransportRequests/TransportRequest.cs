@@ -1,5 +1,4 @@
 using CaldeTec.Core.Domain.Companies;
-using CaldeTec.Core.Domain.Companies.Rels;
 using CaldeTec.Core.Domain.Users;
 using CaldeTec.Core.Domain.TransportVehicles;
 using System;

@@ -1,5 +1,3 @@
-using CaldeTec.Core.Classes;
-
 namespace CaldeTec.Core.Domain.TransportRequests
 {
 	/// <summary>
@@ -17,6 +15,12 @@ namespace CaldeTec.Core.Domain.TransportRequests
 		/// Tonaj üzerinden teklif
 		/// </summary>
 		[EnumFriendlyName("Tonaj/TL")]
-		IsPerTonnage = 20
+		IsPerTonnage = 20,
+
+		/// <summary>
+		/// Yalnızca taşıyıcılar teklif verir
+		/// </summary>
+		[EnumFriendlyName("Yalnızca Taşıyıcılar")]
+		OnlyCarriers = 30
 	}
 }

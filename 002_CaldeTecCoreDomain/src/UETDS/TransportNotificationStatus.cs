@@ -1,5 +1,3 @@
-using CaldeTec.Core.Classes;
-
 namespace CaldeTec.Core.Domain.UETDS
 {
 	/// <summary>
@@ -17,5 +15,16 @@ namespace CaldeTec.Core.Domain.UETDS
 		IsUpdated = 4,
 		[EnumFriendlyName("İptal edildi")]
 		IsCanceled = 5,
+
+		// The names the queue writers give a new row: each row waits in the queue until the send
+		// task has sent it.
+		[EnumFriendlyName("Kuyrukta")]
+		NotSend = InQueue,
+		[EnumFriendlyName("Kuyrukta")]
+		Waiting = InQueue,
+		[EnumFriendlyName("Kuyrukta")]
+		NotInTransit = InQueue,
+		[EnumFriendlyName("Kuyrukta")]
+		CancelWayBill = InQueue,
 	}
 }

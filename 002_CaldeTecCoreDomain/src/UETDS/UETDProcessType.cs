@@ -1,5 +1,3 @@
-using CaldeTec.Core.Classes;
-
 namespace CaldeTec.Core.Domain.UETDS
 {
 	/// <summary>
@@ -13,5 +11,24 @@ namespace CaldeTec.Core.Domain.UETDS
 		UPDATE = 2,
 		[EnumFriendlyName("İptal")]
 		CANCEL = 3,
+
+		// The names the queue writers and the send task use; each stands for one of the three
+		// operations above, which are all the send task performs.
+		[EnumFriendlyName("Yeni Bildirim")]
+		Insert = NEW,
+		[EnumFriendlyName("Yeni Bildirim")]
+		InsertUETDSTransportNotification = NEW,
+		[EnumFriendlyName("Güncelleme")]
+		Update = UPDATE,
+		[EnumFriendlyName("Güncelleme")]
+		UpdateUETDSTransportNotification = UPDATE,
+		[EnumFriendlyName("İptal")]
+		Cancel = CANCEL,
+		[EnumFriendlyName("İptal")]
+		CancelNotify = CANCEL,
+		[EnumFriendlyName("İptal")]
+		CancelingWayBill = CANCEL,
+		[EnumFriendlyName("İptal")]
+		Delete = CANCEL,
 	}
 }

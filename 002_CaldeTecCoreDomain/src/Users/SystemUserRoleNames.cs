@@ -29,5 +29,6 @@ namespace CaldeTec.Core.Domain.Users
         public static string WarehouseManager { get { return "WarehouseManager"; } }
         public static string Accounting { get { return "Accounting"; } }
         public static string DataManager { get { return "DataManager"; } }
+        public static string CompanyAdministrator { get { return "CompanyAdministrator"; } }
     }
 }

@@ -4,7 +4,6 @@ namespace CaldeTec.Data.Migrations
     using System.CodeDom.Compiler;
     using System.Data.Entity.Migrations;
     
-    [GeneratedCode("EntityFramework.Migrations", "6.4.0")]
     public sealed partial class PermissionRecordIsActiveFieldAdded : DbMigration
     {
         public override void Up()

@@ -65,7 +65,7 @@ namespace CaldeTec.Services.Common
         /// This factory ignores the requested font name and encoding, and always returns the
         /// bundled TimesNR font. It is embedded with Identity-H so non-Latin text can be rendered.
         /// </summary>
-        public class UnicodeFontFactory : FontFactoryImp
+        public class UnicodeFontFactory
         {
             private readonly IWebHelper _webHelper;
             public UnicodeFontFactory(IWebHelper webHelper)
@@ -73,7 +73,7 @@ namespace CaldeTec.Services.Common
                 _webHelper = webHelper;
             }
 
-            public override Font GetFont(string fontname, string encoding, bool embedded, float size, int style,
+            public Font GetFont(string fontname, string encoding, bool embedded, float size, int style,
                 BaseColor color, bool cached)
             {
                 // A new BaseFont is created from the file on every call; nothing is cached here.
@@ -181,7 +181,7 @@ namespace CaldeTec.Services.Common
 
             if (_pdfSettings.LetterPageSizeEnabled)
             {
-                pageSize = PageSize.LETTER;
+                pageSize = PageSize.Letter;
             }
 
             var doc = new Document(pageSize);
@@ -193,12 +193,12 @@ namespace CaldeTec.Services.Common
             //fonts
             var titleFont52 = GetFont(false);
             titleFont52.SetStyle(Font.BOLD);
-            titleFont52.Color = BaseColor.BLACK;
+            titleFont52.Color = BaseColor.Black;
             var font22 = GetFont(false);
             var font24Italic = GetFont(false);
             font24Italic.SetStyle(Font.ITALIC);
             var titleFont42White = GetFont(false);
-            titleFont42White.Color = BaseColor.WHITE;
+            titleFont42White.Color = BaseColor.White;
 
             int ordCount = transportOrders.Count;
             int ordNum = 0;
@@ -405,33 +405,33 @@ namespace CaldeTec.Services.Common
                 // The fixed 20-point height keeps header cells to one line, so longer labels are
                 // clipped rather than wrapped.
                 pName.FixedHeight = 20f;
-                pName.BackgroundColor = BaseColor.LIGHT_GRAY;
+                pName.BackgroundColor = BaseColor.LightGray;
                 pName.HorizontalAlignment = Element.ALIGN_CENTER;
                 transportOrderVehiclesTable.AddCell(pName);
 
                 var pEndDateRequest = new PdfPCell(new Phrase(_localizationService.GetResource("PDFTransportOrder.TransportRequestDestinationTypeName", lang.Id), font22));
-                pEndDateRequest.BackgroundColor = BaseColor.LIGHT_GRAY;
+                pEndDateRequest.BackgroundColor = BaseColor.LightGray;
                 pEndDateRequest.VerticalAlignment = Element.ALIGN_MIDDLE;
                 pEndDateRequest.FixedHeight = 20f;
                 pEndDateRequest.HorizontalAlignment = Element.ALIGN_CENTER;
                 transportOrderVehiclesTable.AddCell(pEndDateRequest);
 
                 var CountryName = new PdfPCell(new Phrase(_localizationService.GetResource("PDFTransportOrder.TransportDestinationCountryName", lang.Id), font22));
-                CountryName.BackgroundColor = BaseColor.LIGHT_GRAY;
+                CountryName.BackgroundColor = BaseColor.LightGray;
                 CountryName.VerticalAlignment = Element.ALIGN_MIDDLE;
                 CountryName.FixedHeight = 20f;
                 CountryName.HorizontalAlignment = Element.ALIGN_CENTER;
                 transportOrderVehiclesTable.AddCell(CountryName);
 
                 var CityName = new PdfPCell(new Phrase(_localizationService.GetResource("PDFTransportOrder.TransportDestinationCityName", lang.Id), font22));
-                CityName.BackgroundColor = BaseColor.LIGHT_GRAY;
+                CityName.BackgroundColor = BaseColor.LightGray;
                 CityName.VerticalAlignment = Element.ALIGN_MIDDLE;
                 CityName.FixedHeight = 20f;
                 CityName.HorizontalAlignment = Element.ALIGN_CENTER;
                 transportOrderVehiclesTable.AddCell(CityName);
 
                 var TransportationRouteSequence = new PdfPCell(new Phrase(_localizationService.GetResource("PDFTransportOrder.TransportationRouteSequence", lang.Id), font22));
-                TransportationRouteSequence.BackgroundColor = BaseColor.LIGHT_GRAY;
+                TransportationRouteSequence.BackgroundColor = BaseColor.LightGray;
                 TransportationRouteSequence.VerticalAlignment = Element.ALIGN_MIDDLE;
                 TransportationRouteSequence.FixedHeight = 20f;
                 TransportationRouteSequence.HorizontalAlignment = Element.ALIGN_CENTER;
@@ -509,7 +509,7 @@ namespace CaldeTec.Services.Common
                         // Two lines are shown: the material group with its code, then the material
                         // with its number.
                         _TransportOrderVehicleMaterialValue = new PdfPCell(new Phrase($"{TransportOrderVehicleMaterial.Material.MaterialGroup.MaterialGroupDescription} ({TransportOrderVehicleMaterial.Material.MaterialGroup.MaterialGroupCode}) \n" + $"{TransportOrderVehicleMaterial.Material.MaterialDescription} ({TransportOrderVehicleMaterial.Material.MaterialNumber})", font22));
-                        _TransportOrderVehicleMaterialValue.BackgroundColor = BaseColor.WHITE;
+                        _TransportOrderVehicleMaterialValue.BackgroundColor = BaseColor.White;
                         _TransportOrderVehicleMaterialValue.VerticalAlignment = Element.ALIGN_MIDDLE;
                         _TransportOrderVehicleMaterialValue.MinimumHeight = 20f;
                         _TransportOrderVehicleMaterialValue.Border = Rectangle.NO_BORDER;
@@ -553,7 +553,7 @@ namespace CaldeTec.Services.Common
                             loadingTypeText += $", {_localizationService.GetResource("Web.TransportRequestDestinationMaterial.Fields.ContainerCount")}: {TransportOrderVehicleMaterial.ContainerCount}";
 
                         _TransportOrderVehicleMaterialValue = new PdfPCell(new Phrase(loadingTypeText, font22));
-                        _TransportOrderVehicleMaterialValue.BackgroundColor = BaseColor.WHITE;
+                        _TransportOrderVehicleMaterialValue.BackgroundColor = BaseColor.White;
                         _TransportOrderVehicleMaterialValue.VerticalAlignment = Element.ALIGN_MIDDLE;
                         _TransportOrderVehicleMaterialValue.MinimumHeight = 20f;
                         _TransportOrderVehicleMaterialValue.Border = Rectangle.NO_BORDER;
@@ -565,7 +565,7 @@ namespace CaldeTec.Services.Common
                         // thread culture rather than lang. For example, 1234.5 gives "1,234.5" and
                         // 12 gives "12".
                         _TransportOrderVehicleMaterialValue = new PdfPCell(new Phrase($"{TransportOrderVehicleMaterial.OrderWeight.ToString("#,0.##")} Ton", font22));
-                        _TransportOrderVehicleMaterialValue.BackgroundColor = BaseColor.WHITE;
+                        _TransportOrderVehicleMaterialValue.BackgroundColor = BaseColor.White;
                         _TransportOrderVehicleMaterialValue.VerticalAlignment = Element.ALIGN_MIDDLE;
                         _TransportOrderVehicleMaterialValue.MinimumHeight = 20f;
                         _TransportOrderVehicleMaterialValue.Border = Rectangle.NO_BORDER;
@@ -615,40 +615,40 @@ namespace CaldeTec.Services.Common
                     var PlateNumber = new PdfPCell(new Phrase(_localizationService.GetResource("PDFTransportOrderVehicle.TransportVehiclePlateNumber", lang.Id), font22));
                     PlateNumber.VerticalAlignment = Element.ALIGN_MIDDLE;
                     PlateNumber.FixedHeight = 20f;
-                    PlateNumber.BackgroundColor = BaseColor.LIGHT_GRAY;
+                    PlateNumber.BackgroundColor = BaseColor.LightGray;
                     PlateNumber.HorizontalAlignment = Element.ALIGN_CENTER;
                     transportOrderVehicleWeight.AddCell(PlateNumber);
 
                     var DriverUser = new PdfPCell(new Phrase(_localizationService.GetResource("PDFTransportOrderVehicle.DriverUser", lang.Id), font22));
-                    DriverUser.BackgroundColor = BaseColor.LIGHT_GRAY;
+                    DriverUser.BackgroundColor = BaseColor.LightGray;
                     DriverUser.VerticalAlignment = Element.ALIGN_MIDDLE;
                     DriverUser.FixedHeight = 20f;
                     DriverUser.HorizontalAlignment = Element.ALIGN_CENTER;
                     transportOrderVehicleWeight.AddCell(DriverUser);
 
                     var VehicleAssignedByUser = new PdfPCell(new Phrase(_localizationService.GetResource("PDFTransportOrderVehicle.VehicleAssignedByUser", lang.Id), font22));
-                    VehicleAssignedByUser.BackgroundColor = BaseColor.LIGHT_GRAY;
+                    VehicleAssignedByUser.BackgroundColor = BaseColor.LightGray;
                     VehicleAssignedByUser.VerticalAlignment = Element.ALIGN_MIDDLE;
                     VehicleAssignedByUser.FixedHeight = 20f;
                     VehicleAssignedByUser.HorizontalAlignment = Element.ALIGN_CENTER;
                     transportOrderVehicleWeight.AddCell(VehicleAssignedByUser);
 
                     var VehicleAssignedDate = new PdfPCell(new Phrase(_localizationService.GetResource("PDFTransportOrderVehicle.VehicleAssignedDate", lang.Id), font22));
-                    VehicleAssignedDate.BackgroundColor = BaseColor.LIGHT_GRAY;
+                    VehicleAssignedDate.BackgroundColor = BaseColor.LightGray;
                     VehicleAssignedDate.VerticalAlignment = Element.ALIGN_MIDDLE;
                     VehicleAssignedDate.FixedHeight = 20f;
                     VehicleAssignedDate.HorizontalAlignment = Element.ALIGN_CENTER;
                     transportOrderVehicleWeight.AddCell(VehicleAssignedDate);
 
                     var PlannedLoadingDate = new PdfPCell(new Phrase(_localizationService.GetResource("PDFTransportOrderVehicle.PlannedLoadingDate", lang.Id), font22));
-                    PlannedLoadingDate.BackgroundColor = BaseColor.LIGHT_GRAY;
+                    PlannedLoadingDate.BackgroundColor = BaseColor.LightGray;
                     PlannedLoadingDate.VerticalAlignment = Element.ALIGN_MIDDLE;
                     PlannedLoadingDate.FixedHeight = 20f;
                     PlannedLoadingDate.HorizontalAlignment = Element.ALIGN_CENTER;
                     transportOrderVehicleWeight.AddCell(PlannedLoadingDate);
 
                     var PlanReturnLoad = new PdfPCell(new Phrase(_localizationService.GetResource("PDFTransportOrderVehicle.PlanReturnLoad", lang.Id), font22));
-                    PlanReturnLoad.BackgroundColor = BaseColor.LIGHT_GRAY;
+                    PlanReturnLoad.BackgroundColor = BaseColor.LightGray;
                     PlanReturnLoad.VerticalAlignment = Element.ALIGN_MIDDLE;
                     PlanReturnLoad.FixedHeight = 20f;
                     PlanReturnLoad.HorizontalAlignment = Element.ALIGN_CENTER;

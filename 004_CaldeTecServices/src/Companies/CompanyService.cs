@@ -281,7 +281,7 @@ namespace CaldeTec.Services.Companies
 
                 if (documentApprovalStatusId != null && documentApprovalStatusId.HasValue)
                 {
-                    if (documentApprovalStatusId.Value != (int)DocumentApprovalStatus.RequestForApprovalRequired)
+                    if (documentApprovalStatusId.Value != (int)DocumentApprovalStatus.UploadPending)
                     {
                         // Any other status matches companies that have at least one licence record
                         // in that status. It does not require all of their licences to be in it.
@@ -896,6 +896,35 @@ namespace CaldeTec.Services.Companies
                 foreach (var companyCategoryTransportationLicense in companyCategoryTransportationLicensesList)
                     _companyCategoryTransportationLicenseRepository.Delete(companyCategoryTransportationLicense);
             }
+        }
+
+        public CompanyCategoryTransportationLicense GetCompanyCategoryTransportationLicenseById(int companyCategoryTransportationLicenseId)
+        {
+            if (companyCategoryTransportationLicenseId <= 0)
+            {
+                return null;
+            }
+
+            return _companyCategoryTransportationLicenseRepository.GetById(companyCategoryTransportationLicenseId);
+        }
+
+        public IPagedList<CompanyCategoryTransportationLicense> GetAllCompanyCategoryTransportationLicenses(int? companyCategoryId = null,
+            int? transportationLicenseId = null,
+            int pageIndex = 0, int pageSize = Int32.MaxValue)
+        {
+            var query = _companyCategoryTransportationLicenseRepository.Table;
+
+            if (companyCategoryId.HasValue && companyCategoryId.Value > 0)
+            {
+                query = query.Where(x => x.CompanyCategoryId == companyCategoryId.Value);
+            }
+
+            if (transportationLicenseId.HasValue && transportationLicenseId.Value > 0)
+            {
+                query = query.Where(x => x.TransportationLicenseId == transportationLicenseId.Value);
+            }
+
+            return new PagedList<CompanyCategoryTransportationLicense>(query.OrderBy(x => x.CompanyCategory.CategoryName).ThenBy(x => x.TransportationLicense.LicenseName), pageIndex, pageSize);
         }
 
         #endregion

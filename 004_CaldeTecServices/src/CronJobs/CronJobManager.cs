@@ -1,5 +1,4 @@
 using CaldeTec.Core.Domain.CronJobs;
-using CaldeTec.Core.Domain.Orders;
 using CaldeTec.Core.Infrastructure;
 using Quartz;
 using Quartz.Impl;

@@ -5,37 +5,24 @@ using System.Linq;
 using System.Web;
 using CaldeTec.Core;
 using CaldeTec.Core.Domain.TransportVehicles;
-using CaldeTec.Core.Domain.Orders;
 using OfficeOpenXml;
 using System.Drawing;
-using CaldeTec.Core.Domain.Drivers;
 using CaldeTec.Core.Domain.Localization;
 using CaldeTec.Core.Domain.Payments;
 using CaldeTec.Services.Directory;
-using CaldeTec.Services.Directory.Abstract;
-using CaldeTec.Services.Drivers;
-using CaldeTec.Services.Drivers.Abstract;
 using CaldeTec.Services.Localization;
-using CaldeTec.Services.Localization.Abstract;
 using CaldeTec.Services.Payments;
-using CaldeTec.Services.TransportData;
 using CaldeTec.Services.TransportDestinations.Abstract;
-using CaldeTec.Services.TransportRequest.Abstract;
 using CaldeTec.Services.TransportVehicles;
 using CaldeTec.Services.TransportVehicles.Abstract;
-using CaldeTec.Core.Domain.RouteTariffs;
 using CaldeTec.Core.Domain.TransportDestinations;
 using CaldeTec.Core.Domain.TransportRequests;
 using CaldeTec.Core.Domain.Users;
-using CaldeTec.Core.FileStorage;
-using CaldeTec.Core.ModulesView;
 using CaldeTec.Services.Common;
 using CaldeTec.Services.Companies;
-using CaldeTec.Services.ModulesView.Abstract;
 using CaldeTec.Services.Users;
 using Newtonsoft.Json;
 using CaldeTec.Data;
-using Customer = CaldeTec.Core.Domain.Companies.Customer;
 
 namespace CaldeTec.Services.ExportImport
 {

@@ -9,24 +9,15 @@ using iTextSharp.text.pdf;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using CaldeTec.Core;
-using CaldeTec.Core.Domain.BusinessIntelligence.Views;
-using CaldeTec.Core.Domain.Catalog;
-using CaldeTec.Core.Domain.CurrentAccounts;
-using CaldeTec.Core.Domain.CurrentAccounts.Services;
 using CaldeTec.Core.Domain.Customers;
 using CaldeTec.Core.Domain.Localization;
-using CaldeTec.Core.Domain.Tours;
-using CaldeTec.Core.Domain.Tours.Enums;
 using CaldeTec.Core.Domain.TransportOrders;
-using CaldeTec.Core.Domain.TransportOrders.Services;
 using CaldeTec.Core.Domain.TransportVehicles;
 using CaldeTec.Core.Domain.Users;
-using CaldeTec.Core.Domain.VatRates;
 using CaldeTec.Core.Domain.Vehicles;
 using CaldeTec.Services.Customers;
 using CaldeTec.Services.Directory;
 using CaldeTec.Services.Helpers;
-using CaldeTec.Services.Warehouses;
 
 namespace CaldeTec.Services.ExportImport
 {

@@ -8,7 +8,6 @@ using CaldeTec.Core.Domain.TransportVehicles;
 using CaldeTec.Core.Domain.Vehicles;
 using CaldeTec.Services.Directory;
 using CaldeTec.Services.Localization;
-using CaldeTec.Services.RateCard;
 using CaldeTec.Services.Security;
 using OfficeOpenXml;
 using System.Collections.Generic;
@@ -21,9 +20,7 @@ using CaldeTec.Core.Domain.Accounting;
 using CaldeTec.Core.Domain.Promotions;
 using CaldeTec.Services.Common;
 using System.Globalization;
-using CaldeTec.Services.Extensions;
 using System.Drawing;
-using CaldeTec.Services.FilePath;
 
 namespace CaldeTec.Services.ExportImport
 {

@@ -7,16 +7,12 @@ using System.Web;
 using OfficeOpenXml;
 using CaldeTec.Core;
 using CaldeTec.Core.Data;
-using CaldeTec.Core.Domain.Catalog;
 using CaldeTec.Core.Domain.Cms;
 using CaldeTec.Core.Domain.Directory;
 using CaldeTec.Core.Domain.Localization;
 using CaldeTec.Core.Domain.Media;
 using CaldeTec.Core.Domain.Messages;
-using CaldeTec.Core.Domain.Orders;
-using CaldeTec.Core.Domain.Shipping;
 using CaldeTec.Core.Domain.Stores;
-using CaldeTec.Core.Domain.Tax;
 using CaldeTec.Core.Domain.Topics;
 using CaldeTec.Core.Domain.Vendors;
 using CaldeTec.Services.Directory;
@@ -25,8 +21,6 @@ using CaldeTec.Services.Logging;
 using CaldeTec.Services.Media;
 using CaldeTec.Services.Security;
 using CaldeTec.Services.Seo;
-using CaldeTec.Services.Shipping;
-using CaldeTec.Services.Tax;
 using CaldeTec.Services.Catalog;
 using CaldeTec.Services.Stores;
 using CaldeTec.Services.Customers;
@@ -43,7 +37,6 @@ using CaldeTec.Services.TransportVehicles.Abstract;
 using CaldeTec.Services.TransportOrders.Abstract;
 using CaldeTec.Services.Common;
 using CaldeTec.Core.Domain.Common;
-using CaldeTec.Services.Attachments;
 using CaldeTec.Services.Accounting;
 using CaldeTec.Services.Expenses;
 using CaldeTec.Services.TransportDestinations.Abstract;
@@ -513,7 +506,7 @@ namespace CaldeTec.Services.ExportImport
                                 continue;
                             }
 
-                            var lisanOwner = _transportVehicleLicenseOwnerService.GetTransportVehicleLicenseOwners(finishLicense: null).FirstOrDefault(x => x.LicenseOwnerName.ToLower() == _lisansSahipligi);
+                            var lisanOwner = _transportVehicleLicenseOwnerService.GetTransportVehicleLicenseOwners().FirstOrDefault(x => x.LicenseOwnerName.ToLower() == _lisansSahipligi);
                             if (lisanOwner == null)
                             {
                                 iRow++;
@@ -532,7 +525,7 @@ namespace CaldeTec.Services.ExportImport
                             // The ownership-type list is loaded once per row and shared by the
                             // chassis, air-conditioning and lift ownership checks. The optional
                             // insurance-ownership fields below use the same list.
-                            var ownershipTypes = _transportVehicleOwnershipTypeService.GetAllTransportVehicleOwnershipTypes(null).ToList();
+                            var ownershipTypes = _transportVehicleOwnershipTypeService.GetAllTransportVehicleOwnershipTypes(filter: null).ToList();
 
                             var boxOwner = ownershipTypes.FirstOrDefault(x => x.OwnershipTypeName.ToLower() == _kasaSahipligi);
                             if (boxOwner == null)
@@ -1004,7 +997,7 @@ namespace CaldeTec.Services.ExportImport
 
                             // The region is found by name through the region service, and the
                             // first result is used.
-                            var region = _regionService.GetAllRegions(regionName: _bolge).FirstOrDefault();
+                            var region = _regionService.GetAllRegions(name: _bolge).FirstOrDefault();
                             if (region == null)
                             {
                                 iRow++;
@@ -1014,17 +1007,11 @@ namespace CaldeTec.Services.ExportImport
 
                             // The vehicle is searched by plate with showHidden set to true, so
                             // hidden vehicles can still receive a wage.
-                            var _transportVehicle = _transportVehicleService.GetAllTransportVehicles(transportVehicleId: null,
+                            var _transportVehicle = _transportVehicleService.GetAllTransportVehicles(
                                                 transportVehicleTypeId: null,
                                                 transportVehicleBoxTypeId: null,
-                                                transportVehicleCategoryId: null,
                                                 vehiclePlateNumber: _plaka,
-                                                modelYear: null,
-                                                isActive: false,
-                                                warehouseId: null,
-                                                waterReason: null,
-                                             gasReason: null,
-                                             showHidden: true).FirstOrDefault();
+                                             showActive: false).FirstOrDefault();
                             if (_transportVehicle == null)
                             {
                                 iRow++;
@@ -1290,14 +1277,14 @@ namespace CaldeTec.Services.ExportImport
                                     CustomerRateCard customerRateCard = _customerRateCardService.GetAllCustomerRateCards(
                                                         customerId: customerId,
                                                         transferTypeId: transferType,
-                                                        customerLocationId: customerLocationId,
-                                                        parentCustomerLocationId: destinationId,
-                                                        transportVehicleCategoryId: transportVehicleCategoryId,
-                                                        transportVehicleTypeId: transportVehicleTypeId,
-                                                        gecerlilikBaslangicTarihi: ValidityStartDate,
-                                                        gecerlilikBitisTarihi: ValidityEndDate,
-                                                        kmFrom: kmFrom == null ? (decimal?)null : Convert.ToDecimal(kmFrom),
-                                                        kmTo: kmTo == null ? (decimal?)null : Convert.ToDecimal(kmTo)).FirstOrDefault();
+                                                        destinationId: customerLocationId,
+                                                        parentDestinationId: destinationId,
+                                                        vehicleCategoryId: transportVehicleCategoryId,
+                                                        vehicleTypeId: transportVehicleTypeId,
+                                                        validityStart: ValidityStartDate,
+                                                        validityEnd: ValidityEndDate,
+                                                        kmRangeFrom: kmFrom == null ? (decimal?)null : Convert.ToDecimal(kmFrom),
+                                                        kmRangeTo: kmTo == null ? (decimal?)null : Convert.ToDecimal(kmTo)).FirstOrDefault();
 
                                     if (customerRateCard == null)
                                     {
@@ -1808,7 +1795,7 @@ namespace CaldeTec.Services.ExportImport
 
                         #region FK_Data_Queries
                         // Only active customers can match the name.
-                        var customer = _customerService.GetAllCustomers(customerName: _cari, active: true).FirstOrDefault();
+                        var customer = _customerService.GetAllCustomers(customerName: _cari, showActive: true).FirstOrDefault();
                         if (customer == null)
                         {
                             iRow++;
@@ -1854,7 +1841,7 @@ namespace CaldeTec.Services.ExportImport
 
                         // The price type comes from a name lookup here, not from the km columns as
                         // in the newer import.
-                        var priceType = _customerRateCardService.GetAllPriceTypes(ucretTipAdi: _ucretTipi).FirstOrDefault();
+                        var priceType = _customerRateCardService.GetAllPriceTypes(priceTypeName: _ucretTipi).FirstOrDefault();
                         if (priceType == null)
                         {
                             iRow++;
@@ -1903,7 +1890,7 @@ namespace CaldeTec.Services.ExportImport
                         Country country = null;
                         if (!string.IsNullOrWhiteSpace(_ulkeAdi))
                         {
-                            country = _countryService.GetAllCountries(countryName: _ulkeAdi).FirstOrDefault();
+                            country = _countryService.GetAllCountries(searchName: _ulkeAdi).FirstOrDefault();
                         }
 
                         if (!string.IsNullOrWhiteSpace(_ulkeAdi) && country == null)

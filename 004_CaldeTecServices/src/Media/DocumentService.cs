@@ -80,9 +80,9 @@ namespace CaldeTec.Services.Media
             int newFolderNumber = this._webHelper.GenerateRandomInteger(1, this._mediaSettings.DefaultFolderNumber);
             string filePath = string.Format("{0}/{1}", this._webHelper.MapPath(this._mediaSettings.DefaultFileDirectoryPath), newFolderNumber);
 
-            if (!Directory.Exists(filePath))
+            if (!System.IO.Directory.Exists(filePath))
             {
-                Directory.CreateDirectory(filePath);
+                System.IO.Directory.CreateDirectory(filePath);
             }
 
             try

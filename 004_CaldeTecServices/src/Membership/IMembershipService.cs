@@ -54,7 +54,7 @@ namespace CaldeTec.Services.Membership
         IPagedList<MembershipPackage> GetAllMembershipPackages(string packageName = null, string packageDescription = null, decimal? packagePriceFrom = null,
             decimal? packagePriceTo = null, int? priceCurrencyId = null, int? creditsCountFrom = null, int? creditsCountTo = null, bool? isRecommended = null,
             bool? isSpecialPackage = null, bool showActiveOnly = true, string sortColumn = null,
-            SortDirectionType sortDirection = SortDirectionType.Ascending, int pageIndex = 0, int pageSize = int.MaxValue);
+            int sortDirection = 0, int pageIndex = 0, int pageSize = int.MaxValue);
 
         /// <summary>
         /// Önerilen üyelik paketi değistirir
@@ -104,7 +104,7 @@ namespace CaldeTec.Services.Membership
         IPagedList<UserCreditTransaction> GetAllUserCreditTransactions(int? userId = null, DateTime? createdOnFrom = default, DateTime? createdOnTo = default,
             string description = null, bool? isApproved = null, bool showDeleted = false, DateTime? dateValidUntilFrom = default,
             DateTime? dateValidUntilTo = default, string sortColumn = null,
-            SortDirectionType sortDirection = SortDirectionType.Ascending, int pageIndex = 0, int pageSize = int.MaxValue);
+            int sortDirection = 0, int pageIndex = 0, int pageSize = int.MaxValue);
 
         /// <summary>
         /// Firmaya ait üyelik kredi takibi getirir
@@ -124,7 +124,7 @@ namespace CaldeTec.Services.Membership
         IPagedList<UserCreditTransaction> GetAllUserCreditTransactionsByCompany(int companyId, DateTime? createdOnFrom = default, DateTime? createdOnTo = default,
             string description = null, bool? isApproved = null, bool showDeleted = false, DateTime? dateValidUntilFrom = default,
             DateTime? dateValidUntilTo = default, string sortColumn = null,
-            SortDirectionType sortDirection = SortDirectionType.Ascending, int pageIndex = 0, int pageSize = int.MaxValue);
+            int sortDirection = 0, int pageIndex = 0, int pageSize = int.MaxValue);
 
     }
 }

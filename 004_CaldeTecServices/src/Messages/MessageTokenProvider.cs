@@ -4,7 +4,6 @@ using CaldeTec.Core.Domain.Common;
 using CaldeTec.Core.Domain.Companies;
 using CaldeTec.Core.Domain.Directory;
 using CaldeTec.Core.Domain.Messages;
-using CaldeTec.Core.Domain.Shipments;
 using CaldeTec.Core.Domain.Stores;
 using CaldeTec.Core.Domain.TransportOrders;
 using CaldeTec.Core.Domain.Transport;

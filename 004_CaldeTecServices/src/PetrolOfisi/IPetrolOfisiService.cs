@@ -10,7 +10,7 @@ namespace CaldeTec.Services.PetrolOfisi
     /// </summary>
     public partial interface IPetrolOfisiService
     {
-        List<PurchaseDetail> GetPurchaseDetail(DateTime StartTime, string plate);
+        List<PurchaseDetail> GetPurchaseDetail(DateTime StartTime, string plate = null);
 
         /// <summary>
         /// The vehicle map, keyed by string, and plate both default to null; StartTime is always

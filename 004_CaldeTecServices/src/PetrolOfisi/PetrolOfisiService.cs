@@ -3,7 +3,6 @@ using CaldeTec.Core.Data;
 using CaldeTec.Core.Domain.Companies;
 using CaldeTec.Core.Domain.Fuel;
 using CaldeTec.Core.Domain.PetrolOfisi;
-using CaldeTec.Core.Domain.Spbds;
 using CaldeTec.Core.Domain.TransportOrders;
 using CaldeTec.Core.Domain.TransportVehicles;
 using CaldeTec.Services.Companies;
@@ -11,7 +10,6 @@ using CaldeTec.Services.Fuel;
 using CaldeTec.Services.TransportOrders;
 using CaldeTec.Services.TransportOrders.Abstract;
 using CaldeTec.Services.Shell;
-using CaldeTec.Services.Spbd;
 using Newtonsoft.Json;
 using System;
 using System.Collections;
@@ -56,7 +54,7 @@ namespace CaldeTec.Services.PetrolOfisi
         {
             var companyName = CaldeTec.Core.Domain.Companies.Companies.Flo.GetFriendlyName().ToUpper();
 
-            var _record = _companyService.GetAllCompanies(name: companyName).FirstOrDefault();
+            var _record = _companyService.GetAllCompanies(companyName: companyName).FirstOrDefault();
 
             if (_record != null)
             {
@@ -94,14 +92,14 @@ namespace CaldeTec.Services.PetrolOfisi
         }
 
         /// <summary>
-        /// Returns purchases for a plate from StartTime up to now, or null on any failure or empty
+        /// Returns purchases for a plate (every plate when null) from StartTime up to now, or null on any failure or empty
         /// result, never an empty list. Callers must check for null.
         /// </summary>
-        public List<PurchaseDetail> GetPurchaseDetail(DateTime StartTime, string plate)
+        public List<PurchaseDetail> GetPurchaseDetail(DateTime StartTime, string plate = null)
         {
             var companyName = CaldeTec.Core.Domain.Companies.Companies.Flo.GetFriendlyName().ToUpper();
 
-            var _record = _companyService.GetAllCompanies(name: companyName).FirstOrDefault();
+            var _record = _companyService.GetAllCompanies(companyName: companyName).FirstOrDefault();
 
             if (_record != null)
             {

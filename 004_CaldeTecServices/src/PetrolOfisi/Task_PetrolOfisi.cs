@@ -38,7 +38,7 @@ namespace CaldeTec.Services.PetrolOfisi
 
             _logger.Information("Petrol Ofisi Task Started");
             var companySafeName = CaldeTecConfig.TenantKod.GetFriendlyName().ToUpper();
-            var company = _companyService.GetAllCompanies(safeName: companySafeName).FirstOrDefault();
+            var company = _companyService.GetAllCompanies(companyName: companySafeName).FirstOrDefault();
             if (company != null)
             {
                 // The job only runs when the company has a non-deleted API entry named

@@ -47,7 +47,7 @@ namespace CaldeTec.Services.PetrolOfisi
         {
             _logger.Information("Çalışmayan araç Petrol Ofisi veri aktarımı --> task started.");
             var companySafeName = CaldeTecConfig.TenantKod.GetFriendlyName().ToUpper();
-            var company = _companyService.GetAllCompanies(safeName: companySafeName).FirstOrDefault();
+            var company = _companyService.GetAllCompanies(companyName: companySafeName).FirstOrDefault();
             // The window runs from 00:00 to 01:30 local time today; outside it the job only logs
             // start and end and does nothing else.
             var _end = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 1, 30, 0);
@@ -73,7 +73,7 @@ namespace CaldeTec.Services.PetrolOfisi
                         Dictionary<string, List<TransportVehiclePlateModel>> _dic = new Dictionary<string, List<TransportVehiclePlateModel>>();
                         // pageSize int.MaxValue loads every matching out-of-service record in one
                         // page.
-                        foreach (var item in _transportVehicleDailyOutOfOrderService.GetTransportVehicleDailyOutOfServices(transportVehicleId: null, transportVehicleTypeId: null, startDate: _date, endDate: null, orderby: 0, pageSize: int.MaxValue).ToList())
+                        foreach (var item in _transportVehicleDailyOutOfOrderService.GetTransportVehicleDailyOutOfServices(transportVehicleId: null, nonWorkingDateFrom: _date, pageSize: int.MaxValue).ToList())
                         {
                             string plate = item.TransportVehicle.VehiclePlateNumber;
                             int vehicleId = item.TransportVehicle.Id;
@@ -98,7 +98,7 @@ namespace CaldeTec.Services.PetrolOfisi
 
                         // The same start date bounds both the fetch and the store step, and the
                         // plate history travels with it.
-                        _petrolOfisiService.SendDbForPoPurchasesDetail(effectiveDtVal: _date, list, plateVehicleDateHistory: _dic);
+                        _petrolOfisiService.SendDbForPoPurchasesDetail(_date, list, _dic);
                     }
                     else
                     {

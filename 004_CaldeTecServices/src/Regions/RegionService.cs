@@ -2,7 +2,6 @@ using CaldeTec.Core;
 using CaldeTec.Core.Caching;
 using CaldeTec.Core.Data;
 using CaldeTec.Core.Domain.Regions;
-using CaldeTec.Core.Domain.Rfq;
 using System;
 using System.Linq;
 

@@ -137,7 +137,7 @@ namespace CaldeTec.Services.Reports
             var query = _transportRequestRepository.Table.Where(x =>
                 !x.IsDeleted && !x.IsTemporary &&
                 !string.IsNullOrEmpty(x.TransportRequestNumber) &&
-                x.TransportRequestTypeId != (int)TransportRequestTypeEnum.VasitaEksikPeriod &&
+                x.TransportRequestTypeId != (int)TransportRequestType.VasitaEksikPeriod &&
                 x.TransportRequestStatus.IsPublished &&
                 !x.TransportRequestStatus.IsDefaultStatus &&
                 !x.TransportRequestStatus.IsCancelled &&
@@ -181,7 +181,7 @@ namespace CaldeTec.Services.Reports
                 !x.IsDeleted
                 && !x.IsTemporary &&
                 !string.IsNullOrEmpty(x.TransportRequestNumber) &&
-                x.TransportRequestTypeId != (int) TransportRequestTypeEnum.VasitaEksikPeriod &&
+                x.TransportRequestTypeId != (int) TransportRequestType.VasitaEksikPeriod &&
                 x.TransportRequestStatus.IsPublished &&
                 !x.TransportRequestStatus.IsDefaultStatus && !x.TransportRequestStatus.IsCancelled &&
                 x.TransportRequestBiddings.FirstOrDefault(y => y.TransportRequestBiddingStatus.IsBiddingAccepted) == null);

@@ -16,7 +16,6 @@ using System.Linq;
 using System.Linq.Dynamic;
 using CaldeTec.Core.Domain.Shell;
 using CaldeTec.Core.Domain.Fuel;
-using CaldeTec.Core.Enums;
 using CaldeTec.Core.Domain.Transport;
 using CaldeTec.Core.Domain.TransportVehicles;
 
@@ -73,8 +72,8 @@ namespace CaldeTec.Services.Shell
             _logger.Information("Çalışmayan araç Shell veri aktarımı --> task started.");
 
             _logger.Information("SHELL Task Started for TransportVehicleDailyOutOfService");
-            string companyName = Companies.Companies.Filo.GetFriendlyName().ToUpper();
-            var company = _companyService.GetAllCompanies(name: companyName).FirstOrDefault();
+            string companyName = Core.Domain.Companies.Companies.Filo.GetFriendlyName().ToUpper();
+            var company = _companyService.GetAllCompanies(companyName: companyName).FirstOrDefault();
 
 
 
@@ -101,7 +100,7 @@ namespace CaldeTec.Services.Shell
                         
                         // Every out-of-service record since the start date is read in a single
                         // page.
-                        foreach (var outOfService in _transportVehicleDailyOutOfOrderService.GetTransportVehicleDailyOutOfServices(startDate: lastEndDate, pageIndex: 0, pageSize: int.MaxValue).ToList())
+                        foreach (var outOfService in _transportVehicleDailyOutOfOrderService.GetTransportVehicleDailyOutOfServices(nonWorkingDateFrom: lastEndDate, pageIndex: 0, pageSize: int.MaxValue).ToList())
                         {
 
                             #region Init Dictionary
@@ -152,7 +151,7 @@ namespace CaldeTec.Services.Shell
                                 PlateCode = plateCode.PadLeft(8, '0')
                             };
 
-                            var request = _customerSalesTransactionService.CreateHttpRequest(baseUrl: apiSalesTransactionSetting.Host, method: HttpRequest.HttpMethods.POST);
+                            var request = _customerSalesTransactionService.CreateHttpRequest(url: apiSalesTransactionSetting.Host, httpMethod: HttpMethods.POST);
                             var response = request.CreateSoapEnvelope(q).Send().GetResponse();
                             // Plates with no sales make no database calls.
                             if (response.CountOfSalesTransaction > 0)

@@ -6,7 +6,6 @@ using CaldeTec.Core.Data;
 using CaldeTec.Core.Domain.Logging;
 using CaldeTec.Core.Domain.TransportRequests;
 using CaldeTec.Core.Domain.Users;
-using CaldeTec.Core.IoC;
 using CaldeTec.Data;
 using CaldeTec.Services.TransportRequests;
 using CaldeTec.Services.Logging;

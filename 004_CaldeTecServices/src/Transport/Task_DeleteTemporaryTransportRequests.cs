@@ -1,5 +1,4 @@
 using CaldeTec.Core.Domain.Logging;
-using CaldeTec.Core.IoC;
 using CaldeTec.Data;
 using CaldeTec.Services.Logging;
 using ILogger = CaldeTec.Services.Logging.ILogger;

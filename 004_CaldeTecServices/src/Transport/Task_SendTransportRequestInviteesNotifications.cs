@@ -7,7 +7,6 @@ using CaldeTec.Core.Domain.Logging;
 using CaldeTec.Core.Domain.Transport;
 using CaldeTec.Core.Domain.TransportRequests;
 using CaldeTec.Core.Domain.Users;
-using CaldeTec.Core.IoC;
 using CaldeTec.Services.TransportRequests;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.Logging;
@@ -41,7 +40,7 @@ namespace CaldeTec.Services.Transport
 		public void Execute()
 		{
 			// Only requests whose invites have not yet been sent are fetched, all in one page.
-			var transportRequests = _transportRequestService.GetAllTransportRequests(transportRequestType: TransportRequestType.LoadSpot, invitesSent: false, showHidden: false, pageSize: int.MaxValue);
+			var transportRequests = _transportRequestService.GetAllTransportRequests(transportRequestType: TransportRequestType.LoadSpot, invitesSent: false, showDeleted: false, pageSize: int.MaxValue);
 
 			// TotalCount equals the loaded item count here only because the page size is
 			// int.MaxValue.

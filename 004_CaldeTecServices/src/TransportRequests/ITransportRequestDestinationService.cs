@@ -4,7 +4,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using CaldeTec.Core;
 using CaldeTec.Core.Domain.Customers;
-using CaldeTec.Core.Domain.Products;
 using CaldeTec.Core.Domain.TransportRequests;
 using CaldeTec.Core.Domain.Transport;
 

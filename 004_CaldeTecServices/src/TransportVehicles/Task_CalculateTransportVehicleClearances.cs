@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CaldeTec.Services.Logging;
-using CaldeTec.Core.Data.Extensions;
 using CaldeTec.Services.Localization;
 using Quartz.Util;
 using CaldeTec.Core.Domain.Logging;
@@ -16,8 +15,6 @@ using CaldeTec.Services.Tasks;
 using System.Data.Common;
 using System.Data;
 using CaldeTec.Core.Domain.Formulas;
-using BaseAccountMovement = CaldeTec.Core.Domain.Accounting.BaseAccountMovement;
-using CaldeTec.Core.Domain.Currencies;
 
 namespace CaldeTec.Services.TransportVehicles
 {
@@ -106,7 +103,7 @@ namespace CaldeTec.Services.TransportVehicles
                 {
                     // ReRun is called before the status moves to 1, so whatever it does to the
                     // batch happens while it still reads as pending.
-                    _transportVehicleClearanceService.ReRun(transportVehicleClearance.Id);
+                    _transportVehicleClearanceService.ReRun(transportVehicleClearance.Id, null);
 
                     // Setting status 1 and saving before the vehicle loop acts as the lock seen by
                     // the check above; a run that throws mid-loop leaves the batch at 1.

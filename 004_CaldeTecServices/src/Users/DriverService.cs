@@ -3,7 +3,6 @@ using System.Linq;
 using CaldeTec.Core;
 using CaldeTec.Core.Caching;
 using CaldeTec.Core.Data;
-using CaldeTec.Core.Domain.Logistics;
 using CaldeTec.Core.Domain.Users;
 
 namespace CaldeTec.Services.Users

@@ -3,7 +3,6 @@ using CaldeTec.Core.Caching;
 using CaldeTec.Core.Data;
 using CaldeTec.Core.Domain.Common;
 using CaldeTec.Core.Domain.Users;
-using CaldeTec.Core.Domain.Users.Request;
 using CaldeTec.Data;
 using System;
 using System.Collections.Generic;

@@ -8,7 +8,6 @@ using CaldeTec.Core.Caching;
 using CaldeTec.Core.Data;
 using CaldeTec.Core.Domain.Transport;
 using CaldeTec.Core.Domain.TransportOrders;
-using CaldeTec.Core.Domain.TransportQuotations;
 using CaldeTec.Core.Domain.TransportRequests;
 using CaldeTec.Core.Domain.TransportVehicles;
 using CaldeTec.Data;

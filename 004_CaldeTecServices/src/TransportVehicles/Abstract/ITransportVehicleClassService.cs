@@ -1,5 +1,4 @@
 using CaldeTec.Core;
-using CaldeTec.Core.Domain.Locations;
 using CaldeTec.Core.Domain.TransportVehicles;
 
 namespace CaldeTec.Services.TransportVehicles.Abstract

@@ -1,6 +1,5 @@
 using CaldeTec.Core;
 using CaldeTec.Core.Domain.Companies;
-using CaldeTec.Core.Domain.Locations;
 using CaldeTec.Core.Domain.TransportVehicles;
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using System;
 using CaldeTec.Core.Domain.Users;
 using System.Linq;
 using System.Linq.Expressions;
-using CaldeTec.Core.Domain.Locations;
 
 namespace CaldeTec.Services.TransportVehicles.Abstract
 {

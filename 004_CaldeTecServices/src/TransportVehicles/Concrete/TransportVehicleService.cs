@@ -15,7 +15,6 @@ using CaldeTec.Core.Domain.Shell;
 using CaldeTec.Core.Domain.TransportOrders;
 using CaldeTec.Core.Domain.TransportVehicles;
 using CaldeTec.Core.Domain.Users;
-using CaldeTec.Core.Extensions;
 using CaldeTec.Core.Infrastructure;
 using CaldeTec.Services.Companies;
 using CaldeTec.Services.Events;
@@ -405,7 +404,7 @@ namespace CaldeTec.Services.TransportVehicles.Concrete
         public void GetLastMonthFuelPurchaseByPlateNumber(string vehiclePlateNumber)
         {
             string companyFriendlyName = Core.Domain.Companies.Companies.MelritorBilisim.GetFriendlyName().ToUpper();
-            var company = _companyService.GetAllCompanies(name: companyFriendlyName).FirstOrDefault();
+            var company = _companyService.GetAllCompanies(companyName: companyFriendlyName).FirstOrDefault();
             if (company != null)
             {
                 // The API entry is matched by name, ignoring case and surrounding spaces.

@@ -1,0 +1,26 @@
+using CaldeTec.Core.Configuration;
+
+namespace CaldeTec.Core.Domain.Common
+{
+    /// <summary>
+    /// Common settings.
+    /// </summary>
+    public class CommonSettings : ISettings
+    {
+        public bool UseStoredProceduresIfSupported { get; set; }
+        public bool UseFullTextSearch { get; set; }
+        public FulltextSearchMode FullTextMode { get; set; }
+        public bool SitemapEnabled { get; set; }
+        public bool DisplayJavaScriptDisabledWarning { get; set; }
+        public bool Log404Errors { get; set; }
+        public string BreadcrumbDelimiter { get; set; }
+        public bool RenderXuaCompatible { get; set; }
+        public string XuaCompatibleValue { get; set; }
+        public string IgnoreLogWordlist { get; set; }
+        public string AdministrationMailAddresses { get; set; }
+        public string SupportPhoneNumber { get; set; }
+        public string SupportEmailAddress { get; set; }
+        public int MembershipPackageIntervalMonths { get; set; }
+        public bool SendNewCompanyRegistrationMessages { get; set; }
+    }
+}
