@@ -15,26 +15,6 @@ using ReportTMS.Helpers;
 
 #line default
 #line hidden
-#line 1 "/Views/_ViewImports.cshtml"
-using ReportTMS.Utilities.Enums;
-
-#line default
-#line hidden
-#line 1 "/Views/_ViewImports.cshtml"
-using ReportTMS.Utilities.FilterDevextreme;
-
-#line default
-#line hidden
-#line 1 "/Views/_ViewImports.cshtml"
-using IViewPages.TagHelpers;
-
-#line default
-#line hidden
-#line 1 "/Views/_ViewImports.cshtml"
-using ActionButtonTagHelper.TagHelpers;
-
-#line default
-#line hidden
 #line 2 "/Views/_ViewImports.cshtml"
 using Microsoft.AspNetCore.Localization;
 

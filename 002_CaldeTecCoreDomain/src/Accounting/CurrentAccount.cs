@@ -30,7 +30,7 @@ namespace CaldeTec.Core.Domain.Accounting
         public string Email { get; set; }
         public string TaxOffice { get; set; }
         public string TaxNumber { get; set; }
-        public int? Gender { get; set; }
+        public string Gender { get; set; }
         public DateTime? Birthdate { get; set; }
         public string PaymentTerm { get; set; }
         public string IntegrationNumber { get; set; }

@@ -1,4 +1,5 @@
 using CaldeTec.Core.Configuration;
+using System.Collections.Generic;
 
 namespace CaldeTec.Core.Domain.Common
 {
@@ -7,6 +8,11 @@ namespace CaldeTec.Core.Domain.Common
     /// </summary>
     public class CommonSettings : ISettings
     {
+        public CommonSettings()
+        {
+            IgnoreLogWordlist = new List<string>();
+        }
+
         public bool UseStoredProceduresIfSupported { get; set; }
         public bool UseFullTextSearch { get; set; }
         public FulltextSearchMode FullTextMode { get; set; }
@@ -16,7 +22,7 @@ namespace CaldeTec.Core.Domain.Common
         public string BreadcrumbDelimiter { get; set; }
         public bool RenderXuaCompatible { get; set; }
         public string XuaCompatibleValue { get; set; }
-        public string IgnoreLogWordlist { get; set; }
+        public List<string> IgnoreLogWordlist { get; set; }
         public string AdministrationMailAddresses { get; set; }
         public string SupportPhoneNumber { get; set; }
         public string SupportEmailAddress { get; set; }

@@ -28,7 +28,7 @@ namespace CaldeTec.Core.Domain.Payments
         public virtual ICollection<BonusDetail> BonusDetails
         {
             get { return _bonusDetails ?? (_bonusDetails = new List<BonusDetail>()); }
-            protected set { _bonusDetails = value; }
+            set { _bonusDetails = value; }
         }
     }
 }

@@ -15,7 +15,7 @@ namespace CaldeTec.Services.Directory
     {
         #region Constants
 
-        private const string CURRENCIES_ALL_KEY = "TMS.currency.all";
+        private const string CURRENCIES_ALL_KEY = "TMS.currency.all-{0}";
         private const string CURRENCIES_PATTERN_KEY = "TMS.currency.";
 
         #endregion
@@ -72,11 +72,17 @@ namespace CaldeTec.Services.Directory
         }
 
         /// <summary>
-        /// Gets all currencies (the currency has no hidden state)
+        /// Gets all currencies; unpublished ones only with showHidden
         /// </summary>
         public virtual IList<Currency> GetAllCurrencies(bool showHidden = false)
         {
-            return _cacheManager.Get(CURRENCIES_ALL_KEY, () => _currencyRepository.Table.OrderBy(c => c.Id).ToList());
+            return _cacheManager.Get(string.Format(CURRENCIES_ALL_KEY, showHidden), () =>
+            {
+                var query = _currencyRepository.Table;
+                if (!showHidden)
+                    query = query.Where(c => c.Published);
+                return query.OrderBy(c => c.DisplayOrder).ThenBy(c => c.Id).ToList();
+            });
         }
 
         /// <summary>

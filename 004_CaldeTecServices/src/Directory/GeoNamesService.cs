@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using CaldeTec.Core;
 using System.Web;
+using CaldeTec.Services.Configuration;
 using CaldeTec.Services.Logging;
 using Newtonsoft.Json;
 
@@ -17,20 +18,32 @@ namespace CaldeTec.Services.Directory
 
         private readonly IWorkContext _workContext;
         private readonly ILogger _logger;
+        private readonly ISettingService _settingService;
 
         #endregion
 
         #region Ctor
 
-        public GeoNamesService(IWorkContext workContext, ILogger logger)
+        public GeoNamesService(IWorkContext workContext, ILogger logger, ISettingService settingService)
         {
             this._workContext = workContext;
             this._logger = logger;
+            this._settingService = settingService;
 
         }
         #endregion
 
         #region Methods
+
+        /// <summary>
+        /// Base URL of the GeoNames web services (setting geonames.url)
+        /// </summary>
+        private string GeoNamesUrl => _settingService.GetSettingByKey("geonames.url", "http://api.geonames.org").TrimEnd('/');
+
+        /// <summary>
+        /// GeoNames account name (setting geonames.username)
+        /// </summary>
+        private string GeoNamesUserName => _settingService.GetSettingByKey("geonames.username", string.Empty);
 
 
         /// <summary>
@@ -43,7 +56,7 @@ namespace CaldeTec.Services.Directory
             {
                 // The language code of the current user selects the language of the returned
                 // names.
-                string UrlString = $"http://api.geonames.org/countryInfoJSON?lang={_workContext.WorkingLanguage.UniqueSeoCode}&username=YOUR_GEONAMES_USERNAME";
+                string UrlString = $"{GeoNamesUrl}/countryInfoJSON?lang={_workContext.WorkingLanguage.UniqueSeoCode}&username={GeoNamesUserName}";
                 using (var webClient = new System.Net.WebClient())
                 {
                     string json = webClient.DownloadString(UrlString);
@@ -76,7 +89,7 @@ namespace CaldeTec.Services.Directory
             try
             {
                 // The same children query is used for countries and cities; only the id differs.
-                string UrlString = $"http://api.geonames.org/childrenJSON?geonameId={countryGeonameId}&lang={_workContext.WorkingLanguage.UniqueSeoCode}&username=YOUR_GEONAMES_USERNAME";
+                string UrlString = $"{GeoNamesUrl}/childrenJSON?geonameId={countryGeonameId}&lang={_workContext.WorkingLanguage.UniqueSeoCode}&username={GeoNamesUserName}";
                 using (var webClient = new System.Net.WebClient())
                 {
                     string json = webClient.DownloadString(UrlString);
@@ -104,7 +117,7 @@ namespace CaldeTec.Services.Directory
             {
                 // featureCode is sent twice, PPLA and PPLC, so results include both kinds of
                 // place; the doubled "&&" adds an empty parameter.
-                string UrlString = $"http://api.geonames.org/searchJSON?country={countryTwoLetterIsoCode}&&featureClass=P&featureCode=PPLA&featureCode=PPLC&lang={_workContext.WorkingLanguage.UniqueSeoCode}&username=YOUR_GEONAMES_USERNAME";
+                string UrlString = $"{GeoNamesUrl}/searchJSON?country={countryTwoLetterIsoCode}&&featureClass=P&featureCode=PPLA&featureCode=PPLC&lang={_workContext.WorkingLanguage.UniqueSeoCode}&username={GeoNamesUserName}";
                 using (var webClient = new System.Net.WebClient())
                 {
                     string json = webClient.DownloadString(UrlString);
@@ -131,7 +144,7 @@ namespace CaldeTec.Services.Directory
         {
             try
             {
-                string UrlString = $"http://api.geonames.org/childrenJSON?geonameId={cityGeonameId}&lang={_workContext.WorkingLanguage.UniqueSeoCode}&username=YOUR_GEONAMES_USERNAME";
+                string UrlString = $"{GeoNamesUrl}/childrenJSON?geonameId={cityGeonameId}&lang={_workContext.WorkingLanguage.UniqueSeoCode}&username={GeoNamesUserName}";
 
                 using (var webClient = new System.Net.WebClient())
                 {

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using Autofac;
 using CaldeTec.Core.Domain.Tasks;
 using CaldeTec.Core.Infrastructure;
@@ -19,6 +18,7 @@ namespace CaldeTec.Services.Tasks
         /// </summary>
         public Task(ScheduleTask task)
         {
+            this.Id = task.Id;
             this.Type = task.Type;
             this.Enabled = task.Enabled;
             this.Name = task.Name;
@@ -58,7 +58,7 @@ namespace CaldeTec.Services.Tasks
             try
             {
                 var scheduleTaskService = scope.Resolve<IScheduleTaskService>();
-                var scheduleTask = scheduleTaskService.Get(t => t.Type == this.Type).FirstOrDefault();
+                var scheduleTask = scheduleTaskService.GetTaskById(this.Id);
 
                 try
                 {
@@ -111,6 +111,11 @@ namespace CaldeTec.Services.Tasks
         /// Time when the task ended last
         /// </summary>
         public DateTime? LastEnd { get; private set; }
+
+        /// <summary>
+        /// Identifier of the task's row
+        /// </summary>
+        public int Id { get; private set; }
 
         /// <summary>
         /// Type of the ITask: "Namespace.Class, Assembly"

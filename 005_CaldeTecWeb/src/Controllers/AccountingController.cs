@@ -9,7 +9,6 @@ using CaldeTec.Services.Membership;
 using CaldeTec.Services.Security;
 using CaldeTec.Services.Users;
 using CaldeTec.Web.Factories.Abstract;
-using CaldeTec.Web.Framework.Kendoui;
 using CaldeTec.Web.Models.Accounting;
 using System;
 using System.Collections.Generic;

@@ -6,8 +6,6 @@ using CaldeTec.Services.BankAccounts;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.Logging;
 using CaldeTec.Services.Security;
-using CaldeTec.Services.SystemTable;
-using CaldeTec.Services.User;
 using CaldeTec.Web.Factories.Abstract;
 using CaldeTec.Web.Framework.Controllers;
 using CaldeTec.Web.Models.BankAccounts;

@@ -7,7 +7,6 @@ using CaldeTec.Core.Domain.Payments;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.Logging;
 using CaldeTec.Services.Payments;
-using CaldeTec.Web.Framework.Controllers;
 using CaldeTec.Web.Models.Payments;
 
 namespace CaldeTec.Web.Controllers

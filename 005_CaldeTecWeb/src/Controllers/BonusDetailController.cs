@@ -15,7 +15,6 @@ using CaldeTec.Services.TransportDestinations.Abstract;
 using CaldeTec.Services.TransportVehicles.Abstract;
 using CaldeTec.Web.Factories.Abstract;
 using CaldeTec.Web.Models.Payments;
-using CaldeTec.Web.Models.Transports;
 using ILogger = CaldeTec.Services.Logging.ILogger;
 
 namespace CaldeTec.Web.Controllers

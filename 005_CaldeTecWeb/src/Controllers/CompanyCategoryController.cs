@@ -5,7 +5,6 @@ using CaldeTec.Services.Localization;
 using CaldeTec.Services.Logging;
 using CaldeTec.Services.Security;
 using CaldeTec.Web.Framework.Controllers;
-using CaldeTec.Web.Framework.Mvc;
 using CaldeTec.Web.Models.Companies;
 using System;
 using System.Linq;

@@ -19,7 +19,6 @@ using CaldeTec.Web.Factories.Abstract;
 using CaldeTec.Web.Framework.Controllers;
 using CaldeTec.Web.Models.Accounting;
 using CaldeTec.Web.Models.BankAccounts;
-using CaldeTec.Web.Models.Media;
 using IoFile = System.IO.File;
 using MimeTypeMap = CaldeTec.Services.Media.MimeTypeMap;
 

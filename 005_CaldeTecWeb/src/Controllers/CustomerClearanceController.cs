@@ -16,7 +16,6 @@ using CaldeTec.Services.Logging;
 using CaldeTec.Services.Media;
 using CaldeTec.Services.Security;
 using CaldeTec.Services.Users;
-using CaldeTec.Web.Extensions;
 using CaldeTec.Web.Factories.Abstract;
 using CaldeTec.Web.Framework.Controllers;
 using CaldeTec.Web.Models.Customers;

@@ -10,7 +10,6 @@ using CaldeTec.Services.Formulas;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.Logging;
 using CaldeTec.Services.Security;
-using CaldeTec.Web.Framework;
 using Telerik.Web.Mvc;
 using CaldeTec.Web.Framework.Controllers;
 using CaldeTec.Web.Models.Formulas;

@@ -26,7 +26,7 @@ using CaldeTec.Web.Factories.Abstract;
 using CaldeTec.Web.Framework.Controllers;
 using CaldeTec.Web.Models.Companies;
 using CaldeTec.Web.Models.Membership;
-using Microsoft.Ajax.Utilities;
+using Telerik.Web.Mvc;
 using System.Globalization;
 using CaldeTec.Core.Domain.Transport;
 

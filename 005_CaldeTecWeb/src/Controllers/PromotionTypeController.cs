@@ -5,7 +5,6 @@ using CaldeTec.Services.Logging;
 using CaldeTec.Services.Security;
 using CaldeTec.Services.Promotions;
 using CaldeTec.Web.Framework.Controllers;
-using CaldeTec.Web.Framework.Kendoui;
 using CaldeTec.Web.Models.Promotions;
 using System;
 using System.Collections.Generic;

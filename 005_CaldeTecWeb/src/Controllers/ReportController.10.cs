@@ -18,16 +18,6 @@ namespace CaldeTec.Web.Controllers
 {
     public partial class ReportController : BaseSystemController
     {
-        #region Fields
-
-        private readonly IPermissionService _permissionService;
-        private readonly ILocalizationService _localizationService;
-        private readonly ITransportOrderService _transportOrderService;
-        private readonly IWorkContext _workContext;
-        private readonly ITransportVehicleService _transportVehicleService;
-        private readonly ITransportOrderVehicleService _transportOrderVehicleService;
-        #endregion
-
         #region Action
 
         [HttpPost]

@@ -7,7 +7,6 @@ using System.Web.Mvc;
 using CaldeTec.Core;
 using CaldeTec.Core.Domain.TransportOrders;
 using CaldeTec.Services.Security;
-using CaldeTec.Web.Framework.Controllers;
 using CaldeTec.Web.Models.Reports;
 using Telerik.Web.Mvc;
 

@@ -1,34 +1,22 @@
     using CaldeTec.Core;
-    using CaldeTec.Core.Domain.Blacklists;
     using CaldeTec.Core.Domain.Directory;
     using CaldeTec.Core.Domain.Logging;
     using CaldeTec.Core.Domain.Messages;
-    using CaldeTec.Core.Domain.Players;
-    using CaldeTec.Core.Domain.Security;
     using CaldeTec.Core.Domain.TransportOrders;
     using CaldeTec.Core.Domain.TransportRequests;
     using CaldeTec.Core.Infrastructure;
-    using CaldeTec.Services.Players;
     using CaldeTec.Services.Security;
-    using CaldeTec.Web.Framework.Filters;
     using CaldeTec.Services.Localization;
     using CaldeTec.Services.Logging;
     using CaldeTec.Web.Factories.Abstract;
-    using CaldeTec.Web.Factories.Interfaces;
-    using CaldeTec.Web.Framework.Kendoui;
     using CaldeTec.Web.Models.Directory;
     using CaldeTec.Web.Models.Reports;
-    using CaldeTec.Web.Models.Players;
     using System;
     using System.Linq;
     using System.Linq.Dynamic;
     using System.Web.Mvc;
     using Telerik.Web.Mvc;
-    using Telerik.Web.Mvc.Extensions;
-    using CaldeTec.Web.Framework.Controllers;
-    using CaldeTec.Core.Caching;
     using CaldeTec.Services.Common;
-    using CaldeTec.Services.Orders;
     using CaldeTec.Services;
     using CaldeTec.Services.TransportOrders;
     using CaldeTec.Core.Domain.TransportVehicles;
@@ -36,9 +24,6 @@
     using CaldeTec.Services.TransportRequests;
     using CaldeTec.Services.Companies;
     using CaldeTec.Core.Domain.Companies;
-    using CaldeTec.Services.Orders.Components;
-    using CaldeTec.Core.Domain.Orders;
-    using CaldeTec.Services.Filters;
     using CaldeTec.Core.Domain.Customers;
     using CaldeTec.Services.Reports;
 
@@ -120,11 +105,11 @@
                             // System.Linq.Dynamic against the report model, so it must name a
                             // property of AssignedVehiclesReportModel, or the query throws when it
                             // runs.
-                            data = data.OrderBy(_orderField);
+                            data = data.AsQueryable().OrderBy(_orderField);
                             break;
 
                         case System.ComponentModel.ListSortDirection.Descending:
-                            data = data.OrderBy($"{_orderField} DESC");
+                            data = data.AsQueryable().OrderBy($"{_orderField} DESC");
                             break;
                     }
                 }
@@ -206,11 +191,11 @@
                     switch (command.SortDescriptors.FirstOrDefault().SortDirection)
                     {
                         case System.ComponentModel.ListSortDirection.Ascending:
-                            data = data.OrderBy(_orderField);
+                            data = data.AsQueryable().OrderBy(_orderField);
                             break;
 
                         case System.ComponentModel.ListSortDirection.Descending:
-                            data = data.OrderBy($"{_orderField} DESC");
+                            data = data.AsQueryable().OrderBy($"{_orderField} DESC");
                             break;
                     }
                 }

@@ -1,31 +1,20 @@
 using AutoMapper;
 using CaldeTec.Core;
-using CaldeTec.Core.Data;
-using CaldeTec.Core.Domain.Addresses;
 using CaldeTec.Core.Domain.Common;
 using CaldeTec.Core.Domain.Companies;
 using CaldeTec.Core.Domain.Customers;
-using CaldeTec.Core.Domain.Locations;
-using CaldeTec.Core.Domain.StandardDocuments;
 using CaldeTec.Core.Domain.TransportOrders;
 using CaldeTec.Core.Domain.TransportRequests;
 using CaldeTec.Core.Domain.Users;
-using CaldeTec.Core.Domain.Vehicles;
 using CaldeTec.Services.Companies;
 using CaldeTec.Services.Customers;
-using CaldeTec.Services.DataGridServices;
 using CaldeTec.Services.Directory;
-using CaldeTec.Services.Export;
 using CaldeTec.Services.Helpers;
-using CaldeTec.Services.Employees;
-using CaldeTec.Services.Customers.Abstract;
 using CaldeTec.Services.Infrastructure;
-using CaldeTec.Services.Infrastructure.Abstract;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.Logging;
 using CaldeTec.Services.Messages;
 using CaldeTec.Services.Payments;
-using CaldeTec.Services.Payments.Abstract;
 using CaldeTec.Services.Reports;
 using CaldeTec.Services.Security;
 using CaldeTec.Services.TransportOrders;
@@ -33,13 +22,8 @@ using CaldeTec.Services.TransportOrders.Abstract;
 using CaldeTec.Services.TransportRequests;
 using CaldeTec.Services.Users;
 using CaldeTec.Services.Vehicles;
-using CaldeTec.Web.Framework.Controllers;
-using CaldeTec.Web.Framework.Kendoui;
 using CaldeTec.Web.Models.Common;
-using CaldeTec.Web.Models.Export;
-using CaldeTec.Web.Models.Preferences;
 using CaldeTec.Web.Models.Reports;
-using CaldeTec.Web.Models.Shared;
 using CaldeTec.Web.Models.TransportRequests;
 using System;
 using System.Collections.Generic;
@@ -180,10 +164,10 @@ namespace CaldeTec.Web.Controllers
                 switch (command.SortDescriptors.FirstOrDefault().SortDirection)
                 {
                     case System.ComponentModel.ListSortDirection.Ascending:
-                        gridModelItems = gridModelItems.OrderBy(member);
+                        gridModelItems = gridModelItems.AsQueryable().OrderBy(member);
                         break;
                     case System.ComponentModel.ListSortDirection.Descending:
-                        gridModelItems = gridModelItems.OrderBy($"{member} DESC");
+                        gridModelItems = gridModelItems.AsQueryable().OrderBy($"{member} DESC");
                         break;
                 }
             }

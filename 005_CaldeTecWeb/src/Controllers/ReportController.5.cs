@@ -3,15 +3,11 @@ using CaldeTec.Core.Domain.TransportOrders;
 using CaldeTec.Services.Catalog;
 using CaldeTec.Services.Directory;
 using CaldeTec.Services.Localization;
-using CaldeTec.Services.Localization.Abstract;
-using CaldeTec.Services.Reports.Abstract;
 using CaldeTec.Services.Security;
 using CaldeTec.Services.TransportOrders.Abstract;
-using CaldeTec.Web.Exceptions;
 using CaldeTec.Web.Factories.Abstract;
 using CaldeTec.Web.Helpers;
 using CaldeTec.Web.Models.Reports;
-using CaldeTec.Web.Services;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -114,9 +110,9 @@ namespace CaldeTec.Web.Controllers
                 // applied.
                 var from = command.SortDescriptors.FirstOrDefault().Member;
                 if (command.SortDescriptors.FirstOrDefault().SortDirection == ListSortDirection.Descending)
-                    report = report.OrderBy(from + " DESC");
+                    report = report.AsQueryable().OrderBy(from + " DESC");
                 else
-                    report = report.OrderBy(from);
+                    report = report.AsQueryable().OrderBy(from);
             }
             else
             {

@@ -3,15 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.Mvc;
 using CaldeTec.Core.Domain.Directory;
-using CaldeTec.Core.Domain.TransportCalculation;
 using CaldeTec.Web.Factories.Abstract;
-using CaldeTec.Web.Models.Catalog;
 using CaldeTec.Web.Models.Common;
 using CaldeTec.Web.Models.Directory;
-using CaldeTec.Web.Models.Organization;
 using CaldeTec.Web.Models.Reports;
 using CaldeTec.Web.Models.TransportRequests;
-using CaldeTec.Web.Telerik.Mvc.UI;
 using Telerik.Web.Mvc;
 using CaldeTec.Web.Factories;
 using CaldeTec.Core;
@@ -20,16 +16,10 @@ using CaldeTec.Core.Domain.Materials;
 using CaldeTec.Core.Domain.TransportOrders;
 using CaldeTec.Core.Domain.TransportRequests;
 using CaldeTec.Services.Catalog;
-using CaldeTec.Services.Directory.Abstract;
 using CaldeTec.Services.Events;
 using CaldeTec.Services.Localization;
-using CaldeTec.Services.Materials.Abstract;
-using CaldeTec.Services.Notifications;
 using CaldeTec.Services.Security;
-using CaldeTec.Services.TransportCalculation.Abstract;
 using CaldeTec.Services.TransportOrders.Abstract;
-using CaldeTec.Services.TransportRequests.Abstract;
-using CaldeTec.Web.Factories.Abstract.Extentions;
 
 namespace CaldeTec.Web.Controllers
 {

@@ -4,7 +4,6 @@ using System.Linq.Dynamic;
 using System.Web.Mvc;
 using Telerik.Web.Mvc;
 
-using CaldeTec.Web.Framework.Controllers;
 using CaldeTec.Services;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.Security;
@@ -14,16 +13,10 @@ using System.Collections.Generic;
 using CaldeTec.Core.Domain.TransportOrders;
 using CaldeTec.Services.Companies;
 using CaldeTec.Web.Models.TransportOrders;
-using CaldeTec.Web.Models.CompanyTms;
 using CaldeTec.Services.Catalog;
 using CaldeTec.Core;
-using CaldeTec.Services.MeasureUnits.Abstract;
 using CaldeTec.Services.TransportVehicles.Abstract;
-using CaldeTec.Services.TransportAssets.Abstract;
-using CaldeTec.Services.ModalityCategories.Abstract;
-using CaldeTec.Services.ModalitySubcategories.Abstract;
 using CaldeTec.Services.TransportDestinations.Abstract;
-using CaldeTec.Web.Models.LicensePlates;
 using CaldeTec.Services.Users;
 
 namespace CaldeTec.Web.Controllers
@@ -86,12 +79,12 @@ namespace CaldeTec.Web.Controllers
                     // Any direction other than Descending falls through to ascending order.
                     case System.ComponentModel.ListSortDirection.Ascending:
                     default:
-                        items = items.OrderBy(sortExpression).ToList();
+                        items = items.AsQueryable().OrderBy(sortExpression).ToList();
                         break;
                     case System.ComponentModel.ListSortDirection.Descending:
                         // Dynamic LINQ reads a trailing DESC in the expression string as
                         // descending order.
-                        items = items.OrderBy(string.Format("{0} DESC", sortExpression)).ToList();
+                        items = items.AsQueryable().OrderBy(string.Format("{0} DESC", sortExpression)).ToList();
                         break;
                 }
             }

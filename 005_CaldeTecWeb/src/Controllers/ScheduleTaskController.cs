@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Mvc;
-using CaldeTec.Core.Domain.Tasks;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.Security;
 using CaldeTec.Services.Tasks;
-using CaldeTec.Web.Framework.Controllers;
-using CaldeTec.Web.Framework.Models.Extensions;
-using CaldeTec.Web.Framework.Mvc;
 using CaldeTec.Web.Models.Tasks;
 using Telerik.Web.Mvc;
 

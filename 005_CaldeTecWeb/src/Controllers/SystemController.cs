@@ -1,16 +1,10 @@
 using CaldeTec.Core;
-using CaldeTec.Core.Domain.Localization;
 using CaldeTec.Core.Domain.Users;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.Configuration;
 using CaldeTec.Services.Helpers;
-using CaldeTec.Services.ScheduleTasks;
 using CaldeTec.Services.Security;
 using CaldeTec.Services.Users;
-using CaldeTec.Web.Extensions;
-using CaldeTec.Web.Framework;
-using CaldeTec.Web.Framework.Controllers;
-using CaldeTec.Web.Models.System;
 using System;
 using System.Web;
 using System.Web.Mvc;

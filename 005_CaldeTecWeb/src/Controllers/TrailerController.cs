@@ -1,6 +1,5 @@
 using CaldeTec.Core;
 using CaldeTec.Core.Domain.Logging;
-using CaldeTec.Core.Domain.Topics;
 using CaldeTec.Core.Domain.TransportVehicles;
 using CaldeTec.Services.ExportImport;
 using CaldeTec.Services.Localization;
@@ -9,7 +8,6 @@ using CaldeTec.Services.Media;
 using CaldeTec.Services.Security;
 using CaldeTec.Services.Vehicles;
 using CaldeTec.Services.TransportVehicles.Abstract;
-using CaldeTec.Web.Extensions;
 using CaldeTec.Web.Factories.Abstract;
 using CaldeTec.Web.Framework.Controllers;
 using CaldeTec.Web.Models.Common;

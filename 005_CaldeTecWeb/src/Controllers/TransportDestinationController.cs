@@ -1,7 +1,6 @@
 using Melritor.Observer;
 using CaldeTec.Core;
 using CaldeTec.Core.Domain.Customers;
-using CaldeTec.Core.Domain.Regions;
 using CaldeTec.Core.Domain.Users;
 using CaldeTec.Services.Companies;
 using CaldeTec.Services.ExportImport;
@@ -13,7 +12,6 @@ using CaldeTec.Services.TransportDestinations.Abstract;
 using CaldeTec.Services.TransportOrders.Abstract;
 using CaldeTec.Services.TransportRequests;
 using CaldeTec.Services.Users;
-using CaldeTec.Web.Extensions;
 using CaldeTec.Web.Factories.Abstract;
 using CaldeTec.Web.Framework.Controllers;
 using CaldeTec.Web.Models.Common;

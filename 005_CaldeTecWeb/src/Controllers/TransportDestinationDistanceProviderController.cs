@@ -1,11 +1,9 @@
 using CaldeTec.Core;
-using CaldeTec.Core.Domain.Localization;
 using CaldeTec.Core.Domain.Logging;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.Logging;
 using CaldeTec.Services.Security;
 using CaldeTec.Services.TransportDestinations.Abstract;
-using CaldeTec.Web.Framework;
 using CaldeTec.Web.Models.TransportDestinations;
 using System;
 using System.Collections.Generic;

@@ -1,14 +1,11 @@
 using CaldeTec.Core;
-using CaldeTec.Core.Domain.Localization;
 using CaldeTec.Core.Domain.Logging;
 using CaldeTec.Core.Domain.TransportDestinations;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.Logging;
 using CaldeTec.Services.Security;
 using CaldeTec.Services.TransportDestinations.Abstract;
-using CaldeTec.Web.Extensions;
 using CaldeTec.Web.Factories.Abstract;
-using CaldeTec.Web.Framework;
 using CaldeTec.Web.Framework.Controllers;
 using CaldeTec.Web.Models.TransportDestinationPaidRoads;
 using System;

@@ -1,15 +1,11 @@
 using System;
 using System.Linq;
 using System.Web.Mvc;
-using CaldeTec.Web.Framework.Controllers;
 using CaldeTec.Services.TransportRequests;
 using CaldeTec.Web.Models.TransportOrders;
-using CaldeTec.Web.Extensions;
 using Telerik.Web.Mvc;
-using CaldeTec.Web.Framework.Mvc;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.Security;
-using CaldeTec.Web.Framework.UI;
 using CaldeTec.Core;
 using CaldeTec.Services.Logging;
 using CaldeTec.Core.Domain.TransportOrders;
@@ -22,22 +18,8 @@ using CaldeTec.Services.TransportVehicles.Abstract;
 
 namespace CaldeTec.Web.Controllers
 {
-    public class TransportOrderController : BaseSystemController
+    public partial class TransportOrderController : BaseSystemController
     {
-        #region Fields
-        private readonly ITransportOrderService _transportOrderService;
-        private readonly ITransportRequestService _transportRequestService;
-        private readonly ITransportVehicleService _transportVehicleService;
-        private readonly ITransportRequestDestinationService _transportRequestDestinationService;
-        private readonly IPermissionService _permissionService;
-        private readonly IUserActivityService _userActivityService;
-        private readonly ILocalizationService _localizationService;
-        private readonly IWorkContext _workContext;
-        private readonly ITransportOrderModelFactory _transportOrderModelFactory;
-        private readonly ITransportOrderWaybillService _transportOrderWaybillService;
-        private readonly ITransportOrderStandartExpenseService _transportOrderStandartExpenseService;
-        #endregion
-
         
 
         [HttpPost]

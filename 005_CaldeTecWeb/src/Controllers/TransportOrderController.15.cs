@@ -1,38 +1,24 @@
 using CaldeTec.Core;
 using System;
-using CaldeTec.Core.Caching;
-using CaldeTec.Services.Administration;
-using CaldeTec.Services.Companies.Abstract;
 using CaldeTec.Services.ExportImport;
-using CaldeTec.Services.GeoLocations.Abstract;
 using CaldeTec.Services.Helpers;
 using CaldeTec.Services.Logging;
 using CaldeTec.Services.Messages;
 using CaldeTec.Services.TransportOrders.Abstract;
-using CaldeTec.Services.TransportProviders.Abstract;
 using CaldeTec.Services.TransportRequests;
 using CaldeTec.Services.TransportVehicles;
 using CaldeTec.Services.TransportVehicles.Abstract;
-using CaldeTec.Web.Framework.Controllers;
-using CaldeTec.Web.Framework.Kendoui;
 using CaldeTec.Web.Models.TransportOrders;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Mvc;
 
 using Telerik.Web.Mvc;
-using CaldeTec.Services.Accounting.Abstract;
 using System.Globalization;
 using System.Data;
-using CaldeTec.Services.SubscriptionUsages;
 
-using CaldeTec.Services.TransportOrders.Validators;
-using CaldeTec.Services.Drivers.Abstract;
-using CaldeTec.Services.Drivers;
 using CaldeTec.Core.Domain.TransportOrders;
 using CaldeTec.Services.TransportOrders;
-using CaldeTec.Services.Poolers.Abstract;
-using CaldeTec.Core.Domain.Pools;
 
 namespace CaldeTec.Web.Controllers
 {

@@ -24,22 +24,6 @@ namespace CaldeTec.Web.Controllers
 {
     public partial class TransportOrderController : BaseSystemController
     {
-        #region Fields
-        /// <summary>
-        /// Partial class: these fields are assigned by a constructor in another part of the class,
-        /// which this part relies on.
-        /// </summary>
-        private readonly ITransportOrderService _transportOrderService;
-        private readonly ITransportRequestService _transportRequestService;
-        private readonly ITransportRequestDestinationService _transportRequestDestinationService;
-        private readonly IPermissionService _permissionService;
-        private readonly IUserActivityService _userActivityService;
-        private readonly ILocalizationService _localizationService;
-        private readonly IWorkContext _workContext;
-        private readonly ITransportOrderModelFactory _transportOrderModelFactory;
-        private readonly IExpenseTypeService _expenseTypeService;
-        #endregion
-
         #region Actions
 
         #region Edit Actions

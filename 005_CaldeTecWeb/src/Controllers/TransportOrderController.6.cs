@@ -6,9 +6,7 @@ using CaldeTec.Core;
 using CaldeTec.Core.Domain.TransportOrders;
 using CaldeTec.Core.Domain.Users;
 using CaldeTec.Core.Domain.Customers;
-using CaldeTec.Core.Domain.Security;
 using CaldeTec.Services.TransportOrders.Abstract;
-using CaldeTec.Services.Transport.Abstract;
 using CaldeTec.Services.Security;
 using CaldeTec.Services.Logging;
 using CaldeTec.Services.Localization;
@@ -20,14 +18,11 @@ using CaldeTec.Services.Messages;
 using System.Web.Mvc;
 using CaldeTec.Web.Models.UserMessages;
 using CaldeTec.Web.Models.TransportOrders;
-using CaldeTec.Web.Framework.Kendoui;
-using CaldeTec.Web.Framework;
 using CaldeTec.Services.Media;
 
 using CaldeTec.Services.Transport;
 using CaldeTec.Core.Domain.Transport;
 using CaldeTec.Core.Domain.Logging;
-using CaldeTec.Framework;
 
 namespace CaldeTec.Web.Controllers
 {

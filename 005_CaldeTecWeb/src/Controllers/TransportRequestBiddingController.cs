@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using System.Web.Mvc;
 using CaldeTec.Core;
-using CaldeTec.Core.Domain.Localization;
 using CaldeTec.Core.Domain.Logging;
 using CaldeTec.Core.Domain.TransportOrders;
 using CaldeTec.Core.Domain.TransportRequests;

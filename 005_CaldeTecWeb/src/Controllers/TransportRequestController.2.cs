@@ -23,18 +23,6 @@ namespace CaldeTec.Web.Controllers
 {
     public partial class TransportRequestController : BaseSystemController
     {
-        private readonly ITransportRequestService _transportRequestService;
-        private readonly ITransportRequestDestinationService _transportRequestDestinationService;
-        private readonly ITransportOrderService _transportOrderService;
-        private readonly ITransportRequestModelFactory _transportRequestModelFactory;
-        private readonly IPermissionService _permissionService;
-        private readonly ILocalizationService _localizationService;
-        private readonly IWorkContext _workContext;
-        private readonly IWorkflowMessageService _workflowMessageService;
-        private readonly ITransportRequestBiddingService _transportRequestBiddingService;
-        private readonly ITransportOrderStatusService _transportOrderStatusService;
-        private readonly TransportSettings _transportSettings;
-
         #region MyRequests
 
         [HttpPost]

@@ -2,11 +2,9 @@ using CaldeTec.Core;
 using CaldeTec.Core.Domain.Logging;
 using CaldeTec.Core.Domain.Transport;
 using CaldeTec.Core.Domain.TransportRequests;
-using CaldeTec.Services.Customers.Abstract;
 using CaldeTec.Services.Security;
 using CaldeTec.Services.Transport;
 using CaldeTec.Services.Users;
-using CaldeTec.Web.Extensions;
 using CaldeTec.Web.Factories.Abstract;
 using CaldeTec.Web.Models.Transport;
 using CaldeTec.Web.Models.TransportRequestDestinations;
@@ -15,7 +13,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.Mvc;
 using Telerik.Web.Mvc;
-using Telerik.Web.Mvc.Extensions;
 
 namespace CaldeTec.Web.Controllers
 {

@@ -13,10 +13,8 @@ using CaldeTec.Services.TransportVehicles.Abstract;
 using CaldeTec.Services.Users;
 using CaldeTec.Web.Factories.Abstract;
 using CaldeTec.Web.Framework.Controllers;
-using CaldeTec.Web.Framework.Kendoui;
 using CaldeTec.Web.Models.TransportVehicles;
 using Telerik.Web.Mvc;
-using CaldeTec.Core.Domain.Security;
 using CaldeTec.Services.TransportDestinations.Abstract;
 
 namespace CaldeTec.Web.Controllers

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web.Mvc;
 using CaldeTec.Core;
 using CaldeTec.Core.Domain.Logging;
-using CaldeTec.Core.Domain.Security;
 using CaldeTec.Core.Domain.Users;
 using CaldeTec.Services.Logging;
 using CaldeTec.Services.Security;
@@ -20,8 +19,6 @@ using CaldeTec.Core.Domain.TransportVehicles;
 using CaldeTec.Web.Factories.Abstract;
 using CaldeTec.Web.Models.TransportVehicles;
 using Telerik.Web.Mvc;
-using CaldeTec.Services.Goods.Abstract;
-using CaldeTec.Services.Expedition.Abstract;
 using CaldeTec.Services.Users;
 
 namespace CaldeTec.Web.Controllers

@@ -7,8 +7,6 @@ using CaldeTec.Services.Logging;
 using CaldeTec.Services.Security;
 using CaldeTec.Services.TransportVehicles.Abstract;
 using CaldeTec.Services.Users;
-using CaldeTec.Web.Extensions;
-using CaldeTec.Web.Framework.Controllers;
 using CaldeTec.Web.Models.TransportVehicles;
 using System;
 using System.Linq;

@@ -1,9 +1,7 @@
 using CaldeTec.Core;
 using CaldeTec.Core.Domain.Logging;
-using CaldeTec.Core.Domain.TransportCompanies;
 using CaldeTec.Core.Domain.TransportOrders;
 using CaldeTec.Core.Domain.TransportVehicles;
-using CaldeTec.Core.Helpers;
 using CaldeTec.Core.Infrastructure;
 using CaldeTec.Data;
 using CaldeTec.Services.Companies;
@@ -11,9 +9,7 @@ using CaldeTec.Services.Customers;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.Logging;
 using CaldeTec.Services.Security;
-using CaldeTec.Services.Tenders.Abstract;
 using CaldeTec.Services.TransportOrders.Abstract;
-using CaldeTec.Services.TransportTenants;
 using CaldeTec.Services.TransportVehicles.Abstract;
 using CaldeTec.Web.Framework.Controllers;
 using CaldeTec.Web.Models.TransportVehicles;
@@ -25,7 +21,6 @@ using System.Linq;
 using System.Web.Mvc;
 using Telerik.Web.Mvc;
 using CaldeTec.Core.Domain.TransportRequests;
-using CaldeTec.Services.Tenders;
 
 namespace CaldeTec.Web.Controllers
 {

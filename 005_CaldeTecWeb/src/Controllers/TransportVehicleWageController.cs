@@ -3,7 +3,6 @@ using CaldeTec.Core.Domain.TransportVehicles;
 using CaldeTec.Services.Media;
 using CaldeTec.Services.UETDS;
 using CaldeTec.Web.Framework.Controllers;
-using CaldeTec.Web.Framework.Kendoui;
 using CaldeTec.Web.Models.TransportVehicles;
 using CaldeTec.Web.Models.UETDS;
 using System;
@@ -16,7 +15,6 @@ using CaldeTec.Services.Security;
 using CaldeTec.Services.Logging;
 using CaldeTec.Core.Domain.Logging;
 using CaldeTec.Services.Localization;
-using CaldeTec.Web.Models.Media;
 using CaldeTec.Services.ExportImport;
 using CaldeTec.Core.Domain.Users;
 using CaldeTec.Core.Domain.Media;
@@ -25,7 +23,6 @@ using CaldeTec.Core.Domain.Directory;
 using CaldeTec.Services.TransportVehicles.Abstract;
 using CaldeTec.Web.Factories.Abstract;
 using CaldeTec.Services.Users;
-using CaldeTec.Core.Domain.Notifications;
 
 namespace CaldeTec.Web.Controllers
 {

@@ -1,7 +1,6 @@
 using CaldeTec.Core;
 using CaldeTec.Core.Domain.Common;
 using CaldeTec.Core.Domain.Logging;
-using CaldeTec.Core.Domain.Security;
 using CaldeTec.Core.Domain.UETDS;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.Logging;

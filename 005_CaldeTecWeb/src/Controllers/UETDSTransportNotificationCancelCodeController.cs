@@ -5,8 +5,6 @@ using CaldeTec.Services.ExportImport;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.Security;
 using CaldeTec.Services.UETDS;
-using CaldeTec.Web.Framework.Controllers;
-using CaldeTec.Web.Framework.Kendoui;
 using CaldeTec.Web.Models.UETDS;
 using System;
 using System.Linq;

@@ -1,6 +1,5 @@
 using CaldeTec.Core.Domain.UETDS;
 using CaldeTec.Services.UETDS;
-using CaldeTec.Web.Extensions;
 using CaldeTec.Web.Factories.Abstract;
 using CaldeTec.Web.Framework.Controllers;
 using CaldeTec.Web.Models.UETDS;

@@ -18,7 +18,6 @@ using CaldeTec.Services.Messages;
 using CaldeTec.Services.Security;
 using CaldeTec.Services.Users;
 using CaldeTec.Web.Factories.Abstract;
-using CaldeTec.Web.Framework;
 using CaldeTec.Web.Framework.Controllers;
 using CaldeTec.Web.Framework.Security;
 using CaldeTec.Web.Framework.Security.Captcha;

@@ -16,10 +16,6 @@ using CaldeTec.Web.Models.UserMessages;
 using CaldeTec.Web.Models;
 using CaldeTec.Web.Factories.Abstract;
 using CaldeTec.Services.Media;
-using CaldeTec.Web.Extensions;
-using CaldeTec.Core.Domain.Catalog;
-using CaldeTec.Core.Domain.Transports;
-using CaldeTec.Core.Domain.Security;
 using CaldeTec.Services.Events;
 using CaldeTec.Services.Messages;
 

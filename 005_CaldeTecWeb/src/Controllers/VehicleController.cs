@@ -10,7 +10,6 @@ using CaldeTec.Services.Vehicles;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.Security;
 using CaldeTec.Web.Controllers;
-using CaldeTec.Web.Framework.Kendoui;
 using CaldeTec.Services.Logging;
 using CaldeTec.Web.Models.Vehicles;
 using CaldeTec.Services.Users;

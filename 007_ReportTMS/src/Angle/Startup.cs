@@ -32,7 +32,7 @@ namespace Angle
 
         public void ConfigureServices(IServiceCollection services)
         {
-            services.AddDbContext<ReportTMSContext>(options => options.UseSqlServer(DatabaseHelper.ConnectionString), ServiceLifetime.Scoped);
+            services.AddDbContext<ReportTMSContext>(options => options.UseMySql(DatabaseHelper.ConnectionString, new MariaDbServerVersion(new System.Version(10, 11))), ServiceLifetime.Scoped);
             services.AddScoped<IGlobalService, GlobalService>();
 
             services.AddMemoryCache();

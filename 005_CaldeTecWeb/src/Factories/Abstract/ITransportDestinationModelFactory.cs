@@ -9,7 +9,7 @@ namespace CaldeTec.Web.Factories.Abstract
         /// <summary>
         /// The domain destination is passed next to the screen model as the source for its values.
         /// </summary>
-        void PrepareTransportDestinationModel(TransportDestinationModel model, TransportDestination transportDestination);
+        void PrepareTransportDestinationModel(TransportDestinationModel model, TransportDestination transportDestination = null);
         void PrepareTransportDestinationPriceListModel(TransportDestinationPriceListModel model);
         void PrepareTransportDestinationPriceModel(TransportDestinationPriceModel model);
         /// <summary>

@@ -10,10 +10,11 @@ namespace CaldeTec.Web.Factories.Abstract
         /// </summary>
         void PrepareUserMessageListModel(UserMessageListModel model, bool isInbox = true);
         /// <summary>
-        /// Both flags default to false; set isReplying to prepare a reply and isListing for list
-        /// rows.
+        /// Fills the display fields from the message (when given). Unless redirect is set (a list
+        /// row), also fills the select lists of the compose form; knockoutTemplate also prepares
+        /// the attachment template of the reply form.
         /// </summary>
-        void PrepareUserMessageModel(UserMessageModel model, UserMessage userMessage, bool isReplying = false, bool isListing = false);
+        void PrepareUserMessageModel(UserMessageModel model, UserMessage message, bool knockoutTemplate = false, bool redirect = false);
         void PrepareUserMessageRecipientModel(UserMessageRecipientModel model);
     }
 }

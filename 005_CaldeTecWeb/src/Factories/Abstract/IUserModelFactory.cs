@@ -18,7 +18,7 @@ namespace CaldeTec.Web.Factories.Abstract
         /// <summary>
         /// isCompanyAdministrator changes how the list is prepared for company administrators.
         /// </summary>
-        void PrepareUserListModel(UserListModel model, bool isCompanyAdministrator);
+        void PrepareUserListModel(UserListModel model, bool isCompanyAdministrator = false);
         UserModel PrepareUserModelForList(User user);
         void PrepareUserModel(UserModel model, User user, bool excludeProperties, bool isCompanyAdministrator);
         /// <summary>

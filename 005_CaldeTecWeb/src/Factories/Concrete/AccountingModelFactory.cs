@@ -9,7 +9,6 @@ using CaldeTec.Services.BankAccounts;
 using CaldeTec.Services.Companies;
 using CaldeTec.Services.Localization;
 using CaldeTec.Web.Factories.Abstract;
-using CaldeTec.Web.Framework;
 using CaldeTec.Web.Models.Accounting;
 
 namespace CaldeTec.Web.Factories.Concrete

@@ -9,7 +9,6 @@ using CaldeTec.Services.Media;
 using CaldeTec.Services.Security;
 using CaldeTec.Services.Transport;
 using CaldeTec.Services.TransportDestinations.Abstract;
-using CaldeTec.Web.Framework;
 using CaldeTec.Web.Models.Companies;
 using CaldeTec.Web.Models.Users;
 using System;

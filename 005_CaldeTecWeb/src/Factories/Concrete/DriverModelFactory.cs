@@ -3,7 +3,6 @@ using System.Web.Mvc;
 using CaldeTec.Core.Domain.Common;
 using CaldeTec.Services.Localization;
 using CaldeTec.Web.Factories.Abstract;
-using CaldeTec.Web.Framework;
 using CaldeTec.Web.Models.UserManagement;
 
 namespace CaldeTec.Web.Factories.Concrete

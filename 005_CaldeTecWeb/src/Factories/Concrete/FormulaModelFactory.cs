@@ -18,7 +18,7 @@ using CaldeTec.Web.Models.Formulas;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Mvc;
-using static CaldeTec.Web.Constants.FormulaParameters;
+using CaldeTec.Web.Constants.FormulaParameters;
 
 namespace CaldeTec.Web.Factories.Concrete
 {

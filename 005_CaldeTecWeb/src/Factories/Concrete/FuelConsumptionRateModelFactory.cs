@@ -3,7 +3,6 @@ using CaldeTec.Core;
 using CaldeTec.Services.Localization;
 using CaldeTec.Web.Factories.Abstract;
 using CaldeTec.Web.Models.Fuel;
-using CaldeTec.Core.Domain.Regions;
 using CaldeTec.Core.Domain.Customers;
 using CaldeTec.Services.Regions;
 using CaldeTec.Services.TransportVehicles.Abstract;

@@ -3,7 +3,6 @@ using CaldeTec.Core.Domain.Companies;
 using CaldeTec.Core.Domain.Directory;
 using CaldeTec.Core.Domain.TransportDestinations;
 using CaldeTec.Core.Domain.TransportVehicles;
-using CaldeTec.Core.Domain.Vehicles;
 using CaldeTec.Services.Companies;
 using CaldeTec.Services.Directory;
 using CaldeTec.Services.Localization;

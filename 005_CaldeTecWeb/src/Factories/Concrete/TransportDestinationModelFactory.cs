@@ -13,7 +13,6 @@ using CaldeTec.Services.Localization;
 using CaldeTec.Services.TransportDestinations.Abstract;
 using CaldeTec.Web.Factories.Abstract;
 using CaldeTec.Web.Models.TransportDestinations;
-using CaldeTec.Core.Domain.Regions;
 using CaldeTec.Core.Domain.TransportDestinations;
 using CaldeTec.Services.Regions;
 using CaldeTec.Core.Domain.Customers;

@@ -9,7 +9,6 @@ using CaldeTec.Services.Localization;
 using CaldeTec.Services.TransportRequests;
 using CaldeTec.Services.Users;
 using CaldeTec.Web.Factories.Abstract;
-using CaldeTec.Web.Framework.Extensions;
 using CaldeTec.Web.Models.TransportRequestBiddings;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using CaldeTec.Core;
 using CaldeTec.Core.Domain.Companies;
-using CaldeTec.Core.Domain.Regions;
 using CaldeTec.Core.Domain.TransportDestinations;
 using CaldeTec.Core.Domain.TransportVehicles;
 using CaldeTec.Services.Companies;

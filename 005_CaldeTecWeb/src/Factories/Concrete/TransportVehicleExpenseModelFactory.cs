@@ -8,7 +8,6 @@ using CaldeTec.Services.Users;
 using CaldeTec.Services.Expenses;
 using CaldeTec.Services.Vendors;
 using CaldeTec.Services.Localization;
-using FluentValidation.Mvc;
 
 namespace CaldeTec.Web.Factories.Concrete {
     public class TransportVehicleExpenseModelFactory : ITransportVehicleExpenseModelFactory {

@@ -3,7 +3,6 @@ using CaldeTec.Core.Events;
 using CaldeTec.Services.Events;
 using CaldeTec.Core.Domain.Directory;
 using CaldeTec.Core.Domain.Topics;
-using CaldeTec.Web.Models.Menus;
 using CaldeTec.Core.Domain.Vehicles;
 using CaldeTec.Core.Domain.TransportVehicles;
 

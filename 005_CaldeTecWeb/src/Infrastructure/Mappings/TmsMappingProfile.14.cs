@@ -55,7 +55,7 @@ namespace CaldeTec.Web.Infrastructure.Mappings
             .ForMember(dest => dest.FormattedCredits, mo => mo.Ignore())
             .ForMember(dest => dest.UserFullName, mo => mo.MapFrom(x => x.User.GetFullName()))
             .ForMember(dest => dest.GrantedByUserFullName, mo => mo.MapFrom(x => x.GrantedByUser.GetFullName()))
-            .ForMember(dest => dest.PackageName, mo => mo.MapFrom(x => x.Package.Name))
+            .ForMember(dest => dest.PackageName, mo => mo.MapFrom(x => x.Package.PackageName))
             .ForMember(dest => dest.PriceCurrencyCode, mo => mo.MapFrom(x => x.PriceCurrency.CurrencyCode))
             .ForMember(dest => dest.ApprovedByUserFullName, mo => mo.MapFrom(x => x.ApprovedByUser.GetFullName()))
             .ForMember(dest => dest.CreatedOnFormatted, mo => mo.MapFrom(x => x.CreatedOn.ToString("G")))

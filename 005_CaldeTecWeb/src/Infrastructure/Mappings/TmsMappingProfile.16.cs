@@ -4,70 +4,43 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using CaldeTec.Core;
-using CaldeTec.Core.Caching;
-using CaldeTec.Core.Configuration;
 using CaldeTec.Core.Domain;
-using CaldeTec.Core.Domain.Addresses;
-using CaldeTec.Core.Domain.Cities;
 using CaldeTec.Core.Domain.Common;
 using CaldeTec.Core.Domain.Configuration;
 using CaldeTec.Core.Domain.Directory;
-using CaldeTec.Core.Domain.Localization;
 using CaldeTec.Core.Domain.Logging;
-using CaldeTec.Core.Domain.Menus;
 using CaldeTec.Core.Domain.Messages;
 using CaldeTec.Core.Domain.Payments;
-using CaldeTec.Core.Domain.Scheduling;
-using CaldeTec.Core.Domain.Security;
-using CaldeTec.Core.Domain.Services;
-using CaldeTec.Core.Domain.Tasks;
-using CaldeTec.Core.Domain.Tax;
 using CaldeTec.Core.Domain.TransportOrders;
 using CaldeTec.Core.Domain.TransportRequests;
 using CaldeTec.Core.Domain.Users;
-using CaldeTec.Core.Fakes;
-using CaldeTec.Core.Localization;
 using CaldeTec.Core.Plugins;
 using CaldeTec.Data;
 using CaldeTec.Data.Mapping;
 using CaldeTec.Services;
-using CaldeTec.Services.Addresses;
 using CaldeTec.Services.Authentication;
-using CaldeTec.Services.Authentication.External;
-using CaldeTec.Services.Cities;
 using CaldeTec.Services.Common;
 using CaldeTec.Services.Configuration;
 using CaldeTec.Services.Customers;
 using CaldeTec.Services.Directory;
 using CaldeTec.Services.Events;
 using CaldeTec.Services.ExportImport;
-using CaldeTec.Services.Forums;
 using CaldeTec.Services.Helpers;
-using CaldeTec.Services.Installation;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.Logging;
 using CaldeTec.Services.Media;
-using CaldeTec.Services.Menus;
 using CaldeTec.Services.Messages;
-using CaldeTec.Services.News;
-using CaldeTec.Services.Notifications.Sms;
 using CaldeTec.Services.Payments;
-using CaldeTec.Services.Plugins;
-using CaldeTec.Services.Polls;
 using CaldeTec.Services.Security;
-using CaldeTec.Services.ServiceIntegrations.SigortaDukkani;
 using CaldeTec.Services.Stores;
 using CaldeTec.Services.Tasks;
 using CaldeTec.Services.TransportRequests;
 using CaldeTec.Services.UETDS;
-using CaldeTec.Services.UETDS.ModelItems;
 using CaldeTec.Services.Users;
-using CaldeTec.Services.Users.Setup;
 using CaldeTec.Services.Vehicles;
 using CaldeTec.Services.Vendors;
 using CaldeTec.Web.Models.Messages;
 using CaldeTec.Web.Models.UserMessages;
-using Nop.Services.Logging;
 using UserMessageModelMappingAction = CaldeTec.Web.Infrastructure.Mappings.UserMessageModelMappingAction;
 
 namespace CaldeTec.Web.Infrastructure.Mappings
@@ -91,7 +64,7 @@ namespace CaldeTec.Web.Infrastructure.Mappings
                 .ForMember(dest => dest.ReceiverUserProfileImageOrLetter, mo => mo.Ignore())
                 .ForMember(dest => dest.ReceiverUserFullName, mo => mo.Ignore())
                 .ForMember(dest => dest.TransportRequestBiddingInfo, mo => mo.Ignore())
-                .ForMember(dest => dest.IsReadByReceiver, mo => mo.MapFrom(x => x.UserMessageRecipients.Where(y => y.IsMainRecipient).OrderBy(y => y.Id).FirstOrDefault().IsRead))
+                .ForMember(dest => dest.IsReadByReceiver, mo => mo.MapFrom(x => x.UserMessageRecipients.OrderBy(y => y.Id).FirstOrDefault().MessageSeenByReceiverDate.HasValue))
                 .ForMember(dest => dest.HasAttachments, mo => mo.MapFrom(x => x.UserMessageAttachments.Count > 0))
                 .ForMember(dest => dest.ReceiverUserIds, mo => mo.MapFrom(x => x.UserMessageRecipients.Select(y => y.ReceiverUserId).ToArray()))
                 .ForMember(dest => dest.SenderUserFullName, mo => mo.MapFrom(x => x.SenderUser.GetFullName()))

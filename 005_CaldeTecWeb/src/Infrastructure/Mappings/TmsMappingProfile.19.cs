@@ -1,32 +1,18 @@
 using System.Data.Entity;
 using AutoMapper;
 using CaldeTec.Core;
-using CaldeTec.Core.Domain.Blogs;
-using CaldeTec.Core.Domain.Catalog;
 using CaldeTec.Core.Domain.Common;
 using CaldeTec.Core.Domain.Companies;
 using CaldeTec.Core.Domain.Configuration;
-using CaldeTec.Core.Domain.Custom;
 using CaldeTec.Core.Domain.Directory;
-using CaldeTec.Core.Domain.Discounts;
-using CaldeTec.Core.Domain.Forums;
-using CaldeTec.Core.Domain.Localization;
 using CaldeTec.Core.Domain.Logging;
 using CaldeTec.Core.Domain.Media;
 using CaldeTec.Core.Domain.Messages;
-using CaldeTec.Core.Domain.News;
-using CaldeTec.Core.Domain.Orders;
 using CaldeTec.Core.Domain.Payments;
-using CaldeTec.Core.Domain.Polls;
-using CaldeTec.Core.Domain.Security;
-using CaldeTec.Core.Domain.Shipping;
-using CaldeTec.Core.Domain.Stores;
-using CaldeTec.Core.Domain.Tax;
-using CaldeTec.Core.Domain.Topics;
 using CaldeTec.Core.Domain.Transport;
 using CaldeTec.Core.Domain.Users;
 using CaldeTec.Services.Localization;
-using CaldeTec.Web.Extensions;
+using CaldeTec.Services.Users;
 using CaldeTec.Web.Models.Companies;
 using CaldeTec.Web.Models.Transport;
 
@@ -82,7 +68,7 @@ namespace CaldeTec.Web.Infrastructure.Mappings {
                 .ForMember(dest => dest.AvailableInputTypes, mo => mo.Ignore())
                 .ForMember(dest => dest.SubLoadingTypeModels, mo => mo.Ignore())
                 .ForMember(dest => dest.InputControlTypeName, mo => mo.Ignore())
-                .ForMember(dest => dest.UnitOfMeasureName, mo => mo.MapFrom(x => x.UnitOfMeasure.Name))
+                .ForMember(dest => dest.UnitOfMeasureName, mo => mo.MapFrom(x => x.UnitOfMeasure.MeasureName))
                 .AfterMap<LoadingTypeModelMappingAction>();
             // UnitOfMeasure is ignored so the entity keeps its link through the key field and not
             // through a posted object.

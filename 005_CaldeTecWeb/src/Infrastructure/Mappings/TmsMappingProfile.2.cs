@@ -1,13 +1,8 @@
 using AutoMapper;
-using CaldeTec.Core.Domain.Accounts;
-using CaldeTec.Core.Domain.ActivityLogging;
 using CaldeTec.Core.Domain.Common;
 using CaldeTec.Core.Domain.Companies;
 using CaldeTec.Core.Domain.Customers;
 using CaldeTec.Core.Domain.Directory;
-using CaldeTec.Core.Domain.Drivers;
-using CaldeTec.Core.Domain.Subscriptions;
-using CaldeTec.Core.Domain.TollSKGL;
 using CaldeTec.Core.Domain.Transport;
 using CaldeTec.Core.Domain.TransportOrders;
 using CaldeTec.Core.Domain.TransportRequests;
@@ -55,7 +50,7 @@ namespace CaldeTec.Web.Infrastructure.Mappings
                 .ForMember(dest => dest.TransportationLicenseIds, 
                     src => src.MapFrom(x => x.CompanyCategoryTransportationLicenses.Select(y => y.TransportationLicenseId).ToArray()))
                 .ForMember(dest => dest.TransportationLicenseInfos, 
-                    src => src.MapFrom(x => string.Join(", ", x.CompanyCategoryTransportationLicenses.Select(y => $"{y.TransportationLicense.LicenseNumber}").ToList())));
+                    src => src.MapFrom(x => string.Join(", ", x.CompanyCategoryTransportationLicenses.Select(y => $"{y.TransportationLicense.LicenseCode}").ToList())));
             // This lone semicolon is an empty statement left after the chained call; the map above
             // is complete without it.
             ;

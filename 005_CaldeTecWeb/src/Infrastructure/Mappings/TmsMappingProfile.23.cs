@@ -2,36 +2,18 @@ using CaldeTec.Core;
 using CaldeTec.Core.Domain.Companies;
 using CaldeTec.Core.Domain.Customers;
 using CaldeTec.Core.Domain.Directory;
-using CaldeTec.Core.Domain.ExternalMethod;
-using CaldeTec.Core.Domain.Localization;
-using CaldeTec.Core.Domain.Logistics;
-using CaldeTec.Core.Domain.LogisticsFourSee;
 using CaldeTec.Core.Domain.Media;
 using CaldeTec.Core.Domain.Messages;
-using CaldeTec.Core.Domain.Security;
-using CaldeTec.Core.Domain.TmsCore;
-using CaldeTec.Core.Domain.TmsCore.Tracking;
 using CaldeTec.Core.Domain.Users;
 using CaldeTec.Data;
-using CaldeTec.Data.DTOs.ImportDataToCaldeTec;
-using CaldeTec.Data.Tracking;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.Users;
-using CaldeTec.Web.Framework.Mvc.Routing;
 using CaldeTec.Web.Models.Common;
-using CaldeTec.Web.Models.ExternalMethodModel;
-using CaldeTec.Web.Models.ImportPurchaseInvoice;
-using CaldeTec.Web.Models.ImportPurchaseShippment;
-using CaldeTec.Web.Models.ImportSalesInvoice;
-using CaldeTec.Web.Models.ImportSale;
-using CaldeTec.Web.Models.ImportSalesOrder;
-using CaldeTec.Web.Models.ImportSalesShipment;
-using CaldeTec.Web.Models.TmsCore;
-using Nop.Web.Models.TmsCore;
 using System.Web;
 using CaldeTec.Web.Models.UserManagement;
 using System.Web.Mvc;
 using AutoMapper;
+using System.Linq;
 
 namespace CaldeTec.Web.Infrastructure.Mappings
 {
@@ -91,5 +73,65 @@ namespace CaldeTec.Web.Infrastructure.Mappings
                 .AfterMap<UserModelMappingAction>();
 
         }
+
+        #region User model member configurations
+
+        /// <summary>
+        /// Ids of the transport destinations the user is authorized for.
+        /// </summary>
+        private static void MapUserModelAuthorizedTransportDestinationIds(IMemberConfigurationExpression<User, UserModel, int[]> mo)
+        {
+            mo.MapFrom(x => x.AuthorizedTransportDestinations.Select(y => y.Id).ToArray());
+        }
+
+        /// <summary>
+        /// Ids of the warehouses the user is responsible for.
+        /// </summary>
+        private static void MapUserModelUserResponsableWarehouseIds(IMemberConfigurationExpression<User, UserModel, int[]> mo)
+        {
+            mo.MapFrom(x => x.UserResponsableWarehouses.Select(y => y.Id).ToArray());
+        }
+
+        /// <summary>
+        /// Town name, or an empty string when the user has no town.
+        /// </summary>
+        private static void MapUserModelTownName(IMemberConfigurationExpression<User, UserModel, string> mo)
+        {
+            mo.MapFrom(x => x.Town != null ? x.Town.TownName : string.Empty);
+        }
+
+        /// <summary>
+        /// City name, or an empty string when the user has no city.
+        /// </summary>
+        private static void MapUserModelCityName(IMemberConfigurationExpression<User, UserModel, string> mo)
+        {
+            mo.MapFrom(x => x.City != null ? x.City.CityName : string.Empty);
+        }
+
+        /// <summary>
+        /// Country name, or an empty string when the user has no country.
+        /// </summary>
+        private static void MapUserModelCountryName(IMemberConfigurationExpression<User, UserModel, string> mo)
+        {
+            mo.MapFrom(x => x.Country != null ? x.Country.CountryName : string.Empty);
+        }
+
+        /// <summary>
+        /// Company name, or an empty string when the user belongs to no company.
+        /// </summary>
+        private static void MapUserModelCompanyName(IMemberConfigurationExpression<User, UserModel, string> mo)
+        {
+            mo.MapFrom(x => x.Company != null ? x.Company.CompanyName : string.Empty);
+        }
+
+        /// <summary>
+        /// Ids of the user's roles, which the role selector binds.
+        /// </summary>
+        private static void MapUserModelSelectedUserRoleIds(IMemberConfigurationExpression<User, UserModel, int[]> mo)
+        {
+            mo.MapFrom(x => x.UserRoles.Select(y => y.Id).ToArray());
+        }
+
+        #endregion
     }
 }

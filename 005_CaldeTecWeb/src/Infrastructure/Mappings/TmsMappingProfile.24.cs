@@ -26,7 +26,7 @@ namespace CaldeTec.Web.Infrastructure.Mappings
             // ignored because the entity has no source for it.
             CreateMap<CurrentAccountTransaction, CurrentAccountTransactionModel>()
                 .ForMember(dest => dest.TypeName, mo => mo.MapFrom(x => x.Type.Name))
-                .ForMember(dest => dest.TransportOrderNumber, mo => mo.MapFrom(x => x.TransportOrder.Number))
+                .ForMember(dest => dest.TransportOrderNumber, mo => mo.MapFrom(x => x.TransportOrder.TransportOrderNumber))
                 .ForMember(dest => dest.CreatedUser, mo => mo.MapFrom(x => x.CreatedUser.ToModel()))
                 .ForMember(dest => dest.CurrentAccount, mo => mo.MapFrom(x => x.CurrentAccount.ToModel()))
                 .ForMember(dest => dest.CustomProperties, mo => mo.Ignore())

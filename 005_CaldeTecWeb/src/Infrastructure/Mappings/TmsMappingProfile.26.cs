@@ -9,10 +9,8 @@ using CaldeTec.Web.Models.UserManagement;
 using CaldeTec.Services.Users;
 using CaldeTec.Web.Infrastructure.Mappings;
 using CaldeTec.Services.TransportDestinations;
-using CaldeTec.Web.Extensions;
 using Melritor.Observer;
 using CaldeTec.Core;
-using CaldeTec.Web.Models.MoneyTransactions;
 
 namespace CaldeTec.Web.Infrastructure.Mappings
 {

@@ -1,58 +1,23 @@
 using System.Web.Mvc;
 using AutoMapper;
-using CaldeTec.Core.Domain.Activities;
-using CaldeTec.Core.Domain.Assets;
-using CaldeTec.Core.Domain.Calendar;
 using CaldeTec.Core.Domain.Companies;
 
-using CaldeTec.Core.Domain.Documents;
-using CaldeTec.Core.Domain.Documents.Invoices;
-using CaldeTec.Core.Domain.Events;
-using CaldeTec.Core.Domain.Factoring;
-using CaldeTec.Core.Domain.NFC;
-using CaldeTec.Core.Domain.Orders;
 
-using CaldeTec.Core.Domain.Pods;
-using CaldeTec.Core.Domain.Pods.Pricing;
-using CaldeTec.Core.Domain.RecurringOrders;
-using CaldeTec.Core.Domain.Shippers;
 using CaldeTec.Core.Domain.TransportDestinations;
 using CaldeTec.Core.Domain.TransportVehicles;
 using CaldeTec.Core.Domain.Users;
-using CaldeTec.Core.Domain.Vehicles;
-using CaldeTec.Core.Domain.Workflows;
-using CaldeTec.Data.Domain;
 
-using CaldeTec.Web.Models.Activities;
-using CaldeTec.Web.Models.Analytics;
-using CaldeTec.Web.Models.Assets;
-using CaldeTec.Web.Models.Calendar;
 using CaldeTec.Web.Models.Common;
 using CaldeTec.Web.Models.Companies;
 using CaldeTec.Web.Models.Directory;
-using CaldeTec.Web.Models.Documents;
-using CaldeTec.Web.Models.Documents.Invoices;
-using CaldeTec.Web.Models.Events;
-using CaldeTec.Web.Models.Factoring;
-using CaldeTec.Web.Models.NFC;
-using CaldeTec.Web.Models.Orders;
 
-using CaldeTec.Web.Models.Pods;
-using CaldeTec.Web.Models.Pods.Pricings;
-using CaldeTec.Web.Models.RecurringOrders;
 using CaldeTec.Web.Models.Settings;
-using CaldeTec.Web.Models.ShipperProducts;
-using CaldeTec.Web.Models.Shippers;
-using CaldeTec.Web.Models.Tires;
 using CaldeTec.Web.Models.Trailers;
 using CaldeTec.Web.Models.TransportDestinations;
 using CaldeTec.Web.Models.TransportVehicles;
 using CaldeTec.Web.Models.Users;
 using CaldeTec.Web.Models.Vehicles;
-using CaldeTec.Web.Models.Workflows;
-using CaldeTec.Data.Domain.Mappings;
 using CaldeTec.Web.Models;
-using CaldeTec.Web.Models.Api;
 
 using CaldeTec.Services.Users;
 

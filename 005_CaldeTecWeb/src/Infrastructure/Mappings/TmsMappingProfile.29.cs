@@ -2,7 +2,7 @@ using AutoMapper;
 using CaldeTec.Core.Domain.Fuel;
 using CaldeTec.Core.Domain.Payments;
 using CaldeTec.Core.Domain.Users;
-using CaldeTec.Services.Orders;
+using CaldeTec.Services.Users;
 using CaldeTec.Services.Payments;
 using CaldeTec.Web.Models.Fuel;
 using CaldeTec.Web.Models.Payments;
@@ -51,13 +51,13 @@ namespace CaldeTec.Web.Infrastructure.Mappings
                 .ForMember(dest => dest.AvailableCustomers, mo => mo.Ignore())
                 .ForMember(dest => dest.AvailableMaterialProductGroups, mo => mo.Ignore())
                 .ForMember(dest => dest.RegionName, mo => mo.MapFrom(x => x.Region != null ? x.Region.Name : null))
-                .ForMember(dest => dest.VehicleTypeName, mo => mo.MapFrom(x => x.TransportVehicleType != null ? x.TransportVehicleType.Name : null))
-                .ForMember(dest => dest.VehicleName, mo => mo.MapFrom(x => x.TransportVehicle != null ? (x.TransportVehicle.LicensePlate + " | " + x.TransportVehicle.Name) : null))
-                .ForMember(dest => dest.MaterialProductGroupName, mo => mo.MapFrom(x => x.MaterialProductGroup != null ? x.MaterialProductGroup.Name : null))
-                .ForMember(dest => dest.CategoryName, mo => mo.MapFrom(x => x.TransportVehicleCategory != null ? x.TransportVehicleCategory.Name : null))
+                .ForMember(dest => dest.VehicleTypeName, mo => mo.MapFrom(x => x.TransportVehicleType != null ? x.TransportVehicleType.VehicleTypeDescription : null))
+                .ForMember(dest => dest.VehicleName, mo => mo.MapFrom(x => x.TransportVehicle != null ? (x.TransportVehicle.VehiclePlateNumber + " | " + x.TransportVehicle.VehicleModelName) : null))
+                .ForMember(dest => dest.MaterialProductGroupName, mo => mo.MapFrom(x => x.MaterialProductGroup != null ? x.MaterialProductGroup.ProductGroupName : null))
+                .ForMember(dest => dest.CategoryName, mo => mo.MapFrom(x => x.TransportVehicleCategory != null ? x.TransportVehicleCategory.CategoryDescription : null))
                 .ForMember(dest => dest.VehicleId, mo => mo.MapFrom(x => x.TransportVehicleId))
                 .ForMember(dest => dest.CategoryId, mo => mo.MapFrom(x => x.TransportVehicleCategoryId))
-                .ForMember(dest => dest.CustomerName, mo => mo.MapFrom(x => x.Customer != null ? x.Customer.Name : null))
+                .ForMember(dest => dest.CustomerName, mo => mo.MapFrom(x => x.Customer != null ? x.Customer.CustomerName : null))
                 .ForMember(dest => dest.VehicleTypeId, mo => mo.MapFrom(x => x.TransportVehicleTypeId))
                 .ForMember(dest => dest.RecordAddedDate, mo => mo.MapFrom(x => x.CreatedOn))
                 .ForMember(dest => dest.RecordUpdateDate, mo => mo.MapFrom(x => x.UpdatedOn))

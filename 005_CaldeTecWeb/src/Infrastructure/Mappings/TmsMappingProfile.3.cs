@@ -1,5 +1,4 @@
 using AutoMapper;
-using CaldeTec.Collections;
 using CaldeTec.Core.Domain.Localization;
 using CaldeTec.Core.Domain.Messages;
 using CaldeTec.Core.Domain.Tasks;

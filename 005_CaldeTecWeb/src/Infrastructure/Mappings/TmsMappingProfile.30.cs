@@ -1,100 +1,20 @@
 using System;
 using Autofac;
 using AutoMapper;
-using CaldeTec.Core.Domain.Accidents;
-using CaldeTec.Core.Domain.Accounts;
-using CaldeTec.Core.Domain.AuditLogs;
-using CaldeTec.Core.Domain.Bookings;
-using CaldeTec.Core.Domain.CenterServices;
-using CaldeTec.Core.Domain.ContainerSpecifications;
-using CaldeTec.Core.Domain.ContainerTypes;
-using CaldeTec.Core.Domain.Containers;
-using CaldeTec.Core.Domain.Countries;
 using CaldeTec.Core.Domain.Expenses;
-using CaldeTec.Core.Domain.FuelCards;
 using CaldeTec.Core.Domain.Messages;
-using CaldeTec.Core.Domain.Regions;
-using CaldeTec.Core.Domain.Seals;
 using CaldeTec.Core.Domain.TransportVehicles;
 using CaldeTec.Core.Domain.Users;
-using CaldeTec.Core.Domain.VehicleFuels;
-using CaldeTec.Web.Models.Accidents;
-using CaldeTec.Web.Models.Accounts;
-using CaldeTec.Web.Models.AuditLogs;
-using CaldeTec.Web.Models.Bookings;
-using CaldeTec.Web.Models.CenterServices;
-using CaldeTec.Web.Models.ContainerSpecifications;
-using CaldeTec.Web.Models.ContainerTypes;
-using CaldeTec.Web.Models.Containers;
-using CaldeTec.Web.Models.Countries;
 using CaldeTec.Web.Models.Expenses;
-using CaldeTec.Web.Models.FuelCards;
 using CaldeTec.Web.Models.Messages;
 using CaldeTec.Web.Models.Regions;
-using CaldeTec.Web.Models.Seals;
 using CaldeTec.Web.Models.TransportVehicles;
 using CaldeTec.Web.Models.Users;
-using CaldeTec.Web.Models.VehicleFuels;
 using CaldeTec.Services.Users;
 using System.Linq.Dynamic;
-using CaldeTec.Core.Domain.Jobs;
-using CaldeTec.Core.Domain.Offices;
-using CaldeTec.Web.Models.Jobs;
-using CaldeTec.Web.Models.Offices;
-using CaldeTec.Core.Domain.General;
-using CaldeTec.Web.Models.General;
-using CaldeTec.Data.Models;
-using CaldeTec.Web.Models.DocumentTypes;
-using CaldeTec.Core.Domain.DocumentTypes;
-using CaldeTec.Services.DocumentTypes;
-using CaldeTec.Core.Domain.VehicleTpmsDevices;
-using CaldeTec.Web.Models.VehicleTpmsDevices;
 using System.Data.Entity;
-using CaldeTec.Core.Domain.Drivers;
-using CaldeTec.Core.Domain.TransportVehicleAcquisitions;
-using CaldeTec.Web.Models.Drivers;
-using CaldeTec.Web.Models.TransportVehicleAcquisitions;
-using CaldeTec.Core.Domain.QuestionnaireTemplates;
-using CaldeTec.Web.Models.QuestionnaireTemplates;
-using CaldeTec.Core.Domain.JobSchedules;
-using CaldeTec.Core.Domain.TransportVehicleFuelings;
-using CaldeTec.Web.Factories.TransportVehicleManagements;
-using CaldeTec.Web.Models.TransportVehicleFuelings;
-using CaldeTec.Web.Models.VehicleTpmsDeviceInfos;
-using CaldeTec.Core.Domain.Clients;
-using JobSchedulesMap = CaldeTec.Data.Mapping.JobSchedules;
-using CaldeTec.Core.Domain.TransportVehicleCustomers;
-using CaldeTec.Core.Domain.TransportServices;
-using CaldeTec.Web.Models.JobSchedules;
-using CaldeTec.Services.ContainerTypes;
 using CaldeTec.Web.Factories;
-using CaldeTec.Core.Domain.EquipmentBrokens;
-using CaldeTec.Web.Models.EquipmentBrokens;
-using CaldeTec.Web.Models.TransportVehicleCustomers;
-using CaldeTec.Web.Models.TransportServices;
-using CaldeTec.Core.Domain.JobTmss;
-using CaldeTec.Web.Models.JobTmss;
-using CaldeTec.Web.Models.TmsBookings;
-using CaldeTec.Web.Models.TransportVehicleEvacuationHistories;
-using CaldeTec.Web.Models.TmsBookingRoutingDestinationTypes;
-using CaldeTec.Web.Models.JobSchedulerTmss;
-using CaldeTec.Core.Domain.JobSchedulerTmss;
-using CaldeTec.Core.Domain.JobTmsDocuments;
-using CaldeTec.Web.Models.JobTmsDocuments;
-using CaldeTec.Services.History;
-using CaldeTec.Web.Models.Dashboards;
-using CaldeTec.Services.MeasureUnitConversions;
-using CaldeTec.Core.Domain.MeasureUnitConversionLogs;
-using CaldeTec.Web.Models.MeasureUnitConversions;
-using CaldeTec.Web.Models.MeasureUnitConversionLogs;
-using CaldeTec.Data.Configuration;
-using CaldeTec.Core.Events;
 using CaldeTec.Services.Logging;
-using CaldeTec.Core.Domain.TransportVehicleBreakDowns;
-using CaldeTec.Services.TransportVehicleBreakDowns;
-using CaldeTec.Web.Models.TransportVehicleBreakDowns;
-using CaldeTec.Core.Domain.NavigationTasks;
-using CaldeTec.Services.TmsDistances;
 
 namespace CaldeTec.Web.Infrastructure.Mappings;
 
@@ -116,9 +36,9 @@ public partial class TmsMappingProfile : Profile
             .ForMember(dest => dest.AvailableTransportVehicleTypes, mo => mo.Ignore())
             .ForMember(dest => dest.AvailableCategories, mo => mo.Ignore())
             .ForMember(dest => dest.AvailableTransportVehicles, mo => mo.Ignore())
-            .ForMember(dest => dest.TransportVehicleCategoryName, mo => mo.MapFrom(x => x.TransportVehicleCategory.Name))
-            .ForMember(dest => dest.TransportVehiclePlate, mo => mo.MapFrom(x => x.TransportVehicle.Plate))
-            .ForMember(dest => dest.TransportVehicleTypeName, mo => mo.MapFrom(x => x.TransportVehicleType.Name))
+            .ForMember(dest => dest.TransportVehicleCategoryName, mo => mo.MapFrom(x => x.TransportVehicleCategory.CategoryDescription))
+            .ForMember(dest => dest.TransportVehiclePlate, mo => mo.MapFrom(x => x.TransportVehicle.VehiclePlateNumber))
+            .ForMember(dest => dest.TransportVehicleTypeName, mo => mo.MapFrom(x => x.TransportVehicleType.VehicleTypeDescription))
             .ForMember(dest => dest.AddedByUserFullName, mo => mo.MapFrom(x => x.AddedByUser.GetFullName()))
             .ForMember(dest => dest.LastUpdatedUserFullName, mo => mo.MapFrom(x => x.LastUpdatedByUser.GetFullName()))
             ;

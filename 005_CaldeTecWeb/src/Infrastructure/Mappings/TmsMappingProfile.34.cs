@@ -2,19 +2,9 @@ using AutoMapper;
 using CaldeTec.Core.Domain.Fuel;
 using CaldeTec.Core.Domain.Users;
 using CaldeTec.Services.Users;
-using CaldeTec.Web.Framework.Mvc.Routing;
 using CaldeTec.Web.Models;
-using CaldeTec.Web.Models.BookingVehicle;
-using CaldeTec.Web.Models.Company;
-using CaldeTec.Web.Models.Currency;
 using CaldeTec.Web.Models.Customers;
 using CaldeTec.Web.Models.Fuel;
-using CaldeTec.Web.Models.JobTypes;
-using CaldeTec.Web.Models.KPIJobTypes;
-using CaldeTec.Web.Models.KPIStates;
-using CaldeTec.Web.Models.OperatingHours;
-using CaldeTec.Web.Models.Routes;
-using CaldeTec.Web.Models.SMS;
 using CaldeTec.Web.Models.TransportDestinations;
 
 namespace CaldeTec.Web.Infrastructure.Mappings

@@ -1,41 +1,22 @@
 using AutoMapper;
 using CaldeTec.Core.Domain.Customers;
 using CaldeTec.Core.Domain.Directory;
-using CaldeTec.Core.Domain.Directories;
-using CaldeTec.Core.Domain.Dispatchers;
-using CaldeTec.Core.Domain.Drivers;
-using CaldeTec.Core.Domain.Employees;
-using CaldeTec.Core.Domain.ForwardingAgents;
 using CaldeTec.Core.Domain.Materials;
 using CaldeTec.Core.Domain.Payments;
-using CaldeTec.Core.Domain.Regions;
-using CaldeTec.Core.Domain.RoutePoints;
-using CaldeTec.Core.Domain.Security;
 using CaldeTec.Core.Domain.TransportDestinations;
 using CaldeTec.Core.Domain.TransportVehicles;
 using CaldeTec.Core.Domain.Users;
-using CaldeTec.Core.Domain.Waybills;
-using CaldeTec.Core.Domain.WaybillStatuses;
-using CaldeTec.Services.ExcelHelper;
+using CaldeTec.Services.Users;
 using CaldeTec.Web.Models.Common;
 using CaldeTec.Web.Models.Customers;
 using CaldeTec.Web.Models.Directory;
-using CaldeTec.Web.Models.Dispatchers;
-using CaldeTec.Web.Models.Drivers;
-using CaldeTec.Web.Models.Employees;
-using CaldeTec.Web.Models.ForwardingAgents;
 using CaldeTec.Web.Models.Materials;
 using CaldeTec.Web.Models.Payments;
 using CaldeTec.Web.Models.Regions;
-using CaldeTec.Web.Models.RoutePoint;
-using CaldeTec.Web.Models.Security;
 using CaldeTec.Web.Models.TransportDestinations;
 using CaldeTec.Web.Models.TransportVehicles;
-using CaldeTec.Web.Models.UET;
 using CaldeTec.Web.Models.Users;
 using CaldeTec.Web.Models.Waybills;
-using CaldeTec.Web.Models.WayBillStatuses;
-using CaldeTec.Web.Models.ExpenseTypes;
 namespace CaldeTec.Web.Infrastructure.Mappings
 {
     /// <summary>
@@ -53,8 +34,7 @@ namespace CaldeTec.Web.Infrastructure.Mappings
             // Record-to-form map. The Available* dropdown lists are ignored because they are not
             // stored on the record and must be filled separately before the view is shown. Each
             // display name falls back to null when its linked record is not loaded or absent, so a
-            // missing Customer gives a null CustomerName rather than an exception. Names are taken
-            // from the Mn columns, and user names from UserFullName.
+            // missing Customer gives a null CustomerName rather than an exception.
             this.CreateMap<BonusStation, BonusStationModel>()
                 .ForMember(dest => dest.AvailableCustomers, mo => mo.Ignore())
                 .ForMember(dest => dest.AvailableRegions, mo => mo.Ignore())
@@ -65,17 +45,17 @@ namespace CaldeTec.Web.Infrastructure.Mappings
                 .ForMember(dest => dest.AvailableMaterialGroups, mo => mo.Ignore())
                 .ForMember(dest => dest.AvailableMaterialProductGroups, mo => mo.Ignore())
                 .ForMember(dest => dest.AvailableTransferTypes, mo => mo.Ignore())
-                .ForMember(dest => dest.CustomerName, mo => mo.MapFrom(src => src.Customer != null ? src.Customer.CustomerNameMn : null))
-                .ForMember(dest => dest.RegionName, mo => mo.MapFrom(src => src.Region != null ? src.Region.RegionNameMn : null))
-                .ForMember(dest => dest.LoadingTransportDestinationName, mo => mo.MapFrom(src => src.LoadingTransportDestination != null ? src.LoadingTransportDestination.TransportDestinationNameMn : null))
-                .ForMember(dest => dest.TransportVehicleTypeName, mo => mo.MapFrom(src => src.TransportVehicleType != null ? src.TransportVehicleType.TransportVehicleTypeNameMn : null))
-                .ForMember(dest => dest.TransportVehicleCategoryName, mo => mo.MapFrom(src => src.TransportVehicleCategory != null ? src.TransportVehicleCategory.TransportVehicleCategoryNameMn : null))
-                .ForMember(dest => dest.UnLoadingTransportDestinationName, mo => mo.MapFrom(src => src.UnLoadingTransportDestination != null ? src.UnLoadingTransportDestination.TransportDestinationNameMn : null))
-                .ForMember(dest => dest.MaterialGroupName, mo => mo.MapFrom(src => src.MaterialGroup != null ? src.MaterialGroup.MaterialGroupNameMn : null))
-                .ForMember(dest => dest.MaterialProductGroupName, mo => mo.MapFrom(src => src.MaterialProductGroup != null ? src.MaterialProductGroup.MaterialProductGroupNameMn : null))
-                .ForMember(dest => dest.TransferTypeName, mo => mo.MapFrom(src => src.TransferType != null ? src.TransferType.TransferTypeNameMn : null))
-                .ForMember(dest => dest.CreatedByUserFullName, mo => mo.MapFrom(src => src.CreatedUser != null ? src.CreatedUser.UserFullName : null))
-                .ForMember(dest => dest.LastUpdatedByUserFullName, mo => mo.MapFrom(src => src.LastUpdatedByUser != null ? src.LastUpdatedByUser.UserFullName : null));
+                .ForMember(dest => dest.CustomerName, mo => mo.MapFrom(src => src.Customer != null ? src.Customer.CustomerName : null))
+                .ForMember(dest => dest.RegionName, mo => mo.MapFrom(src => src.Region != null ? src.Region.Name : null))
+                .ForMember(dest => dest.LoadingTransportDestinationName, mo => mo.MapFrom(src => src.LoadingTransportDestination != null ? src.LoadingTransportDestination.DestinationName : null))
+                .ForMember(dest => dest.TransportVehicleTypeName, mo => mo.MapFrom(src => src.TransportVehicleType != null ? src.TransportVehicleType.VehicleTypeDescription : null))
+                .ForMember(dest => dest.TransportVehicleCategoryName, mo => mo.MapFrom(src => src.TransportVehicleCategory != null ? src.TransportVehicleCategory.CategoryDescription : null))
+                .ForMember(dest => dest.UnLoadingTransportDestinationName, mo => mo.MapFrom(src => src.UnLoadingTransportDestination != null ? src.UnLoadingTransportDestination.DestinationName : null))
+                .ForMember(dest => dest.MaterialGroupName, mo => mo.MapFrom(src => src.MaterialGroup != null ? src.MaterialGroup.MaterialGroupDescription : null))
+                .ForMember(dest => dest.MaterialProductGroupName, mo => mo.MapFrom(src => src.MaterialProductGroup != null ? src.MaterialProductGroup.ProductGroupName : null))
+                .ForMember(dest => dest.TransferTypeName, mo => mo.MapFrom(src => src.TransferType != null ? src.TransferType.TransferTypeName : null))
+                .ForMember(dest => dest.CreatedByUserFullName, mo => mo.MapFrom(src => src.CreatedUser != null ? src.CreatedUser.GetFullName() : null))
+                .ForMember(dest => dest.LastUpdatedByUserFullName, mo => mo.MapFrom(src => src.LastUpdatedByUser != null ? src.LastUpdatedByUser.GetFullName() : null));
 
             // Form-to-record map. Navigation properties are ignored so only their foreign-key ids
             // come from the form, and saving a record never attaches or overwrites the linked

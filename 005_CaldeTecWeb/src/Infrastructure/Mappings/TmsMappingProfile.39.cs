@@ -30,9 +30,9 @@ namespace CaldeTec.Web.Infrastructure.Mappings
                 .ForMember(dest => dest.ExpenseAmountFormatted, mo => mo.Ignore())
                 .ForMember(dest => dest.ExpenseTypeName, mo => mo.MapFrom(x => x.ExpenseType.ExpenseTypeName))
                 .ForMember(dest => dest.TransportOrderNumber, mo => mo.MapFrom(x => x.TransportOrder != null ? x.TransportOrder.TransportOrderNumber : string.Empty))
-                .ForMember(dest => dest.TransportVehiclePlateNumber, mo => mo.MapFrom(x => x.TransportVehicle != null ? x.TransportVehicle.PlateNumber : string.Empty))
-                .ForMember(dest => dest.TrailerPlateNumber, mo => mo.MapFrom(x => x.Trailer != null ? x.Trailer.TrailerPlateNumber : string.Empty))
-                .ForMember(dest => dest.VendorName, mo => mo.MapFrom(x => x.Vendor != null ? x.Vendor.VendorName : string.Empty))
+                .ForMember(dest => dest.TransportVehiclePlateNumber, mo => mo.MapFrom(x => x.TransportVehicle != null ? x.TransportVehicle.VehiclePlateNumber : string.Empty))
+                .ForMember(dest => dest.TrailerPlateNumber, mo => mo.MapFrom(x => x.Trailer != null ? x.Trailer.PlateNumber : string.Empty))
+                .ForMember(dest => dest.VendorName, mo => mo.MapFrom(x => x.Vendor != null ? x.Vendor.VendorShortName : string.Empty))
                 .ForMember(dest => dest.CreatedByUserFullName, mo => mo.MapFrom(x => x.CreatedByUser.GetFullName()))
                 .ForMember(dest => dest.LastUpdatedByUserFullName, mo => mo.MapFrom(x => x.LastUpdatedByUser != null ? x.LastUpdatedByUser.GetFullName() : null))
                 .AfterMap<TransportVehicleExpenseModelMappingAction>();

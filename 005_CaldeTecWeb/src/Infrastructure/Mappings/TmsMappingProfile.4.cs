@@ -2,12 +2,8 @@ using AutoMapper;
 using CaldeTec.Core.Domain.Accounting;
 using CaldeTec.Core.Domain.Companies;
 using CaldeTec.Core.Domain.Customers;
-using CaldeTec.Core.Domain.Orders;
-using CaldeTec.Core.Domain.Reporting;
-using CaldeTec.Core.Domain.Trailers;
 using CaldeTec.Core.Domain.Transport;
 using CaldeTec.Core.Domain.TransportVehicles;
-using CaldeTec.Core.Domain.UserAccounting;
 using CaldeTec.Core.Domain.Users;
 using CaldeTec.Web.Models.TransportVehicles;
 

@@ -5,20 +5,12 @@ using CaldeTec.Web.Models.Customers;
 using CaldeTec.Web.Models.Materials;
 using CaldeTec.Web.Models.Promotions;
 using System.Web.Mvc;
-using CaldeTec.Core.Domain.AdFS;
 using CaldeTec.Core.Domain.Customers;
-using CaldeTec.Core.Domain.DevMgmt;
 using CaldeTec.Core.Domain.Promotions;
 using CaldeTec.Services;
-using CaldeTec.Services.Employees;
 using CaldeTec.Services.Helpers;
 using CaldeTec.Services.Users;
-using CaldeTec.Web.Models.AdFS;
-using CaldeTec.Web.Models.BasicData;
-using CaldeTec.Web.Models.DevMgmt;
-using CaldeTec.Web.Models.Employees;
 using CaldeTec.Web.Models.Settings;
-using CaldeTec.Core.Domain.Tms;
 
 #endregion
 
@@ -89,17 +81,17 @@ namespace CaldeTec.Web.Infrastructure.Mappings
                 .ForMember(dest => dest.LastUpdatedByUserFullName,
                     mo => mo.MapFrom(x => x.LastUpdatedByUser.GetFullName()))
                 .ForMember(dest => dest.PromotionTypeName, mo => mo.MapFrom(x => x.PromotionType.Name))
-                .ForMember(dest => dest.RegionName, mo => mo.MapFrom(x => x.Region.RegionName))
+                .ForMember(dest => dest.RegionName, mo => mo.MapFrom(x => x.Region.Name))
                 .ForMember(dest => dest.TransportDestinationName,
-                    mo => mo.MapFrom(x => x.TransportDestination.LocationName))
+                    mo => mo.MapFrom(x => x.TransportDestination.DestinationName))
                 .ForMember(dest => dest.TransportVehicleTypeName,
                     mo => mo.MapFrom(x => x.TransportVehicleType.VehicleTypeDescription))
                 .ForMember(dest => dest.TransportVehicleCategoryName,
-                    mo => mo.MapFrom(x => x.TransportVehicleCategory.Name))
+                    mo => mo.MapFrom(x => x.TransportVehicleCategory.CategoryDescription))
                 .ForMember(dest => dest.TransportVehiclePlateNumber,
-                    mo => mo.MapFrom(x => x.TransportVehicle.PlateNumber))
+                    mo => mo.MapFrom(x => x.TransportVehicle.VehiclePlateNumber))
                 .ForMember(dest => dest.MaterialProductGroupName,
-                    mo => mo.MapFrom(x => x.MaterialProductGroup.ProductGroupDescription))
+                    mo => mo.MapFrom(x => x.MaterialProductGroup.ProductGroupName))
                 .ForMember(dest => dest.MaterialProductGroup, mo => mo.Ignore());
 
             // Model-to-entity map: audit fields, creator/updater links and the soft-delete flag

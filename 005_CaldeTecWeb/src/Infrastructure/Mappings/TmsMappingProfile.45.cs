@@ -1,26 +1,14 @@
 using AutoMapper;
-using CaldeTec.Core.Domain.AttributesEntities;
 using CaldeTec.Core.Domain.Common;
 using CaldeTec.Core.Domain.Customers;
-using CaldeTec.Core.Domain.Inspections;
-using CaldeTec.Core.Domain.Irsb;
 using CaldeTec.Core.Domain.Messages;
-using CaldeTec.Core.Domain.Observer;
-using CaldeTec.Core.Domain.Orders;
-using CaldeTec.Core.Domain.Security;
-using CaldeTec.Core.Domain.Telematics;
 using CaldeTec.Core.Domain.TransportVehicles;
 using CaldeTec.Core.Domain.Users;
 using CaldeTec.Services.Common;
 using CaldeTec.Services.Users;
-using CaldeTec.Web.Models.AttributesEntities;
 using CaldeTec.Web.Models.Common;
 using CaldeTec.Web.Models.Customers;
-using CaldeTec.Web.Models.Inspections;
-using CaldeTec.Web.Models.Irsb;
 using CaldeTec.Web.Models.Messages;
-using CaldeTec.Web.Models.Orders;
-using CaldeTec.Web.Models.Security;
 using CaldeTec.Web.Models.TransportVehicles;
 using CaldeTec.Web.Models.Users;
 

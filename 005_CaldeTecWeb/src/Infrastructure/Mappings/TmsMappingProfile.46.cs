@@ -1,27 +1,13 @@
 using AutoMapper;
 using CaldeTec.Core.Domain.Customers;
-using CaldeTec.Core.Domain.Drivers;
-using CaldeTec.Core.Domain.OrderManagement.SupplierBillingDetails;
-using CaldeTec.Core.Domain.OrderManagement.Discrepancy;
-using CaldeTec.Core.Domain.OrderManagement.Orders;
-using CaldeTec.Core.Domain.Stops;
 using CaldeTec.Core.Domain.TransportVehicles;
 using CaldeTec.Core.Domain.Vehicles;
-using CaldeTec.Services.Drivers;
 using CaldeTec.Services.Helpers;
 using CaldeTec.Services.Users;
-using CaldeTec.Web.Models.Drivers;
-using CaldeTec.Web.Models.Suppliers;
 using CaldeTec.Web.Models.TransportVehicles;
-using CaldeTec.Web.Models.Stops;
-using CaldeTec.Core.Domain.Locations;
-using CaldeTec.Web.Models.Orders;
 using CaldeTec.Core;
 using CaldeTec.Core.Domain.Configuration;
-using CaldeTec.Web.Models.OrderType;
 using CaldeTec.Core.Domain.Users;
-using CaldeTec.Services.OrderManagement;
-using CaldeTec.Core.Domain.MASDetails;
 
 namespace CaldeTec.Web.Infrastructure.Mappings
 {

@@ -6,7 +6,6 @@ using CaldeTec.Core.Domain.Users;
 using CaldeTec.Core.Domain.TransportRequests;
 using CaldeTec.Core.Domain.Transport;
 using CaldeTec.Web.Models.TransportRequests;
-using CaldeTec.Web.Models.TransportCustomers;
 using CaldeTec.Services.Users;
 
 namespace CaldeTec.Web.Infrastructure.Mappings

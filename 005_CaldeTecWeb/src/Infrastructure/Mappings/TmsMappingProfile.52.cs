@@ -1,14 +1,9 @@
 using AutoMapper;
-using FluentValidation.Mvc;
 using CaldeTec.Core.Domain.Messages;
-using CaldeTec.Core.Domain.Messages.NewsLetters;
 using CaldeTec.Core.Domain.TransportOrders;
 using CaldeTec.Core.Domain.TransportVehicles;
 using CaldeTec.Core.Domain.TransportDestinations;
-using CaldeTec.Core.Domain.Dispatchment;
-using CaldeTec.Web.Factories.TransportOrders;
 using CaldeTec.Services.Common;
-using CaldeTec.Services.Dispatchment;
 using CaldeTec.Services.Directory;
 using CaldeTec.Services.Messages;
 using CaldeTec.Services.Security;
@@ -17,11 +12,6 @@ using System.Linq;
 using CaldeTec.Core.Domain.Membership;
 using CaldeTec.Services.Users;
 using CaldeTec.Core.Domain.Users;
-using CaldeTec.Core.Domain.Tasks;
-using CaldeTec.Core.Domain.Notifications;
-using CaldeTec.Core.Domain.Security.Permissions;
-using CaldeTec.Core.Domain.Timesheets;
-using CaldeTec.Core.Domain.Security.Roles;
 
 namespace CaldeTec.Web.Infrastructure.Mappings
 {

@@ -1,57 +1,22 @@
 #region Usings
 
 using AutoMapper;
-using CaldeTec.Core.Domain.Actions;
-using CaldeTec.Core.Domain.Addresses;
-using CaldeTec.Core.Domain.BillingCompanies;
 using CaldeTec.Core.Domain.Common;
-using CaldeTec.Core.Domain.Contractors;
-using CaldeTec.Core.Domain.Countries;
-using CaldeTec.Core.Domain.Despatchers;
-using CaldeTec.Core.Domain.Drivers;
-using CaldeTec.Core.Domain.Logs;
-using CaldeTec.Core.Domain.LoggingTransportRequestss;
 using CaldeTec.Core.Domain.Materials;
-using CaldeTec.Core.Domain.Measures;
-using CaldeTec.Core.Domain.Notifications;
-using CaldeTec.Core.Domain.PaymentMethods;
-using CaldeTec.Core.Domain.Settings;
 using CaldeTec.Core.Domain.TransportDestinations;
 using CaldeTec.Core.Domain.TransportRequests;
 using CaldeTec.Core.Domain.Users;
-using CaldeTec.Core.Domain.Vehicles;
-using CaldeTec.Core.Extensions;
 using CaldeTec.Services.Common;
-using CaldeTec.Services.Countries;
 using CaldeTec.Services.Users;
-using CaldeTec.Web.Infrastructure.Mappings.Conventions;
-using CaldeTec.Web.Models.Actions;
-using CaldeTec.Web.Models.Approvals;
 using CaldeTec.Web.Models.Common;
-using CaldeTec.Web.Models.Contractors;
-using CaldeTec.Web.Models.Despatchers;
-using CaldeTec.Web.Models.Drivers;
-using CaldeTec.Web.Models.Logs;
-using CaldeTec.Web.Models.LoggingTransportReqests;
 using CaldeTec.Web.Models.Materials;
-using CaldeTec.Web.Models.MaterialTransportRouteThresholds;
-using CaldeTec.Web.Models.Measures;
-using CaldeTec.Web.Models.Notifications;
-using CaldeTec.Web.Models.PaymentMethods;
 using CaldeTec.Web.Models.Regions;
 using CaldeTec.Web.Models.Settings;
 using CaldeTec.Web.Models.TransportDestinations;
 using CaldeTec.Web.Models.TransportRequestDestinations;
 using CaldeTec.Web.Models.TransportRequests;
-using CaldeTec.Web.Models.TransportRoutes;
-using CaldeTec.Web.Models.TransportRouteThresholds;
-using CaldeTec.Web.Models.TransportTypes;
 using CaldeTec.Web.Models.Users;
 using CaldeTec.Web.Models.Vehicles;
-using CaldeTec.Web.Models.WeighingMechanisms;
-using CaldeTec.Web.Models.Wheels;
-using CaldeTec.Web.Models.Widgets;
-using static CaldeTec.Core.CaldeTecDefault;
 
 #endregion
 

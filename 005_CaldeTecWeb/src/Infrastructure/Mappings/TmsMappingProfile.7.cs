@@ -15,7 +15,7 @@ namespace CaldeTec.Web.Infrastructure.Mappings
             // Entity to screen model. The Available* lists are ignored so configuration validation
             // passes; the mapper never fills them. Combined labels are built here, e.g. loading
             // type "Pallet" with sub type "Half" gives LoadingTypeInfo "Pallet - Half", and
-            // TransportTypeInfo joins the type name and vehicle plate with " - ".
+            // TransportTypeInfo is the transport type name.
             CreateMap<TransportRequestDestinationMaterial, TransportRequestDestinationMaterialModel>()
                 .ForMember(dest => dest.AvailableMaterialGroups, mc => mc.Ignore())
                 .ForMember(dest => dest.AvailableMaterials, mc => mc.Ignore())
@@ -26,18 +26,18 @@ namespace CaldeTec.Web.Infrastructure.Mappings
                 .ForMember(dest => dest.AvailableTransportTypes, mc => mc.Ignore())
                 .ForMember(dest => dest.AvailableMaterialProductGroups, mc => mc.Ignore())
                 .ForMember(dest => dest.AvailableUnloadingTransportDestinations, mc => mc.Ignore())
-                .ForMember(dest => dest.UnloadingTransportDestinationId, mc => mc.MapFrom(src => src.TransportRequestDestination != null ? src.TransportRequestDestination.UnloadingTransportDestinationId : null))
-                .ForMember(dest => dest.LoadingTypeInfo, mc => mc.MapFrom(src => src.LoadingType.Name + " - " + src.SubLoadingType.Name))
-                .ForMember(dest => dest.TransportTypeInfo, mc => mc.MapFrom(src => src.TransportType.Name + " - " + src.TransportType.Vehicle.PlateNumber))
+                .ForMember(dest => dest.UnloadingTransportDestinationId, mc => mc.Ignore())
+                .ForMember(dest => dest.LoadingTypeInfo, mc => mc.MapFrom(src => src.LoadingType.Description + " - " + src.SubLoadingType.Description))
+                .ForMember(dest => dest.TransportTypeInfo, mc => mc.MapFrom(src => src.TransportType.TransportTypeName))
                 .ForMember(dest => dest.MaterialGroupId, mc => mc.MapFrom(src => src.Material.MaterialGroupId))
-                .ForMember(dest => dest.MaterialGroupName, mc => mc.MapFrom(src => src.Material.MaterialGroup.Name))
-                .ForMember(dest => dest.MaterialName, mc => mc.MapFrom(src => src.Material.Name))
-                .ForMember(dest => dest.CustomerName, mc => mc.MapFrom(src => src.Customer.Name))
-                .ForMember(dest => dest.LoadingTypeName, mc => mc.MapFrom(src => src.LoadingType.Name))
-                .ForMember(dest => dest.SubLoadingTypeName, mc => mc.MapFrom(src => src.SubLoadingType.Name))
+                .ForMember(dest => dest.MaterialGroupName, mc => mc.MapFrom(src => src.Material.MaterialGroup.MaterialGroupDescription))
+                .ForMember(dest => dest.MaterialName, mc => mc.MapFrom(src => src.Material.MaterialDescription))
+                .ForMember(dest => dest.CustomerName, mc => mc.MapFrom(src => src.Customer.CustomerName))
+                .ForMember(dest => dest.LoadingTypeName, mc => mc.MapFrom(src => src.LoadingType.Description))
+                .ForMember(dest => dest.SubLoadingTypeName, mc => mc.MapFrom(src => src.SubLoadingType.Description))
                 .ForMember(dest => dest.AddedByUserFullName, mc => mc.MapFrom(src => src.AddedByUser.FirstName + " " + src.AddedByUser.LastName))
-                .ForMember(dest => dest.TransportTypeName, mc => mc.MapFrom(src => src.TransportType.Name))
-                .ForMember(dest => dest.MaterialProductGroupInfo, mc => mc.MapFrom(src => src.MaterialProductGroup.Name + " " + src.MaterialProductGroup.ProductGroup.Name));
+                .ForMember(dest => dest.TransportTypeName, mc => mc.MapFrom(src => src.TransportType.TransportTypeName))
+                .ForMember(dest => dest.MaterialProductGroupInfo, mc => mc.MapFrom(src => src.MaterialProductGroup.ProductGroupName));
             // Screen model back to entity. Navigation properties are ignored, so a posted model
             // cannot replace related records; only the matching Id properties are copied by name.
             // When mapping onto an existing entity, IsDeleted, AddedByUserId and the record dates

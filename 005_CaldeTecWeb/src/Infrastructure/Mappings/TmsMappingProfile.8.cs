@@ -19,7 +19,7 @@ namespace CaldeTec.Web.Infrastructure.Mappings
                 .ForMember(dest => dest.AvailableCompanies, mo => mo.Ignore())
 
                 .ForMember(dest => dest.MaterialGroupName, mo => mo.MapFrom(x => x.MaterialGroup.MaterialGroupDescription))
-                .ForMember(dest => dest.UnitOfMeasureName, mo => mo.MapFrom(x => x.UnitOfMeasure.UnitOfMeasureDescription))
+                .ForMember(dest => dest.UnitOfMeasureName, mo => mo.MapFrom(x => x.UnitOfMeasure.MeasureName))
                 .ForMember(dest => dest.CompanyName, mo => mo.MapFrom(x => x.Company.CompanyName))
                 .ForMember(dest => dest.CompanyId, mo => mo.MapFrom(x => x.CompanyId))
                 .ForMember(dest => dest.AddedByUserFullName, mo => mo.MapFrom(x => x.AddedByUser.GetFullName()));

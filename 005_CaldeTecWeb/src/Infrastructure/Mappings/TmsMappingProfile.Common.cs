@@ -15,8 +15,8 @@ public partial class TmsMappingProfile
     {
         // Builds the screen model from a clearance record. Lookup lists, region and warehouse
         // selections and destination info are ignored here and left for the after-map action or
-        // the controller to fill. The plate joins board number and state number, e.g. "12" and
-        // "AB345" give "12 - AB345". Company, TransportVehicle and CreatedByUser are read without
+        // the controller to fill. The plate is the vehicle's plate number. Company,
+        // TransportVehicle and CreatedByUser are read without
         // a null check, so they must be loaded. The updater and approver names fall back to an
         // empty string when no user is set.
         CreateMap<TransportVehicleClearance, TransportVehicleClearanceModel>()
@@ -70,7 +70,7 @@ public partial class TmsMappingProfile
             )
             .ForMember(
                 dest => dest.TransportVehiclePlate,
-                mo => mo.MapFrom(x => x.TransportVehicle.BoardNumber + " - " + x.TransportVehicle.StateNumber)
+                mo => mo.MapFrom(x => x.TransportVehicle.VehiclePlateNumber)
             )
             .ForMember(
                 dest => dest.CreatedByUserFullName,

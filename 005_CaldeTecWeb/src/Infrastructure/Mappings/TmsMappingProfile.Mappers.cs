@@ -75,19 +75,19 @@ namespace CaldeTec.Web.Infrastructure.Mappings
                 {
                     // Names are resolved in the current working language at mapping time; cached
                     // models keep the language they were built in.
-                    mo.MapFrom(x => x.LoadingCountry.GetLocalized(y => y.Name));
+                    mo.MapFrom(x => x.LoadingCountry.GetLocalized(y => y.CountryName));
                 })
                 .ForMember(dest => dest.LoadingCityName, mo =>
                 {
-                    mo.MapFrom(x => x.LoadingCity.GetLocalized(y => y.Name));
+                    mo.MapFrom(x => x.LoadingCity.GetLocalized(y => y.CityName));
                 })
                 .ForMember(dest => dest.LoadingTownName, mo =>
                 {
-                    mo.MapFrom(x => x.LoadingTown.GetLocalized(y => y.Name));
+                    mo.MapFrom(x => x.LoadingTown.GetLocalized(y => y.TownName));
                 })
                 .ForMember(dest => dest.TransportVehicleTypeName, mo =>
                 {
-                    mo.MapFrom(x => x.TransportVehicleType.GetLocalized(y => y.Name));
+                    mo.MapFrom(x => x.TransportVehicleType.GetLocalized(y => y.VehicleTypeDescription));
                 })
                 .ForMember(dest => dest.AddedByUserFullName, mo =>
                 {

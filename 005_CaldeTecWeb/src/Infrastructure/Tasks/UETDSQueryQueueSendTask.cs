@@ -12,6 +12,7 @@ using CaldeTec.Services.UETDS;
 using CaldeTec.Web.Extensions;
 using TelneRen.Concrete;
 using TelneRen.Concrete.Enums;
+using TelneRen.Concrete.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Configuration;

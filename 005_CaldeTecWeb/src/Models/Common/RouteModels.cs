@@ -1,8 +1,6 @@
 using System.Web.Mvc;
 using FluentValidation.Attributes;
  
-using CaldeTec.Web.Framework;
-using CaldeTec.Web.Framework.Mvc;
 
 namespace CaldeTec.Web.Models.Common
 {

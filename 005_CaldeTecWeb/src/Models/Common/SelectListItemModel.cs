@@ -1,4 +1,3 @@
-using CaldeTec.Web.Framework.Mvc;
 
 namespace CaldeTec.Web.Models.Common
 {

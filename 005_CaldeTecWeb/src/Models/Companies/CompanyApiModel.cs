@@ -1,8 +1,6 @@
 using FluentValidation.Attributes;
 using CaldeTec.Web.Framework.Mvc;
 using System.ComponentModel.DataAnnotations;
-using CaldeTec.Web.Framework.Localization;
-using CaldeTec.Web.Framework.Models;
 using CaldeTec.Web.Validators.Companies;
 
 namespace CaldeTec.Web.Models.Companies

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CaldeTec.Web.Framework.Localization;
 using CaldeTec.Web.Framework.Mvc;
 
 namespace CaldeTec.Web.Models.Companies

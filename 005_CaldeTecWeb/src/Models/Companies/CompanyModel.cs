@@ -2,7 +2,6 @@ using CaldeTec.Web.Framework.Mvc;
 using System.ComponentModel.DataAnnotations;
 using System.Web.Mvc;
 using FluentValidation.Attributes;
-using CaldeTec.Web.Framework.Localization;
 using CaldeTec.Web.Validators.Companies;
 
 namespace CaldeTec.Web.Models.Companies

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Web.Mvc;
-using CaldeTec.Web.Framework.Localization;
 using CaldeTec.Web.Framework.Mvc;
 
 namespace CaldeTec.Web.Models.Companies

@@ -1,7 +1,6 @@
 using FluentValidation.Attributes;
 using CaldeTec.Web.Framework.Mvc;
 using System.ComponentModel.DataAnnotations;
-using CaldeTec.Web.Framework.Localization;
 using CaldeTec.Web.Validators.Customers;
 
 namespace CaldeTec.Web.Models.Customers

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CaldeTec.Web.Framework;
-using CaldeTec.Web.Framework.Mvc;
 using System.Web.Mvc;
 
 namespace CaldeTec.Web.Models.Formulas

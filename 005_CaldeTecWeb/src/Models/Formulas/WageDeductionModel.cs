@@ -1,5 +1,3 @@
-using CaldeTec.Web.Framework;
-using CaldeTec.Web.Framework.Mvc;
 using System.Web.Mvc;
 
 namespace CaldeTec.Web.Models.Formulas

@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.Mvc;
 using FluentValidation.Attributes;
 using CaldeTec.Web.Framework;
-using CaldeTec.Web.Framework.Localization;
 using CaldeTec.Web.Framework.Mvc;
 using CaldeTec.Web.Models.TransportVehicles;
 using CaldeTec.Web.Models.UserManagement;

@@ -4,7 +4,6 @@ using FluentValidation.Attributes;
 using System.Web.Mvc;
 using CaldeTec.Web.Framework;
 using CaldeTec.Web.Framework.Mvc;
-using CaldeTec.Web.Validators.Shipments;
 using CaldeTec.Web.Validators.Materials;
 using System.ComponentModel.DataAnnotations;
 

@@ -1,6 +1,5 @@
 using System;
 
-using CaldeTec.Web.Framework;
 using CaldeTec.Web.Framework.Mvc;
 using CaldeTec.Web.Models.UserManagement;
 

@@ -1,5 +1,4 @@
 using CaldeTec.Core;
-using CaldeTec.Web.Framework;
 using CaldeTec.Web.Framework.Mvc;
 using System.Web;
 

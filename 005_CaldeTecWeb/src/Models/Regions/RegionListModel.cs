@@ -1,4 +1,3 @@
-using Telerik.Web.Mvc;
 using CaldeTec.Web.Framework;
 using CaldeTec.Web.Framework.Mvc;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using CaldeTec.Web.Validators.Transport;
 
 using System.Collections.Generic;
 using System.Web.Mvc;
-using Telerik.Web.Mvc;
 
 using CaldeTec.Core.Domain;
 using CaldeTec.Core.Domain.Common;

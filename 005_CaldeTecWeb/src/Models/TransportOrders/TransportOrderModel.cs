@@ -17,7 +17,6 @@ using CaldeTec.Web.Models.TransportVehicles;
 using CaldeTec.Web.Models.TransportRequests;
 using CaldeTec.Web.Models.TransportRequestBiddings;
 using CaldeTec.Web.Models.TransportOrderWaybills;
-using CaldeTec.Web.Framework.Html;
 
 namespace CaldeTec.Web.Models.TransportOrders
 {

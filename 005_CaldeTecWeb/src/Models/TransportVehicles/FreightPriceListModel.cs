@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Web.Mvc;
-using Telerik.Web.Mvc;
 
 namespace CaldeTec.Web.Models.TransportVehicles
 {

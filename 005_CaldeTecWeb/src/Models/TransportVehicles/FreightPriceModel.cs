@@ -7,7 +7,6 @@ using CaldeTec.Web.Validators.TransportVehicles;
 using System;
 using System.Collections.Generic;
 using System.Web.Mvc;
-using Telerik.Web.Mvc;
 
 namespace CaldeTec.Web.Models.TransportVehicles
 {

@@ -5,7 +5,6 @@ using CaldeTec.Web.Framework.Mvc;
 using CaldeTec.Web.Validators.TransportVehicles;
 
 using System.Web.Mvc;
-using Telerik.Web.Mvc;
 
 namespace CaldeTec.Web.Models.TransportVehicles
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Web.Mvc;
-using Telerik.Web.Mvc;
 
 using CaldeTec.Web.Framework;
 using CaldeTec.Web.Framework.Mvc;

@@ -1,11 +1,9 @@
-using CaldeTec.Web.Framework;
 using CaldeTec.Web.Framework.Mvc;
 using CaldeTec.Web.Models.TransportOrders;
 using CaldeTec.Web.Models.UserManagement;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Web.Mvc;
-using Telerik.Web.Mvc;
 
 namespace CaldeTec.Web.Models.UETDS
 {

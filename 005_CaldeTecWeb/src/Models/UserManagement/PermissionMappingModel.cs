@@ -1,4 +1,3 @@
-using CaldeTec.Web.Framework;
 using CaldeTec.Web.Framework.Mvc;
 using System.Collections.Generic;
 using System.Web.Mvc;

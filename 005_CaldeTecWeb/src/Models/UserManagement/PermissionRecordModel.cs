@@ -1,6 +1,5 @@
 using System.Web;
 
-using CaldeTec.Web.Framework;
 using CaldeTec.Web.Framework.Mvc;
 
 namespace CaldeTec.Web.Models.UserManagement

@@ -1,7 +1,6 @@
 using FluentValidation.Attributes;
 using CaldeTec.Web.Framework;
 using CaldeTec.Web.Framework.Mvc;
-using CaldeTec.Web.Validators.UserMessageRecipients;
 using CaldeTec.Web.Validators.UserMessages;
 using System;
 using System.Collections.Generic;

@@ -20,13 +20,11 @@ namespace CaldeTec.Web.Validators.Fuel
                 .GreaterThan(0)
                 .WithMessage(localizationService.GetResource("Web.TransportVehicle.Errors.TransportVehicleNotFound"));
 
-            // All three string checks share the message set on the last one, since WithMessage
-            // applies only to the rule just before it; NotEmpty and MinimumLength use
-            // FluentValidation's default texts.
+            // The message applies to the length check only, since WithMessage applies only to the
+            // rule just before it; NotEmpty uses FluentValidation's default text.
             RuleFor(x => x.StationName)
                 .NotEmpty()
-                .MinimumLength(3)
-                .MaximumLength(200)
+                .Length(3, 200)
                 .WithMessage(localizationService.GetResource("Web.FuelPurchase.Errors.InvalidStationName"));
 
             RuleFor(x => x.StationProvinceId)

@@ -1,5 +1,4 @@
 using FluentValidation;
-using CaldeTec.Core.Domain.Vehicles;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.Vehicles;
 using CaldeTec.Web.Framework.Validators;

@@ -2,7 +2,6 @@ using FluentValidation;
 using CaldeTec.Core.Domain.Transport;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.TransportRequests;
-using CaldeTec.Web.Framework.Dependencies;
 using CaldeTec.Web.Framework.Validators;
 using CaldeTec.Web.Models.Transport;
 using System.Linq;

@@ -3,7 +3,6 @@ using CaldeTec.Core.Domain.UETDS;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.Transport;
 using CaldeTec.Services.UETDS;
-using CaldeTec.Web.Framework.Dependencies;
 using CaldeTec.Web.Framework.Validators;
 using CaldeTec.Web.Models.Transport;
 using CaldeTec.Web.Models.UETDS;

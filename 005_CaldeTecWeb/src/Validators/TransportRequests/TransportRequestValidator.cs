@@ -1,5 +1,4 @@
 using FluentValidation;
-using FluentValidation.Mvc;
 using CaldeTec.Core.Domain.Transport;
 using CaldeTec.Web.Framework.Validators;
 using CaldeTec.Web.Models.TransportRequests;

@@ -1,5 +1,4 @@
 using FluentValidation;
-using FluentValidation.Mvc;
 using CaldeTec.Web.Framework.Validators;
 using CaldeTec.Web.Models.TransportRequests;
 using CaldeTec.Services.Localization;

@@ -2,7 +2,6 @@ using FluentValidation;
 using CaldeTec.Core.Domain.UETDS;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.UETDS;
-using CaldeTec.Web.Framework.Dependencies;
 using CaldeTec.Web.Framework.Validators;
 using CaldeTec.Web.Models.UETDS;
 using System;

@@ -8,7 +8,6 @@ using ReportTMS.Helpers;
 
 using System.Globalization;
 using System.Data;
-using ReportTMS.Models.Database;
 using Microsoft.EntityFrameworkCore;
 
 namespace ReportTMS.Controllers.Reports

@@ -5,8 +5,6 @@ using Microsoft.Extensions.Caching.Memory;
 using Newtonsoft.Json;
 using ReportTMS.Helpers;
 using ReportTMS.Models;
-using ReportTMS.Models.Constants;
-using ReportTMS.Models.Data;
 using ReportTMS.Models.Reports;
 using System;
 using System.Collections.Generic;
@@ -211,8 +209,8 @@ namespace ReportTMS.Controllers.Reports
                 return Redirect("/Auth/PermissionDenied");
             }
 
-            _cache.Remove("GroupedByFormula");
-            _cache.Remove("DtModel");
+            _cache.Remove($"GroupedByFormula_{AuthHelper.GetCurrentUserId(HttpContext.User)}");
+            _cache.Remove($"DtModel_{AuthHelper.GetCurrentUserId(HttpContext.User)}");
 
             var model = GetVehicleClearanceData(new TransportVehicleClearanceFilterModel());
             model.Filters.StartDate = new DateTime(2022, 8, 1);

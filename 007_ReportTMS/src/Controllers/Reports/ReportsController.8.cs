@@ -2,7 +2,6 @@ using ReportTMS.Extensions;
 using ReportTMS.Helpers;
 using ReportTMS.Models.Reports;
 using ReportTMS.Services;
-using ReportTMS.Settings;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;

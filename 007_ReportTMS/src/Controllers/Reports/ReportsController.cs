@@ -12,7 +12,7 @@ using ReportTMS.Models.Reports;
 
 namespace ReportTMS.Controllers.Reports
 {
-    public class ReportsController : BaseController
+    public partial class ReportsController : BaseController
     {
         readonly IMemoryCache _cache;
 

@@ -6,11 +6,7 @@ namespace Angle.Pages.Shared
     using System;
     using System.Threading.Tasks;
     using Microsoft.AspNetCore.Mvc;
-    using Angle.Melbedex;
-    using Angle.Melbedex.Helpers;
-    using Angle.Melbedex.Helpers.Security;
     using ReportTMS;
-    using ReportTMS.Construction;
     using ReportTMS.Helpers;
     #line hidden
     [Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"347c730c8138af3b4620490bfa504ac3e6e91ab6", @"/Views/Shared/_Sidebar.cshtml")]

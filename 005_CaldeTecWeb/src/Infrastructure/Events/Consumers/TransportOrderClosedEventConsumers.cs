@@ -1,6 +1,5 @@
 using CaldeTec.Core;
 using CaldeTec.Core.Domain.TransportOrders;
-using CaldeTec.Services.Complaints;
 using CaldeTec.Services.Events;
 using CaldeTec.Services.TransportOrders.Abstract;
 

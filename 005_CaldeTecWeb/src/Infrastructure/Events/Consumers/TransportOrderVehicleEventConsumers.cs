@@ -1,7 +1,6 @@
 using CaldeTec.Core.Domain.Messages;
 using CaldeTec.Core.Domain.TransportOrders;
 using CaldeTec.Core.Domain.TransportVehicles;
-using CaldeTec.Core.Domain.Vehicles;
 using CaldeTec.Core.Events;
 using CaldeTec.Services.Events;
 using CaldeTec.Services.TransportOrders.Abstract;

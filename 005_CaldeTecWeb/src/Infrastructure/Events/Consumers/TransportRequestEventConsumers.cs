@@ -12,8 +12,6 @@ using CaldeTec.Services.TransportOrders.Abstract;
 using CaldeTec.Services.TransportRequests;
 using CaldeTec.Services.TransportVehicles.Abstract;
 using CaldeTec.Services.Users;
-using Melritor.Observer.Singleton;
-using Melritor.Observer.Utilities;
 using System;
 using System.Linq;
 using CaldeTec.Core.Domain.Messages;

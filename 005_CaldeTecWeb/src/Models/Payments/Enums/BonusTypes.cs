@@ -1,4 +1,4 @@
-using CaldeTec.Web.Framework;
+using CaldeTec.Core;
 
 namespace CaldeTec.Web.Models.Payments.Enums
 {
