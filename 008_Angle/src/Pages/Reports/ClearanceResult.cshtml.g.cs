@@ -25,22 +25,12 @@ namespace Angle.Pages.Reports
 
     #line default
     #line hidden
-    #line 4 "/Views/_ViewImports.cshtml"
-    using ReportTMS.Views;
-
-    #line default
-    #line hidden
-    #line 5 "/Views/_ViewImports.cshtml"
-    using ReportTMS.Models.GeneralInfo;
-
-    #line default
-    #line hidden
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"eee8228b93b58c92fe2e7a5f88a6f57625e6d5cb", @"/Views/Reports/ClearanceResult.cshtml")]
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"eba2faf1c56875ebb0a5adf217bf33e70e6fd847", @"/Views/_ViewImports.cshtml")]
     public class Views_Reports_ClearanceResult : ReportTMS.Helpers.CustomBaseViewPage<ReportTMS.Models.Reports.ClearanceResultReportModel>
     {
         #pragma warning disable 1998
-        protected override async Task ExecuteAsync()
+        public override async Task ExecuteAsync()
         {
         }
         #pragma warning restore 1998

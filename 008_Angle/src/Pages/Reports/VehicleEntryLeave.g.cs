@@ -9,7 +9,6 @@ namespace Angle.Pages.Reports
     using ReportTMS;
     using ReportTMS.Helpers;
     using ReportTMS.Models;
-    using ReportTMS.Models.Identity;
     using ReportTMS.Models.Reports;
     
     [Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"ac19c0b0f772754fc9f765b88dd21e26e036c50e", @"/Views/Reports/VehicleEntryLeave.cshtml")]

@@ -1,0 +1,41 @@
+using ReportTMS.Helpers;
+using System;
+using System.Collections.Generic;
+
+namespace ReportTMS.Models.Reports
+{
+    /// <summary>
+    /// Filter state for the advance payment to vehicle owners; a percentage of 0 means 15.
+    /// </summary>
+    public class TransportVehicleAdvancePaymentFilterModel
+    {
+        public DateTime StartDate { get; set; }
+        public DateTime EndDate { get; set; }
+        public string[] Region { get; set; }
+        public string[] Warehouse { get; set; }
+        public string[] VehiclePlate { get; set; }
+        public int AdvancePaymentPercentage { get; set; }
+        private Dictionary<string, List<SelectFilterModel>> _List { get; set; }
+        public TransportVehicleAdvancePaymentFilterModel()
+        {
+            _List = new Dictionary<string, List<SelectFilterModel>>();
+        }
+        /// <summary>
+        /// Throws KeyNotFoundException for a key that UpdateFilters did not add.
+        /// </summary>
+        public List<SelectFilterModel> GetList(string key)
+        {
+            return _List[key];
+        }
+        /// <summary>
+        /// Clears before adding so the method can be called again without error.
+        /// </summary>
+        public void UpdateFilters(int userId)
+        {
+            _List.Clear();
+            _List.Add("Region", DatabaseHelper.GetFilter("Regions", userId));
+            _List.Add("Warehouse", DatabaseHelper.GetFilter("Warehouse", userId));
+            _List.Add("VehiclePlate", DatabaseHelper.GetFilter("Vehicle", userId));
+        }
+    }
+}

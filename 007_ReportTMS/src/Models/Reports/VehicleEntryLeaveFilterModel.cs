@@ -1,0 +1,40 @@
+using ReportTMS.Helpers;
+using System;
+using System.Collections.Generic;
+
+namespace ReportTMS.Models.Reports
+{
+    /// <summary>
+    /// Filter state for the fleet entries and leaves: two optional date ranges.
+    /// </summary>
+    public class VehicleEntryLeaveFilterModel
+    {
+        public DateTime? VehicleEntryStartDate { get; set; }
+        public DateTime? VehicleEntryEndDate { get; set; }
+        public DateTime? VehicleLeaveStartDate { get; set; }
+        public DateTime? VehicleLeaveEndDate { get; set; }
+        public string[] Region { get; set; }
+        public string[] Warehouse { get; set; }
+        private Dictionary<string, List<SelectFilterModel>> _List { get; set; }
+        public VehicleEntryLeaveFilterModel()
+        {
+            _List = new Dictionary<string, List<SelectFilterModel>>();
+        }
+        /// <summary>
+        /// Throws KeyNotFoundException for a key that UpdateFilters did not add.
+        /// </summary>
+        public List<SelectFilterModel> GetList(string key)
+        {
+            return _List[key];
+        }
+        /// <summary>
+        /// Clears before adding so the method can be called again without error.
+        /// </summary>
+        public void UpdateFilters(int userId)
+        {
+            _List.Clear();
+            _List.Add("Region", DatabaseHelper.GetFilter("Regions", userId));
+            _List.Add("Warehouse", DatabaseHelper.GetFilter("Warehouse", userId));
+        }
+    }
+}

@@ -1,0 +1,33 @@
+#!/usr/bin/env bash
+# Starts the ReportTMS report site in the background on 127.0.0.1:${REPORT_PORT:-5080} over the
+# MariaDB database ${REPORT_DB:-caldetec}: starts MariaDB, applies 007_ReportTMS/Sql/*.sql and Sql/Reports/*.sql
+# (its own tables and texts, the report views and procedures; the views need the CaldeTec schema),
+# builds when the build is missing or older than the sources,
+# and waits until the site answers. Stop it with: kill $(cat /tmp/reporttms-<port>.pid)
+set -e
+cd "$(dirname "$0")/.."
+port=${REPORT_PORT:-5080}
+db=${REPORT_DB:-caldetec}
+project=007_ReportTMS
+pidfile=/tmp/reporttms-$port.pid
+scripts/db-start.sh >/dev/null
+for f in $project/Sql/*.sql $project/Sql/Reports/*.sql; do
+  mariadb -h127.0.0.1 -ucaldetec -pcaldetec "$db" < "$f" || echo "start-report: $f not applied (is the CaldeTec schema in $db?)"
+done
+dll=$project/bin/Debug/ReportTMS.dll
+if [ ! -f "$dll" ] || [ -n "$(find $project/src 008_Angle/src $project/Views $project/ReportTMS.csproj -newer "$dll" -type f | head -1)" ]; then
+  dotnet build $project/ReportTMS.csproj -v q -nologo >/dev/null
+fi
+if [ -f "$pidfile" ] && kill -0 "$(cat "$pidfile")" 2>/dev/null; then
+  kill "$(cat "$pidfile")"; sleep 1
+fi
+cd $project
+DbConnString="Server=127.0.0.1;Port=3306;Database=$db;User ID=caldetec;Password=caldetec;" Urls="http://127.0.0.1:$port" \
+  nohup dotnet bin/Debug/ReportTMS.dll > /tmp/reporttms-$port.log 2>&1 &
+echo $! > "$pidfile"
+for i in $(seq 1 60); do
+  if curl -s -o /dev/null "http://127.0.0.1:$port/Auth/Login"; then echo "ReportTMS on http://127.0.0.1:$port"; exit 0; fi
+  kill -0 "$(cat "$pidfile")" 2>/dev/null || break
+  sleep 1
+done
+echo "ReportTMS did not start; see /tmp/reporttms-$port.log"; exit 1

@@ -1,0 +1,90 @@
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace ReportTMS.Tests
+{
+    /// <summary>
+    /// Sign-in, sign-out, report rights and the client texts, over HTTP against the started site.
+    /// </summary>
+    [Collection("site")]
+    public class AuthTests
+    {
+        private readonly ReportSiteFixture _site;
+
+        public AuthTests(ReportSiteFixture site)
+        {
+            _site = site;
+        }
+
+        internal static async Task<HttpResponseMessage> SignIn(HttpClient client, string email, string password)
+        {
+            return await client.PostAsync("/Auth/Login", new FormUrlEncodedContent(new Dictionary<string, string> { { "UserMail", email }, { "UserPassword", password }, { "ReturnPath", "/Reports/Default" } }));
+        }
+
+        [Fact]
+        public async Task SignInShowsTheUserAndSignOutEndsTheSession()
+        {
+            var client = _site.Client();
+            Assert.Equal("/Auth/Login", (await client.GetAsync("/")).Headers.Location.AbsolutePath);
+
+            var signIn = await SignIn(client, "admin@caldetec.test", "admin123");
+            Assert.Equal(HttpStatusCode.Redirect, signIn.StatusCode);
+            Assert.Equal("/Reports/Default", signIn.Headers.Location.OriginalString);
+            var page = WebUtility.HtmlDecode(await client.GetStringAsync("/"));
+            Assert.Contains("Ada Admin", page);
+            Assert.Contains("SystemAdministrator", page);
+
+            Assert.Equal("/Auth/Login", (await client.GetAsync("/Auth/Logout")).Headers.Location.OriginalString);
+            Assert.Equal("/Auth/Login", (await client.GetAsync("/")).Headers.Location.AbsolutePath);
+        }
+
+        [Fact]
+        public async Task WrongPasswordShowsTheLoginErrorAndSaltedHashSignsIn()
+        {
+            var client = _site.Client();
+            var wrong = await SignIn(client, "reader@caldetec.test", "report124");
+            Assert.Equal(HttpStatusCode.OK, wrong.StatusCode);
+            Assert.Contains("E-posta veya şifre hatalı.", WebUtility.HtmlDecode(await wrong.Content.ReadAsStringAsync()));
+
+            var right = await SignIn(client, "reader@caldetec.test", "report123");
+            Assert.Equal("/Reports/Default", right.Headers.Location.OriginalString);
+        }
+
+        [Fact]
+        public async Task AclSavesTheMappingAndARoleWithoutTheReportIsDenied()
+        {
+            var admin = _site.Client();
+            await SignIn(admin, "admin@caldetec.test", "admin123");
+            _site.Sql("delete from ReportRoleMapping");
+            var reportId = _site.Sql("select Id from Report where Name = 'TransportOrderComparison'");
+            var field = $"allow_2_{reportId}";
+
+            var reader = _site.Client();
+            await SignIn(reader, "reader@caldetec.test", "report123");
+            Assert.Equal("/Auth/AccessDenied", (await reader.GetAsync("/ReportManagement/Acl")).Headers.Location.AbsolutePath);
+            Assert.Equal("/Auth/PermissionDenied", (await reader.GetAsync("/Reports/TransportOrderComparison")).Headers.Location.OriginalString);
+
+            var save = await admin.PostAsync("/ReportManagement/Acl", new FormUrlEncodedContent(new Dictionary<string, string> { { field, "true" } }));
+            Assert.Equal(HttpStatusCode.Redirect, save.StatusCode);
+            Assert.Contains($"name=\"{field}\" value=\"true\" checked=\"checked\"", await admin.GetStringAsync("/ReportManagement/Acl"));
+            Assert.Equal(HttpStatusCode.OK, (await reader.GetAsync("/Reports/TransportOrderComparison")).StatusCode);
+
+            await admin.PostAsync("/ReportManagement/Acl", new FormUrlEncodedContent(new Dictionary<string, string>()));
+            Assert.Equal("0", _site.Sql("select count(*) from ReportRoleMapping"));
+            Assert.Equal("/Auth/PermissionDenied", (await reader.GetAsync("/Reports/TransportOrderComparison")).Headers.Location.OriginalString);
+        }
+
+        [Fact]
+        public async Task LocalizationScriptHoldsTheTextsOfTheCulture()
+        {
+            var response = await _site.Client().GetAsync("/localization.js?culture=tr-tr");
+            Assert.Equal("application/javascript", response.Content.Headers.ContentType.MediaType);
+            var script = await response.Content.ReadAsStringAsync();
+            Assert.StartsWith("window.resources = {", script.Trim());
+            Assert.Contains("\"web.report.wrong.user\":\"E-posta veya şifre hatalı.\"", script);
+        }
+    }
+}
