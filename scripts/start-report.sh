@@ -22,7 +22,7 @@ if [ -f "$pidfile" ] && kill -0 "$(cat "$pidfile")" 2>/dev/null; then
   kill "$(cat "$pidfile")"; sleep 1
 fi
 cd $project
-DbConnString="Server=127.0.0.1;Port=3306;Database=$db;User ID=caldetec;Password=caldetec;" Urls="http://127.0.0.1:$port" \
+DOTNET_hostBuilder__reloadConfigOnChange=false DOTNET_USE_POLLING_FILE_WATCHER=true DbConnString="Server=127.0.0.1;Port=3306;Database=$db;User ID=caldetec;Password=caldetec;" Urls="http://127.0.0.1:$port" \
   nohup dotnet bin/Debug/ReportTMS.dll > /tmp/reporttms-$port.log 2>&1 &
 echo $! > "$pidfile"
 for i in $(seq 1 60); do

@@ -4,6 +4,7 @@ using System.Data.Entity;
 using System.Data.Entity.Core.Mapping;
 using System.Data.Entity.Core.Metadata.Edm;
 using System.Data.Entity.Infrastructure;
+using System.Data.Entity.Infrastructure.Interception;
 using System.Data.Entity.ModelConfiguration.Conventions;
 using System.Linq;
 using CaldeTec.Core;
@@ -24,6 +25,7 @@ namespace CaldeTec.Data
         {
             // The schema is created by the data provider's InitDatabase, not on first use.
             Database.SetInitializer<AppObjectContext>(null);
+            DbInterception.Add(new AppLikeParameterInterceptor());
         }
 
         /// <summary>

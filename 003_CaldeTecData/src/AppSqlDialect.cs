@@ -21,7 +21,7 @@ namespace CaldeTec.Data
         private static readonly Regex _selectFromFunction = new Regex(@"^\s*select\s+\*\s+from\s+(?<name>\w+)\s*\((?<args>.*)\)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex _namedArgument = new Regex(@"^@\w+\s*=\s*(?<value>.+)$", RegexOptions.Singleline);
         private static readonly Regex _bracketed = new Regex(@"\[(\w+)\]");
-        private static readonly Regex _schema = new Regex(@"\bdbo\.", RegexOptions.IgnoreCase);
+        private static readonly Regex _schema = new Regex(@"(\[dbo\]|\bdbo)\.", RegexOptions.IgnoreCase);
 
         #endregion
 

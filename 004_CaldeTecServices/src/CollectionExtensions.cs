@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace CaldeTec.Services
+namespace CaldeTec
 {
     /// <summary>
     /// Collection extensions

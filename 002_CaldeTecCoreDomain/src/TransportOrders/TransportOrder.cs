@@ -7,6 +7,7 @@ using CaldeTec.Core.Domain.Users;
 using Melritor.Observer.Abstract;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace CaldeTec.Core.Domain.TransportOrders
 {
@@ -84,6 +85,14 @@ namespace CaldeTec.Core.Domain.TransportOrders
         {
             get { return _transportOrderVehicles ?? (_transportOrderVehicles = new List<TransportOrderVehicle>()); }
             protected set { _transportOrderVehicles = value; }
+        }
+
+        /// <summary>
+        /// Plate of the order's first vehicle that is not deleted; null when it has none. Read-only, so not stored.
+        /// </summary>
+        public string PlateNumber
+        {
+            get { return TransportOrderVehicles.FirstOrDefault(x => !x.IsDeleted)?.TransportVehicle?.VehiclePlateNumber; }
         }
 
         public virtual ICollection<TransportOrderWaybill> TransportOrderWaybills

@@ -60,7 +60,7 @@ namespace CaldeTec.Services.Authentication
             };
             if (ticket.IsPersistent)
                 cookie.Expires = ticket.Expiration;
-            if (FormsAuthentication.CookieDomain != null)
+            if (!string.IsNullOrEmpty(FormsAuthentication.CookieDomain))
                 cookie.Domain = FormsAuthentication.CookieDomain;
 
             _httpContext.Response.Cookies.Add(cookie);

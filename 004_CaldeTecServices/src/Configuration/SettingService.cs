@@ -12,7 +12,8 @@ using CaldeTec.Services.Events;
 namespace CaldeTec.Services.Configuration
 {
     /// <summary>
-    /// Setting service over the Setting rows; keys are compared in lower case
+    /// Setting service over the Setting rows; keys are compared in lower case, a list of strings
+    /// is stored comma-separated
     /// </summary>
     public partial class SettingService : ISettingService
     {
@@ -177,6 +178,12 @@ namespace CaldeTec.Services.Configuration
                 if (!all.TryGetValue(key, out var setting) || setting.Value == null)
                     continue;
 
+                if (prop.PropertyType == typeof(List<string>))
+                {
+                    prop.SetValue(settings, setting.Value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(v => v.Trim()).ToList(), null);
+                    continue;
+                }
+
                 var converter = TypeDescriptor.GetConverter(prop.PropertyType);
                 if (!converter.CanConvertFrom(typeof(string)))
                     continue;
@@ -197,13 +204,15 @@ namespace CaldeTec.Services.Configuration
                 if (!prop.CanRead || !prop.CanWrite)
                     continue;
 
+                var isList = prop.PropertyType == typeof(List<string>);
                 var converter = TypeDescriptor.GetConverter(prop.PropertyType);
-                if (!converter.CanConvertFrom(typeof(string)))
+                if (!isList && !converter.CanConvertFrom(typeof(string)))
                     continue;
 
                 var key = typeof(T).Name + "." + prop.Name;
                 var value = prop.GetValue(settings, null);
-                var valueStr = value == null ? string.Empty : converter.ConvertToInvariantString(value);
+                var valueStr = value == null ? string.Empty
+                    : isList ? string.Join(",", (List<string>)value) : converter.ConvertToInvariantString(value);
 
                 key = key.Trim().ToLowerInvariant();
                 if (GetAllSettingsCached().TryGetValue(key, out var cached))

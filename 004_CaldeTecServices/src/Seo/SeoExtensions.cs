@@ -14,7 +14,7 @@ namespace CaldeTec.Services.Seo
         /// <param name="convertNonWesternChars">Whether Turkish and other accented letters become Latin ones</param>
         /// <param name="allowUnicodeCharsInUrls">Whether other Unicode letters stay</param>
         /// <returns>Result</returns>
-        public static string GetSeName(this string name, bool convertNonWesternChars, bool allowUnicodeCharsInUrls)
+        public static string GetSeName(this string name, bool convertNonWesternChars = true, bool allowUnicodeCharsInUrls = false)
         {
             if (string.IsNullOrEmpty(name))
                 return name;

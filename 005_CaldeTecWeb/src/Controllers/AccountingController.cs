@@ -82,29 +82,15 @@ namespace CaldeTec.Web.Controllers
 
             var invoices = _accountingService.GetAllAccountingInvoice(
                 vendorCompanyId: model.SearchVendorCompanyId,
-                invoiceReceiverCompanyId: null,
-                generatedByCompanyId: null,
-                invoiceDateFromUtc: model.SearchInvoiceDateFrom,
-                invoiceDateToUtc: model.SearchInvoiceDateTo,
+                invoiceDateFrom: model.SearchInvoiceDateFrom,
                 invoiceSerialNumber: model.SearchInvoiceSerialNumber,
                 isPaymentReceived: model.SearchIsPaymentReceived > -1 ? model.SearchIsPaymentReceived == 1 : (bool?)null,
                 invoiceStatusId: model.SearchInvoiceStatusId,
-                paymentTypeId: model.SearchPaymentTypeId.HasValue ? (PaymentType?)model.SearchPaymentTypeId.Value : null,
                 bankAccountId: model.SearchBankAccountId,
-                paymentReceivedDateFromUtc: model.SearchPaymentReceivedDateFrom,
-                paymentReceivedDateToUtc: model.SearchPaymentReceivedDateTo,
-                chequeSerialNumber: null,
-                bankName: null,
-                invoicePaymentDueDateFromUtc: model.SearchInvoicePaymentDueDateFrom,
-                invoicePaymentDueDateToUtc: model.SearchInvoicePaymentDueDateTo,
-                billStatusId: model.SearchBillStatusId.HasValue ? (BillStatus?)model.SearchBillStatusId.Value : null,
-                billedDateFromUtc: model.SearchBilledDateFrom,
-                billedDateToUtc: model.SearchBilledDateTo,
-                refundedDateFromUtc: model.SearchRefundedDateFrom,
-                refundedDateToUtc: model.SearchRefundedDateTo,
-                showHidden: false,
                 pageIndex: command.Page - 1,
-                pageSize: command.PageSize
+                pageSize: command.PageSize, billedDateFrom: model.SearchBilledDateFrom, billedDateTo: model.SearchBilledDateTo, invoiceDateTo: model.SearchInvoiceDateTo, invoicePaymentDueDateFrom: model.SearchInvoicePaymentDueDateFrom, invoicePaymentDueDateTo: model.SearchInvoicePaymentDueDateTo, refundedDateFrom: model.SearchRefundedDateFrom, refundedDateTo: model.SearchRefundedDateTo,
+                paymentType: model.SearchPaymentTypeId.HasValue ? (PaymentType?)model.SearchPaymentTypeId.Value : null, paymentReceiveDateFrom: model.SearchPaymentReceivedDateFrom, paymentReceiveDateTo: model.SearchPaymentReceivedDateTo,
+                billStatus: model.SearchBillStatusId.HasValue ? (BillStatus?)model.SearchBillStatusId.Value : null
             );
 
             var gridModel = new GridModel<AccountingInvoiceModel>() {
@@ -264,8 +250,7 @@ namespace CaldeTec.Web.Controllers
 
                             foreach (var _inv in invoiceStatus)
                             {
-                                var invoices = _accountingService.GetAllAccountingInvoice(invoiceDateFromUtc: date,
-                                    invoiceDateToUtc: date.AddDays(1), invoiceStatusId: _inv.Id);
+                                var invoices = _accountingService.GetAllAccountingInvoice(invoiceDateFrom: date, invoiceStatusId: _inv.Id, invoiceDateTo: date.AddDays(1));
 
                                 var chartDataStructure = new Tuple<string, decimal>(_inv.StatusDescription,
                                     invoices.Sum(x => x.InvoiceAmount));
@@ -290,9 +275,8 @@ namespace CaldeTec.Web.Controllers
 
                             foreach (var _inv in invoiceStatus)
                             {
-                                var invoices = _accountingService.GetAllAccountingInvoice(invoiceDateFromUtc: month,
-                                    invoiceDateToUtc: new DateTime(date.Year, date.Month, DateTime.DaysInMonth(date.Year, date.Month)).AddDays(1),
-                                    invoiceStatusId: _inv.Id);
+                                var invoices = _accountingService.GetAllAccountingInvoice(invoiceDateFrom: month,
+                                    invoiceStatusId: _inv.Id, invoiceDateTo: new DateTime(date.Year, date.Month, DateTime.DaysInMonth(date.Year, date.Month)).AddDays(1));
 
                                 var chartDataStructure = new Tuple<string, decimal>(_inv.StatusDescription,
                                     invoices.Sum(x => x.InvoiceAmount));

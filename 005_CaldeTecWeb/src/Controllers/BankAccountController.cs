@@ -267,7 +267,7 @@ namespace CaldeTec.Web.Controllers
             if (!_permissionService.Authorize(StandardPermissionProvider.ManageBankAccounts))
                 return Content(string.Format(_localizationService.GetResource("Web.Common.NoAccess"), "ManageBankAccounts"));
 
-            var banks = _bankAccountService.GetAllBankAccounts(bankId: bankId, isDeleted: false, pageIndex: (command.Page - 1), pageSize: command.PageSize);
+            var banks = _bankAccountService.GetAllBankAccounts(bankId: bankId, showDeleted: false, pageIndex: (command.Page - 1), pageSize: command.PageSize);
 
             var gridModel = new GridModel<BankAccountModel>
             {
@@ -318,7 +318,7 @@ namespace CaldeTec.Web.Controllers
             if (!_permissionService.Authorize(StandardPermissionProvider.ManageBankAccounts))
                 return AccessDeniedView();
 
-            if (_bankAccountService.GetAllBankAccounts(bankId: model.BankId, isDeleted: false, pageSize: Int32.MaxValue).FirstOrDefault(x => x.BankAccountIban == model.BankAccountIban) != null)
+            if (_bankAccountService.GetAllBankAccounts(bankId: model.BankId, showDeleted: false, pageSize: Int32.MaxValue).FirstOrDefault(x => x.BankAccountIban == model.BankAccountIban) != null)
                 ModelState.AddModelError("", _localizationService.GetResource("Web.Banks.Accounts.BankAccountIban.Exists"));
 
             if (ModelState.IsValid)
@@ -391,7 +391,7 @@ namespace CaldeTec.Web.Controllers
                 return RedirectToAction("Banks");
             }
 
-            if (_bankAccountService.GetAllBankAccounts(bankId: model.BankId, isDeleted: false, pageSize: Int32.MaxValue).FirstOrDefault(x => x.Id != model.Id && x.BankAccountIban == model.BankAccountIban) != null)
+            if (_bankAccountService.GetAllBankAccounts(bankId: model.BankId, showDeleted: false, pageSize: Int32.MaxValue).FirstOrDefault(x => x.Id != model.Id && x.BankAccountIban == model.BankAccountIban) != null)
                 ModelState.AddModelError("", _localizationService.GetResource("Web.Banks.Accounts.BankAccountIban.Exists"));
 
             if (ModelState.IsValid)
@@ -441,7 +441,7 @@ namespace CaldeTec.Web.Controllers
 
         public ActionResult AllBanks(string label, int selectedId)
         {
-            var banks = _bankAccountService.GetAllBanks(pageIndex: 0, pageSize: int.MaxValue, showHidden: true);
+            var banks = _bankAccountService.GetAllBanks(pageIndex: 0, pageSize: int.MaxValue);
 
             if (!string.IsNullOrWhiteSpace(label))
                 banks.Insert(0, new Bank { BankName = label, Id = 0 });
@@ -460,7 +460,7 @@ namespace CaldeTec.Web.Controllers
         [HttpPost]
         public ActionResult AllBankAccounts(int bankId, bool addSelectBankItem, bool addAllItem)
         {
-            var result = _bankAccountService.GetAllBankAccounts(bankId: bankId, showHidden: true, pageSize: Int32.MaxValue).Select(m => new SelectListItemModel()
+            var result = _bankAccountService.GetAllBankAccounts(bankId: bankId, pageSize: Int32.MaxValue).Select(m => new SelectListItemModel()
             {
                 Id = m.Id.ToString(),
                 Text = string.Format("{0} ({1})", m.BankAccountName, m.BankAccountNumber),

@@ -174,12 +174,12 @@ namespace CaldeTec.Web.Controllers
         [HttpPost]
         [GridAction(EnableCustomBinding = true)]
         public ActionResult CompanyList(GridCommand command, CompanyTransportationLicensesListModel model,
-            CompanyStatus companyStatus = CompanyStatus.InApproval)
+            CompanyStatus companyStatus = CompanyStatus.Pending)
         {
             if (!_permissionService.Authorize(StandardPermissionProvider.ManageCompanyTransportationLicenseUploads))
                 return Content(string.Format(_localizationService.GetResource("Web.Common.NoAccess"),
                     nameof(StandardPermissionProvider.ManageCompanyTransportationLicenseUploads)));
-            var query = _companyService.GetAllCompanies(model.SearchCompanyId, approvalStatusId: model.SearchApprovalStatusId, companyStatus: companyStatus, pageIndex: command.Page - 1, pageSize: command.PageSize);
+            var query = _companyService.GetAllCompanies(model.SearchCompanyId, documentApprovalStatusId: model.SearchApprovalStatusId, companyStatus: companyStatus, pageIndex: command.Page - 1, pageSize: command.PageSize);
 
             var items = query.Select(x =>
             {
@@ -224,9 +224,9 @@ namespace CaldeTec.Web.Controllers
             if (!_permissionService.Authorize(StandardPermissionProvider.ManageCompanies))
                 return Content(string.Format(_localizationService.GetResource("Web.Common.NoAccess"), nameof(StandardPermissionProvider.ManageCompanies)));
 
-            var query = _companyService.GetAllCompanies(searchCompanyName: model.SearchCompanyName,
-                searchCompanyCategorytId: model.SearchCompanyCategoryId,
-                companyStatus: CompanyStatus.Active,
+            var query = _companyService.GetAllCompanies(companyName: model.SearchCompanyName,
+                companyCategoryId: model.SearchCompanyCategoryId,
+                companyStatus: CompanyStatus.Approved,
                 pageIndex: command.Page - 1,
                 pageSize: command.PageSize);
 
@@ -255,7 +255,7 @@ namespace CaldeTec.Web.Controllers
             var model = new RegisterModel();
 
             //default paket guncelleme
-            var membershipPackage = _membershipService.GetAllMembershipPackages(null, null, null, 0, IsActive: true).FirstOrDefault();
+            var membershipPackage = _membershipService.GetAllMembershipPackages(null, null, null, 0, showActiveOnly: true).FirstOrDefault();
             if (membershipPackage != null)
                 model.SelectedPackageId = membershipPackage.Id;
 
@@ -304,7 +304,7 @@ namespace CaldeTec.Web.Controllers
 
             #region CompanyName
 
-            var company = _companyService.GetAllCompanies(searchCompanyName: model.CompanyName).FirstOrDefault();
+            var company = _companyService.GetAllCompanies(companyName: model.CompanyName).FirstOrDefault();
 
             if (company != null)
             {
@@ -315,7 +315,7 @@ namespace CaldeTec.Web.Controllers
 
             #region TaxNumber
 
-            company = _companyService.GetAllCompanies(searchTaxNumber: model.TaxNumber).FirstOrDefault();
+            company = _companyService.GetAllCompanies(taxNumber: model.TaxNumber).FirstOrDefault();
 
             if (company != null)
             {
@@ -391,7 +391,7 @@ namespace CaldeTec.Web.Controllers
                     CountryId = defaultCountry.Id,
                     CityId = defaultCity.Id,
                     TownId = defaultTown.Id,
-                    CompanyStatus = CompanyStatus.Active
+                    CompanyStatus = CompanyStatus.Approved
                 };
 
                 //sirket nesnesi ekleme islemi.
@@ -408,8 +408,8 @@ namespace CaldeTec.Web.Controllers
                 _userService.UpdateUser(user);
 
                 //sirket ilk olusturuldugunda paket secimi yapilir.
-                var defaultPackage = _membershipService.GetAllMembershipPackages(null, null, null, 0, IsActive: true).FirstOrDefault();
-                if (defaultPackage != null && model.CompanyCategoryId != (int)CompanyCategoryNames.Shipper)
+                var defaultPackage = _membershipService.GetAllMembershipPackages(null, null, null, 0, showActiveOnly: true).FirstOrDefault();
+                if (defaultPackage != null && model.CompanyCategoryId != (int)CompanyCategoryEnum.Shipper)
                 {
                     company.CurrentCredits += defaultPackage.CreditsCount;
 
@@ -583,7 +583,7 @@ namespace CaldeTec.Web.Controllers
                 return RedirectToAction("List");
             }
 
-            var query = _transportRequestBiddingService.GetAllTransportRequestBiddings(companyId: companyId, pageIndex: command.Page - 1, pageSize: command.PageSize);
+            var query = _transportRequestBiddingService.GetAllTransportRequestBiddings(biddingCompanyId: companyId, pageIndex: command.Page - 1, pageSize: command.PageSize);
 
             GridModel gridModel = new GridModel<TransportRequestBiddingModel>
             {
@@ -622,7 +622,7 @@ namespace CaldeTec.Web.Controllers
                 return RedirectToAction("List");
             }
 
-            var query = _transportOrderService.GetAllTransportOrders(assignedCarrierCompanyId: companyId, pageIndex: command.Page - 1, pageSize: command.PageSize);
+            var query = _transportOrderService.GetAllTransportOrders(carrierCompanyId: companyId, pageIndex: command.Page - 1, pageSize: command.PageSize);
 
             GridModel gridModel = new GridModel<TransportOrderModel>
             {
@@ -660,7 +660,7 @@ namespace CaldeTec.Web.Controllers
                 return RedirectToAction("List");
             }
 
-            var query = _transportOrderService.GetAllTransportOrders(shipperCompanyId: companyId, isAssignedToCarrier: false, pageIndex: command.Page - 1, pageSize: command.PageSize);
+            var query = _transportOrderService.GetAllTransportOrders(contractorCompanyId: companyId, pageIndex: command.Page - 1, pageSize: command.PageSize);
 
             GridModel gridModel = new GridModel<TransportOrderModel>
             {
@@ -755,7 +755,7 @@ namespace CaldeTec.Web.Controllers
                 sortDirection = (int)command.SortDescriptors.FirstOrDefault().SortDirection;
             }
 
-            var list = _membershipService.GetAllUserCreditTransactionsByCompany(companyId: companyId, columnName: columnName, sortDirection: sortDirection, pageIndex: command.Page - 1,
+            var list = _membershipService.GetAllUserCreditTransactionsByCompany(companyId: companyId, sortDirection: sortDirection, pageIndex: command.Page - 1,
                 pageSize: command.PageSize);
 
             GridModel gridModel = new GridModel<UserCreditTransactionModel>
@@ -770,7 +770,7 @@ namespace CaldeTec.Web.Controllers
         public ActionResult Account()
         {
             if (_workContext.CurrentUser.CompanyId == null || !_workContext.CurrentUser.IsCompanyAdministrator(true) ||
-                _workContext.CurrentUser.Company.CompanyCategoryId == (int)CompanyCategoryNames.Shipper) return RedirectToRoute("HomePage");
+                _workContext.CurrentUser.Company.CompanyCategoryId == (int)CompanyCategoryEnum.Shipper) return RedirectToRoute("HomePage");
 
             return View();
         }
@@ -820,7 +820,7 @@ namespace CaldeTec.Web.Controllers
                         newModel.TransportationLicenseId = _companyCategoryTransportationLicense.TransportationLicenseId;
                         newModel.TransportationLicenseInfo = string.Format("{0} ({1})", _companyCategoryTransportationLicense.TransportationLicense.LicenseName,
                                     _companyCategoryTransportationLicense.TransportationLicense.LicenseCode);
-                        newModel.ApprovalStatus = DocumentApprovalStatus.NotUploaded;
+                        newModel.ApprovalStatus = DocumentApprovalStatus.UploadPending;
                         newModel.ApprovalStatusName = ((DocumentApprovalStatus)newModel.ApprovalStatus).GetLocalizedEnum(_localizationService, _workContext.WorkingLanguage.Id);
                     }
                     else
@@ -877,7 +877,7 @@ namespace CaldeTec.Web.Controllers
                     newModel.TransportationLicenseId = _companyCategoryTransportationLicense.TransportationLicenseId;
                     newModel.TransportationLicenseInfo = string.Format("{0} ({1})", _companyCategoryTransportationLicense.TransportationLicense.LicenseName,
                                 _companyCategoryTransportationLicense.TransportationLicense.LicenseCode);
-                    newModel.ApprovalStatus = DocumentApprovalStatus.NotUploaded;
+                    newModel.ApprovalStatus = DocumentApprovalStatus.UploadPending;
                     newModel.ApprovalStatusName = ((DocumentApprovalStatus)newModel.ApprovalStatus).GetLocalizedEnum(_localizationService, _workContext.WorkingLanguage.Id);
                 }
                 else
@@ -1056,12 +1056,9 @@ namespace CaldeTec.Web.Controllers
                     nameof(StandardPermissionProvider.ManageCompanyFinder)));
 
             //bu listede kendi sirketi haric diger sirketleri listeleyecek olan sorgu
-            var queryResult = _companyService.GetAllCompanies(searchCompanyName: model.SearchCompanyName,
-                                                                     searchCompanyCategorytId: model.SearchCompanyCategoryId,
-                                                                     searchCountryId: model.SearchCountryId,
-                                                                     searchCityId: model.SearchCityId,
-                                                                     searchTownId: model.SearchTownId,
-                                                                     companyStatus: CompanyStatus.Active)
+            var queryResult = _companyService.GetAllCompanies(companyName: model.SearchCompanyName,
+                                                                     companyCategoryId: model.SearchCompanyCategoryId,
+                                                                     companyStatus: CompanyStatus.Approved, cityId: model.SearchCityId, countryId: model.SearchCountryId, townId: model.SearchTownId)
                 .Where(x => x.Id != _workContext.CurrentUser.CompanyId);
 
             if (_workContext.CurrentUser.Company != null)
@@ -1163,7 +1160,7 @@ namespace CaldeTec.Web.Controllers
         public ActionResult AllCompanies(bool addAllItem, int? selectedId, int? categoryId)
         {
 
-            var allCompanyItems = _companyService.GetAllCompanies(searchCompanyCategorytId: categoryId);
+            var allCompanyItems = _companyService.GetAllCompanies(companyCategoryId: categoryId);
             if (addAllItem)
                 allCompanyItems.Insert(0, new Company() { CompanyName = _localizationService.GetResource("Web.Common.All"), Id = 0 });
 
@@ -1182,7 +1179,7 @@ namespace CaldeTec.Web.Controllers
 
         public ActionResult AllCarriers(string label, int selectedId)
         {
-            var _carriers = _companyService.GetAllCompanies(searchCompanyCategorytId: 2);
+            var _carriers = _companyService.GetAllCompanies(companyCategoryId: 2);
             var _carrierList = _carriers.ToList();
             if (_workContext.CurrentUser.IsLogisticsCarrierAdministrator() || _workContext.CurrentUser.IsLogisticsCarrierEmployee())
             {
@@ -1262,7 +1259,7 @@ namespace CaldeTec.Web.Controllers
                 if (_company != null)
                 {
                     var _license = _companyService.GetAllCompanyTransportationLicenses(
-                        companyId: _company.Id, licenseId: licenseId).FirstOrDefault();
+                        companyId: _company.Id, transportationLicenseId: licenseId).FirstOrDefault();
 
                     if (_license != null)
                     {
@@ -1318,8 +1315,7 @@ namespace CaldeTec.Web.Controllers
                         _userMessageService.SendMessage(_localizationService.GetResource("Web.Companies.TransportationLicenses.Uploaded.Subject"),
                             string.Format(_localizationService.GetResource("Web.Companies.TransportationLicenses.Uploaded.Body"),
                                 _workContext.CurrentUser.GetFullName(), _workContext.CurrentUser.Company.CompanyName), _workContext.CurrentUser.Id, toUser.Select(x => x.Id).ToArray(),
-                            isSystemUser: true,
-                            replyToCompanyMessageId: null);
+                            isSystemMessage: true);
                     }
 
                     _valid = true;
@@ -1372,7 +1368,7 @@ namespace CaldeTec.Web.Controllers
                     _userMessageService.SendMessage(_localizationService.GetResource("Web.Companies.TransportationLicenses.Uploads." + (approving ? "Approved" : "Rejected")),
                         string.Format(_localizationService.GetResource("Web.Companies.TransportationLicenses." + (approving ? "Approved" : "Rejected") + ".Body"),
                             _license.TransportationLicense.LicenseName, _license.TransportationLicense.LicenseCode),
-                        _workContext.CurrentUser.Id, corporateUsers.Select(x => x.Id).ToArray(), isSystemUser: true, replyToCompanyMessageId: null);
+                        _workContext.CurrentUser.Id, corporateUsers.Select(x => x.Id).ToArray(), isSystemMessage: true);
 
                     _valid = true;
                     _message = "";
@@ -1401,10 +1397,10 @@ namespace CaldeTec.Web.Controllers
                 if (_company != null)
                 {
                     if (_company.CompanyStatus == CompanyStatus.Rejected)
-                        _company.CompanyStatus = approving ? CompanyStatus.InApproval : CompanyStatus.Rejected;
+                        _company.CompanyStatus = approving ? CompanyStatus.Pending : CompanyStatus.Rejected;
                     else
                         _company.CompanyStatus = approving
-                        ? CompanyStatus.Active
+                        ? CompanyStatus.Approved
                         : CompanyStatus.Rejected;
 
                     if (approving)
@@ -1464,7 +1460,7 @@ namespace CaldeTec.Web.Controllers
                 var _company = _companyService.GetCompanyById(companyId);
                 if (_company != null)
                 {
-                    _count = _company.CompanyTransportationLicenses.Where(x => x.ApprovalStatus == DocumentApprovalStatus.Pending || x.ApprovalStatus == DocumentApprovalStatus.NotUploaded).Count();
+                    _count = _company.CompanyTransportationLicenses.Where(x => x.ApprovalStatus == DocumentApprovalStatus.Pending || x.ApprovalStatus == DocumentApprovalStatus.UploadPending).Count();
                     _valid = true;
                     _message = "";
                 }
@@ -1483,7 +1479,7 @@ namespace CaldeTec.Web.Controllers
         [HttpPost]
         public ActionResult GetCompaniesData(int chartType, bool? isApproved = null)
         {
-            var seriesNames = _companyService.GetAllCompanyCategories(isActive: true).Select(x => x.CategoryName).ToArray();
+            var seriesNames = _companyService.GetAllCompanyCategories(showActive: true).Select(x => x.CategoryName).ToArray();
 
             DateTime? startDate = null;
             DateTime? endDate = null;
@@ -1521,8 +1517,8 @@ namespace CaldeTec.Web.Controllers
                     break;
             }
 
-            var data = _companyService.GetAllCompanies(startDate: startDate, endDate: endDate,
-                    companyStatus: isApproved == null ? null : (CompanyStatus?)(isApproved.Value ? CompanyStatus.Active : CompanyStatus.Rejected)).GroupBy(c => c.CompanyCategory).Select(cg => new
+            var data = _companyService.GetAllCompanies(
+                    companyStatus: isApproved == null ? null : (CompanyStatus?)(isApproved.Value ? CompanyStatus.Approved : CompanyStatus.Rejected)).GroupBy(c => c.CompanyCategory).Select(cg => new
                     {
                         x = cg.Key.CategoryName,
                         y = cg.Count()
@@ -1540,7 +1536,7 @@ namespace CaldeTec.Web.Controllers
         [HttpPost]
         public ActionResult GetCompaniesStatusData(int chartType, int statusId)
         {
-            var seriesNames = _companyService.GetAllCompanyCategories(isActive: true).Select(x => x.CategoryName).ToArray();
+            var seriesNames = _companyService.GetAllCompanyCategories(showActive: true).Select(x => x.CategoryName).ToArray();
 
             string[] colors = { "#59678c", "#c9ab00", "#7eb00a" };
 
@@ -1592,8 +1588,8 @@ namespace CaldeTec.Web.Controllers
             if (Enum.IsDefined(typeof(CompanyStatus), statusId))
                 _status = (CompanyStatus)statusId;
 
-            var data = _companyService.GetAllCompanies(startDate: startDate,
-                endDate: endDate, companyStatus: _status).GroupBy(c => c.CompanyCategory).Select(cg => new
+            var data = _companyService.GetAllCompanies(
+                companyStatus: _status).GroupBy(c => c.CompanyCategory).Select(cg => new
                 {
                     x = cg.Key.CategoryName,
                     y = cg.Count(),

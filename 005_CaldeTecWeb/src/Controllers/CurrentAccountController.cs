@@ -20,7 +20,7 @@ using CaldeTec.Web.Framework.Controllers;
 using CaldeTec.Web.Models.Accounting;
 using CaldeTec.Web.Models.BankAccounts;
 using IoFile = System.IO.File;
-using MimeTypeMap = CaldeTec.Services.Media.MimeTypeMap;
+using MimeTypeMap = CaldeTec.Core.MimeTypeMap;
 
 namespace CaldeTec.Web.Controllers
 {
@@ -86,7 +86,7 @@ namespace CaldeTec.Web.Controllers
 
             if (!string.IsNullOrWhiteSpace(model.VehiclePlateNumber))
             {
-                var transportVehicle = _transportVehicleService.GetAllTransportVehicles(licensePlateNumber: model.VehiclePlateNumber).FirstOrDefault();
+                var transportVehicle = _transportVehicleService.GetAllTransportVehicles(vehiclePlateNumber: model.VehiclePlateNumber).FirstOrDefault();
                 if (transportVehicle != null)
                 {
                     transportVehicleId = transportVehicle.Id;
@@ -95,12 +95,10 @@ namespace CaldeTec.Web.Controllers
 
             var currentAccounts = _currentAccountService.GetAllCurrentAccounts(
                 statusId: model.SearchStatusId,
-                searchedTextName: model.SearchName,
+                name: model.SearchName,
                 transportVehicleId: transportVehicleId,
-                fromCreatedOn: model.SearchDateFrom,
-                toCreatedOn: model.SearchDateTo,
                 pageIndex: command.Page - 1,
-                pageSize: command.PageSize);
+                pageSize: command.PageSize, createdDateFrom: model.SearchDateFrom, createdDateTo: model.SearchDateTo);
 
             var gridModel = new GridModel<CurrentAccountModel>
             {
@@ -502,7 +500,7 @@ namespace CaldeTec.Web.Controllers
 
             if (!string.IsNullOrWhiteSpace(model.VehiclePlateNumber))
             {
-                var transportVehicle = _transportVehicleService.GetAllTransportVehicles(licensePlateNumber: model.VehiclePlateNumber).FirstOrDefault();
+                var transportVehicle = _transportVehicleService.GetAllTransportVehicles(vehiclePlateNumber: model.VehiclePlateNumber).FirstOrDefault();
                 if (transportVehicle != null)
                 {
                     transportVehicleId = transportVehicle.Id;
@@ -511,10 +509,8 @@ namespace CaldeTec.Web.Controllers
 
             var currentAccounts = _currentAccountService.GetAllCurrentAccounts(
                 statusId: model.SearchStatusId,
-                searchedTextName: model.SearchName,
-                transportVehicleId: transportVehicleId,
-                fromCreatedOn: model.SearchDateFrom,
-                toCreatedOn: model.SearchDateTo).ToList();
+                name: model.SearchName,
+                transportVehicleId: transportVehicleId, createdDateFrom: model.SearchDateFrom, createdDateTo: model.SearchDateTo).ToList();
 
             try
             {

@@ -45,11 +45,9 @@ namespace CaldeTec.Web.Controllers
             // 1 becomes index 0. Only one page of rows is loaded, sized by the grid's page size.
             var currentAccountTransactions = _currentAccountTransactionService.GetAllCurrentAccountTransactions(currentAccountId: currentAccountId,
                 typeId: model.TypeId,
-                transactionDescription: model.TransactionDescription,
+                description: model.TransactionDescription,
                 pageIndex: command.Page - 1,
-                pageSize: command.PageSize,
-                searchDateFrom: model.SearchDateFrom,
-                searchDateTo: model.SearchDateTo);
+                pageSize: command.PageSize, createdDateFrom: model.SearchDateFrom, createdDateTo: model.SearchDateTo);
 
             // Total takes the count of all matching entries, not just this page's rows, so the
             // grid can draw its pager across every page.

@@ -142,8 +142,7 @@ namespace CaldeTec.Web.Controllers
                 model.SearchClearanceDateFrom,
                 model.SearchClearanceDateTo,
                 model.SearchApprovedDate,
-                transportDestinationIds: transportDestinatonsId,
-                autoDelete: autoDelete,
+                getAutoDelete: autoDelete,
                 pageIndex: command.Page - 1,
                 pageSize: command.PageSize);
             var gridModel = new GridModel<CustomerClearanceModel>
@@ -243,7 +242,7 @@ namespace CaldeTec.Web.Controllers
                 model.ClearanceToDate,
                 null, 
                 pageSize: int.MaxValue,
-                autoDelete: false).ToList();
+                getAutoDelete: false).ToList();
 
             // Warehouse is checked on its own, before ModelState. Both null and 0 count as "not
             // chosen", and the form is rebuilt with the factory so its dropdowns are populated

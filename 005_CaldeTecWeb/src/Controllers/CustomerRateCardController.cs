@@ -369,7 +369,7 @@ namespace CaldeTec.Web.Controllers
                                     // the log entry and the reply message.
                                     message = _importManager.ImportCustomerRateCardFromXlsx(fs);
 
-                                    _logger.InsertLog(LogLevel.Info, string.Format("{0} " + _localizationService.GetResource("web.customer.price.list.upload.log.with.date"), DateTime.Now), message, _workContext.CurrentUser);
+                                    _logger.InsertLog(LogLevel.Information, string.Format("{0} " + _localizationService.GetResource("web.customer.price.list.upload.log.with.date"), DateTime.Now), message, _workContext.CurrentUser);
 
                                     result = true;
                                 }

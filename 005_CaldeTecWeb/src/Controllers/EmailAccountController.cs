@@ -213,7 +213,7 @@ namespace CaldeTec.Web.Controllers
                 var subject = string.Format("{0} {1}", _storeContext.CurrentStore.Name, _localizationService.GetResource("Web.EmailAccounts.TestMail.Subject"));
                 var body = _localizationService.GetResource("Web.EmailAccounts.TestMail.Body");
 
-                _emailSender.SendEmail(emailAccount, subject, body, fromAddress, emailAccount.DisplayName, model.SendTestEmailTo);
+                _emailSender.SendEmail(emailAccount, subject, body, fromAddress, emailAccount.DisplayName, model.SendTestEmailTo, null);
 
                 SuccessNotification(_localizationService.GetResource("Web.EmailAccounts.TestMail.Sent"), false);
             }

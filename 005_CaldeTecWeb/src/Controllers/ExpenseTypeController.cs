@@ -155,9 +155,9 @@ namespace CaldeTec.Web.Controllers
                 // On insert both the created and the last-updated fields are set to the same user
                 // and time, so a new record reads as never edited by anyone else.
                 expenseType.CreatedByUserId = _workContext.CurrentUser.Id;
-                expenseType.CreatedDateUtc = DateTime.UtcNow;
+                expenseType.CreatedOn = DateTime.UtcNow;
                 expenseType.LastUpdatedByUserId = _workContext.CurrentUser.Id;
-                expenseType.LastUpdatedDateUtc = DateTime.UtcNow;
+                expenseType.UpdatedOn = DateTime.UtcNow;
                 //insert expenseType
                 _expenseTypeService.InsertExpenseType(expenseType);
 
@@ -274,7 +274,7 @@ namespace CaldeTec.Web.Controllers
                 // Only the last-updated fields are set on edit; the created fields keep the values
                 // copied onto the loaded entity.
                 expenseType.LastUpdatedByUserId = _workContext.CurrentUser.Id;
-                expenseType.LastUpdatedDateUtc = DateTime.UtcNow;
+                expenseType.UpdatedOn = DateTime.UtcNow;
 
                 //update expenseType
                 _expenseTypeService.UpdateExpenseType(expenseType);
@@ -369,7 +369,7 @@ namespace CaldeTec.Web.Controllers
             var roleIds = getByUserRoles ? _workContext.CurrentUser.UserRoles.Select(x => x.Id).ToArray() : null;
 
             //get expenseType (all) for label
-            var expenseTypes = _expenseTypeService.GetExpenseTypes(roleIds: roleIds);
+            var expenseTypes = _expenseTypeService.GetExpenseTypes(userRoleIds: roleIds);
 
             if (!string.IsNullOrWhiteSpace(label))
                 expenseTypes.Insert(0, new Core.Domain.Expenses.ExpenseType() { ExpenseTypeName = label, Id = 0 });

@@ -78,12 +78,11 @@ namespace CaldeTec.Web.Controllers
             var pageIndex = command.Page - 1;
 
             var allFreightPrices = _freightPriceService.GetAllFreightPrices(
-                transportVehicleTypeId: model.SearchTransportVehicleTypeId,
-                transportDestinationId: model.SearchTransportDestinationId,
+                vehicleTypeId: model.SearchTransportVehicleTypeId,
                 minPrice: model.SearchMinPrice,
                 maxPrice: model.SearchMaxPrice,
                 pageIndex: pageIndex,
-                pageSize: pageSize);
+                pageSize: pageSize, destinationId: model.SearchTransportDestinationId);
 
             // Total is the count of all matching rows, not of this page, so the grid can show the
             // right number of pages.
@@ -120,9 +119,7 @@ namespace CaldeTec.Web.Controllers
             // A price counts as a duplicate only when vehicle type, destination and exact price
             // all match, so the same type and destination may hold several different prices.
             var oldFreightPrice = _freightPriceService.GetAllFreightPrices(
-                transportVehicleTypeId: model.TransportVehicleTypeId,
-                transportDestinationId: model.TransportDestinationId,
-                priceExact: model.Price).FirstOrDefault();
+                vehicleTypeId: model.TransportVehicleTypeId, destinationId: model.TransportDestinationId, price: model.Price).FirstOrDefault();
             if (oldFreightPrice != null)
             {
                 ModelState.AddModelError("", _localizationService.GetResource("Web.FreightPrice.Fields.Data.Exists"));
@@ -183,9 +180,7 @@ namespace CaldeTec.Web.Controllers
             // The record being edited is excluded so that saving it unchanged does not report
             // itself as a duplicate.
             var related = _freightPriceService.GetAllFreightPrices(
-                transportVehicleTypeId: model.TransportVehicleTypeId,
-                transportDestinationId: model.TransportDestinationId,
-                priceExact: model.Price).Where(x => x.Id != model.Id).FirstOrDefault();
+                vehicleTypeId: model.TransportVehicleTypeId, destinationId: model.TransportDestinationId, price: model.Price).Where(x => x.Id != model.Id).FirstOrDefault();
             if (related != null)
             {
                 ModelState.AddModelError("", _localizationService.GetResource("Web.FreightPrice.Fields.Data.Exists"));
@@ -274,7 +269,7 @@ namespace CaldeTec.Web.Controllers
             var destination = request.TransportRequestDestinations
                 .Where(x => !x.IsDeleted)
                 .OrderBy(x => x.TransportationRouteSequence)
-                .Where(x => x.TransportRequestDestinationTypeId == (int)EnumTransportRequest.DestinationType.PickupLocation)
+                .Where(x => x.TransportRequestDestinationTypeId == (int)TransportRequestDestinationTypeNames.LOADING)
                 .FirstOrDefault();
             if (destination == null)
             {
@@ -282,7 +277,7 @@ namespace CaldeTec.Web.Controllers
             }
             // A null weight is passed through as is; the type filter then depends only on how the
             // service treats weightMore when it is null.
-            var types = _transportVehicleTypeService.GetAllTransportVehicleTypes(weightMore: weight, activeOnly: true);
+            var types = _transportVehicleTypeService.GetAllTransportVehicleTypes();
             if (types.FirstOrDefault() == null)
             {
                 return new JsonResult { Data = 0, JsonRequestBehavior = JsonRequestBehavior.AllowGet };
@@ -297,7 +292,7 @@ namespace CaldeTec.Web.Controllers
             }
             // Only the first price the service returns for this type, destination and
             // effective-date cutoff is used; any further matches are ignored.
-            var data = _freightPriceService.GetAllFreightPrices(type.Id, destination.TransportDestinationId, effectiveDateLatest: DateTime.Now).FirstOrDefault();
+            var data = _freightPriceService.GetAllFreightPrices(type.Id, destination.TransportDestinationId).FirstOrDefault();
             if (data == null)
             {
                 return new JsonResult { Data = 0, JsonRequestBehavior = JsonRequestBehavior.AllowGet };

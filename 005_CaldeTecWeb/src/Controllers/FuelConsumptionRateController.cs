@@ -154,7 +154,7 @@ namespace CaldeTec.Web.Controllers
 
             //check duplicate consumption
             var _fuelConsumptionRate = _consumptionRateService.GetAllConsumptionRates(vehicleTypeId: model.VehicleTypeId, regionId: model.RegionId,
-                categoryId: model.CategoryId, customerId: model.CustomerId, vehicleId: model.VehicleId, productGroupId: model.MaterialProductGroupId).FirstOrDefault();
+                categoryId: model.CategoryId, customerId: model.CustomerId, vehicleId: model.VehicleId, materialPGroupId: model.MaterialProductGroupId).FirstOrDefault();
             // The error is added without a key so it shows in the form summary rather than next to
             // a single field.
             if (_fuelConsumptionRate != null)
@@ -217,7 +217,7 @@ namespace CaldeTec.Web.Controllers
 
             //check duplicate consumption
             if (_consumptionRateService.GetAllConsumptionRates(vehicleTypeId: model.VehicleTypeId, regionId: model.RegionId,
-                categoryId: model.CategoryId, customerId: model.CustomerId, vehicleId: model.VehicleId, productGroupId: model.MaterialProductGroupId)
+                categoryId: model.CategoryId, customerId: model.CustomerId, vehicleId: model.VehicleId, materialPGroupId: model.MaterialProductGroupId)
                 .FirstOrDefault(x => x.Id != model.Id) != null)
                 ModelState.AddModelError("", _localizationService.GetResource("Web.FuelConsumptionRate.Fields.Data.Exists"));
 

@@ -265,7 +265,7 @@ namespace CaldeTec.Web.Controllers
 		public ActionResult PurchasePackage()
 		{
 			if(!_workContext.CurrentUser.IsSystemAdmin() && 
-				!(_workContext.CurrentUser.Company != null && _workContext.CurrentUser.Company.CompanyCategoryId == (int)CompanyCategory.Vendors))
+				!(_workContext.CurrentUser.Company != null && _workContext.CurrentUser.Company.CompanyCategoryId == (int)CompanyCategoryEnum.Vendors))
 			{
 				return RedirectToRoute("HomePage");
 			}
@@ -275,7 +275,7 @@ namespace CaldeTec.Web.Controllers
 		public ActionResult Purchase(int id)
 		{
 			if(!_workContext.CurrentUser.IsSystemAdmin() && 
-				!(_workContext.CurrentUser.Company != null && _workContext.CurrentUser.Company.CompanyCategoryId == (int)CompanyCategory.Vendors))
+				!(_workContext.CurrentUser.Company != null && _workContext.CurrentUser.Company.CompanyCategoryId == (int)CompanyCategoryEnum.Vendors))
 			{
 				return RedirectToRoute("HomePage");
 			}
@@ -299,7 +299,7 @@ namespace CaldeTec.Web.Controllers
 		public ActionResult Purchase(MembershipPackagePurchaseModel model)
 		{
 			if (!_workContext.CurrentUser.IsSystemAdmin() &&
-				!(_workContext.CurrentUser.Company != null && _workContext.CurrentUser.Company.CompanyCategoryId == (int)CompanyCategory.Vendors))
+				!(_workContext.CurrentUser.Company != null && _workContext.CurrentUser.Company.CompanyCategoryId == (int)CompanyCategoryEnum.Vendors))
 			{
 				return RedirectToRoute("HomePage");
 			}
@@ -334,8 +334,8 @@ namespace CaldeTec.Web.Controllers
 
 				//generate invoice
 				//invoice statuses
-				var waitingForPaymentStatus = _accountingService.GetAllInvoiceStatus(waitingForPayment: true).FirstOrDefault();
-				var waitingForConfirmationStatus = _accountingService.GetAllInvoiceStatus(waitingForConfirmation: true).FirstOrDefault();
+				var waitingForPaymentStatus = _accountingService.GetAllInvoiceStatus().FirstOrDefault();
+				var waitingForConfirmationStatus = _accountingService.GetAllInvoiceStatus().FirstOrDefault();
 
 
 				//insert accounting invoice
@@ -388,7 +388,7 @@ namespace CaldeTec.Web.Controllers
 		public ActionResult PurchaseResult()
 		{
 			if (!_workContext.CurrentUser.IsSystemAdmin() &&
-				!(_workContext.CurrentUser.Company != null && _workContext.CurrentUser.Company.CompanyCategoryId == (int)CompanyCategory.Vendors))
+				!(_workContext.CurrentUser.Company != null && _workContext.CurrentUser.Company.CompanyCategoryId == (int)CompanyCategoryEnum.Vendors))
 			{
 				return RedirectToRoute("HomePage");
 			}
@@ -527,8 +527,8 @@ namespace CaldeTec.Web.Controllers
 				{
 					labels.Add(string.Format("{0} ({1:d})", dateTimeFormatInfo.GetAbbreviatedDayName(fromDate.DayOfWeek), fromDate));
 
-					var creditTransactions = _membershipService.GetAllUserCreditTransactions(approved: true, fromDateTime: fromDate, toDateTime: fromDate.AddDays(1)).Where(x => x.Credits > 0);
-					var creditRedeem = _membershipService.GetAllUserCreditTransactions(approved: true, fromDateTime: fromDate, toDateTime: fromDate.AddDays(1)).Where(x => x.Credits < 0);
+					var creditTransactions = _membershipService.GetAllUserCreditTransactions(isApproved: true, createdOnFrom: fromDate, createdOnTo: fromDate.AddDays(1)).Where(x => x.Credits > 0);
+					var creditRedeem = _membershipService.GetAllUserCreditTransactions(isApproved: true, createdOnFrom: fromDate, createdOnTo: fromDate.AddDays(1)).Where(x => x.Credits < 0);
 
 					credits.Add(creditTransactions.Sum(x => x.Credits));
 					redeems.Add(Math.Abs(creditRedeem.Sum(x => x.Credits)));
@@ -550,8 +550,8 @@ namespace CaldeTec.Web.Controllers
 					var tmpFromDate = new DateTime(tmpDate.Year, tmpDate.Month, 1);
 					var tmpToDate = new DateTime(tmpDate.Year, tmpDate.Month, DateTime.DaysInMonth(tmpDate.Year, tmpDate.Month)).AddDays(1);
 
-					var creditTransactions = _membershipService.GetAllUserCreditTransactions(approved: true, fromDateTime: tmpFromDate, toDateTime: tmpToDate).Where(x => x.Credits > 0);
-					var creditRedeem = _membershipService.GetAllUserCreditTransactions(approved: true, fromDateTime: tmpFromDate, toDateTime: tmpToDate).Where(x => x.Credits < 0);
+					var creditTransactions = _membershipService.GetAllUserCreditTransactions(isApproved: true, createdOnFrom: tmpFromDate, createdOnTo: tmpToDate).Where(x => x.Credits > 0);
+					var creditRedeem = _membershipService.GetAllUserCreditTransactions(isApproved: true, createdOnFrom: tmpFromDate, createdOnTo: tmpToDate).Where(x => x.Credits < 0);
 
 					credits.Add(creditTransactions.Sum(x => x.Credits));
 					redeems.Add(Math.Abs(creditRedeem.Sum(x => x.Credits)));
@@ -586,7 +586,7 @@ namespace CaldeTec.Web.Controllers
 				{
 					labels.Add(string.Format("{0} ({1:d})", dateTimeFormatInfo.GetAbbreviatedDayName(fromDate.DayOfWeek), fromDate));
 
-					var creditTransactions = _membershipService.GetAllUserCreditTransactions(approved: true,fromDateTime: fromDate, toDateTime: fromDate.AddDays(1)).Where(x => x.PricePaid.HasValue);
+					var creditTransactions = _membershipService.GetAllUserCreditTransactions(isApproved: true, createdOnFrom: fromDate, createdOnTo: fromDate.AddDays(1)).Where(x => x.PricePaid.HasValue);
 
 					credits.Add(creditTransactions.Sum(x => x.PricePaid.Value));
 
@@ -607,7 +607,7 @@ namespace CaldeTec.Web.Controllers
 					var tmpFromDate = new DateTime(tmpDate.Year, tmpDate.Month, 1);
 					var tmpToDate = new DateTime(tmpDate.Year, tmpDate.Month, DateTime.DaysInMonth(tmpDate.Year, tmpDate.Month)).AddDays(1);
 
-					var creditTransactions = _membershipService.GetAllUserCreditTransactions(approved: true, fromDateTime: tmpFromDate, toDateTime: tmpToDate).Where(x => x.PricePaid.HasValue);
+					var creditTransactions = _membershipService.GetAllUserCreditTransactions(isApproved: true, createdOnFrom: tmpFromDate, createdOnTo: tmpToDate).Where(x => x.PricePaid.HasValue);
 
 					credits.Add(creditTransactions.Sum(x => x.PricePaid.Value));
 				}

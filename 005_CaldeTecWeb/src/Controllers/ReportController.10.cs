@@ -38,7 +38,7 @@ namespace CaldeTec.Web.Controllers
              // Orders are always scoped to the current user's company, so the later filters cannot
              // reach other companies' data.
              var queryableTransportOrders = _transportOrderService.GetAllTransportOrders(
-                 companyId: _workContext.CurrentUser.CompanyId, dateFrom: from, dateTo: to).AsQueryable();
+                 companyId: _workContext.CurrentUser.CompanyId, transportOrderDateFrom: from, transportOrderDateTo: to).AsQueryable();
 
             // The city filter applies only when both country and city are given; a city alone is
             // ignored.
@@ -142,7 +142,7 @@ namespace CaldeTec.Web.Controllers
             // One order can have several vehicle links in the range, so Distinct keeps each order
             // once before sorting and paging.
             var transportOrders = new PagedList<TransportOrder>(_transportOrderVehicleService.GetAllTransportOrderVehicles(
-                    transportVehicleId: transportVehicleId, dateFrom: from, dateTo: to).Select(x => x.TransportOrder).Distinct()
+                    transportVehicleId: transportVehicleId, plannedLoadingDateFrom: from, plannedLoadingDateTo: to).Select(x => x.TransportOrder).Distinct()
                     .OrderByDescending(x => x.TransportOrderDate).ToList(), command.Page - 1, command.PageSize);
 
             var gridModel = new GridModel<TransportOrderModel>
@@ -170,8 +170,8 @@ namespace CaldeTec.Web.Controllers
             // reflects only what the model's defaults select.
             var allTos = _transportOrderService.GetAllTransportOrders(
                 null, null, null, _workContext.CurrentUser.CompanyId,
-                dateFrom: model.SearchDateFrom,
-                dateTo: model.SearchDateTo);
+                transportOrderDateFrom: model.SearchDateFrom,
+                transportOrderDateTo: model.SearchDateTo);
 
             // Grouping by contractor company gives one entry per carrier that appears on the
             // company's orders.

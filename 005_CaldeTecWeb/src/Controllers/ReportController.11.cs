@@ -27,9 +27,9 @@ namespace CaldeTec.Web.Controllers
                     nameof(StandardPermissionProvider.ManageCustomerReports2)));
             }
             var transportOrders = _transportOrderService.GetAllTransportOrders(
-                 contractorId: _workContext.CurrentUser.CompanyId,
-                 searchDateFrom: model.SearchDateFrom,
-                 searchDateTo: model.SearchDateTo);
+                 contractorCompanyId: _workContext.CurrentUser.CompanyId,
+                 transportOrderDateFrom: model.SearchDateFrom,
+                 transportOrderDateTo: model.SearchDateTo);
 
             // Orders are grouped by the contracting company, so each row is one company with the
             // number of its orders in the date range.
@@ -122,8 +122,8 @@ namespace CaldeTec.Web.Controllers
             // Until a search is submitted, the grid gets an empty list with a total of 0.
             if (model.IsSearching)
             {
-                list = _transportOrderService.GetAllTransportOrders(contractorId: _workContext.CurrentUser.CompanyId,
-                    searchDateFrom: model.SearchDateFrom, searchDateTo: model.SearchDateTo);
+                list = _transportOrderService.GetAllTransportOrders(contractorCompanyId: _workContext.CurrentUser.CompanyId,
+                    transportOrderDateFrom: model.SearchDateFrom, transportOrderDateTo: model.SearchDateTo);
 
                 // An order's loading point is its first non-deleted loading stop, meaning the one
                 // with the lowest route sequence. Only orders whose loading point equals the
@@ -198,27 +198,27 @@ namespace CaldeTec.Web.Controllers
             }
             // The first status accepted by the carrier is used for both the request count and the
             // received amount.
-            var finishedStatus = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(isAcceptedByCarrier: true).FirstOrDefault();
-            var transportRequestList = _transportRequestBiddingService.GetAllTransportRequestBiddings(
-                contractorCompanyId: _workContext.CurrentUser.CompanyId,
-                statusId: finishedStatus.Id)
+            var finishedStatus = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus().FirstOrDefault();
+            var transportRequestList = _transportRequestBiddingService.GetAllTransportRequestBiddings(transportRequestBiddingStatusId: finishedStatus.Id
+                
+                )
                 .Select(x => x.TransportRequest)
                 .Where(x =>
                         x.TransportRequestCreateDate >= model.SearchDateFrom &&
                         x.TransportRequestCreateDate <= model.SearchDateTo);
 
             var transportOrders = _transportOrderService.GetAllTransportOrders(
-                 contractorId: _workContext.CurrentUser.CompanyId,
-                 searchDateFrom: model.SearchDateFrom,
-                 searchDateTo: model.SearchDateTo);
+                 contractorCompanyId: _workContext.CurrentUser.CompanyId,
+                 transportOrderDateFrom: model.SearchDateFrom,
+                 transportOrderDateTo: model.SearchDateTo);
 
             // Received amounts come from biddings in that status, filtered by the same date range
             // and company.
-            var transportRequestBiddingList = _transportRequestBiddingService.GetAllTransportRequestBiddings(
-                contractorCompanyId: _workContext.CurrentUser.CompanyId,
-                searchDateFrom: model.SearchDateFrom,
-                searchDateTo: model.SearchDateTo,
-                statusId: finishedStatus.Id);
+            var transportRequestBiddingList = _transportRequestBiddingService.GetAllTransportRequestBiddings(biddingDateFrom: model.SearchDateFrom, biddingDateTo: model.SearchDateTo, transportRequestBiddingStatusId: finishedStatus.Id
+                
+                
+                
+                );
 
             List<CustomerCompanyReportModel> models = new List<CustomerCompanyReportModel>();
 

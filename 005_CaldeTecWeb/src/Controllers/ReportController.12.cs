@@ -61,10 +61,7 @@ namespace CaldeTec.Web.Controllers
             }
 
             var allOrders = _transportOrderService.GetAllTransportOrders(
-               searchLogisticCompanyId: model.SearchLogisticCompanyId,
-               searchOrderDateFrom: model.SearchOrderDateFrom,
-               searchOrderDateTo: model.SearchOrderDateTo.HasValue? model.SearchOrderDateTo.Value.AddDays(1) : DateTime.Now
-               ).AsQueryable();
+               carrierCompanyId: model.SearchLogisticCompanyId, transportOrderDateFrom: model.SearchOrderDateFrom, transportOrderDateTo: model.SearchOrderDateTo.HasValue? model.SearchOrderDateTo.Value.AddDays(1) : DateTime.Now).AsQueryable();
 
             if (allOrders != null && model.SearchLoadingDestinationId != null)
             {

@@ -55,7 +55,7 @@ namespace CaldeTec.Web.Controllers
             
             // The cancelled status and the category filter are checked in memory, after the orders
             // matching company and date have been loaded.
-            IEnumerable<TransportOrder> cancelledOrders = _transportOrderService.GetAllTransportOrders(companyId: model.SearchCompanyId, fromDate: model.SearchDateFrom, toDate: model.SearchDateTo)
+            IEnumerable<TransportOrder> cancelledOrders = _transportOrderService.GetAllTransportOrders(companyId: model.SearchCompanyId, transportOrderDateFrom: model.SearchDateFrom, transportOrderDateTo: model.SearchDateTo)
                 .AsEnumerable()
                 .Where(y => y.TransportOrderStatus.IsCancelled);
 

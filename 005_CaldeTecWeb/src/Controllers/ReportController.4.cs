@@ -45,7 +45,7 @@ namespace CaldeTec.Web.Controllers
                     // Requests come first. Orders are added only when their request has no request
                     // number, so an order tied to a numbered request is not listed twice. Union
                     // also drops rows whose projected values are all equal.
-                    detailItems = _transportRequestService.GetAllTransportRequests(byCarrierCompanyId: companyId, transportRequestType: TransportRequestType.Load, createdDateTo: to, createdDateFrom: from)
+                    detailItems = _transportRequestService.GetAllTransportRequests(transportRequestType: TransportRequestType.Load, transportRequestCreatedDateTo: to, transportRequestCreatedDateFrom: from)
                         .Select(x => new OrdersReportDetailModel.OrdersReportDetailItemModel()
                         {
                             ItemId = x.Id,
@@ -59,7 +59,7 @@ namespace CaldeTec.Web.Controllers
                             FirstLoadingDestination = x.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination).OrderBy(y => y.TransportationRouteSequence).FirstOrDefault()?.TransportDestination.City.CityName,
                             LastUnloadingDestination = x.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination).OrderByDescending(y => y.TransportationRouteSequence).FirstOrDefault()?.TransportDestination.City.CityName
                         }).AsQueryable()
-                        .Union(_transportOrderService.GetAllTransportOrders(transportOrderCompanyId: companyId, createdDateTo: to, createdDateFrom: from).Where(x => string.IsNullOrWhiteSpace(x.TransportRequest.TransportRequestNumber))
+                        .Union(_transportOrderService.GetAllTransportOrders(companyId: companyId, transportOrderDateTo: to, transportOrderDateFrom: from).Where(x => string.IsNullOrWhiteSpace(x.TransportRequest.TransportRequestNumber))
                             .Select(x => new OrdersReportDetailModel.OrdersReportDetailItemModel()
                             {
                                 ItemId = x.Id,
@@ -79,7 +79,7 @@ namespace CaldeTec.Web.Controllers
                     // This projection is a statement lambda, which cannot become an expression
                     // tree. The rows are therefore built in memory and AsQueryable only wraps that
                     // sequence, so the later sort and paging also run in memory.
-                    detailItems = _reportService.GetAllVehicleAssignedTransportOrders(carrierCompanyId: companyId, toDate: to, fromDate: from).Select(x =>
+                    detailItems = _reportService.GetAllVehicleAssignedTransportOrders(transportOrderDateTo: to, transportOrderDateFrom: from).Select(x =>
                     {
                         var item = new OrdersReportDetailModel.OrdersReportDetailItemModel()
                         {
@@ -115,8 +115,7 @@ namespace CaldeTec.Web.Controllers
                 // whose planned loading is now or later. An order with no planned loading time
                 // fails the comparison and is left out.
                 case 3: // COMING DUE TransportRequest and TransportOrders
-                    detailItems = _transportRequestService.GetAllTransportRequests(createdDateTo: to, createdDateFrom: from,
-                            byCarrierCompanyId: companyId, transportRequestType: TransportRequestType.Load).Where(y => y.TransportRequestStatus.IsPublished)
+                    detailItems = _transportRequestService.GetAllTransportRequests(transportRequestCreatedDateTo: to, transportRequestCreatedDateFrom: from, transportRequestType: TransportRequestType.Load).Where(y => y.TransportRequestStatus.IsPublished)
                         .Select(x => new OrdersReportDetailModel.OrdersReportDetailItemModel()
                         {
                             ItemId = x.Id,
@@ -130,7 +129,7 @@ namespace CaldeTec.Web.Controllers
                             FirstLoadingDestination = x.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination).OrderBy(y => y.TransportationRouteSequence).FirstOrDefault()?.TransportDestination.City.CityName,
                             LastUnloadingDestination = x.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination).OrderByDescending(y => y.TransportationRouteSequence).FirstOrDefault()?.TransportDestination.City.CityName
                         }).AsQueryable()
-                        .Union(_transportOrderService.GetAllTransportOrders(transportOrderCompanyId: companyId, createdDateTo: to, createdDateFrom: from)
+                        .Union(_transportOrderService.GetAllTransportOrders(companyId: companyId, transportOrderDateTo: to, transportOrderDateFrom: from)
                             .Where(y => y.TransportOrderStatus.IsDefaultStatus && y.TransportRequest.PlannedLoadingDateTime >= DateTime.Now)
                             .Select(x => new OrdersReportDetailModel.OrdersReportDetailItemModel
                             {
@@ -157,7 +156,7 @@ namespace CaldeTec.Web.Controllers
                 // past. The cancelled and overdue parts are joined first, and their union is then
                 // joined to the requests.
                 case 4: // FINISH AND NOT FINISH 
-                    detailItems = _reportService.GetAllUnfinishedTransportRequests(companyId: companyId, fromDate: from, toDate: to)
+                    detailItems = _reportService.GetAllUnfinishedTransportRequests(companyId: companyId, transportRequestDateFrom: from, transportRequestDateTo: to)
                         .Select(x => new OrdersReportDetailModel.OrdersReportDetailItemModel()
                         {
                             ItemId = x.Id,
@@ -171,7 +170,7 @@ namespace CaldeTec.Web.Controllers
                             FirstLoadingDestination = x.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination).OrderBy(y => y.TransportationRouteSequence).FirstOrDefault()?.TransportDestination.City.CityName,
                             LastUnloadingDestination = x.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination).OrderByDescending(y => y.TransportationRouteSequence).FirstOrDefault()?.TransportDestination.City.CityName,
                         }).AsQueryable()
-                        .Union(_transportOrderService.GetAllTransportOrders(transportOrderCompanyId: companyId, createdDateTo: to, createdDateFrom: from)
+                        .Union(_transportOrderService.GetAllTransportOrders(companyId: companyId, transportOrderDateTo: to, transportOrderDateFrom: from)
                             .Where(y => y.TransportOrderStatus.IsCancelled)
                             .Select(x => new OrdersReportDetailModel.OrdersReportDetailItemModel
                             {
@@ -192,7 +191,7 @@ namespace CaldeTec.Web.Controllers
                                     Math.Abs((decimal)(x.TransportRequest.PlannedLoadingDateTime.Value - DateTime.Now).TotalHours).ToString("#,0.#") : "-",
                             }).AsQueryable()
                             .Union(
-                                _transportOrderService.GetAllTransportOrders(transportOrderCompanyId: companyId, createdDateTo: to, createdDateFrom: from)
+                                _transportOrderService.GetAllTransportOrders(companyId: companyId, transportOrderDateTo: to, transportOrderDateFrom: from)
                                 .Where(y => y.TransportOrderStatus.IsDefaultStatus && y.TransportRequest.PlannedLoadingDateTime < DateTime.Now)
                                 .Select(x => new OrdersReportDetailModel.OrdersReportDetailItemModel
                                 {

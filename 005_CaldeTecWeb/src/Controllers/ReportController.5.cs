@@ -34,8 +34,7 @@ namespace CaldeTec.Web.Controllers
             //companies (carriers)
             var companies = _transportOrderService
                 .GetAllTransportOrders(carrierCompanyId: _workContext.CurrentUser.CompanyId,
-                    searchDateFrom: model.SearchDateFrom,
-                    searchDateFinish: model.SearchDateTo)
+                    transportOrderDateFrom: model.SearchDateFrom, transportOrderDateTo: model.SearchDateTo)
                 .GroupBy(to => to.CarrierCompany).Select(tog => new { tog.Key.Id, tog.Key.CompanyName });
             model.AvailableCompanies = companies
                 .OrderBy(x => x.CompanyName)
@@ -60,8 +59,7 @@ namespace CaldeTec.Web.Controllers
 
             var _transportOrders = _transportOrderService.GetAllTransportOrders(
                 carrierCompanyId: _workContext.CurrentUser.CompanyId,
-            searchDateFrom: model.SearchDateFrom,
-            searchDateFinish: model.SearchDateTo);
+            transportOrderDateFrom: model.SearchDateFrom, transportOrderDateTo: model.SearchDateTo);
 
             // Orders are grouped per carrier company. All orders belong to the signed-in user's
             // company, so at most one group comes out.
@@ -154,8 +152,7 @@ namespace CaldeTec.Web.Controllers
             {
                 _transportOrders = _transportOrderService.GetAllTransportOrders(
                     carrierCompanyId: _workContext.CurrentUser.CompanyId,
-                    searchDateFrom: model.SearchDateFrom,
-                    searchDateFinish: model.SearchDateTo);
+                    transportOrderDateFrom: model.SearchDateFrom, transportOrderDateTo: model.SearchDateTo);
 
                 // An order matches only when the first active loading stop, ordered by route
                 // sequence, is the chosen loading point. An order with no active loading stop

@@ -38,14 +38,14 @@ namespace CaldeTec.Web.Controllers
 
             // Fetched but not used in the filter below.
             var transportOrderStatus = _transportOrderStatusService
-                .GetAllTransportOrderStatus(isCompleted: true).FirstOrDefault();
+                .GetAllTransportOrderStatus().FirstOrDefault();
 
             // The stops are picked by collection order here, not by TransportationRouteSequence.
             // The first live loading stop must match loadingDestinationId and the last live
             // unloading stop must match unloadingDestinationId. The date bounds are passed through
             // to GetAllTransportOrders.
             var query = _transportOrderService
-                .GetAllTransportOrders(companyId: _workContext.CurrentUser.CompanyId, dateFrom: dateFrom, dateTo: dateTo)
+                .GetAllTransportOrders(companyId: _workContext.CurrentUser.CompanyId, transportOrderDateFrom: dateFrom, transportOrderDateTo: dateTo)
                 .Where(x => x.TransportRequest.TransportRequestDestinations.FirstOrDefault(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination).TransportDestinationId == loadingDestinationId)
                 .Where(x => x.TransportRequest.TransportRequestDestinations.LastOrDefault(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination).TransportDestinationId == unloadingDestinationId)
                 .Select(x => x.TransportRequest);

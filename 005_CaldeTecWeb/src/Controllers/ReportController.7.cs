@@ -35,21 +35,17 @@ namespace CaldeTec.Web.Controllers
             // page of int.MaxValue, so the totals cover the whole date range and not just one grid
             // page.
             var transportRequests = _transportRequestService.GetAllTransportRequests(
-                companyId: _workContext.CurrentUser.CompanyId,
-                dateFrom: model.SearchDateFrom,
-                dateTo: model.SearchDateTo,
+                ownerCompanyId: _workContext.CurrentUser.CompanyId,
                 pageIndex: 0,
-                pageSize: int.MaxValue);
+                pageSize: int.MaxValue, transportRequestCreatedDateFrom: model.SearchDateFrom, transportRequestCreatedDateTo: model.SearchDateTo);
 
             var transportOrders = _transportOrderService.GetAllTransportOrders(null, null, null, null, _workContext.CurrentUser.CompanyId, null, null, null, null, null, null, null, null, model.SearchDateFrom, model.SearchDateTo, null, null, null, null, false, null, null, null, null, 0, int.MaxValue);
             // Only the first bidding status matching these flags is used; if none matches,
             // FirstOrDefault() returns null and reading .Id below throws.
             var transportRequestBiddingStatus = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(null, null, null, true, null, null, null, true, 0, int.MaxValue).FirstOrDefault();
             var transportRequestBiddings = _transportRequestBiddingService.GetAllTransportRequestBiddings(
-                carrierCompanyId: _workContext.CurrentUser.CompanyId,
-                dateFrom: model.SearchDateFrom,
-                dateTo: model.SearchDateTo,
-                transportRequestBiddingStatusId: transportRequestBiddingStatus.Id
+                biddingCompanyId: _workContext.CurrentUser.CompanyId,
+                transportRequestBiddingStatusId: transportRequestBiddingStatus.Id, biddingDateFrom: model.SearchDateFrom, biddingDateTo: model.SearchDateTo
                 );
 
             //reportii
@@ -117,8 +113,8 @@ namespace CaldeTec.Web.Controllers
                     customerReport.CityId = model.SearchCityId;
                     transportOrders = _transportOrderService.GetAllTransportOrders(
                                                                 companyId: _workContext.CurrentUser.CompanyId,
-                                                                dateFrom: model.SearchDateFrom,
-                                                                dateTo: model.SearchDateTo,
+                                                                transportOrderDateFrom: model.SearchDateFrom,
+                                                                transportOrderDateTo: model.SearchDateTo,
                                                                 pageIndex: 0,
                                                                 pageSize: int.MaxValue
                                                                 ).Where(x => x.TransportRequest.TransportRequestDestinations.OrderBy(y => y.TransportationRouteSequence).Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination).FirstOrDefault().TransportDestination.CityId == model.SearchCityId);
@@ -129,8 +125,8 @@ namespace CaldeTec.Web.Controllers
                     customerReport.LoadingDestinationId = model.SearchLoadingDestinationId;
                     transportOrders = _transportOrderService.GetAllTransportOrders(
                                                                 companyId: _workContext.CurrentUser.CompanyId,
-                                                                dateFrom: model.SearchDateFrom,
-                                                                dateTo: model.SearchDateTo,
+                                                                transportOrderDateFrom: model.SearchDateFrom,
+                                                                transportOrderDateTo: model.SearchDateTo,
                                                                 pageIndex: 0,
                                                                 pageSize: int.MaxValue
                                                                 ).Where(x => x.TransportRequest.TransportRequestDestinations.OrderBy(y => y.TransportationRouteSequence).Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination).FirstOrDefault().TransportDestinationId == model.SearchLoadingDestinationId);
@@ -141,8 +137,8 @@ namespace CaldeTec.Web.Controllers
                     customerReport.UnloadingDestinationId = model.SearchUnloadingDestinationId;
                     transportOrders = _transportOrderService.GetAllTransportOrders(
                                                                 companyId: _workContext.CurrentUser.CompanyId,
-                                                                dateFrom: model.SearchDateFrom,
-                                                                dateTo: model.SearchDateTo,
+                                                                transportOrderDateFrom: model.SearchDateFrom,
+                                                                transportOrderDateTo: model.SearchDateTo,
                                                                 pageIndex: 0,
                                                                 pageSize: int.MaxValue
                                                                 ).Where(x => x.TransportRequest.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination).FirstOrDefault() != null && x.TransportRequest.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination).Any(y => y.TransportDestinationId == model.SearchUnloadingDestinationId));
@@ -157,8 +153,8 @@ namespace CaldeTec.Web.Controllers
                     customerReport.CompanyId = model.SearchCompanyId;
                     transportOrders = _transportOrderService.GetAllTransportOrders(
                                                                 companyId: _workContext.CurrentUser.CompanyId,
-                                                                dateFrom: model.SearchDateFrom,
-                                                                dateTo: model.SearchDateTo,
+                                                                transportOrderDateFrom: model.SearchDateFrom,
+                                                                transportOrderDateTo: model.SearchDateTo,
                                                                 pageIndex: 0,
                                                                 pageSize: int.MaxValue
                                                                 ).Where(x => x.CarrierCompanyId == model.SearchCompanyId);

@@ -57,7 +57,7 @@ namespace CaldeTec.Web.Controllers
                 // keeps each order counted and priced once per vehicle.
                 var transportOrders =
                     _transportOrderVehicleService.GetAllTransportOrderVehicles(transportVehicleId: vehicle.Id,
-                    dateFrom: model.SearchDateFrom, dateTo:  model.SearchDateTo).Select(x => x.TransportOrder).Distinct();
+                    plannedLoadingDateFrom: model.SearchDateFrom, plannedLoadingDateTo:  model.SearchDateTo).Select(x => x.TransportOrder).Distinct();
                 item.TransportOrdersCount = transportOrders.Count();
                 // Orders without a bidding add 0. The inner Sum is over nullable amounts, so the
                 // trailing ?? 0 gives 0 rather than null when every amount is null or there are no
@@ -150,11 +150,11 @@ namespace CaldeTec.Web.Controllers
             // By default the current company is the loading side and the customer is the receiver.
             // Paging is done by the service, so the total comes from the service result rather
             // than a local count.
-            var transportOrders = _transportOrderService.GetAllTransportOrders(loadingCompanyId: _workContext.CurrentUser.CompanyId, recieverCompanyId: customerCompanyId, dateTo: to, dateFrom: from, pageIndex: command.Page - 1, pageSize: command.PageSize);
+            var transportOrders = _transportOrderService.GetAllTransportOrders(transportOrderDateTo: to, transportOrderDateFrom: from, pageIndex: command.Page - 1, pageSize: command.PageSize, contractorCompanyId: _workContext.CurrentUser.CompanyId);
             // A carrier value of exactly 1 swaps the two roles: the customer loads and the current
             // company receives. Null or any other value keeps the default direction.
             if (carrier != null && carrier == 1)
-                transportOrders = _transportOrderService.GetAllTransportOrders(loadingCompanyId: customerCompanyId, recieverCompanyId: _workContext.CurrentUser.CompanyId, dateTo: to, dateFrom: from, pageIndex: command.Page - 1, pageSize: command.PageSize);
+                transportOrders = _transportOrderService.GetAllTransportOrders(transportOrderDateTo: to, transportOrderDateFrom: from, pageIndex: command.Page - 1, pageSize: command.PageSize, contractorCompanyId: customerCompanyId);
 
             var gridModel = new GridModel<TransportOrderModel>
             {
@@ -213,11 +213,11 @@ namespace CaldeTec.Web.Controllers
                 return Content(string.Format(_localizationService.GetResource("Web.Common.NoAccess"), "ManageCustomerReports1, ManageCustomerReports2"));
 
             IEnumerable<TransportOrder> transportOrders = new List<TransportOrder>();
-            transportOrders = _transportOrderService.GetAllTransportOrders(loadingCompanyId: _workContext.CurrentUser.CompanyId, dateTo: to, dateFrom: from);
+            transportOrders = _transportOrderService.GetAllTransportOrders(transportOrderDateTo: to, transportOrderDateFrom: from, contractorCompanyId: _workContext.CurrentUser.CompanyId);
             // Carrier 1 switches to orders the current company receives, from any loading company,
             // before the route filters run.
             if(carrier != null && carrier == 1)
-                transportOrders = _transportOrderService.GetAllTransportOrders(loadingCompanyId: null, recieverCompanyId: _workContext.CurrentUser.CompanyId, dateTo: to, dateFrom: from);
+                transportOrders = _transportOrderService.GetAllTransportOrders(transportOrderDateTo: to, transportOrderDateFrom: from, contractorCompanyId: null);
             // An order matches only when its first loading destination that is not deleted is the
             // requested loading point, so intermediate loading stops on the same request never
             // count.
@@ -302,7 +302,7 @@ namespace CaldeTec.Web.Controllers
             var transportOrders = new List<TransportOrder>();
             // Only orders where the current company is the loading side are considered. There is
             // no carrier switch here.
-            transportOrders = _transportOrderService.GetAllTransportOrders(loadingCompanyId: _workContext.CurrentUser.CompanyId, dateTo: null, dateFrom: from).ToList();
+            transportOrders = _transportOrderService.GetAllTransportOrders(transportOrderDateTo: null, transportOrderDateFrom: from, contractorCompanyId: _workContext.CurrentUser.CompanyId).ToList();
 
             // Orders without a bidding are dropped, so every row listed here has a bidding
             // attached.

@@ -96,8 +96,8 @@ namespace CaldeTec.Web.Controllers
             {
                 // FirstOrDefault returns null when no status has accepted-bidding set, and reading
                 // Id on that null throws before any grid data is built.
-                var transportRequestBiddingStatus = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(showHidden: true, isBiddingAccepted: true).FirstOrDefault();
-                transportRequests = new PagedList<TransportRequest>(_transportRequestBiddingService.GetAllTransportRequestBiddings(companyId: _workContext.CurrentUser.CompanyId, transportRequestBiddingStatusId: transportRequestBiddingStatus.Id)
+                var transportRequestBiddingStatus = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(isBiddingAccepted: true).FirstOrDefault();
+                transportRequests = new PagedList<TransportRequest>(_transportRequestBiddingService.GetAllTransportRequestBiddings(biddingCompanyId: _workContext.CurrentUser.CompanyId, transportRequestBiddingStatusId: transportRequestBiddingStatus.Id)
                     .Select(x => x.TransportRequest).Where(x => x.TransportRequestCreateDate >= from && x.TransportRequestCreateDate <= to).ToList(), command.Page - 1, command.PageSize);
 
             }
@@ -162,13 +162,13 @@ namespace CaldeTec.Web.Controllers
 
             // Orders where the user's company is the customer; carrier == 1 switches to orders
             // where it is the carrier. Any other carrier value, or null, keeps the customer view.
-            var transportOrders = _transportOrderService.GetAllTransportOrders(companyId: _workContext.CurrentUser.CompanyId, dateFrom: from, dateTo: to, pageIndex: command.Page - 1, pageSize: command.PageSize);
+            var transportOrders = _transportOrderService.GetAllTransportOrders(companyId: _workContext.CurrentUser.CompanyId, transportOrderDateFrom: from, transportOrderDateTo: to, pageIndex: command.Page - 1, pageSize: command.PageSize);
             
             if (carrier.HasValue && carrier.Value == 1)
             {
                 // This second query replaces the first, so in carrier mode the customer-side query
                 // above has already run for nothing.
-                transportOrders = _transportOrderService.GetAllTransportOrders(carrierCompanyId: _workContext.CurrentUser.CompanyId, dateFrom: from, dateTo: to, pageIndex: command.Page - 1, pageSize: command.PageSize);
+                transportOrders = _transportOrderService.GetAllTransportOrders(carrierCompanyId: _workContext.CurrentUser.CompanyId, transportOrderDateFrom: from, transportOrderDateTo: to, pageIndex: command.Page - 1, pageSize: command.PageSize);
             }
 
             var gridModel = new GridModel<TransportOrderModel>

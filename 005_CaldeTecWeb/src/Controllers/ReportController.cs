@@ -143,7 +143,7 @@ namespace CaldeTec.Web.Controllers
             // companies are listed, and the company and category filters narrow that set further.
             var companies = _companyService.GetAllCompanies(companyId: model.SearchCompanyId,
                                                             companyCategoryId: model.SearchCompanyCategoryId,
-                                                            registrationStatus: CompanyStatus.Active,
+                                                            companyStatus: CompanyStatus.Approved,
                                                             pageIndex: command.Page - 1,
                                                             pageSize: command.PageSize);
 
@@ -160,22 +160,18 @@ namespace CaldeTec.Web.Controllers
                                                         };
 
                                             //load company transport requests
-                                            var transportRequests = _transportRequestService.GetAllTransportRequests(companyId: x.Id,
-                                                                                                                     transportRequestType: TransportRequestType.SpecificRequest,
-                                                                                                                     dateFrom: model.SearchDateFrom,
-                                                                                                                     dateTo: model.SearchDateTo).ToList();
+                                            var transportRequests = _transportRequestService.GetAllTransportRequests(ownerCompanyId: x.Id,
+                                                                                                                     transportRequestType: TransportRequestType.SpecificRequest, transportRequestCreatedDateFrom: model.SearchDateFrom, transportRequestCreatedDateTo: model.SearchDateTo).ToList();
                                             //load company transport orders which don't have the transport request
                                             var transportOrders = _transportOrderService
-                                                .GetAllTransportOrders(companyId: x.Id,
-                                                                       startDateUtc: model.SearchDateFrom,
-                                                                       endDateUtc: model.SearchDateTo)
+                                                .GetAllTransportOrders(companyId: x.Id, transportOrderDateFrom: model.SearchDateFrom, transportOrderDateTo: model.SearchDateTo)
                                                 .Where(y => string.IsNullOrWhiteSpace(y.TransportRequest.TransportRequestNumber));
 
                                             //set transport orders
                                             entry.TransportOrdersCount = transportRequests.Count() + transportOrders.Count();
 
                                             //load company transport orders assigned
-                                            var transportOrdersVehicleAssigned = _reportService.GetAllVehicleAssignedTransportOrders(companyId: x.Id, requestDateUtcFrom: model.SearchDateFrom, requestDateUtcTo: model.SearchDateTo).ToList();
+                                            var transportOrdersVehicleAssigned = _reportService.GetAllVehicleAssignedTransportOrders(contractorCompanyId: x.Id, transportOrderDateFrom: model.SearchDateFrom, transportOrderDateTo: model.SearchDateTo).ToList();
                                             // The assigned count comes from the report service
                                             // alone. It is not derived from the requests and
                                             // orders loaded above, so the four columns need not
@@ -183,16 +179,12 @@ namespace CaldeTec.Web.Controllers
                                             entry.TransportOrdersAssignedCount = transportOrdersVehicleAssigned.Count;
 
                                             //load company transport requests unassigned
-                                            var unassignedTransportRequests = _transportRequestService.GetAllTransportRequests(companyId: x.Id,
-                                                                                                                     transportRequestType: TransportRequestType.SpecificRequest,
-                                                                                                                     dateFrom: model.SearchDateFrom,
-                                                                                                                     dateTo: model.SearchDateTo)
+                                            var unassignedTransportRequests = _transportRequestService.GetAllTransportRequests(ownerCompanyId: x.Id,
+                                                                                                                     transportRequestType: TransportRequestType.SpecificRequest, transportRequestCreatedDateFrom: model.SearchDateFrom, transportRequestCreatedDateTo: model.SearchDateTo)
                                                 .Where(y => y.TransportRequestStatus.IsPublished);
 
                                             var unassignedTransportOrders = _transportOrderService
-                .GetAllTransportOrders(companyId: x.Id,
-                                       startDateUtc: model.SearchDateFrom,
-                                       endDateUtc: model.SearchDateTo)
+                .GetAllTransportOrders(companyId: x.Id, transportOrderDateFrom: model.SearchDateFrom, transportOrderDateTo: model.SearchDateTo)
                                 .Where(y => y.TransportOrderStatus.IsDefaultStatus && y.TransportRequest.PlannedLoadingDateTime >= DateTime.Now);
 
                     // A row counts as unassigned when it is a published request, or when it is an
@@ -203,15 +195,9 @@ namespace CaldeTec.Web.Controllers
                     entry.TransportOrdersUnassignedCount = unassignedTransportRequests.Count() + unassignedTransportOrders.Count();
 
                                              //load company unfinished transport requests
-                                             var unfinishedIds = _reportService.GetAllUnfinishedTransportRequests(companyId: x.Id,
-                                                                                                                  requestDateUtcFrom: model.SearchDateFrom,
-                                                                                                                  requestDateUtcTo: model.SearchDateTo).ToList();
-                                             var unfinishedTransportOrders = _transportOrderService.GetAllTransportOrders(companyId: x.Id,
-                                                                                                                        startDateUtc: model.SearchDateFrom,
-                                                                                                                        endDateUtc: model.SearchDateTo).Where(y => y.TransportOrderStatus.IsCancelled).ToList();
-            var planningToDeadlineOrders = _transportOrderService.GetAllTransportOrders(companyId: x.Id,
-                                                                       startDateUtc: model.SearchDateFrom,
-                                                                       endDateUtc: model.SearchDateTo)
+                                             var unfinishedIds = _reportService.GetAllUnfinishedTransportRequests(companyId: x.Id, transportRequestDateFrom: model.SearchDateFrom, transportRequestDateTo: model.SearchDateTo).ToList();
+                                             var unfinishedTransportOrders = _transportOrderService.GetAllTransportOrders(companyId: x.Id, transportOrderDateFrom: model.SearchDateFrom, transportOrderDateTo: model.SearchDateTo).Where(y => y.TransportOrderStatus.IsCancelled).ToList();
+            var planningToDeadlineOrders = _transportOrderService.GetAllTransportOrders(companyId: x.Id, transportOrderDateFrom: model.SearchDateFrom, transportOrderDateTo: model.SearchDateTo)
                                                                        .Where(order => order.TransportOrderStatus.IsDefaultStatus && order.TransportRequest.PlannedLoadingDateTime < DateTime.Now);
                     // A row counts as unfinished when the report service lists it as an unfinished
                     // request, when it is a cancelled order, or when it is still in the default

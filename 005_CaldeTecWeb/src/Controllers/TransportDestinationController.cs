@@ -125,11 +125,8 @@ namespace CaldeTec.Web.Controllers
                 model.SearchIsUnloadingDestination <= -1 ? (bool?)null : model.SearchIsUnloadingDestination == 1 ? true : false,
                 _workContext.CurrentUser.AuthorizedTransportDestinations.Select(t => t.Id).ToArray(),
                 model.SearchParentTransportDestinationIds,
-                strictControl: false,
-                isIncludingRouteTemplateDestinations: false,
                 pageIndex: command.Page - 1, pageSize: command.PageSize,
-                customerLocationCode: model.SearchCustomerLocationCode,
-                unloadingDestinationIds: model.SearchUnloadingTransportDestinationIds);
+                customerLocationCode: model.SearchCustomerLocationCode);
 
             var gridModel = new GridModel<TransportDestinationModel>
             {
@@ -148,21 +145,16 @@ namespace CaldeTec.Web.Controllers
             var transportDestinations = _transportDestinationService.GetAllTransportDestinations(companyId: _workContext.CurrentUser.CompanyId,
                 customerId: model.SearchCustomerId,
                 transportDestinationTypeId: model.SearchTransportDestinationTypeId,
-                banWordName: null,
                 countryId: model.SearchCountryId,
                 cityId: model.SearchCityId,
                 townId: model.SearchTownId,
-                townAreaId: null,
                 regionIds: model.SearchRegionIds,
                 isLoadingDestination: model.SearchIsLoadingDestination <= -1 ? (bool?)null : model.SearchIsLoadingDestination == 1 ? true : false,
                 isUnloadingDestination: model.SearchIsUnloadingDestination <= -1 ? (bool?)null : model.SearchIsUnloadingDestination == 1 ? true : false,
-                authorizedTransportDestinationIds: _workContext.CurrentUser.AuthorizedTransportDestinations.Select(t => t.Id).ToArray(),
-                parentTransportDestinationIds: model.SearchParentTransportDestinationIds,
-                strictControl: false,
-                isIncludingRouteTemplateDestinations: false,
+                authorizedLoadingDestinationIds: _workContext.CurrentUser.AuthorizedTransportDestinations.Select(t => t.Id).ToArray(),
+                parentId: model.SearchParentTransportDestinationIds,
                 pageIndex: 0, pageSize: int.MaxValue,
-                customerLocationCode: model.SearchCustomerLocationCode,
-                unloadingDestinationIds: model.SearchUnloadingTransportDestinationIds);
+                customerLocationCode: model.SearchCustomerLocationCode);
 
             var regions = _regionService.GetAllRegions().ToList();
             var loadingDestinations = this._transportDestinationService.GetTransportDestinations().Where(a => a.IsLoadingDestination == true && a.IsDeleted == false).ToList();
@@ -181,7 +173,7 @@ namespace CaldeTec.Web.Controllers
             {
                 var xlsx = _exportManager.ExportTransportDestinationsToXlsx(transportDestinations, regions, loadingDestinations, parents);
 
-                return File(xlsx, CaldeTec.Services.Media.MimeTypeMap.GetMimeType(".xlsx"), "TransportDestiantions.xlsx");
+                return File(xlsx, CaldeTec.Core.MimeTypeMap.GetMimeType(".xlsx"), "TransportDestiantions.xlsx");
             }
             catch (Exception exc)
             {
@@ -857,7 +849,7 @@ namespace CaldeTec.Web.Controllers
                 isLoadingDestination = true;
             }
             var transportDestinations = _transportDestinationService.GetAllTransportDestinations(companyId: _workContext.CurrentUser.CompanyId, transportDestinationTypeId: transportDestinationTypeId,
-                regionIds: regionIds, isLoadingDestination: isLoadingDestination, isUnloadingDestination: isUnloadingDestination, parentTransportDestinationIds: parentId).ToList();
+                regionIds: regionIds, isLoadingDestination: isLoadingDestination, isUnloadingDestination: isUnloadingDestination, parentId: parentId).ToList();
 
             sw1.Stop();
             _transportOrderService.InsertPageExecutionLog("AllTransportDestinations", "JsonResult", "TransportDestination", "step: 1", sw1.Elapsed, _workContext.CurrentUser.Id);
@@ -915,7 +907,7 @@ namespace CaldeTec.Web.Controllers
 
         public JsonResult CompanyAllTransportDestinations(string label, int? selectedId, bool? isLoadingDestination = null, bool? isUnloadingDestination = null)
         {
-            var destinations = _transportDestinationService.GetAllTransportDestinations(isLoadingDestination: isLoadingDestination, isUnloadingDestination: isUnloadingDestination, authorizedTransportDestinationIds: _workContext.CurrentUser.AuthorizedTransportDestinations != null && _workContext.CurrentUser.AuthorizedTransportDestinations.Count() > 0 ? _workContext.CurrentUser.AuthorizedTransportDestinations.Select(t => t.Id).ToArray() : null);
+            var destinations = _transportDestinationService.GetAllTransportDestinations(isLoadingDestination: isLoadingDestination, isUnloadingDestination: isUnloadingDestination, authorizedLoadingDestinationIds: _workContext.CurrentUser.AuthorizedTransportDestinations != null && _workContext.CurrentUser.AuthorizedTransportDestinations.Count() > 0 ? _workContext.CurrentUser.AuthorizedTransportDestinations.Select(t => t.Id).ToArray() : null);
 
             if (!String.IsNullOrWhiteSpace(label))
             {

@@ -166,7 +166,7 @@ namespace CaldeTec.Web.Controllers
         /// </summary>
         public ActionResult AllTransportDestinationDistanceProviders(string label, int selectedId)
         {
-            var distanceProviders = _transportDestinationDistanceProviderService.GetTransportDestinationDistanceProviders(fromLookup:true);
+            var distanceProviders = _transportDestinationDistanceProviderService.GetTransportDestinationDistanceProviders();
 
             // A non-blank label adds a placeholder row with Id 0 at the top, e.g. "Select
             // provider".

@@ -70,7 +70,7 @@ namespace CaldeTec.Web.Controllers
 
             // The grid page is one-based while the service takes a zero-based index, so page 1
             // maps to pageIndex 0. Inactive types are included so they can still be edited here.
-            var ltDestinations = _transportDestinationTypeService.GetTransportDestinationTypes(showInactive: true, destinationTypeName: model.SearchDestinationTypeName, pageIndex: command.Page - 1, pageSize: command.PageSize);
+            var ltDestinations = _transportDestinationTypeService.GetTransportDestinationTypes(destinationTypeName: model.SearchDestinationTypeName, pageIndex: command.Page - 1, pageSize: command.PageSize);
             var gridModel = new GridModel<TransportDestinationTypeModel>
             {
                 Data = ltDestinations.Select(x =>

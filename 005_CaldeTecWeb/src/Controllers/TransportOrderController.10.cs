@@ -42,7 +42,7 @@ namespace CaldeTec.Web.Controllers
 
                 if (transportVehicle != null)
                 {
-                    var transportOrderVehicles = _transportOrderVehicleService.GetAllTransportOrderVehicles(transportVehicleId: transportVehicleId, isParentTransportOrderCancelled: false).FirstOrDefault();
+                    var transportOrderVehicles = _transportOrderVehicleService.GetAllTransportOrderVehicles(transportVehicleId: transportVehicleId).FirstOrDefault();
 
                     success = true;
                     error = "";
@@ -136,12 +136,12 @@ namespace CaldeTec.Web.Controllers
                 };
                 _transportOrderVehicleRouteHistoryService.InsertTransportOrderVehicleRouteHistory(transportOrderVehicleRouteHistory);
 
-                var transportOrderVehicleRoutes = _transportOrderVehicleRouteService.GetAllTransportOrderVehicleRoutes(transportOrderId: model.TransportOrderId, isPlanned: false);
+                var transportOrderVehicleRoutes = _transportOrderVehicleRouteService.GetAllTransportOrderVehicleRoutes(transportOrderId: model.TransportOrderId);
                 var transportOrderVehicleRoutesCompleted = transportOrderVehicleRoutes.Where(x => x.TransportStatus.IsCompletedStatus);
 
                 if (transportOrderVehicleRoutes.Count == transportOrderVehicleRoutesCompleted.Count())
                 {
-                    var transportOrderStatusCompleted = _transportOrderStatusService.GetAllTransportOrderStatus(systemOnly: true, isCompletedStatus: true).FirstOrDefault();
+                    var transportOrderStatusCompleted = _transportOrderStatusService.GetAllTransportOrderStatus().FirstOrDefault();
 
                     if (transportOrderStatusCompleted != null)
                     {
@@ -161,14 +161,14 @@ namespace CaldeTec.Web.Controllers
                 }
                 else if (transportOrderVehicleRoutes.Count != transportOrderVehicleRoutesCompleted.Count() && !transportOrderVehicleRoutesCompleted.Any())
                 {
-                    transportOrder.TransportOrderStatusId = _transportOrderStatusService.GetAllTransportOrderStatus(systemOnly: true, isInTransitStatus: true).FirstOrDefault().Id;
+                    transportOrder.TransportOrderStatusId = _transportOrderStatusService.GetAllTransportOrderStatus().FirstOrDefault().Id;
                     transportOrder.LastUpdatedByUserId = _workContext.CurrentUser.Id;
                     _transportOrderService.UpdateTransportOrder(transportOrder);
 
                     var transportOrderHistory = new TransportOrderHistory
                     {
                         TransportOrderId = transportOrder.Id,
-                        TransportOrderStatusId = _transportOrderStatusService.GetAllTransportOrderStatus(systemOnly: true, isInTransitStatus: true).FirstOrDefault().Id,
+                        TransportOrderStatusId = _transportOrderStatusService.GetAllTransportOrderStatus().FirstOrDefault().Id,
                         TransportOrderStatusChangeDate = DateTime.Now,
                         UserId = _workContext.CurrentUser.Id
                     };
@@ -176,7 +176,7 @@ namespace CaldeTec.Web.Controllers
                 }
                 else
                 {
-                    transportOrder.TransportOrderStatusId = _transportOrderStatusService.GetAllTransportOrderStatus(systemOnly: true, isInCollectionStatus: true).FirstOrDefault().Id;
+                    transportOrder.TransportOrderStatusId = _transportOrderStatusService.GetAllTransportOrderStatus().FirstOrDefault().Id;
                     transportOrder.LastUpdatedByUserId = _workContext.CurrentUser.Id;
                     _transportOrderService.UpdateTransportOrder(transportOrder);
 
@@ -184,7 +184,7 @@ namespace CaldeTec.Web.Controllers
                     {
                         TransportOrderId = transportOrder.Id
                     };
-                    transportOrderHistory.TransportOrderStatusId = _transportOrderStatusService.GetAllTransportOrderStatus(systemOnly: true, isInCollectionStatus: true).FirstOrDefault().Id;
+                    transportOrderHistory.TransportOrderStatusId = _transportOrderStatusService.GetAllTransportOrderStatus().FirstOrDefault().Id;
                     transportOrderHistory.TransportOrderStatusChangeDate = DateTime.Now;
                     transportOrderHistory.UserId = _workContext.CurrentUser.Id;
                     _transportOrderHistoryService.InsertTransportOrderHistory(transportOrderHistory);
@@ -333,14 +333,7 @@ namespace CaldeTec.Web.Controllers
             }
 
             var returnLoadPlans = _transportVehicleReturnLoadPlanService.GetAllTransportVehicleReturnLoadPlans(
-                transporterCompanyId: _workContext.CurrentUser.CompanyId,
-                searchTransportVehicleId: model.SearchTransportVehicleId,
-                searchTransportOrderVehicleId: model.SearchTransportOrderVehicleId,
-                searchCurrentTransportOrderId: model.SearchCurrentTransportOrderId,
-                searchReturnTransportOrderId: model.SearchReturnTransportOrderId,
-                searchAvailabilityDateTimeFrom: model.SearchAvailabilityDateTimeFrom,
-                searchAvailabilityDateTimeTo: model.SearchAvailabilityDateTimeTo,
-                searchReturnTransportDestinationId: model.SearchReturnTransportDestinationId);
+                companyId: _workContext.CurrentUser.CompanyId, availabilityDateTimeFrom: model.SearchAvailabilityDateTimeFrom, availabilityDateTimeTo: model.SearchAvailabilityDateTimeTo, currentTransportOrderId: model.SearchCurrentTransportOrderId, returnTransportDestinationId: model.SearchReturnTransportDestinationId, returnTransportOrderId: model.SearchReturnTransportOrderId, transportOrderVehicleId: model.SearchTransportOrderVehicleId, transportVehicleId: model.SearchTransportVehicleId);
 
             var gridModel = new GridModel<TransportVehicleReturnLoadPlanModel>
             {

@@ -44,7 +44,7 @@ namespace CaldeTec.Web.Controllers
                     var loadingDestination = transportOrderVehicle.TransportOrder.TransportRequest.TransportRequestDestinations.Where(x => !x.IsDeleted && x.TransportRequestDestinationTypeId == _loadingType.Id).OrderBy(x => x.TransportationRouteSequence).FirstOrDefault().TransportDestination;
                     var lastUnloadingDestination = transportOrderVehicle.TransportOrder.TransportRequest.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationTypeId == _unloadingType.Id).OrderByDescending(x => x.TransportationRouteSequence).FirstOrDefault().TransportDestination;
 
-                    var availableTransportRequests = _transportRequestService.GetAllTransportRequests(searchAvailabilityDateTimeFrom: model.SearchAvailabilityDateTimeFrom, searchAvailabilityDateTimeTo: model.SearchAvailabilityDateTimeTo, transportVehicleTypeId: transportVehicleType, isAssignedInContract: false, onlyAvailableInSearch: true, searchCompanyId: _workContext.CurrentUser.CompanyId, user: _workContext.CurrentUser, searchCountryId: model.SearchCountryId, searchCityId: model.SearchCityId, searchTownId: model.SearchTownId, pageNumber: 0, pageSize: int.MaxValue);
+                    var availableTransportRequests = _transportRequestService.GetAllTransportRequests(transportVehicleTypeId: transportVehicleType, pageSize: int.MaxValue, cityId: model.SearchCityId, countryId: model.SearchCountryId, townId: model.SearchTownId, ownerCompanyId: _workContext.CurrentUser.CompanyId, currentUser: _workContext.CurrentUser);
                     if (model.SearchCityId != null || model.SearchTownId != null)
                     {
                         transportRequestModels = availableTransportRequests.Select(x =>

@@ -61,7 +61,7 @@ namespace CaldeTec.Web.Controllers
             if (transportRequest != null)
             {
                 // şablon adına göre şablon siparişini alıyoruz
-                var transportOrder = _transportOrderService.GetAllTransportOrders(companyId: _workContext.CurrentUser.CompanyId, templateName: templateName, isTransportOrderTemplate: true).FirstOrDefault();
+                var transportOrder = _transportOrderService.GetAllTransportOrders(companyId: _workContext.CurrentUser.CompanyId, templateNameFullSearch: templateName).FirstOrDefault();
 
                 // şablon siparişinden alıyoruz
                 if (transportOrder != null)
@@ -209,7 +209,7 @@ namespace CaldeTec.Web.Controllers
             var success = false;
             var message = _localizationService.GetResource("Web.TransportOrders.Templates.NotFound");
 
-            var templateTransportOrders = _transportOrderService.GetAllTransportOrders(companyId: _workContext.CurrentUser.CompanyId, templateName: templateName, isTransportOrderTemplate: false);
+            var templateTransportOrders = _transportOrderService.GetAllTransportOrders(companyId: _workContext.CurrentUser.CompanyId, templateNameFullSearch: templateName);
             var templateTransportOrder = templateTransportOrders.FirstOrDefault();
             if (templateTransportOrder != null)
             {
@@ -433,8 +433,7 @@ namespace CaldeTec.Web.Controllers
                 parentTransportDestinationId: model.SearchParentTransportDestinationId,
                 transportDestinationId: model.SearchTransportDestinationId,
                 transportVehicleTypeId: model.SearchTransportVehicleTypeId,
-                validityStartDate: model.SearchValidityStartDate,
-                expenseTypeId: model.SearchExpenseTypeId,
+                validityDate: model.SearchValidityStartDate,
                 pageIndex: command.Page - 1, pageSize: command.PageSize);
 
             var gridModel = new GridModel<TransportOrderStandartExpenseModel>

@@ -113,8 +113,7 @@ namespace CaldeTec.Web.Controllers
               parentTransportDestinationId: model.SearchParentTransportDestinationId,
               transportDestinationId: model.SearchTransportDestinationId,
               transportVehicleTypeId: model.SearchTransportVehicleTypeId,
-              validityStart: model.SearchValidityStartDate,
-              expenseTypeId: model.SearchExpenseTypeId,
+              validityDate: model.SearchValidityStartDate,
               showDeleted: false,
               transportVehicleCategoryId: null,
               pageIndex: 0,
@@ -157,8 +156,7 @@ namespace CaldeTec.Web.Controllers
                                            parentTransportDestinationId: ldg.TransportDestinationId,
                                            transportDestinationId: unldid,
                                            transportVehicleTypeId: null,
-                                           validityStart: transportOrder.TransportOrderDate,
-                                           expenseTypeId: null,
+                                           validityDate: transportOrder.TransportOrderDate,
                                            showDeleted: false,
                                            transportVehicleCategoryId: null,
                                            pageIndex: 0,
@@ -245,7 +243,7 @@ namespace CaldeTec.Web.Controllers
                 return AccessDeniedView();
             }
 
-            var standartExpense = _standartExpenseService.GetAllTransportOrderStandartExpenses(parentTransportDestinationId: model.ParentTransportDestinationId, transportDestinationId: model.TransportDestinationId, transportVehicleTypeId: model.TransportVehicleTypeId, validityStart: null, expenseTypeId: model.ExpenseTypeId, transportVehicleCategoryId: model.TransportVehicleCategoryId, pageIndex: 0, pageSize: int.MaxValue).Where(x => x.ValidityStart == model.ValidityStart && x.ValidityEnd == model.ValidityEnd).FirstOrDefault();
+            var standartExpense = _standartExpenseService.GetAllTransportOrderStandartExpenses(parentTransportDestinationId: model.ParentTransportDestinationId, transportDestinationId: model.TransportDestinationId, transportVehicleTypeId: model.TransportVehicleTypeId, validityDate: null, transportVehicleCategoryId: model.TransportVehicleCategoryId, pageIndex: 0, pageSize: int.MaxValue).Where(x => x.ValidityStart == model.ValidityStart && x.ValidityEnd == model.ValidityEnd).FirstOrDefault();
             if (standartExpense != null)
             {
                 ModelState.AddModelError("", _localizationService.GetResource("Web.TransportOrderStandartExpense.Exists"));
@@ -381,7 +379,7 @@ namespace CaldeTec.Web.Controllers
 
         public ActionResult GetAllTransportVehicleTypesForTransportOrderRequestDetail(int? vehicleTypeId)
         {
-            var data = _transportVehicleTypeService.GetAllTransportVehicleTypes(showDeleted: false, isActive: true).Select(x =>
+            var data = _transportVehicleTypeService.GetAllTransportVehicleTypes(showDeleted: false, showActive: true).Select(x =>
             new SelectListItemModel
             {
                 Selected = vehicleTypeId == x.Id ? true : false,
@@ -399,7 +397,7 @@ namespace CaldeTec.Web.Controllers
         public ActionResult GetAllTransportVehicles(int? companyId=default)
         {
             var _pcompanyId = companyId.HasValue ? companyId.Value : _workContext.CurrentUser.CompanyId;
-            var data = _transportVehicleService.GetAllTransportVehicles(companyId: _pcompanyId, showDeleted: false, isRepackaging: true).Select(x =>
+            var data = _transportVehicleService.GetAllTransportVehicles(companyId: _pcompanyId, showDeleted: false).Select(x =>
             new SelectListItemModel
             {
                 Selected = false,

@@ -82,7 +82,7 @@ namespace CaldeTec.Web.Controllers
                 labels.Add(string.Format("{0} ({1:d})", dtInfo.GetAbbreviatedDayName(dtWeekStart.DayOfWeek), dtWeekStart));
                 // One count query per day, each over [day, day + 1), so a week costs up to seven
                 // round trips.
-                values.Add(_transportOrderService.GetAllTransportOrders(companyId: _workContext.CurrentUser.CompanyId, orderFromDate: dtWeekStart, orderToDate: dtWeekStart.AddDays(1)).TotalCount);
+                values.Add(_transportOrderService.GetAllTransportOrders(companyId: _workContext.CurrentUser.CompanyId, transportOrderDateFrom: dtWeekStart, transportOrderDateTo: dtWeekStart.AddDays(1)).TotalCount);
                 dtWeekStart = dtWeekStart.AddDays(1);
             } while (dtWeekStart <= dtToday);
 
@@ -110,13 +110,13 @@ namespace CaldeTec.Web.Controllers
                 // isMyList picks the filter: false counts orders of the user's company, true
                 // counts orders where that company is the collection agent. Only one of the two
                 // filters is ever set.
-                values.Add(_transportOrderService.GetAllTransportOrders(companyId: isMyList == false ? _workContext.CurrentUser.CompanyId : null, collectionAgentId: isMyList == false ? null : _workContext.CurrentUser.CompanyId, orderFromDate: dtWeekStart, orderToDate: dtWeekStart.AddDays(1)).TotalCount);
+                values.Add(_transportOrderService.GetAllTransportOrders(companyId: isMyList == false ? _workContext.CurrentUser.CompanyId : null, transportOrderDateFrom: dtWeekStart, transportOrderDateTo: dtWeekStart.AddDays(1)).TotalCount);
                 dtWeekStart = dtWeekStart.AddDays(1);
             } while (dtWeekStart < dtToday);
 
             // Today's count uses the same filter as the daily values, so total matches what the
             // day after the last bar would show.
-            total = _transportOrderService.GetAllTransportOrders(companyId: isMyList == false ? _workContext.CurrentUser.CompanyId : null, collectionAgentId: isMyList == false ? null : _workContext.CurrentUser.CompanyId, orderFromDate: dtToday, orderToDate: dtToday.AddDays(1)).TotalCount;
+            total = _transportOrderService.GetAllTransportOrders(companyId: isMyList == false ? _workContext.CurrentUser.CompanyId : null, transportOrderDateFrom: dtToday, transportOrderDateTo: dtToday.AddDays(1)).TotalCount;
 
             return Json(new { labels, values, total });
         }
@@ -132,7 +132,7 @@ namespace CaldeTec.Web.Controllers
 
             // Same as the company list, but it selects orders where the user's company is the
             // collection agent.
-            var orders = _transportOrderService.GetAllTransportOrders(collectionAgentId: _workContext.CurrentUser.CompanyId).Take(5).ToList();
+            var orders = _transportOrderService.GetAllTransportOrders().Take(5).ToList();
             var gridModel = new GridModel<TransportOrderModel>
             {
                 Data = orders.Select(x =>
@@ -163,7 +163,7 @@ namespace CaldeTec.Web.Controllers
             do
             {
                 labels.Add(string.Format("{0} ({1:d})", dtInfo.GetAbbreviatedDayName(dtWeekStart.DayOfWeek), dtWeekStart));
-                values.Add(_transportOrderService.GetAllTransportOrders(collectionAgentId: _workContext.CurrentUser.CompanyId, orderFromDate: dtWeekStart, orderToDate: dtWeekStart.AddDays(1)).TotalCount);
+                values.Add(_transportOrderService.GetAllTransportOrders(transportOrderDateFrom: dtWeekStart, transportOrderDateTo: dtWeekStart.AddDays(1)).TotalCount);
                 dtWeekStart = dtWeekStart.AddDays(1);
             } while (dtWeekStart <= dtToday);
 
@@ -182,7 +182,7 @@ namespace CaldeTec.Web.Controllers
             // Takes the first status the call returns and uses its Id for the in-progress filter.
             // With no matching status this is null, and the next line throws.
             var inprogressTransportOrderStatus = _transportOrderStatusService.GetAllTransportOrderStatus(null, null, true, null, null, null, null, true).FirstOrDefault();
-            var transportOrders = _transportOrderService.GetAllTransportOrders(statusId: inprogressTransportOrderStatus.Id, collectionAgentId: _workContext.CurrentUser.CompanyId);
+            var transportOrders = _transportOrderService.GetAllTransportOrders(transportOrderStatusId: inprogressTransportOrderStatus.Id);
 
             var transportOrdersVehicle = new List<TransportOrderVehicle>();
             // Walks the orders by index up to TotalCount, so every order the call returns must be
@@ -218,7 +218,7 @@ namespace CaldeTec.Web.Controllers
             var inprogressTransportOrderStatus = _transportOrderStatusService.GetAllTransportOrderStatus(null, null, true, null, null, null, null, true).FirstOrDefault();
             // Unlike the vehicle grid, which filters on collection agent, this chart filters on
             // the owning company. The orders are loaded once and then filtered per day in memory.
-            var transportOrders = _transportOrderService.GetAllTransportOrders(statusId: inprogressTransportOrderStatus.Id, companyId: _workContext.CurrentUser.CompanyId);
+            var transportOrders = _transportOrderService.GetAllTransportOrders(transportOrderStatusId: inprogressTransportOrderStatus.Id, companyId: _workContext.CurrentUser.CompanyId);
 
             //Get Weekdays
             DateTime dtToday = DateTime.Today;

@@ -29,9 +29,9 @@ namespace CaldeTec.Web.Controllers
         public ActionResult ReturnLoadPlanListDashboard(GridCommand command)
         {
             // Plans are limited to the current user's company, and deleted plans are excluded.
-            var allReturnLoadPlans = _transportVehicleReturnLoadPlanService.GetAllTransportVehicleReturnLoadPlans(carrierCompanyId: _workContext.CurrentUser.CompanyId, isDeleted: false);
+            var allReturnLoadPlans = _transportVehicleReturnLoadPlanService.GetAllTransportVehicleReturnLoadPlans(companyId: _workContext.CurrentUser.CompanyId);
 
-            var unloadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(isDeleted: true, isUnload: true).FirstOrDefault();
+            var unloadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes().FirstOrDefault();
 
             // Each plan is grouped under the last unloading stop of its current order, which is
             // the non-deleted unloading destination with the highest route sequence. Plans whose
@@ -63,8 +63,8 @@ namespace CaldeTec.Web.Controllers
         [HttpPost]
         public ActionResult GetReturnLoadChartData()
         {
-            var allReturnLoadPlans = _transportVehicleReturnLoadPlanService.GetAllTransportVehicleReturnLoadPlans(carrierCompanyId: _workContext.CurrentUser.CompanyId, isDeleted: false);
-            var unloadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(isDeleted: true, isUnload: true).FirstOrDefault();
+            var allReturnLoadPlans = _transportVehicleReturnLoadPlanService.GetAllTransportVehicleReturnLoadPlans(companyId: _workContext.CurrentUser.CompanyId);
+            var unloadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes().FirstOrDefault();
 
             var returnLoadsGroupedByDestination = from rl in allReturnLoadPlans
                                                   group rl by rl.CurrentTransportOrder.TransportRequest.TransportRequestDestinations.Where(x => !x.IsDeleted && x.TransportRequestDestinationTypeId == unloadingType.Id).OrderByDescending(y => y.TransportationRouteSequence).Select(x => x.TransportDestination).FirstOrDefault() into rlg
@@ -106,7 +106,7 @@ namespace CaldeTec.Web.Controllers
             List<string> categories = new List<string>();
             List<int> series1 = new List<int>();
 
-            var allReturnLoadPlans = _transportVehicleReturnLoadPlanService.GetAllTransportVehicleReturnLoadPlans(carrierCompanyId: _workContext.CurrentUser.CompanyId, isDeleted: false);
+            var allReturnLoadPlans = _transportVehicleReturnLoadPlanService.GetAllTransportVehicleReturnLoadPlans(companyId: _workContext.CurrentUser.CompanyId);
 
             // Categories and series are sent empty. Only the total count of the company's
             // non-deleted return-load plans carries data.
@@ -151,7 +151,7 @@ namespace CaldeTec.Web.Controllers
                             // Each day is queried as the interval from its midnight to the next
                             // midnight. Only assignments whose order belongs to the current user's
                             // carrier company are counted.
-                            var assignments = _transportOrderVehicleService.GetAllTransportOrderVehicles(intervalStartDate: ww, intervalEndDate: ww.AddDays(1)).Where(x => x.TransportOrder.CarrierCompanyId == _workContext.CurrentUser.CompanyId);
+                            var assignments = _transportOrderVehicleService.GetAllTransportOrderVehicles().Where(x => x.TransportOrder.CarrierCompanyId == _workContext.CurrentUser.CompanyId);
                             series.Add(assignments.Count());
                             ww = ww.AddDays(1);
                         };
@@ -175,7 +175,7 @@ namespace CaldeTec.Web.Controllers
                             // The end is the first day of the next month. For February 2024 this
                             // is the 29th plus one day, which is March 1.
                             DateTime dt2 = new DateTime(monthStart.Year, monthStart.Month, DateTime.DaysInMonth(monthStart.Year, monthStart.Month)).AddDays(1);
-                            var assignments = _transportOrderVehicleService.GetAllTransportOrderVehicles(intervalStartDate: dt1, intervalEndDate: dt2).Where(x => x.TransportOrder.CarrierCompanyId == _workContext.CurrentUser.CompanyId);
+                            var assignments = _transportOrderVehicleService.GetAllTransportOrderVehicles().Where(x => x.TransportOrder.CarrierCompanyId == _workContext.CurrentUser.CompanyId);
                             series.Add(assignments.Count());
 
                         }
@@ -201,9 +201,7 @@ namespace CaldeTec.Web.Controllers
             // Only the user's authorized destinations that are loading destinations are used, so
             // the count covers orders loading at those places.
             var accessableLoadingDestinationIds = _workContext.CurrentUser.AuthorizedTransportDestinations.Where(a => a.IsLoadingDestination == true).Select(t => t.Id).ToArray();
-            openTransportOrderCount = _transportOrderService.GetAllTransportOrders(currentStatusId: closedStatus.Id,
-                loadingDestinationIds: accessableLoadingDestinationIds,
-                createdFromDate: new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1)).TotalCount;
+            openTransportOrderCount = _transportOrderService.GetAllTransportOrders(transportOrderStatusId: closedStatus.Id, authorizedLoadingDestinationIds: accessableLoadingDestinationIds, transportOrderDateFrom: new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1)).TotalCount;
             return Json(new
             {
                 combinedData = openTransportOrderCount
@@ -216,11 +214,9 @@ namespace CaldeTec.Web.Controllers
             int assignedTransportOrderCount = 0;
             // This takes the first status flagged as open, and the count is limited to orders
             // currently in that status.
-            var openStatus = _transportOrderStatusService.GetAllTransportOrderStatus(isOpenStatus: true).FirstOrDefault();
+            var openStatus = _transportOrderStatusService.GetAllTransportOrderStatus().FirstOrDefault();
             var accessableLoadingDestinationIds = _workContext.CurrentUser.AuthorizedTransportDestinations.Where(a => a.IsLoadingDestination == true).Select(t => t.Id).ToArray();
-            assignedTransportOrderCount = _transportOrderService.GetAllTransportOrders(currentStatusId: openStatus.Id,
-                loadingDestinationIds: accessableLoadingDestinationIds,
-                createdFromDate: new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1)).TotalCount;
+            assignedTransportOrderCount = _transportOrderService.GetAllTransportOrders(transportOrderStatusId: openStatus.Id, authorizedLoadingDestinationIds: accessableLoadingDestinationIds, transportOrderDateFrom: new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1)).TotalCount;
             return Json(new
             {
                 combinedData = assignedTransportOrderCount
@@ -235,9 +231,7 @@ namespace CaldeTec.Web.Controllers
             // currently in that status.
             var cancelledStatus = _transportOrderStatusService.GetAllTransportOrderStatus(isCancelled: true).FirstOrDefault();
             var accessableLoadingDestinationIds = _workContext.CurrentUser.AuthorizedTransportDestinations.Where(a => a.IsLoadingDestination == true).Select(t => t.Id).ToArray();
-            closedTransportOrderCount = _transportOrderService.GetAllTransportOrders(currentStatusId: cancelledStatus.Id,
-                loadingDestinationIds: accessableLoadingDestinationIds,
-                createdFromDate: new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1)).TotalCount;
+            closedTransportOrderCount = _transportOrderService.GetAllTransportOrders(transportOrderStatusId: cancelledStatus.Id, authorizedLoadingDestinationIds: accessableLoadingDestinationIds, transportOrderDateFrom: new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1)).TotalCount;
             return Json(new
             {
                 combinedData = closedTransportOrderCount

@@ -29,7 +29,6 @@ using System.Net.Sockets;
 using System.Transactions;
 using System.Web;
 using System.Web.Mvc;
-using TransportWaybillStatus = CaldeTec.Core.Domain.TransportOrders.TransportWaybillStatus;
 
 namespace CaldeTec.Web.Controllers
 {
@@ -41,7 +40,7 @@ namespace CaldeTec.Web.Controllers
             var transportOrderCount = 0;
             // Takes the first status flagged as finished; if none exists, status is null and
             // reading status.Id throws.
-            var status = _transportOrderStatusService.GetAllTransportOrderStatus(isFinish: true).FirstOrDefault();
+            var status = _transportOrderStatusService.GetAllTransportOrderStatus(isFinalized: true).FirstOrDefault();
 
             // Only TotalCount is used, giving the number of the current user's company orders in
             // that status.
@@ -60,7 +59,7 @@ namespace CaldeTec.Web.Controllers
             var transportOrderCount = 0;
             // Same pattern as the completed count, using the first status flagged as
             // vehicle-assigned.
-            var status = _transportOrderStatusService.GetAllTransportOrderStatus(isVehicleAssined: true).FirstOrDefault();
+            var status = _transportOrderStatusService.GetAllTransportOrderStatus(isVehicleAssigned: true).FirstOrDefault();
 
             transportOrderCount = _transportOrderService.GetAllTransportOrders(companyId: _workContext.CurrentUser.CompanyId,
                 transportOrderStatusId: status.Id).TotalCount;

@@ -26,7 +26,7 @@ namespace CaldeTec.Web.Controllers
 
             var model = new TransportOrderListModel();
 
-            var transportOrderStatuses = _transportOrderStatusService.GetAllTransportOrderStatus(showHidden: true).ToList();
+            var transportOrderStatuses = _transportOrderStatusService.GetAllTransportOrderStatus(showActive: false).ToList();
 
             var waybillTypes = _waybillTypeService.GetAllWaybillTypes().ToList();
 
@@ -76,22 +76,19 @@ namespace CaldeTec.Web.Controllers
                 null, null, model.SearchTransportOrderStatusId, _workContext.CurrentUser.CompanyId, null,
                 null, null, null, null, null, null, null, null,
                 model.SearchOrderDateFrom, model.SearchOrderDateTo, false,
-                searchVehiclePlateNumber: model.SearchVehiclePlateNumber,
-                searchWaybillNumber: model.SearchWaybillNumber,
+                transportOrderVehiclePlateNumber: model.SearchVehiclePlateNumber,
                 pageIndex: command.Page - 1,
-                pageSize: command.PageSize);
+                pageSize: command.PageSize, transportOrderWaybillNumber: model.SearchWaybillNumber);
 
             // This query leaves out status and paging, so the per-status counts below cover every
             // status within the current date, plate and waybill filters.
             var lastDayTransportOrders = _transportOrderService.GetAllTransportOrders(
                 carrierCompanyId: _workContext.CurrentUser.CompanyId,
-                orderDateFrom: model.SearchOrderDateFrom,
-                orderDateTo: model.SearchOrderDateTo,
-                searchVehiclePlateNumber: model.SearchVehiclePlateNumber,
-                searchWaybillNumber: model.SearchWaybillNumber
-                );
+                transportOrderDateFrom: model.SearchOrderDateFrom,
+                transportOrderDateTo: model.SearchOrderDateTo,
+                transportOrderVehiclePlateNumber: model.SearchVehiclePlateNumber, transportOrderWaybillNumber: model.SearchWaybillNumber);
 
-            _transportOrderStatusService.GetAllTransportOrderStatus(showHidden: true);
+            _transportOrderStatusService.GetAllTransportOrderStatus(showActive: false);
 
             var defaultStatusCount = lastDayTransportOrders.Where(x => x.TransportOrderStatus.IsDefaultStatus).Count();
             var vehicleAssignedCount = lastDayTransportOrders.Where(x => x.TransportOrderStatus.IsVehicleAssigned).Count();
@@ -159,7 +156,7 @@ namespace CaldeTec.Web.Controllers
             if (Request.Cookies.AllKeys.Contains(CaldeTec.Core.Domain.Users.SystemUserAttributeNames.TransportOrderListTabStatusId))
                 model.SearchTransportOrderStatusId = Convert.ToInt32(Request.Cookies.Get(CaldeTec.Core.Domain.Users.SystemUserAttributeNames.TransportOrderListTabStatusId).Value);
 
-            var transportOrderStatuses = _transportOrderStatusService.GetAllTransportOrderStatus(showHidden: true).ToList();
+            var transportOrderStatuses = _transportOrderStatusService.GetAllTransportOrderStatus(showActive: false).ToList();
 
             var waybillTypes = _waybillTypeService.GetAllWaybillTypes().ToList();
 
@@ -228,16 +225,13 @@ namespace CaldeTec.Web.Controllers
             // it in the fourth, so each list selects orders by a different company field.
             var transportOrders = _transportOrderService.GetAllTransportOrders(
                 null, null, model.SearchTransportOrderStatusId, null, _workContext.CurrentUser.CompanyId,
-                authorizedTransportDestinationIds: searchTransportDestinationIds,
+                authorizedLoadingDestinationIds: searchTransportDestinationIds,
                 transportOrderNumber: model.SearchTransportOrderNumber,
-                orderDateFrom: model.SearchOrderDateFrom,
-                orderDateTo: model.SearchOrderDateTo,
-                searchVehiclePlateNumber: model.SearchVehiclePlateNumber,
-                searchWaybillNumber: model.SearchWaybillNumber,
-                searchWaybillTypeId: model.SearchWaybillTypeId,
+                transportOrderDateFrom: model.SearchOrderDateFrom,
+                transportOrderDateTo: model.SearchOrderDateTo,
+                transportOrderVehiclePlateNumber: model.SearchVehiclePlateNumber,
                 pageIndex: command.Page - 1,
-                pageSize: command.PageSize,
-                serviceCode: model.ServiceCode);
+                pageSize: command.PageSize, ServiceCode: model.ServiceCode, waybillTypeId: model.SearchWaybillTypeId, transportOrderWaybillNumber: model.SearchWaybillNumber);
 
             // The counts use the same filters as the grid query except status and paging, so each
             // tab shows its total no matter which tab is selected.

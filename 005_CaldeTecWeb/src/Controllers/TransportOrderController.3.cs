@@ -67,7 +67,7 @@ namespace CaldeTec.Web.Controllers
 
         private int CreateTransportRequest()
         {
-            var status = _transportRequestService.GetAllTransportRequestStatus(showHidden: true).FirstOrDefault();
+            var status = _transportRequestService.GetAllTransportRequestStatus(showActive: false).FirstOrDefault();
             var request = new TransportRequest
             {
                 CompanyId = _workContext.CurrentUser.CompanyId.Value,
@@ -158,8 +158,8 @@ namespace CaldeTec.Web.Controllers
                 return View(model);
             }
 
-            var loadingDestTypeId = (int)TransportRequestDestinationTypeType.LoadingDestination;
-            var unloadingDestTypeId = (int)TransportRequestDestinationTypeType.UnloadingDestination;
+            var loadingDestTypeId = (int)TransportRequestDestinationTypeNames.LOADING;
+            var unloadingDestTypeId = (int)TransportRequestDestinationTypeNames.UNLOADING;
 
             var loadingDestinations = destinations.Where(x => x.TransportRequestDestinationTypeId == loadingDestTypeId);
             var unloadingDestinations =
@@ -197,7 +197,7 @@ namespace CaldeTec.Web.Controllers
             {
                 if (_transportOrderService.GetAllTransportOrders(
                         contractorCompanyId: _workContext.CurrentUser.CompanyId,
-                        templateName: model.TemplateName).FirstOrDefault() != null)
+                        templateNameFullSearch: model.TemplateName).FirstOrDefault() != null)
                 {
                     ModelState.AddModelError("",
                         _localizationService.GetResource("Web.TransportOrders.TemplateName.Exists"));
@@ -379,7 +379,7 @@ namespace CaldeTec.Web.Controllers
                 var transportOrder = model.ToEntity();
                 transportOrder.TransportRequestId = transportRequest.Id;
                 transportOrder.ContractorCompanyId = _workContext.CurrentUser.CompanyId.Value;
-                transportOrder.TransportOrderStatusId = (int)TransportOrderStatusType.Created;
+                transportOrder.TransportOrderStatusId = (int)TransportOrderStatusEnum.Created;
                 transportOrder.TransportOrderDate = model.TransportOrderDate;
                 transportOrder.TransportOrderOpenedByUserId = _workContext.CurrentUser.Id;
                 transportOrder.TransportOrderCreatedByUserId = _workContext.CurrentUser.Id;

@@ -130,7 +130,7 @@ namespace CaldeTec.Web.Controllers
             // A save goes on only if the model is valid and the order is either not Finished or
             // has a return kilometre reading; a Finished order without one always goes back to the
             // form.
-            if (ModelState.IsValid && (model.TransportOrderStatusId != (int) TransportOrderStatus.Finished ||
+            if (ModelState.IsValid && (model.TransportOrderStatusId != (int) TransportOrderStatusEnum.Finished ||
                                        model.TransportOrderWaybillVehicleReturnKM.HasValue))
             {
             }
@@ -138,7 +138,7 @@ namespace CaldeTec.Web.Controllers
             {
                 // This message is added only for the missing return kilometre case; plain model
                 // errors show through ModelState.
-                if (model.TransportOrderStatusId == (int) TransportOrderStatus.Finished &&
+                if (model.TransportOrderStatusId == (int) TransportOrderStatusEnum.Finished &&
                     !model.TransportOrderWaybillVehicleReturnKM.HasValue)
                 {
                     ErrorNotification(_localizationService.GetResource("Web.TransportOrder.WaybillVehicleReturnKM"));
@@ -300,7 +300,7 @@ namespace CaldeTec.Web.Controllers
                 //Get total weight from destination material
                 if (entity.TotalWeight <= 0)
                 {
-                    IList<TransportRequestDestinationMaterial> requestOrderMaterials = _transportRequestDestinationService.GetAllTransportRequestDestinationMaterials(entity.TransportRequestId).ToList();
+                    IList<TransportRequestDestinationMaterial> requestOrderMaterials = _transportRequestDestinationService.GetAllTransportRequestDestinationMaterials(transportRequestId: entity.TransportRequestId).ToList();
 
                     if(requestOrderMaterials != null && requestOrderMaterials.Count > 0)
                     {
@@ -371,7 +371,7 @@ namespace CaldeTec.Web.Controllers
             //Get total weight from destination material
             if (entity.TotalWeight <= 0)
             {
-                IList<TransportRequestDestinationMaterial> requestOrderMaterials = _transportRequestDestinationService.GetAllTransportRequestDestinationMaterials(entity.TransportRequestId).ToList();
+                IList<TransportRequestDestinationMaterial> requestOrderMaterials = _transportRequestDestinationService.GetAllTransportRequestDestinationMaterials(transportRequestId: entity.TransportRequestId).ToList();
 
                 if(requestOrderMaterials != null && requestOrderMaterials.Count > 0)
                 {

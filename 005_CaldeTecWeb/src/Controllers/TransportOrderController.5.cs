@@ -78,11 +78,6 @@ namespace CaldeTec.Web.Controllers
                 var prices = _transportDestinationService.GetAllTransportDestinationCityPrices(
                     transportDestinationId: destination.TransportDestinationId,
                     cityId: (int?)cityId,
-                    carrierCompanyId: (int?)transportOrder.CarrierCompanyId,
-                    priceMinValue: null,
-                    priceMaxValue: null,
-                    currencyTypeId: null,
-                    transportDestinationCityPriceTypeId: null,
                     showDeleted: false,
                     pageIndex: 0,
                     pageSize: int.MaxValue);
@@ -249,10 +244,7 @@ namespace CaldeTec.Web.Controllers
                     if (tov != null && tov.TransportVehicle != null && tov.TransportVehicle.TransportVehicleType != null)
                     {
                         FreightPrice fp = _freightPriceService.GetAllFreightPrices(
-                                transportVehicleTypeId: tov.TransportVehicle.TransportVehicleType.Id,
-                                transportRequestDestinationId: transportDestination.Id,
-                                showMoreThanNow: false,
-                                validDate: DateTime.Now).FirstOrDefault();
+                                vehicleTypeId: tov.TransportVehicle.TransportVehicleType.Id).FirstOrDefault();
 
                         if (fp != null)
                         {
@@ -508,8 +500,6 @@ namespace CaldeTec.Web.Controllers
             var TransportOrderHistories = _transportOrderHistoryService.GetAllTransportOrderHistory(
                 transportOrderId: transportOrderId,
                 transportOrderStatusId: null,
-                startDate: null,
-                endDate: null,
                 userId: null,
                 pageIndex: command.Page - 1,
                 pageSize: command.PageSize);

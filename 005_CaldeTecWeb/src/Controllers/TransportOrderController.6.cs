@@ -98,14 +98,14 @@ namespace CaldeTec.Web.Controllers
 
                 if (transportOrder != null)
                 {
-                    var transportOrderAttachmentStatus = _transportOrderAttachmentStatusService.GetAllTransportOrderAttachmentStatus(true, false, false, isSelected: true, take: int.MaxValue)
+                    var transportOrderAttachmentStatus = _transportOrderAttachmentStatusService.GetAllTransportOrderAttachmentStatus(true, false, false)
                         .FirstOrDefault();
 
                     if (transportOrderAttachmentStatus != null)
                     {
                         TransportOrderAttachment transportOrderAttachment =
                             _transportOrderAttachmentService.GetAllTransportOrderAttachments(model.TransportOrderId, transportOrderVehicleRouteId: model.TransportOrderVehicleRouteId,
-                            transportOrderAttachmentTypeId: model.TransportOrderAttachmentTypeId, take: int.MaxValue).FirstOrDefault();
+                            transportOrderAttachmentTypeId: model.TransportOrderAttachmentTypeId).FirstOrDefault();
 
                         if (transportOrderAttachment == null)
                             transportOrderAttachment = model.ToEntity<TransportOrderAttachmentModel, TransportOrderAttachment>();
@@ -129,8 +129,7 @@ namespace CaldeTec.Web.Controllers
 
                             _userMessageService.SendMessage(messageSubject: "", messageBody: string.Format(_localizationService.GetResource("Web.TransportOrders.Attachments.Update.UserMessage"),
                                 transportOrderAttachment.TransportOrder.TransportOrderNumber, transportOrderAttachment.TransportOrderVehicleRoute.TransportRequestDestination.TransportDestination.DestinationName,
-                                transportOrderAttachment.TransportOrderAttachmentType.GetLocalizedEnum(_localizationService, _workContext.WorkingLanguage.Id)), senderUserId: _workContext.CurrentUser.Id, receiverUserId: new[] { transportOrder.TransportOrderOpenedByUserId },
-                                isSystemPrivateMessage: true, isSystemBroadcastMessage: false, transportOrderId: transportOrder.Id, transportOrderAttachmentId: transportOrderAttachment.Id);
+                                transportOrderAttachment.TransportOrderAttachmentType.GetLocalizedEnum(_localizationService, _workContext.WorkingLanguage.Id)), senderUserId: _workContext.CurrentUser.Id, receiverUserIds: new[] { transportOrder.TransportOrderOpenedByUserId }, transportOrderId: transportOrder.Id, transportOrderAttachmentId: transportOrderAttachment.Id);
                         }
                         else
                         {
@@ -142,8 +141,7 @@ namespace CaldeTec.Web.Controllers
 
                             _userMessageService.SendMessage(messageSubject: "", messageBody: string.Format(_localizationService.GetResource("Web.TransportOrders.Attachments.Insert.UserMessage"),
                                 transportOrderAttachment.TransportOrder.TransportOrderNumber, transportOrderAttachment.TransportOrderVehicleRoute.TransportRequestDestination.TransportDestination.DestinationName,
-                                transportOrderAttachment.TransportOrderAttachmentType.GetLocalizedEnum(_localizationService, _workContext.WorkingLanguage.Id)), senderUserId: _workContext.CurrentUser.Id, receiverUserId: new[] { transportOrder.TransportOrderOpenedByUserId },
-                                isSystemPrivateMessage: true, isSystemBroadcastMessage: false, transportOrderId: transportOrder.Id, transportOrderAttachmentId: transportOrderAttachment.Id);
+                                transportOrderAttachment.TransportOrderAttachmentType.GetLocalizedEnum(_localizationService, _workContext.WorkingLanguage.Id)), senderUserId: _workContext.CurrentUser.Id, receiverUserIds: new[] { transportOrder.TransportOrderOpenedByUserId }, transportOrderId: transportOrder.Id, transportOrderAttachmentId: transportOrderAttachment.Id);
                         }
 
                         success = true;
@@ -182,9 +180,7 @@ namespace CaldeTec.Web.Controllers
                 _userMessageService.SendMessage(messageSubject: model.MessageSubject,
                     messageBody: model.MessageBody,
                     senderUserId: _workContext.CurrentUser.Id,
-                    receiverUserId: receiverUserIds.ToArray(),
-                    isSystemPrivateMessage: false,
-                    isSystemBroadcastMessage: false, transportOrderId: transportOrderId);
+                    receiverUserIds: receiverUserIds.ToArray(), transportOrderId: transportOrderId);
 
                 success = true;
                 message = "";
@@ -205,8 +201,7 @@ namespace CaldeTec.Web.Controllers
 
                 if (transportOrderAttachment != null)
                 {
-                    var transportOrderAttachmentStatus = _transportOrderAttachmentStatusService.GetAllTransportOrderAttachmentStatus(isApproved: false, isApproving: approving, 
-                        isRejected: !approving, isSelected: true, take: int.MaxValue).FirstOrDefault();
+                    var transportOrderAttachmentStatus = _transportOrderAttachmentStatusService.GetAllTransportOrderAttachmentStatus(isApprovedStatus: false).FirstOrDefault();
 
                     if (transportOrderAttachmentStatus != null)
                     {
@@ -220,8 +215,8 @@ namespace CaldeTec.Web.Controllers
                         {
                             #region Update transport status (arrived/left) to route, and to order (completed) if all routes are completed...
 
-                            var transportStatus = _transportStatusService.GetAllTransportStatus(isSelected: true, 
-                                isDestinationArriveStatus: transportOrderAttachment.TransportOrderAttachmentType == TransportOrderAttachmentType.Arrive, isDestinationLeaveStatus: transportOrderAttachment.TransportOrderAttachmentType == TransportOrderAttachmentType.Leave, take: int.MaxValue)
+                            var transportStatus = _transportStatusService.GetAllTransportStatus(
+                                )
                                 .FirstOrDefault();
 
                             if (transportStatus != null)
@@ -241,7 +236,7 @@ namespace CaldeTec.Web.Controllers
 
                                 //if all routes of the transport order are completed, change transport order to completed...
 
-                                var transportOrderVehicleRoutes = _transportOrderVehicleRouteService.GetAllTransportOrderVehicleRoutes(transportOrderId: transportOrderAttachment.TransportOrderId, take: int.MaxValue);
+                                var transportOrderVehicleRoutes = _transportOrderVehicleRouteService.GetAllTransportOrderVehicleRoutes(transportOrderId: transportOrderAttachment.TransportOrderId);
                                 bool allRoutesAreCompleted = true;
 
                                 foreach (TransportOrderVehicleRoute transportOrderVehicleRoute in transportOrderVehicleRoutes)
@@ -255,7 +250,7 @@ namespace CaldeTec.Web.Controllers
 
                                 if (allRoutesAreCompleted)
                                 {
-                                    var transportOrderStatus = _transportOrderStatusService.GetAllTransportOrderStatus(isSelected: true, isCompletedStatus: true, take: int.MaxValue)
+                                    var transportOrderStatus = _transportOrderStatusService.GetAllTransportOrderStatus()
                                         .FirstOrDefault();
 
                                     if (transportOrderStatus != null)
@@ -291,8 +286,7 @@ namespace CaldeTec.Web.Controllers
                             transportOrderAttachment.TransportOrderVehicleRoute.TransportRequestDestination.TransportDestination.DestinationName, 
                             transportOrderAttachment.TransportOrderAttachmentType.GetLocalizedEnum(_localizationService, _workContext.WorkingLanguage.Id)), 
                             senderUserId: _workContext.CurrentUser.Id, 
-                            receiverUserId: receiverUserIds.ToArray(),
-                            isSystemPrivateMessage: true, isSystemBroadcastMessage: false);
+                            receiverUserIds: receiverUserIds.ToArray());
 
                         if(approving)
                         {
@@ -324,7 +318,7 @@ namespace CaldeTec.Web.Controllers
         public ActionResult GetTransportOrderDestinationsForAttachment(int transportOrderId)
         {
             List<SelectListItem> items = new List<SelectListItem>();
-            var transportOrderVehicleRoutes = _transportOrderVehicleRouteService.GetAllTransportOrderVehicleRoutes(transportOrderId, take: int.MaxValue);
+            var transportOrderVehicleRoutes = _transportOrderVehicleRouteService.GetAllTransportOrderVehicleRoutes(transportOrderId);
 
             if (transportOrderVehicleRoutes.FirstOrDefault() != null)
             {

@@ -202,7 +202,7 @@ namespace CaldeTec.Web.Controllers
             }
 
             var defaultTransportOrderStatus =
-                _transportOrderStatusService.GetAllTransportOrderStatus(isDefault: true).FirstOrDefault();
+                _transportOrderStatusService.GetAllTransportOrderStatus(isDefaultStatus: true).FirstOrDefault();
             if (defaultTransportOrderStatus == null)
             {
                 return new Tuple<bool, string>(false, "Web.TransportOrderStatus.NoDefaultFound");

@@ -204,13 +204,9 @@ namespace CaldeTec.Web.Controllers
 
             #region Send user message
 
-            _userMessageService.SendMessage(subject: "",
-                       body: String.Format(_localizationService.GetResource("Web.TransportOrders.Vehicles.Insert.UserMessage"), transportOrder.TransportOrderNumber, transportOrderVehicleEntity.TransportVehicle.VehiclePlateNumber, transportOrderVehicleEntity.DriverUser.GetFullName()),
-                       fromUserId: _workContext.CurrentUser.Id,
-                       toUserIds: new int[] { transportOrder.TransportOrderOpenedByUserId },
-                       isForSystemMessage: true,
-                       createToMessageForAllEmployeesOfCompany: false,
-                       transportOrderId: model.TransportOrderId);
+            _userMessageService.SendMessage(messageSubject: "",
+                       messageBody: String.Format(_localizationService.GetResource("Web.TransportOrders.Vehicles.Insert.UserMessage"), transportOrder.TransportOrderNumber, transportOrderVehicleEntity.TransportVehicle.VehiclePlateNumber, transportOrderVehicleEntity.DriverUser.GetFullName()),
+                       transportOrderId: model.TransportOrderId, senderUserId: _workContext.CurrentUser.Id, receiverUserIds: new int[] { transportOrder.TransportOrderOpenedByUserId }, isSystemMessage: true);
             #endregion
 
             // These lookups take the first status with the default, in-progress or completed flag

@@ -386,7 +386,7 @@ namespace CaldeTec.Web.Controllers
 
             // Hidden statuses are included so that a dropdown can still show and select a status
             // an order already carries even after it was hidden.
-            var transportOrderStatuses = _transportOrderStatusService.GetAllTransportOrderStatus(showHidden: true);
+            var transportOrderStatuses = _transportOrderStatusService.GetAllTransportOrderStatus(showActive: false);
 
 
             // "Select" item

@@ -298,14 +298,12 @@ namespace CaldeTec.Web.Controllers
                 biddingUserId: model.SearchBiddingUserId,
                 biddingDateFrom: model.SearchBiddingDateFrom,
                 biddingDateTo: model.SearchBiddingDateTo,
-                transportTypeId: model.SearchBiddingTypeId,
                 hasStopoverCost: model.SearchHasStopoverCost > -1 ? (model.SearchHasStopoverCost == 1 ? true : false) : (bool?)null,
                 hasFinancialLiabilityInsurance: model.SearchHasFinancialLiabilityInsurance > -1 ? (model.SearchHasFinancialLiabilityInsurance == 1 ? true : false) : (bool?)null,
                 hasAccommodationCost: model.SearchHasAccommodationCost > -1 ? (model.SearchHasAccommodationCost == 1 ? true : false) : (bool?)null,
                 hasGuaranteeRequest: model.SearchHasGuaranteeRequest > -1 ? (model.SearchHasGuaranteeRequest == 1 ? true : false) : (bool?)null,
-                biddingStatusId: model.SearchBiddingStatusId,
                 pageIndex: command.Page - 1,
-                pageSize: command.PageSize);
+                pageSize: command.PageSize, transportRequestBiddingStatusId: model.SearchBiddingStatusId);
 
             var gridModel = new GridModel<TransportRequestBiddingModel>
             {
@@ -392,7 +390,7 @@ namespace CaldeTec.Web.Controllers
                 ModelState.AddModelError("", _localizationService.GetResource("Web.TransportRequests.Biddings.Exist"));
             }
             
-            var status = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(isDefault: true, enabled: true).FirstOrDefault();
+            var status = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(isDefaultStatus: true).FirstOrDefault();
             if (status == null)
             {
                 ModelState.AddModelError("", _localizationService.GetResource("Web.TransportRequests.Biddings.Statuses.NoDefault"));
@@ -500,7 +498,7 @@ namespace CaldeTec.Web.Controllers
                 }
             }
   
-            var status = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(isDefault: true, enabled: true).FirstOrDefault();
+            var status = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(isDefaultStatus: true).FirstOrDefault();
             if (status == null)
             {
                 ModelState.AddModelError("", _localizationService.GetResource("Web.TransportRequests.Biddings.Statuses.NoDefault"));
@@ -614,7 +612,7 @@ namespace CaldeTec.Web.Controllers
 
         public ActionResult AllTransportRequestBiddingStatuses(string label, int selectedId)
         {
-            var availableStatuses = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(enabled: true);
+            var availableStatuses = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus();
 
             if (!string.IsNullOrWhiteSpace(label))
                 availableStatuses.Insert(0, new TransportRequestBiddingStatus { BiddingStatusDescription = label, Id = 0 });
@@ -657,11 +655,11 @@ namespace CaldeTec.Web.Controllers
                             //default order status
                             var orderStatus = _transportOrderStatusService.GetAllTransportOrderStatus(null, true, false, false, null, null, null, true).FirstOrDefault();
 
-                            var transportOrders = _transportOrderService.GetAllTransportOrders(carrierCompanyId: _workContext.CurrentUser.CompanyId, orderStatusId: orderStatus.Id, pageSize: int.MaxValue);
+                            var transportOrders = _transportOrderService.GetAllTransportOrders(carrierCompanyId: _workContext.CurrentUser.CompanyId, transportOrderStatusId: orderStatus.Id, pageSize: int.MaxValue);
                             
                             if (_workContext.CurrentUser.Company.CurrentCredits >= (transportOrders.TotalCount * _transportSettings.CreditsPerOrder) + _transportSettings.CreditsPerOrder)
                             {
-                                _biddingStatus = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(null, null, true, true, enabled: true).FirstOrDefault();
+                                _biddingStatus = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(null, null, true, true).FirstOrDefault();
 
                                 if (_biddingStatus != null)
                                 {
@@ -760,7 +758,7 @@ namespace CaldeTec.Web.Controllers
 
                             break;
                         case 2: // Deny
-                            _biddingStatus = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(null, null, true, null, true, canceled: false, enabled: true).FirstOrDefault();
+                            _biddingStatus = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(null, null, true, null, true).FirstOrDefault();
                             if (_biddingStatus != null)
                             {
                                 _userActivityService.InsertActivity(SystemActivityLogTypes.TransportRequestBiddingDeny.SystemKeyword, _localizationService.GetResource("ActivityLog.TransportRequestBidding.Deny"), transportRequestBidding.TransportRequest.TransportRequestNumber, transportRequestBidding.Id);
@@ -772,7 +770,7 @@ namespace CaldeTec.Web.Controllers
                         case 3: // Revise
                             if (_transportSettings.MaxBidReviseCount == 0 || transportRequestBidding.RevisedCount < _transportSettings.MaxBidReviseCount)
                             {
-                                _biddingStatus = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(null, null, null, null, null, true, canceled: false, enabled: true).FirstOrDefault();
+                                _biddingStatus = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(null, null, null, null, null, true).FirstOrDefault();
                                 if (_biddingStatus != null)
                                 {
                                     _userActivityService.InsertActivity(SystemActivityLogTypes.TransportRequestBiddingRevise.SystemKeyword, _localizationService.GetResource("ActivityLog.TransportRequestBidding.Revise"), transportRequestBidding.TransportRequest.TransportRequestNumber, transportRequestBidding.Id);
@@ -910,7 +908,7 @@ namespace CaldeTec.Web.Controllers
                 {
                     if (!transportRequestBidding.TransportRequestBiddingStatus.IsBiddingClosed)
                     {
-                        var status = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(canceled: true, enabled: true).FirstOrDefault();
+                        var status = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus().FirstOrDefault();
 
                         if (status != null)
                         {
@@ -1031,7 +1029,7 @@ namespace CaldeTec.Web.Controllers
             var dtToday = DateTime.Today;
             var dtf = new CultureInfo(_workContext.WorkingLanguage.LanguageCulture, false).DateTimeFormat;
 
-            var _defaultBiddingStatus = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(isDefault: true, enabled: true).FirstOrDefault();
+            var _defaultBiddingStatus = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(isDefaultStatus: true).FirstOrDefault();
             
             var requests = _transportRequestService.GetAllTransportRequests(
                 _workContext.CurrentUser.CompanyId,

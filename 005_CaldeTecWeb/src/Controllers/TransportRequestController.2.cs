@@ -34,18 +34,14 @@ namespace CaldeTec.Web.Controllers
 
             // This takes the first bidding status flagged as invited. Its Id is only read for
             // non-spot rows. If no such status exists, it is null and any non-spot row fails.
-            var _trbInvitedStatus = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(isInvited: true, pageIndex: 0, pageSize: int.MaxValue).FirstOrDefault();
+            var _trbInvitedStatus = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(pageIndex: 0, pageSize: int.MaxValue).FirstOrDefault();
 
             // The query is scoped to the current user's company, so the grid only lists the
             // company's own requests. The grid pages from 1 while the service pages from 0, hence
             // Page - 1.
-            var transportRequests = _transportRequestService.GetAllTransportRequests(companyId: _workContext.CurrentUser.CompanyId, transportRequestType: model.SearchTransportRequestTypeId != null ? (TransportRequestType)model.SearchTransportRequestTypeId : null,
-                startDateTime: model.SearchPlannedLoadingDateTimeFrom, endDateTime: model.SearchPlannedLoadingDateTimeTo, totalTransportVolumeMin: model.SearchTotalTransportVolumeFrom,
-                totalTransportVolumeMax: model.SearchTotalTransportVolumeTo, totalTransportWeightMin: model.SearchTotalTransportWeightFrom, totalTransportWeightMax: model.SearchTotalTransportWeightTo,
-                requiredVehicleTypeId: model.SearchTransportVehicleTypeId, requiredVehicleBoxTypeId: model.SearchTransportVehicleBoxTypeId, transportRequestStatusId: model.SearchTransportRequestStatusId,
-                transportRequestExpireDateFrom: model.SearchTransportRequestExpireDateFrom, transportRequestExpireDateTo: model.SearchTransportRequestExpireDateTo,
-                contractorUser: _workContext.CurrentUser, countryId: model.SearchCountryId, cityId: model.SearchCityId, townId: model.SearchTownId,
-                pageIndex: command.Page - 1, pageSize: command.PageSize);
+            var transportRequests = _transportRequestService.GetAllTransportRequests(ownerCompanyId: _workContext.CurrentUser.CompanyId, transportRequestType: model.SearchTransportRequestTypeId != null ? (TransportRequestType)model.SearchTransportRequestTypeId : null, transportRequestStatusId: model.SearchTransportRequestStatusId,
+                transportRequestExpireDateFrom: model.SearchTransportRequestExpireDateFrom, transportRequestExpireDateTo: model.SearchTransportRequestExpireDateTo, countryId: model.SearchCountryId, cityId: model.SearchCityId, townId: model.SearchTownId,
+                pageIndex: command.Page - 1, pageSize: command.PageSize, totalTransportVolumeFrom: model.SearchTotalTransportVolumeFrom, totalTransportVolumeTo: model.SearchTotalTransportVolumeTo, totalTransportWeightFrom: model.SearchTotalTransportWeightFrom, totalTransportWeightTo: model.SearchTotalTransportWeightTo, plannedLoadingDateFrom: model.SearchPlannedLoadingDateTimeFrom, plannedLodingDateTo: model.SearchPlannedLoadingDateTimeTo, transportVehicleTypeId: model.SearchTransportVehicleTypeId, transportVehicleBoxTypeId: model.SearchTransportVehicleBoxTypeId);
 
             var gridModel = new GridModel<TransportRequestModel>
             {
@@ -117,7 +113,7 @@ namespace CaldeTec.Web.Controllers
             // Every matching invited request is loaded unpaged, including temporary ones, only to
             // count them per status in memory.
             var transportRequestCreateedInvitedList = _transportRequestService.GetAllTransportRequests(
-                contractorId: _workContext.CurrentUser.CompanyId, includeTemporary: true, companyCategoryId: _workContext.CurrentUser.Company.CompanyCategoryId, contractorUser: _workContext.CurrentUser, onlyInvited: true);
+                ownerCompanyId: _workContext.CurrentUser.CompanyId, showTemporary: true);
 
             // Each status gets an entry, so statuses with no requests show a count of zero.
             foreach (var _status in transportRequestAllStatuses)
@@ -136,18 +132,14 @@ namespace CaldeTec.Web.Controllers
             // The first loading and unloading destination types, hidden ones included, are passed
             // by Id to the row preparation. If either is missing, the grid fails when the rows are
             // built.
-            var _loadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(showHidden: true, isLoading: true, pageIndex: 0, pageSize: int.MaxValue).FirstOrDefault();
-            var _unloadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(showHidden: true, isUnloading: true, pageIndex: 0, pageSize: int.MaxValue).FirstOrDefault(); ;
+            var _loadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(showActive: false, pageIndex: 0, pageSize: int.MaxValue).FirstOrDefault();
+            var _unloadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(showActive: false, isUnloadingDestination: true, pageIndex: 0, pageSize: int.MaxValue).FirstOrDefault(); ;
             // The filters match MyRequests, but the scope is the contractor side: requests the
             // current company was invited to, limited to its company category, temporary ones
             // included.
             var transportRequests = _transportRequestService.GetAllTransportRequests(
-                transportRequestType: model.SearchTransportRequestTypeId != null ? (TransportRequestType)model.SearchTransportRequestTypeId : null,
-                startDateTime: model.SearchPlannedLoadingDateTimeFrom, endDateTime: model.SearchPlannedLoadingDateTimeTo, totalTransportVolumeMin: model.SearchTotalTransportVolumeFrom,
-                totalTransportVolumeMax: model.SearchTotalTransportVolumeTo, totalTransportWeightMin: model.SearchTotalTransportWeightFrom, totalTransportWeightMax: model.SearchTotalTransportWeightTo,
-                requiredVehicleTypeId: model.SearchTransportVehicleTypeId, requiredVehicleBoxTypeId: model.SearchTransportVehicleBoxTypeId, transportRequestStatusId: model.SearchTransportRequestStatusId,
-                transportRequestExpireDateFrom: model.SearchTransportRequestExpireDateFrom, transportRequestExpireDateTo: model.SearchTransportRequestExpireDateTo, contractorId: _workContext.CurrentUser.CompanyId, includeTemporary: true,
-                companyCategoryId: _workContext.CurrentUser.Company.CompanyCategoryId, contractorUser: _workContext.CurrentUser, countryId: model.SearchCountryId, cityId: model.SearchCityId, townId: model.SearchTownId, onlyInvited: true, pageIndex: command.Page - 1, pageSize: command.PageSize);
+                transportRequestType: model.SearchTransportRequestTypeId != null ? (TransportRequestType)model.SearchTransportRequestTypeId : null, transportRequestStatusId: model.SearchTransportRequestStatusId,
+                transportRequestExpireDateFrom: model.SearchTransportRequestExpireDateFrom, transportRequestExpireDateTo: model.SearchTransportRequestExpireDateTo, ownerCompanyId: _workContext.CurrentUser.CompanyId, countryId: model.SearchCountryId, cityId: model.SearchCityId, townId: model.SearchTownId, pageIndex: command.Page - 1, pageSize: command.PageSize, totalTransportVolumeFrom: model.SearchTotalTransportVolumeFrom, totalTransportVolumeTo: model.SearchTotalTransportVolumeTo, totalTransportWeightFrom: model.SearchTotalTransportWeightFrom, totalTransportWeightTo: model.SearchTotalTransportWeightTo, plannedLoadingDateFrom: model.SearchPlannedLoadingDateTimeFrom, plannedLodingDateTo: model.SearchPlannedLoadingDateTimeTo, transportVehicleTypeId: model.SearchTransportVehicleTypeId, transportVehicleBoxTypeId: model.SearchTransportVehicleBoxTypeId, showTemporary: true);
 
             var gridModel = new GridModel<TransportRequestModel>
             {
@@ -185,7 +177,7 @@ namespace CaldeTec.Web.Controllers
 
             // The first visible non-system order status is the one whose orders count against the
             // credit balance. If none exists, the next line fails.
-            var newStatusForTemporaryOrder = _transportOrderStatusService.GetAllTransportOrderStatus(isNotSystem: true, showHidden: false, isSystem: false).FirstOrDefault();
+            var newStatusForTemporaryOrder = _transportOrderStatusService.GetAllTransportOrderStatus(showActive: true).FirstOrDefault();
 
             //count the company's orders in the first non-system status.
             var orderTotal = _transportOrderService.GetAllTransportOrders(companyId: _workContext.CurrentUser.CompanyId, transportOrderStatusId: newStatusForTemporaryOrder.Id).TotalCount;
@@ -228,7 +220,7 @@ namespace CaldeTec.Web.Controllers
                 // The previous request is the company's one with the highest Id, not the user's
                 // own. Only bidding, payment, cost, insurance, visibility and targeting fields are
                 // copied.
-                var lastTransportRequest = _transportRequestService.GetAllTransportRequests(companyId: _workContext.CurrentUser.CompanyId).OrderByDescending(x => x.Id).FirstOrDefault();
+                var lastTransportRequest = _transportRequestService.GetAllTransportRequests(ownerCompanyId: _workContext.CurrentUser.CompanyId).OrderByDescending(x => x.Id).FirstOrDefault();
                 if (lastTransportRequest != null)
                 {
                     transportRequest.TransportRequestBiddingTypeId = lastTransportRequest.TransportRequestBiddingTypeId;

@@ -84,11 +84,11 @@ namespace CaldeTec.Web.Controllers
             // Only the heaviest published vehicle type sets the cap. FirstOrDefault() is
             // dereferenced directly, so this throws when no vehicle type is published. A cap of
             // zero or less skips the tonnage check entirely.
-            maxTonnage = _transportVehicleTypeService.GetAllTransportVehicleTypes(publishedOnly: true).OrderByDescending(x => x.CapacityWeightTon).FirstOrDefault().CapacityWeightTon;
+            maxTonnage = _transportVehicleTypeService.GetAllTransportVehicleTypes().OrderByDescending(x => x.CapacityWeightTon).FirstOrDefault().CapacityWeightTon;
             if (maxTonnage > 0)
             {
                 var _loadingType = _transportRequestDestinationService
-                    .GetAllTransportRequestDestinationTypes(showHidden: true).FirstOrDefault();
+                    .GetAllTransportRequestDestinationTypes(showActive: false).FirstOrDefault();
 
                 // The total counts only non-deleted materials on stops whose type id equals the
                 // first destination type returned with hidden types included. It does not use the
@@ -166,7 +166,7 @@ namespace CaldeTec.Web.Controllers
 
                 // The first published status becomes the initial status. Publishing fails with an
                 // exception when no published status exists.
-                var _transportRequestStatus = _transportRequestService.GetAllTransportRequestStatus(publishedOnly: true).FirstOrDefault();
+                var _transportRequestStatus = _transportRequestService.GetAllTransportRequestStatus(isPublished: true).FirstOrDefault();
                 if (_transportRequestStatus != null)
                     transportRequest.TransportRequestStatusId = _transportRequestStatus.Id;
                 else
@@ -218,7 +218,7 @@ namespace CaldeTec.Web.Controllers
 
             // The first status shown in the app is taken as the active order status. Its Id is
             // dereferenced, so at least one such status must exist.
-            var currentActiveTransportOrderStatus = _transportOrderStatusService.GetAllTransportOrderStatus(displayInApp: true, publishedOnly: false).FirstOrDefault();
+            var currentActiveTransportOrderStatus = _transportOrderStatusService.GetAllTransportOrderStatus().FirstOrDefault();
 
             var transportOrders = _transportOrderService.GetAllTransportOrders(
                                                 companyId: _workContext.CurrentUser.CompanyId.Value,
@@ -254,7 +254,7 @@ namespace CaldeTec.Web.Controllers
                 // The most recent request is taken as the one with the highest Id among this
                 // company's requests. It may have been created by another user of the same
                 // company. It may also be a still-temporary draft.
-                var lastRequest = _transportRequestService.GetAllTransportRequests(companyId: _workContext.CurrentUser.CompanyId).OrderByDescending(x => x.Id).FirstOrDefault();
+                var lastRequest = _transportRequestService.GetAllTransportRequests(ownerCompanyId: _workContext.CurrentUser.CompanyId).OrderByDescending(x => x.Id).FirstOrDefault();
                 if (lastRequest != null)
                 {
                     transportRequest.TransportRequestBiddingTypeId = lastRequest.TransportRequestBiddingTypeId;

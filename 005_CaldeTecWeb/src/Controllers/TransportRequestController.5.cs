@@ -20,7 +20,6 @@ using CaldeTec.Services.TransportOrders.Abstract;
 using CaldeTec.Services.TransportRequests;
 using CaldeTec.Services.Vehicles;
 using Telerik.Web.Mvc;
-using Vehicle = CaldeTec.Core.Domain.Vehicles.Vehicle;
 using CaldeTec.Web.Models.Common;
 using CaldeTec.Core.Domain.Common;
 using CaldeTec.Web.Models.TransportOrders;

@@ -56,7 +56,7 @@ namespace CaldeTec.Web.Controllers
 
         public ActionResult AllTransportRequestStatuses(string label, int selectedId)
         {
-            var result = _transportRequestService.GetAllTransportRequestStatus(showPublic: true);
+            var result = _transportRequestService.GetAllTransportRequestStatus();
 
             if (!string.IsNullOrWhiteSpace(label))
                 result.Insert(0, new TransportRequestStatus { StatusDescription = label, Id = 0 });
@@ -185,7 +185,7 @@ namespace CaldeTec.Web.Controllers
                 return Json(new { success, message, destinationCount, destinationTypeId });
             }
 
-            var destinationTypes = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(showPublic: true).ToList();
+            var destinationTypes = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes().ToList();
             var loadingType = destinationTypes.FirstOrDefault(x => x.IsLoadingDestination);
             var unloadingType = destinationTypes.FirstOrDefault(x => x.IsUnloadingDestination);
             if (loadingType == null && unloadingType == null)
@@ -209,8 +209,8 @@ namespace CaldeTec.Web.Controllers
         [GridAction(EnableCustomBinding = true)]
         public ActionResult AvailableTransportRequestList(GridCommand command, int currentTransportOrderId)
         {
-            var loadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(null, true, showPublic: true).FirstOrDefault();
-            var unloadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(isUnloading: true, showPublic: true).FirstOrDefault();
+            var loadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(null, true).FirstOrDefault();
+            var unloadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(isUnloadingDestination: true).FirstOrDefault();
             TransportRequestDestination lastUnloadingDestination = null;
 
             var currentTransportOrder = _transportOrderService.GetTransportOrderById(currentTransportOrderId);
@@ -236,7 +236,7 @@ namespace CaldeTec.Web.Controllers
                 {
                     var tr = x.ToModel();
 
-                    if (_workContext.CurrentUser.IsSystemAdmin(noStaff: true))
+                    if (_workContext.CurrentUser.IsSystemAdmin())
                         return tr;
 
                     if (x.CompanyId != _workContext.CurrentUser.CompanyId && x.HideCompanyName)
@@ -281,8 +281,8 @@ namespace CaldeTec.Web.Controllers
             {
                 if (_materialService.GetMaterialById(materialId) != null)
                 {
-                    var loadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(null, true, showPublic: true).FirstOrDefault();
-                    var unloadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(isUnloading: true, showPublic: true).FirstOrDefault();
+                    var loadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(null, true).FirstOrDefault();
+                    var unloadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(isUnloadingDestination: true).FirstOrDefault();
 
                     var materials = _transportRequestDestinationService.GetAllTransportRequestDestinationMaterials(destination.TransportRequestId, loadingType.Id, materialId);
                     if (materials.FirstOrDefault() != null)

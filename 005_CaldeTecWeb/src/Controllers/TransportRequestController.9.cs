@@ -17,7 +17,7 @@ namespace CaldeTec.Web.Controllers
 
             // The start date is the first day of the current month by the server's local clock.
             // For example, 17 March gives 1 March.
-            tempcount = _transportRequestService.GetAllTransportRequests(transportRequestStatusId: publishedTransportRequestStatus.Id, transportRequestStartDate: new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1) ).TotalCount;
+            tempcount = _transportRequestService.GetAllTransportRequests(transportRequestStatusId: publishedTransportRequestStatus.Id).TotalCount;
 
             return Json(new { count = tempcount });
         }
@@ -30,8 +30,8 @@ namespace CaldeTec.Web.Controllers
             // requests in the expired status. Both sources add into one count.
             tempcount =  _reportService.GetAllExpiringTransportRequests().TotalCount;
 
-            var publishedTransportRequestStatus = _transportRequestService.GetAllTransportRequestStatus(isPublished: false, isAccepted: false, isExpired: true).FirstOrDefault();
-            tempcount += _transportRequestService.GetAllTransportRequests(transportRequestStatusId: publishedTransportRequestStatus.Id, transportRequestStartDate: new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1)).TotalCount;
+            var publishedTransportRequestStatus = _transportRequestService.GetAllTransportRequestStatus(isPublished: false).FirstOrDefault();
+            tempcount += _transportRequestService.GetAllTransportRequests(transportRequestStatusId: publishedTransportRequestStatus.Id).TotalCount;
 
             return Json(new { count = tempcount });
         }
@@ -46,8 +46,7 @@ namespace CaldeTec.Web.Controllers
             // bidding whose status is marked as accepted. The empty-list check runs first, so
             // requests with no biddings are skipped.
             tempcount = _transportRequestService
-                .GetAllTransportRequests(transportRequestStatusId: acceptedTransportRequestStatusId,
-                    transportRequestStartDate: new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1)).Where(x => x.TransportRequestBiddings.Count > 0 && 
+                .GetAllTransportRequests(transportRequestStatusId: acceptedTransportRequestStatusId).Where(x => x.TransportRequestBiddings.Count > 0 && 
                     x.TransportRequestBiddings.FirstOrDefault(y=>y.TransportRequestBiddingStatus.IsBiddingAccepted == true) != null
                     ).Count();
 
@@ -61,10 +60,8 @@ namespace CaldeTec.Web.Controllers
             // Only published requests are counted, filtered by the current user's company, the
             // company's category and the user.
             tempcount = _transportRequestService.GetAllTransportRequests(
-                companyId: _workContext.CurrentUser.CompanyId,
-                isPublished: true,
-                companyCategoryId: _workContext.CurrentUser.Company.CompanyCategoryId,
-                currentUser: _workContext.CurrentUser).TotalCount;
+                ownerCompanyId: _workContext.CurrentUser.CompanyId,
+                currentUser: _workContext.CurrentUser, isPublic: true).TotalCount;
 
             return Json(new { count = tempcount });
         }

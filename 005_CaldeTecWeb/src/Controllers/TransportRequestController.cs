@@ -55,10 +55,6 @@ namespace CaldeTec.Web.Controllers
             // page 1 maps to index 0. Passing null for all filters lists statuses of every kind.
             var statusList = _transportRequestService.GetAllTransportRequestStatus(
                 statusDescription: null,
-                enabled: null,
-                editable: null,
-                showOnList: null,
-                loadAll: false,
                 pageIndex: command.Page - 1,
                 pageSize: command.PageSize
             );
@@ -299,16 +295,12 @@ namespace CaldeTec.Web.Controllers
             _transportRequestModelFactory.PrepareTransportRequestListModel(model);
 
             //Groups by Request Status
-            var statusList = _transportRequestService.GetAllTransportRequestStatus(loadAll: true);
+            var statusList = _transportRequestService.GetAllTransportRequestStatus();
             // This count query takes no filter and no paging and is limited to the user's company,
             // category and finished edits. The per-status totals therefore cover everything the
             // user may see.
             var transportRequests = _transportRequestService.GetAllTransportRequests(
-                companyId: _workContext.CurrentUser.CompanyId,
-                editingCompleted: true,
-                companyCategoryId: _workContext.CurrentUser.Company.CompanyCategoryId,
-                createdUser: _workContext.CurrentUser
-                );
+                ownerCompanyId: _workContext.CurrentUser.CompanyId);
 
             foreach (var _status in statusList)
             {
@@ -328,7 +320,7 @@ namespace CaldeTec.Web.Controllers
             if (!_permissionService.Authorize(StandardPermissionProvider.ManageTransportRequests))
                 return Content(string.Format(_localizationService.GetResource("Web.Common.NoAccess"), nameof(StandardPermissionProvider.ManageTransportRequests)));
 
-            _transportRequestService.GetAllTransportRequestStatus(loadAll: true);
+            _transportRequestService.GetAllTransportRequestStatus();
 
             // The first type flagged for loading and the first flagged for unloading are passed to
             // every row. If either type is missing, this value is null and reading .Id later
@@ -337,28 +329,16 @@ namespace CaldeTec.Web.Controllers
             var unloadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(null, null, true, true).FirstOrDefault();
 
             var transportRequests = _transportRequestService.GetAllTransportRequests(
-                companyId: _workContext.CurrentUser.CompanyId,
+                ownerCompanyId: _workContext.CurrentUser.CompanyId,
                 transportRequestType: (TransportRequestType?)model.SearchTransportRequestTypeId,
-                requestedLoadingDateFrom: model.SearchPlannedLoadingDateTimeFrom,
-                requestedLoadingDateTo: model.SearchPlannedLoadingDateTimeTo,
-                totalVolumeFrom: model.SearchTotalTransportVolumeFrom,
-                totalVolumeTo: model.SearchTotalTransportVolumeTo,
-                totalWeightFrom: model.SearchTotalTransportWeightFrom,
-                totalWeightTo: model.SearchTotalTransportWeightTo,
                 transportVehicleTypeId: model.SearchTransportVehicleTypeId,
                 transportVehicleBoxTypeId: model.SearchTransportVehicleBoxTypeId,
                 transportRequestStatusId: model.SearchTransportRequestStatusId,
-                editingCompleted: true,
-                companyCategoryId: _workContext.CurrentUser.Company.CompanyCategoryId,
-                expireDateFrom: model.SearchTransportRequestExpireDateFrom,
-                expireDateTo: model.SearchTransportRequestExpireDateTo,
-                createdUser: _workContext.CurrentUser,
                 countryId: model.SearchCountryId,
                 cityId: model.SearchCityId,
                 townId: model.SearchTownId,
-                showInvitedTransportRequestsOnly: model.SearchShowInvitedTransportRequestsOnly,
                 pageIndex: command.Page - 1,
-                pageSize: command.PageSize
+                pageSize: command.PageSize, plannedLoadingDateFrom: model.SearchPlannedLoadingDateTimeFrom, plannedLodingDateTo: model.SearchPlannedLoadingDateTimeTo, totalTransportVolumeFrom: model.SearchTotalTransportVolumeFrom, totalTransportVolumeTo: model.SearchTotalTransportVolumeTo, totalTransportWeightFrom: model.SearchTotalTransportWeightFrom, totalTransportWeightTo: model.SearchTotalTransportWeightTo, transportRequestExpireDateFrom: model.SearchTransportRequestExpireDateFrom, transportRequestExpireDateTo: model.SearchTransportRequestExpireDateTo
                 );
 
             var gridModel = new GridModel<TransportRequestModel>
@@ -400,13 +380,11 @@ namespace CaldeTec.Web.Controllers
             _transportRequestModelFactory.PrepareTransportRequestListModel(model);
 
             //Groups by Request Status
-            var statusList = _transportRequestService.GetAllTransportRequestStatus(loadAll: true);
+            var statusList = _transportRequestService.GetAllTransportRequestStatus();
             // Unlike List, this query passes only the company and the creator, so the counts also
             // include requests whose editing is not finished.
             var transportRequests = _transportRequestService.GetAllTransportRequests(
-                _workContext.CurrentUser.CompanyId,
-                createdUser: _workContext.CurrentUser
-                );
+                _workContext.CurrentUser.CompanyId);
 
             foreach (var _status in statusList)
             {

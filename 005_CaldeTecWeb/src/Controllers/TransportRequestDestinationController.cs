@@ -306,7 +306,7 @@ namespace CaldeTec.Web.Controllers
                 var unloadingDestinationType = _transportRequestDestinationService
                     .GetAllTransportRequestDestinationTypes(isUnloadingDestination: true)
                     .FirstOrDefault();
-                var maxTonnage = _transportVehicleTypeService.GetAllTransportVehicleTypes(isActive: true)
+                var maxTonnage = _transportVehicleTypeService.GetAllTransportVehicleTypes(showActive: true)
                     .OrderByDescending(x => x.CapacityWeightTon).FirstOrDefault().CapacityWeightTon;
 
                 #region check order weight
@@ -640,7 +640,7 @@ namespace CaldeTec.Web.Controllers
                 return Json(new { Success = false, Message = _localizationService.GetResource("Web.TransportRequests.DestinationTypes.NotFound") });
             }
 
-            var maxTonnage = _transportVehicleTypeService.GetAllTransportVehicleTypes(isActive: true)
+            var maxTonnage = _transportVehicleTypeService.GetAllTransportVehicleTypes(showActive: true)
                 .OrderByDescending(x => x.CapacityWeightTon).FirstOrDefault().CapacityWeightTon;
             if (maxTonnage <= 0)
             {

@@ -228,7 +228,7 @@ namespace CaldeTec.Web.Controllers
         /// </summary>
         public ActionResult AllTransportStatuses(string label, int selectedId, bool? isForLoading = null, bool? isForUnloading = null)
         {
-            var ltTransportStatuses = this._transportStatusService.GetAllTransportStatus(isForLoading: isForLoading, isForUnloading: isForUnloading, showInactive: true);
+            var ltTransportStatuses = this._transportStatusService.GetAllTransportStatus(isForLoading: isForLoading, isForUnloading: isForUnloading, showActive: false);
             // A non-blank label becomes a leading placeholder with Id 0, sent as an empty id so
             // choosing it submits no value.
             if (!String.IsNullOrWhiteSpace(label))

@@ -90,14 +90,8 @@ namespace CaldeTec.Web.Controllers
 				transportDestinationId: model.SearchTransportDestinationId,
 				clearanceFromDate: model.SearchClearanceFromDate,
 				clearanceToDate: model.SearchClearanceToDate,
-				calculationFromDate: null,
-				calculationToDate: null,
-				onlyCalculated: false,
-				isApproved: null,
-				approved: null,
 				pageIndex: command.Page - 1,
-				pageSize: command.PageSize,
-				regionId: model.SearchRegionId);
+				pageSize: command.PageSize, searchRegionId: model.SearchRegionId);
 
 			var gridModel = new GridModel<TransportVehicleClearanceModel>
 			{
@@ -110,7 +104,7 @@ namespace CaldeTec.Web.Controllers
 			// included, once per request instead of once per row.
 			if (transportVehicleClearanceList != null && transportVehicleClearanceList.Count > 0)
 			{
-				var transportDestinationList = _transportDestinationService.GetAllTransportDestinations(showHidden: true).ToList();
+				var transportDestinationList = _transportDestinationService.GetAllTransportDestinations().ToList();
 				var clearanceList = new List<TransportVehicleClearanceModel>();
 				// Data is a deferred Select over the entity page. It is copied into a concrete
 				// list, so the WarehouseNames set here persist in the JSON; changes made on a

@@ -19,7 +19,6 @@ using CaldeTec.Services.Users;
 using CaldeTec.Web.Factories.Abstract;
 using CaldeTec.Web.Models.TransportVehicles;
 using Telerik.Web.Mvc;
-using CarrierVehicleTypeModel = CaldeTec.Web.Models.Carriers.CarrierVehicleTypeModel;
 using CaldeTec.Core.Domain.Companies;
 using CaldeTec.Core.Domain.TransportOrders;
 using CaldeTec.Data;
@@ -64,7 +63,7 @@ namespace CaldeTec.Web.Controllers
             // 0. The search is also scoped to the current user's id.
             var VehicleDailyOutOfServicePageList = _transportVehicleDailyOutOfOrderService.GetTransportVehicleDailyOutOfServices(model.SearchTransportVehicleId, 
                 model.SearchTransportVehicleStatusId, model.SearchNonWorkingDateFrom, model.SearchNonWorkingDateTo,
-                _workContext.CurrentUser.Id, page: command.Page - 1, pageSize: command.PageSize, transportDestinationId: model.SearchTransportDestinationId);
+                _workContext.CurrentUser.Id, pageIndex: command.Page - 1, pageSize: command.PageSize, warehouseId: model.SearchTransportDestinationId);
             // Total comes from the unpaged count, so the grid can show how many pages there are
             // while Data holds only the current page.
             var gridModel = new GridModel<TransportVehicleDailyOutOfServiceModel>
@@ -197,7 +196,7 @@ namespace CaldeTec.Web.Controllers
         #region Vehicle Types
         public ActionResult AllTransportVehicleTypes(string label, int? selectedId, decimal? totalWeightFrom)
         {
-            var vehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes(totalWeightFrom: totalWeightFrom);
+            var vehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes();
 
             if (!string.IsNullOrWhiteSpace(label))
                 vehicleTypes.Insert(0, new TransportVehicleType() { VehicleTypeDescription = label, Id = 0 });

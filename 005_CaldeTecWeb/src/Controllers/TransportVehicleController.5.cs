@@ -201,9 +201,7 @@ namespace CaldeTec.Web.Controllers
                 var _transportVehicle = _transportVehicleService.Get(x => x.Id == model.TransportVehicleId).FirstOrDefault();
 
                 var _orders = _transportOrderService.GetAllTransportOrders(
-                       companyId: _workContext.CurrentUser.CompanyId,
-                       loadingDestinationStartDate: model.NonWorkingDate.Value.Date, loadingDestinationEndDate: model.NonWorkingDate.Value.Date.AddDays(1).AddSeconds(-1),
-                       plateNumber: _transportVehicle.VehiclePlateNumber).Where(a=>((a.TransportOrderStatusId == 9) || (a.TransportOrderStatusId == 13) )&& a.TransportRequest.TransportRequestDestinations.First(x => x.TransportationRouteSequence==0 && x.TransportDestination.IsLoadingDestination && !x.IsDeleted).TransportDestinationId == _transportVehicle.TransportVehicleDestinations.First(x=>x.IsRegisteredWarehouse).TransportDestinationId).ToList();
+                       companyId: _workContext.CurrentUser.CompanyId, transportOrderDateFrom: model.NonWorkingDate.Value.Date, transportOrderDateTo: model.NonWorkingDate.Value.Date.AddDays(1).AddSeconds(-1), transportOrderVehiclePlateNumber: _transportVehicle.VehiclePlateNumber).Where(a=>((a.TransportOrderStatusId == 9) || (a.TransportOrderStatusId == 13) )&& a.TransportRequest.TransportRequestDestinations.First(x => x.TransportationRouteSequence==0 && x.TransportDestination.IsLoadingDestination && !x.IsDeleted).TransportDestinationId == _transportVehicle.TransportVehicleDestinations.First(x=>x.IsRegisteredWarehouse).TransportDestinationId).ToList();
                 if (_orders != null && _orders.Count > 0)
                 {
                     message = _localizationService.GetResource("Web.TransportOrder.Value.For.This.Day");
@@ -212,8 +210,8 @@ namespace CaldeTec.Web.Controllers
                 {
                     var _transportVehicleDailyOutOfServices = _transportVehicleDailyOutOfOrderService.GetTransportVehicleDailyOutOfServices(
                        transportVehicleId: model.TransportVehicleId,
-                       startDate: model.NonWorkingDate,
-                       endDate: model.NonWorkingDate).FirstOrDefault(x => x.NonWorkingDate == model.NonWorkingDate);
+                       nonWorkingDateFrom: model.NonWorkingDate,
+                       nonWorkingDateTo: model.NonWorkingDate).FirstOrDefault(x => x.NonWorkingDate == model.NonWorkingDate);
 
                     if (_transportVehicleDailyOutOfServices == null)
                     {
@@ -316,7 +314,7 @@ namespace CaldeTec.Web.Controllers
             var _transportVehicle = _transportVehicleService.GetTransportVehicleByPlateNumber(vehiclePlateNumber, _workContext.CurrentUser.CompanyId.Value);
             if (_transportVehicle != null)
             {
-                var _transportVehicleFuelPurchaseLasMonth = _transportVehicleService.GetLastMonthFuelPurchaseByPlateNumber(_transportVehicle.VehiclePlateNumber);
+                _transportVehicleService.GetLastMonthFuelPurchaseByPlateNumber(_transportVehicle.VehiclePlateNumber);
                 result = true;
             }
 

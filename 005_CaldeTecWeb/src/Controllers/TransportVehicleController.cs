@@ -251,16 +251,11 @@ namespace CaldeTec.Web.Controllers
 
             var transportVehciles = _transportVehicleService.GetAllTransportVehicles(_workContext.CurrentUser.CompanyId,
                 driverUserId: model.SearchDriverUserId,
-                typeId: model.SearchTransportVehicleTypeId,
-                searchVehiclePlateNumber: model.SearchVehiclePlateNumber,
-                searchIsDeleted: model.SearchIsDeleted,
-                statusId: model.SearchTransportVehicleStatusId,
-                loadingTransportDestinationIds: model.SearchLoadingTransportDestinationId == null ? availableLoadingTransportDestinationIds : new int[] { model.SearchLoadingTransportDestinationId.Value },
-                searchIsActive: model.SearchIsActive,
+                transportVehicleTypeId: model.SearchTransportVehicleTypeId,
                 pageIndex: command.Page - 1,
                 pageSize: command.PageSize,
                 transportVehicleLicenseOwnerId: model.SearchTransportVehicleLicenseOwnerId,
-                currentAccountId: model.SearchCurrentAccountId);
+                currentAccountId: model.SearchCurrentAccountId, vehiclePlateNumber: model.SearchVehiclePlateNumber, transportVehicleStatusId: model.SearchTransportVehicleStatusId, transportDestinationIds: model.SearchLoadingTransportDestinationId == null ? availableLoadingTransportDestinationIds : new int[] { model.SearchLoadingTransportDestinationId.Value });
 
             var gridModel = new GridModel<TransportVehicleModel>
             {
@@ -312,16 +307,11 @@ namespace CaldeTec.Web.Controllers
 
             var transportVehciles = _transportVehicleService.GetAllTransportVehicles(_workContext.CurrentUser.CompanyId,
                 driverUserId: model.SearchDriverUserId,
-                typeId: model.SearchTransportVehicleTypeId,
-                searchVehiclePlateNumber: model.SearchVehiclePlateNumber,
-                searchIsDeleted: model.SearchIsDeleted,
-                statusId: model.SearchTransportVehicleStatusId,
-                loadingTransportDestinationIds: model.SearchLoadingTransportDestinationId == null ? availableLoadingTransportDestinationIds : new int[] { model.SearchLoadingTransportDestinationId.Value },
-                searchIsActive: model.SearchIsActive,
+                transportVehicleTypeId: model.SearchTransportVehicleTypeId,
                 pageIndex: 0,
                 pageSize: int.MaxValue,
                 transportVehicleLicenseOwnerId: model.SearchTransportVehicleLicenseOwnerId,
-                currentAccountId: model.SearchCurrentAccountId);
+                currentAccountId: model.SearchCurrentAccountId, vehiclePlateNumber: model.SearchVehiclePlateNumber, transportVehicleStatusId: model.SearchTransportVehicleStatusId, transportDestinationIds: model.SearchLoadingTransportDestinationId == null ? availableLoadingTransportDestinationIds : new int[] { model.SearchLoadingTransportDestinationId.Value });
 
             // The detailed export also needs the lookup lists for its extra columns, and these are
             // loaded in full for every export.
@@ -329,23 +319,23 @@ namespace CaldeTec.Web.Controllers
             {
                 // Drivers are fetched regardless of active state, so vehicles assigned to inactive
                 // drivers still find their driver.
-                var users = _userService.GetAllUsers(isTruckDriver: true, isActive: null);
+                var users = _userService.GetAllUsers(isTruckDriver: true, showActiveUsers: null);
 
                 var currentAccounts = _currentAccountService.GetAllCurrentAccounts(pageSize: int.MaxValue);
 
                 // Only active, non-disabled trailers are passed in.
-                var trailers = _trailerService.GetTrailers(isActive: true, isDisabled: false);
+                var trailers = _trailerService.GetTrailers(showActive: true);
 
                 // The gender list is built from the Gender enum through ToSelectList, with
-                // Gender.Other as the value used to reach the extension.
-                var genders = Gender.Other.ToSelectList(false).ToList();
+                // Gender.MAN as the value used to reach the extension.
+                var genders = Gender.MAN.ToSelectList(false).ToList();
                 // Only active, non-deleted till, climate, lift and insurance types are passed in.
                 // License owners, in contrast, are fetched with isDeleted null.
                 var tillTypes = _transportVehicleService.GetTransportVehicleTillTypes(x => x.IsDeleted == false && x.IsActive == true).ToList();
                 var climateTypes = _transportVehicleService.GetTransportVehicleClimateTypes(x => x.IsDeleted == false && x.IsActive == true).ToList();
                 var liftTypes = _transportVehicleService.GetTransportVehicleLiftTypes(x => x.IsDeleted == false && x.IsActive == true).ToList();
                 var insuranceCompanyTypes = _transportVehicleService.GetTransportVehicleInsuranceCompanies(x => x.IsDeleted == false && x.IsActive == true).ToList();
-                var licenseOwners = _transportVehicleLicenseOwnerService.GetTransportVehicleLicenseOwners(isDeleted: null).ToList();
+                var licenseOwners = _transportVehicleLicenseOwnerService.GetTransportVehicleLicenseOwners().ToList();
 
                 try
                 {

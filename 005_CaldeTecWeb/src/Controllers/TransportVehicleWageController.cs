@@ -92,7 +92,7 @@ namespace CaldeTec.Web.Controllers
             // Grid pages are 1-based while the service takes a 0-based page index, so page 1 maps
             // to pageIndex 0. The fourth argument is null, so the search is not narrowed to a
             // single vehicle.
-            var wageRecords = _transportVehicleWageService.GetAllTransportVehicleWages(model.SearchTransportVehicleTypeId, model.SearchRegionId, model.SearchCategoryId, null, wageMin: model.SearchWageMin, wageMax: model.SearchWageMax, pageIndex: command.Page - 1, pageSize: command.PageSize,vehiclePlateNumber: model.SearchVehiclePlateNumber);
+            var wageRecords = _transportVehicleWageService.GetAllTransportVehicleWages(model.SearchTransportVehicleTypeId, model.SearchRegionId, model.SearchCategoryId, null, minWage: model.SearchWageMin, maxWage: model.SearchWageMax, pageIndex: command.Page - 1, pageSize: command.PageSize, plateNumber: model.SearchVehiclePlateNumber);
             var gridModel = new GridModel<TransportVehicleWageModel>
             {
                 Data = wageRecords.Select(x => x.ToModel()),
@@ -313,7 +313,7 @@ namespace CaldeTec.Web.Controllers
                                     // and the body of an upload-log message sent to the current
                                     // user.
                                     message = _importManager.ImportTransportVehicleWageFromXlsx(stream);
-                                    _userMessageService.SendMessage(string.Format(_localizationService.GetResource("web.vehicle.salary.information.upload.log.dated"), DateTime.Now), message, (int)MessageTypeEnum.UploadLogs, new[] { _workContext.CurrentUser.Id }, includeLinkInMessage: false);
+                                    _userMessageService.SendMessage(string.Format(_localizationService.GetResource("web.vehicle.salary.information.upload.log.dated"), DateTime.Now), message, _workContext.CurrentUser.Id, new[] { _workContext.CurrentUser.Id });
                                     success = true;
                                 }
                             }
@@ -356,7 +356,7 @@ namespace CaldeTec.Web.Controllers
             if (!_permissionService.Authorize(StandardPermissionProvider.ManageTransportVehicleWage))
                 return AccessDeniedView();
 
-            var wgList = _transportVehicleWageService.GetAllTransportVehicleWages(model.SearchTransportVehicleTypeId, model.SearchRegionId, model.SearchCategoryId, null, wageMin: model.SearchWageMin, wageMax: model.SearchWageMax, vehiclePlateNumber: model.SearchVehiclePlateNumber).ToList();
+            var wgList = _transportVehicleWageService.GetAllTransportVehicleWages(model.SearchTransportVehicleTypeId, model.SearchRegionId, model.SearchCategoryId, null, minWage: model.SearchWageMin, maxWage: model.SearchWageMax, plateNumber: model.SearchVehiclePlateNumber).ToList();
             try
             {
                 byte[] bytes = _exportManager.ExportTransportVehicleWagesToXlsx(wgList);

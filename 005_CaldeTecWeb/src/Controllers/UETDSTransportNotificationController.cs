@@ -1,3 +1,4 @@
+using CaldeTec.Core;
 using CaldeTec.Core.Domain.UETDS;
 using CaldeTec.Services.UETDS;
 using CaldeTec.Web.Factories.Abstract;

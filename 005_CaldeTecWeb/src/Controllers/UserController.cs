@@ -729,7 +729,7 @@ namespace CaldeTec.Web.Controllers
 
                 if(model.SelectedPackageId.HasValue)
                 {
-                    if(model.SelectedPackageId.Value > 0 && model.CompanyCategoryId != (int)TransportCompanySystemCategoryRoleNames.TurkishPostTransportCompany)
+                    if(model.SelectedPackageId.Value > 0 && model.CompanyCategoryId != (int)CompanyCategoryEnum.TurkishPostTransportCompany)
                     {
                         var package = _membershipService.GetMembershipPackageById(model.SelectedPackageId.Value);
                         if(package != null)

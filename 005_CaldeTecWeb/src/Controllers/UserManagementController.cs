@@ -115,9 +115,9 @@ namespace CaldeTec.Web.Controllers
                 return AccessDeniedView();
 
             var users = _userService.GetAllUsers(
-                dateFrom: model.SearchDateFrom,
-                dateTo: model.SearchDateTo,
-                rolesIds: searchUserRoleIds,
+                createdFrom: model.SearchDateFrom,
+                createdTo: model.SearchDateTo,
+                userRoleIds: searchUserRoleIds,
                 email: model.SearchEmail,
                 firstName: model.SearchFirstName,
                 lastName: model.SearchLastName,
@@ -125,7 +125,6 @@ namespace CaldeTec.Web.Controllers
                 phone: model.SearchPhone,
                 isTruckDriver: !model.SearchIsTruckDriver.HasValue || model.SearchIsTruckDriver <= -1 ? (bool?)null : model.SearchIsTruckDriver == 1,
                 isMainContactPerson: !model.SearchIsMainContactPerson.HasValue || model.SearchIsMainContactPerson <= -1 ? (bool?)null : model.SearchIsMainContactPerson == 1,
-                sortedColumn: command.SortDescriptors.Count > 0 ? command.SortDescriptors.FirstOrDefault().Member : null,
                 sortDirection: command.SortDescriptors.Count > 0 ? (int)command.SortDescriptors.FirstOrDefault().SortDirection : 0,
                 pageIndex: command.Page - 1,
                 pageSize: command.PageSize);
@@ -745,9 +744,9 @@ namespace CaldeTec.Web.Controllers
             {
                 var users = _userService.GetAllUsers(
                     companyId: _workContext.CurrentUser.CompanyId,
-                    dateFrom: model.SearchDateFrom,
-                    dateTo: model.SearchDateTo,
-                    rolesIds: searchUserRoleIds,
+                    createdFrom: model.SearchDateFrom,
+                    createdTo: model.SearchDateTo,
+                    userRoleIds: searchUserRoleIds,
                     email: model.SearchEmail,
                     firstName: model.SearchFirstName,
                     lastName: model.SearchLastName,
@@ -838,7 +837,7 @@ namespace CaldeTec.Web.Controllers
 
             var transactions = _membershipService.GetAllUserCreditTransactions(
                 userId.Value,
-                sortedColumn: sortedColumn,
+                sortColumn: sortedColumn,
                 sortDirection: sortDirection,
                 pageIndex: command.Page - 1,
                 pageSize: command.PageSize);
@@ -856,9 +855,9 @@ namespace CaldeTec.Web.Controllers
             if (!_permissionService.Authorize(StandardPermissionProvider.ManageUsers))
                 return AccessDeniedView();
 
-            var users = _userService.GetAllUsers(dateFrom: model.SearchDateFrom,
-                dateTo: model.SearchDateTo,
-                rolesIds: model.SearchUserRoleIds,
+            var users = _userService.GetAllUsers(createdFrom: model.SearchDateFrom,
+                createdTo: model.SearchDateTo,
+                userRoleIds: model.SearchUserRoleIds,
                 email: model.SearchEmail,
                 firstName: model.SearchFirstName,
                 lastName: model.SearchLastName,
@@ -974,9 +973,7 @@ namespace CaldeTec.Web.Controllers
                         ? form[permissionRecordsKey].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList()
                         : new List<string>();
                     var allPermissionRecords = _permissionService.GetAllPermissionRecords(
-                        isBroker: _workContext.CurrentUser.IsBrokerAdministrator() ? true : (bool?)null,
-                        isLogisticsCarrier: _workContext.CurrentUser.IsLogisticsCarrierAdministrator() ? true : (bool?)null,
-                        isShipper: _workContext.CurrentUser.IsShipperAdministrator() ? true : (bool?)null);
+                        isVisibleToBroker: _workContext.CurrentUser.IsBrokerAdministrator() ? true : (bool?)null);
 
                     foreach (var permissionRecord in allPermissionRecords)
                         if (rolePermissionRecordSystemNames.Contains(permissionRecord.SystemName))
@@ -1050,10 +1047,7 @@ namespace CaldeTec.Web.Controllers
                         ? form[permissionRecordsKey].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList()
                         : new List<string>();
                     var allPermissionRecords = _permissionService.GetAllPermissionRecords(
-                        isBroker: _workContext.CurrentUser.IsBrokerAdministrator() ? true : (bool?)null,
-                        isLogisticsCarrier: _workContext.CurrentUser.IsLogisticsCarrierAdministrator() ? true : (bool?)null,
-                        isShipper: _workContext.CurrentUser.IsShipperAdministrator() ? true : (bool?)null
-                    );
+                        isVisibleToBroker: _workContext.CurrentUser.IsBrokerAdministrator() ? true : (bool?)null);
 
                     foreach (var permissionRecord in allPermissionRecords)
                         if (rolePermissionRecordSystemNames.Contains(permissionRecord.SystemName))
@@ -1103,7 +1097,7 @@ namespace CaldeTec.Web.Controllers
             if (userRole == null)
                 return Content(_localizationService.GetResource("Web.UserRoles.NotFound"));
 
-            if (_userService.GetAllUsers(companyId: _workContext.CurrentUser.CompanyId, rolesIds: new int[] { userRole.Id }).FirstOrDefault() == null)
+            if (_userService.GetAllUsers(companyId: _workContext.CurrentUser.CompanyId, userRoleIds: new int[] { userRole.Id }).FirstOrDefault() == null)
             {
                 var userRoleName = userRole.Name;
                 _userService.DeleteUserRole(userRole);
@@ -1133,7 +1127,7 @@ namespace CaldeTec.Web.Controllers
 
                 if (userRole != null)
                 {
-                    if (_userService.GetAllUsers(companyId: _workContext.CurrentUser.CompanyId, rolesIds: new int[] { userRole.Id }).FirstOrDefault() == null)
+                    if (_userService.GetAllUsers(companyId: _workContext.CurrentUser.CompanyId, userRoleIds: new int[] { userRole.Id }).FirstOrDefault() == null)
                     {
                         var userRoleName = userRole.Name;
                         _userService.DeleteUserRole(userRole);
@@ -1230,7 +1224,7 @@ namespace CaldeTec.Web.Controllers
         {
             int driverRoleId = _userService.GetUserRoleBySystemName(SystemUserRoleNames.Driver).Id;
             var users = _userService.GetAllUserRoles(showHidden: true).Where(x => x.Id != driverRoleId).Select(x => x.Id);
-            var usersList = _userService.GetAllUsers(rolesIds: users.ToArray()).Select(x => new SelectWrapperItem { id = x.Id, text = x.GetFullName(), selected = x.Id == selectedId }).ToList();
+            var usersList = _userService.GetAllUsers(userRoleIds: users.ToArray()).Select(x => new SelectWrapperItem { id = x.Id, text = x.GetFullName(), selected = x.Id == selectedId }).ToList();
             usersList.Insert(0, new SelectWrapperItem { id = 0, text = label });
             return new JsonResult { Data = usersList, JsonRequestBehavior = JsonRequestBehavior.AllowGet };
         }
@@ -1253,7 +1247,7 @@ namespace CaldeTec.Web.Controllers
         public JsonResult AllDriverUsers(string label, int selectedId)
         {
             int driverRoleId = _userService.GetUserRoleBySystemName(SystemUserRoleNames.Driver).Id;
-            var users = _userService.GetAllUsers(showDriversOnly: true, active: true, rolesIds: new int[] { driverRoleId }).Select(x => new SelectWrapperItem { id = x.Id, text = x.GetFullName(), selected = x.Id == selectedId }).ToList();
+            var users = _userService.GetAllUsers(isTruckDriver: true, userRoleIds: new int[] { driverRoleId }).Select(x => new SelectWrapperItem { id = x.Id, text = x.GetFullName(), selected = x.Id == selectedId }).ToList();
             users.Insert(0, new SelectWrapperItem { id = 0, text = label });
             return new JsonResult { Data = users, JsonRequestBehavior = JsonRequestBehavior.AllowGet };
         }
@@ -1261,7 +1255,7 @@ namespace CaldeTec.Web.Controllers
         public JsonResult GetRoleUsers(int roleId)
         {
             int[] rolesIds = new int[] { roleId };
-            var users = _userService.GetAllUsers(rolesIds: rolesIds).Select(x => new SelectWrapperItem { id = x.Id, text = x.GetFullName() }).ToList();
+            var users = _userService.GetAllUsers(userRoleIds: rolesIds).Select(x => new SelectWrapperItem { id = x.Id, text = x.GetFullName() }).ToList();
             users.Insert(0, new SelectWrapperItem { id = 0, text = _localizationService.GetResource("Web.Common.Choose") });
             return new JsonResult { Data = users, JsonRequestBehavior = JsonRequestBehavior.AllowGet };
         }
@@ -1278,7 +1272,7 @@ namespace CaldeTec.Web.Controllers
 
         public JsonResult GetCurrentNotificationCount()
         {
-            var unreadMessageCount = _userMessageService.GetUserInbox(_workContext.CurrentUser.Id, isUnread: true, isNonSystemMessage: false).Count;
+            var unreadMessageCount = _userMessageService.GetUserInbox(_workContext.CurrentUser.Id, seenByReceiver: false).Count;
             return Json(new { count = unreadMessageCount }, JsonRequestBehavior.AllowGet);
         }
 

@@ -72,23 +72,13 @@ namespace CaldeTec.Web.Controllers
         public ActionResult InboxList(GridCommand command, UserMessageListModel model, int? transportRequestBiddingId, int? transportRequestId, int? transportOrderId)
         {
             var messages = _userMessageService.GetUserInbox(
-                userId: _workContext.CurrentUser.Id,
+                receiverUserId: _workContext.CurrentUser.Id,
                 transportRequestBiddingId: transportRequestBiddingId,
                 transportRequestId: transportRequestId,
                 transportOrderId: transportOrderId,
-                userMessageTypeId: null,
-                senderRoleTypeId: null,
-                receiverRoleTypeId: null,
-                fromDate: null,
-                toDate: null,
-                isViewed: false,
-                isHidden: null,
-                isDeleted: false,
                 searchString: model.SearchString,
-                ignoreDeletedMessage: false,
-                ignoreHiddenMessage: false,
                 pageIndex: command.Page - 1,
-                pageSize: command.PageSize);
+                pageSize: command.PageSize, messageDateFrom: null, messageDateTo: null, seenByReceiver: false, deletedByReceiver: false);
 
             var gridModel = new GridModel<UserMessageModel>
             {
@@ -115,22 +105,13 @@ namespace CaldeTec.Web.Controllers
         public ActionResult SentMessagesList(GridCommand command, UserMessageListModel model, int? transportRequestBiddingId, int? transportRequestId, int? transportOrderId)
         {
             var messages = _userMessageService.GetUserOutbox(
-                userId: _workContext.CurrentUser.Id,
+                senderUserId: _workContext.CurrentUser.Id,
                 transportRequestBiddingId: transportRequestBiddingId,
                 transportRequestId: transportRequestId,
                 transportOrderId: transportOrderId,
-                userMessageTypeId: null,
-                senderRoleTypeId: null,
-                receiverRoleTypeId: null,
-                fromDate: null,
-                toDate: null,
-                isHidden: false,
-                isDeleted: false,
                 searchString: model.SearchString,
-                ignoreDeletedMessage: false,
-                ignoreHiddenMessage: false,
                 pageIndex: command.Page - 1,
-                pageSize: command.PageSize);
+                pageSize: command.PageSize, messageDateFrom: null, messageDateTo: null, deletedBySender: false);
 
             var gridModel = new GridModel<UserMessageModel>
             {
@@ -351,23 +332,13 @@ namespace CaldeTec.Web.Controllers
         public ActionResult HideAllNotification()
         {
             var messages = _userMessageService.GetUserInbox(
-                userId: _workContext.CurrentUser.Id,
+                receiverUserId: _workContext.CurrentUser.Id,
                 transportRequestBiddingId: null,
                 transportRequestId: null,
                 transportOrderId: null,
-                userMessageTypeId: null,
-                senderRoleTypeId: null,
-                receiverRoleTypeId: null,
-                fromDate: null,
-                toDate: null,
-                isViewed: true,
-                isHidden: false,
-                isDeleted: false,
                 searchString: null,
-                ignoreDeletedMessage: false,
-                ignoreHiddenMessage: false,
                 pageIndex: 0,
-                pageSize: int.MaxValue);
+                pageSize: int.MaxValue, seenByReceiver: true, deletedByReceiver: false);
 
             foreach (var message in messages)
             {
@@ -426,44 +397,25 @@ namespace CaldeTec.Web.Controllers
                 {
                     case 1:
                         selectedIds = _userMessageService.GetUserOutbox(
-                             userId: _workContext.CurrentUser.Id,
+                             senderUserId: _workContext.CurrentUser.Id,
                              transportRequestBiddingId: null,
                              transportRequestId: null,
                              transportOrderId: null,
-                             userMessageTypeId: null,
-                             senderRoleTypeId: null,
-                             receiverRoleTypeId: null,
-                             fromDate: null,
-                             toDate: null,
-                             isHidden: false,
-                             isDeleted: false,
                              searchString: null,
-                             ignoreDeletedMessage: false,
-                             ignoreHiddenMessage: false,
                              pageIndex: 0,
-                             pageSize: int.MaxValue).Select(x => x.Id).ToArray();
+                             pageSize: int.MaxValue, deletedBySender: false).Select(x => x.Id).ToArray();
                         break;
 
                     case 2:
                     default:
                         selectedIds = _userMessageService.GetUserInbox(
-                            userId: _workContext.CurrentUser.Id,
+                            receiverUserId: _workContext.CurrentUser.Id,
                             transportRequestBiddingId: null,
                             transportRequestId: null,
                             transportOrderId: null,
-                            userMessageTypeId: null,
-                            senderRoleTypeId: null,
-                            receiverRoleTypeId: null,
-                            fromDate: null,
-                            toDate: null,
-                            isViewed: false,
-                            isHidden: null,
-                            isDeleted: false,
                             searchString: null,
-                            ignoreDeletedMessage: false,
-                            ignoreHiddenMessage: false,
                             pageIndex: 0,
-                            pageSize: int.MaxValue).Select(x => x.Id).ToArray();
+                            pageSize: int.MaxValue, seenByReceiver: false, deletedByReceiver: false).Select(x => x.Id).ToArray();
                         break;
                 }
             }
@@ -536,7 +488,6 @@ namespace CaldeTec.Web.Controllers
                 senderUserId: _workContext.CurrentUser.Id,
                 receiverUserIds: new int[] { receiverUserId },
                 isSystemMessage: false,
-                sendInstantly: false,
                 transportRequestBiddingId: model.TransportRequestBiddingId,
                 transportRequestId: model.TransportRequestId,
                 transportOrderId: model.TransportOrderId);
@@ -560,17 +511,16 @@ namespace CaldeTec.Web.Controllers
             var status = false;
             var msg = _localizationService.GetResource("Web.UserMessages.Send.Error");
 
-            var adminIds = _userService.GetAllUserRoles(active: true).Where(x => x.SystemName == "SystemAdministrator").Select(x => x.Id).ToArray();
+            var adminIds = _userService.GetAllUserRoles(showHidden: false).Where(x => x.SystemName == "SystemAdministrator").Select(x => x.Id).ToArray();
 
-            var systemAccounts = _userService.GetAllUsers(roleIds: adminIds, isSystemAccount: false);
+            var systemAccounts = _userService.GetAllUsers(userRoleIds: adminIds);
                         
             var message = _userMessageService.SendMessage(
                 messageSubject: string.Format("{0} - {1} ({2} " + _localizationService.GetResource("Widgets.Ticket.Fields.StoryPoint") + ")", _workContext.CurrentUser.GetFullName(), _localizationService.GetResource("web.suggestion.and.complaint"), Vote),
                 messageBody: MessageBody,
                 senderUserId: _workContext.CurrentUser.Id,
                 receiverUserIds: systemAccounts.Select(x => x.Id).ToArray(),
-                isSystemMessage: true,
-                sendInstantly: true);
+                isSystemMessage: true);
 
             _eventPublisher.Publish(new TicketMessageInsertEvent(message));
 
@@ -589,23 +539,13 @@ namespace CaldeTec.Web.Controllers
         {
             var returnedMessage = string.Empty;
             var count = _userMessageService.GetUserInbox(
-                userId: _workContext.CurrentUser.Id,
+                receiverUserId: _workContext.CurrentUser.Id,
                 transportRequestBiddingId: null,
                 transportRequestId: null,
                 transportOrderId: null,
-                userMessageTypeId: null,
-                senderRoleTypeId: null,
-                receiverRoleTypeId: null,
-                fromDate: DateTime.Today.AddDays(-7),
-                toDate: null,
-                isViewed: true,
-                isHidden: false,
-                isDeleted: false,
                 searchString: null,
-                ignoreDeletedMessage: false,
-                ignoreHiddenMessage: false,
                 pageIndex: 0,
-                pageSize: int.MaxValue).Count;
+                pageSize: int.MaxValue, messageDateFrom: DateTime.Today.AddDays(-7), seenByReceiver: true, deletedByReceiver: false).Count;
 
             if (count > 0)
             {
@@ -624,23 +564,13 @@ namespace CaldeTec.Web.Controllers
         {
             var returnedMessage = string.Empty;
             var count = _userMessageService.GetUserInbox(
-                userId: _workContext.CurrentUser.Id,
+                receiverUserId: _workContext.CurrentUser.Id,
                 transportRequestBiddingId: null,
                 transportRequestId: null,
                 transportOrderId: null,
-                userMessageTypeId: null,
-                senderRoleTypeId: null,
-                receiverRoleTypeId: null,
-                fromDate: DateTime.Today.AddDays(-7),
-                toDate: null,
-                isViewed: false,
-                isHidden: false,
-                isDeleted: false,
                 searchString: null,
-                ignoreDeletedMessage: false,
-                ignoreHiddenMessage: false,
                 pageIndex: 0,
-                pageSize: int.MaxValue).Count;
+                pageSize: int.MaxValue, messageDateFrom: DateTime.Today.AddDays(-7), seenByReceiver: false, deletedByReceiver: false).Count;
 
             if (count > 0)
             {

@@ -232,9 +232,14 @@ namespace CaldeTec.Services.TransportOrders.Concrete
 				int? transportVehicleId = null,
 				int pageIndex = 0, 
 				int pageSize = int.MaxValue, 
-				string ServiceCode = null)
+				string ServiceCode = null,
+				int? companyId = null)
 			{
 			var query = _transportOrderRepository.Table;
+
+			// The company's orders, on either side: as carrier or as contractor.
+			if (companyId.HasValue)
+				query = query.Where(x => x.CarrierCompanyId == companyId.Value || x.ContractorCompanyId == companyId.Value);
 
 			// Deleted orders are excluded unless showDeleted is set.
 			if (!showDeleted)

@@ -122,7 +122,7 @@ namespace CaldeTec.Web.Factories.Concrete
 
             // The selectNotNull argument is passed the same way on every screen in this class, so
             // all three vehicle type lists are built from the same query.
-            var vehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes(selectNotNull: true).ToList();
+            var vehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes().ToList();
             model.AvailableTransportVehicleTypes = vehicleTypes.Select(x => new SelectListItem
             {
                 Text = x.VehicleTypeDescription,
@@ -248,7 +248,7 @@ namespace CaldeTec.Web.Factories.Concrete
         {
             // Only active customers are listed, so a customer id that is not active matches no
             // item.
-            var customers = _customerService.GetAllCustomers(isActive: true).ToList();
+            var customers = _customerService.GetAllCustomers(showActive: true).ToList();
             model.AvailableCustomers = customers.Select(x => new SelectListItem
             {
                 Selected = model.SearchCustomerId == x.Id,
@@ -276,7 +276,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 Value = ""
             });
 
-            var vehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes(selectNotNull: true).ToList();
+            var vehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes().ToList();
             model.AvailableVehicleTypes = vehicleTypes.Select(x => new SelectListItem
             {
                 Selected = model.SearchTransportVehicleTypeId == x.Id,
@@ -343,7 +343,7 @@ namespace CaldeTec.Web.Factories.Concrete
 
             // A customer id of zero or below counts as no customer. No item is marked then, and
             // the "all" entry is marked instead.
-            var customers = _customerService.GetAllCustomers(isActive: true).ToList();
+            var customers = _customerService.GetAllCustomers(showActive: true).ToList();
             model.AvailableCustomers = customers.Select(x => new SelectListItem
             {
                 Selected = model.CustomerId > 0 && model.CustomerId == x.Id,
@@ -373,7 +373,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 Text = _localizationService.GetResource("Web.Common.All"),
                 Value = ""
             });
-            var vehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes(selectNotNull: true).ToList();
+            var vehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes().ToList();
             model.AvailableVehicleTypes = vehicleTypes.Select(x => new SelectListItem
             {
                 Selected = model.TransportVehicleTypeId == x.Id,

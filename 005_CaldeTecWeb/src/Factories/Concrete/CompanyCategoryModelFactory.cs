@@ -23,7 +23,7 @@ namespace CaldeTec.Web.Factories.Concrete
         {
             // Only active roles are listed, so a saved role that is no longer active gets no entry
             // and is not shown as selected.
-            var userRoles = _userService.GetAllUserRoles(active: true);
+            var userRoles = _userService.GetAllUserRoles(showHidden: false);
             model.AvailableUserRoles = userRoles.Select(x => new SelectListItem()
             {
                 Selected = model.UserRoleIds != null && model.UserRoleIds.Contains(x.Id),

@@ -188,7 +188,7 @@ namespace CaldeTec.Web.Factories.Concrete
                         _cTrLicenseM.TransportationLicenseId = _companyCategoryTransportationLicense.TransportationLicenseId;
                         _cTrLicenseM.TransportationLicenseInfo = string.Format("{0} ({1})", _companyCategoryTransportationLicense.TransportationLicense.LicenseName, _companyCategoryTransportationLicense.TransportationLicense.LicenseCode);
 
-                        _cTrLicenseM.ApprovalStatus = DocumentApprovalStatus.NotYetSent;
+                        _cTrLicenseM.ApprovalStatus = DocumentApprovalStatus.UploadPending;
                         // The status name is localized in the current user's working language, so
                         // the same row reads differently per user.
                         _cTrLicenseM.ApprovalStatusName = ((DocumentApprovalStatus)_cTrLicenseM.ApprovalStatus).GetLocalizedEnum(_localizationService, _workContext.WorkingLanguage.Id);
@@ -270,7 +270,7 @@ namespace CaldeTec.Web.Factories.Concrete
 
             // Builds the approval status options from the enum; the first argument only picks the
             // enum type.
-            model.AvailableApprovalStatus = DocumentApprovalStatus.NotYetSent.ToSelectList(false).ToList();
+            model.AvailableApprovalStatus = DocumentApprovalStatus.UploadPending.ToSelectList(false).ToList();
             model.AvailableApprovalStatus.Insert(0, new SelectListItem { Selected = model.SearchApprovalStatusId == null, Text = _localizationService.GetResource("Web.Common.All"), Value = "" });
 
             #endregion
@@ -308,7 +308,7 @@ namespace CaldeTec.Web.Factories.Concrete
         {
             // Turned into a queryable so a further filter can be chained on before the items are
             // projected.
-            var _companyCategories = _companyService.GetAllCompanyCategories(onlyLogicPanel: true).AsQueryable();
+            var _companyCategories = _companyService.GetAllCompanyCategories().AsQueryable();
             if (_workContext.CurrentUser.Company != null)
             {
                 // Carrier and shipper companies never see shipper categories in the finder; a user
@@ -376,7 +376,7 @@ namespace CaldeTec.Web.Factories.Concrete
 
         public void PrepareCompanyListModel(CompanyListModel model)
         {
-            var _companyCategories = _companyService.GetAllCompanyCategories(onlyLogicPanel: true);
+            var _companyCategories = _companyService.GetAllCompanyCategories();
             model.AvailableCompanyCategories = _companyCategories.Select(x => new SelectListItem
             {
                 Selected = model.SearchCompanyCategoryId == x.Id,
@@ -397,7 +397,7 @@ namespace CaldeTec.Web.Factories.Concrete
             if (company == null)
                 throw new ArgumentNullException(nameof(company));
 
-            var _authorizedLoadDestinations = _transportDestinationService.GetAllTransportDestinations(onlyLoadDestination: true);
+            var _authorizedLoadDestinations = _transportDestinationService.GetAllTransportDestinations(isLoadingDestination: true);
             model.AvailableLoadDestinations = _authorizedLoadDestinations.Select(x => new SelectListItem
             {
                 Selected = company?.AuthorizedLoadDestinationId == x.Id,
@@ -490,7 +490,7 @@ namespace CaldeTec.Web.Factories.Concrete
             // A logo URL is requested only when a picture id is set; otherwise the URL is left
             // unset.
             if (company.PictureId.HasValue)
-                model.CompanyPictureUrl = _pictureService.GetPictureUrl(company.PictureId.Value, showDefaultPicture: true, targetSize: 0, defaultPictureType: PictureType.Company);
+                model.CompanyPictureUrl = _pictureService.GetPictureUrl(company.PictureId.Value, showDefaultPicture: true, targetSize: 0, defaultPictureType: PictureType.Entity);
 
             #endregion
 

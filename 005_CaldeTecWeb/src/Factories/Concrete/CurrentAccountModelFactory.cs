@@ -162,7 +162,7 @@ namespace CaldeTec.Web.Factories.Concrete
         private List<SelectListItem> GetAvailableCurrentAccountCityList()
         {
             // int.MaxValue as the page size asks for every city in a single page.
-            List<City> entityList = _cityTownService.GetAllCities(pageSize: int.MaxValue);
+            List<City> entityList = _cityTownService.GetAllCities(pageSize: int.MaxValue).ToList();
             List<SelectListItem> list =
                 entityList.Select(x => new SelectListItem {Text = x.CityName, Value = x.Id.ToString()}).ToList();
 
@@ -176,7 +176,7 @@ namespace CaldeTec.Web.Factories.Concrete
 
         private List<SelectListItem> GetAvailableCurrentAccountTownList()
         {
-            List<Town> entityList = _cityTownService.GetAllTowns(pageSize: int.MaxValue);
+            List<Town> entityList = _cityTownService.GetAllTowns(pageSize: int.MaxValue).ToList();
             List<SelectListItem> list =
                 entityList.Select(x => new SelectListItem { Text = x.TownName, Value = x.Id.ToString() }).ToList();
 

@@ -47,7 +47,7 @@ namespace CaldeTec.Web.Factories.Concrete
 
             // Passing null for every filter asks the service for all companies. The entries are
             // built before the "All" item is inserted, so that item ends up first.
-            model.AvailableCompanies = _companyService.GetAllCompanies(statusId: null, searchCompanyName: null, categoryId: null, subCategoryId: null, customerId: null, userId: null, isApproved: null, showHidden: null, deliverLocationCode: null, permissionIds: null, startDateCreatedOn: null, endDateCreatedOn: null, cityId: null, status: null)
+            model.AvailableCompanies = _companyService.GetAllCompanies(documentApprovalStatusId: null, companyName: null, cityId: null)
                 .Select(x => new SelectListItem()
                 {
                     Selected = model.SearchCompanyId == x.Id,
@@ -76,13 +76,13 @@ namespace CaldeTec.Web.Factories.Concrete
             else
             {
                 userIsAdmin = true;
-                _destinations = _transportDestinationService.GetAllTransportDestinations(regionId: null, countryId: null, cityId: null, destinationName: null, placeId: null, deliverLocationCode: null, customerId: null, destinationType: null, subCategoryIds: null, isLoadingDestination: true, isCustomsDestination: null, permissions: null, companyId: null, showHidden: false, userIsAdmin: false, pageIndex: 0, pageSize: int.MaxValue).ToList();
+                _destinations = _transportDestinationService.GetAllTransportDestinations(countryId: null, cityId: null, destinationName: null, customerId: null, isLoadingDestination: true, companyId: null, pageIndex: 0, pageSize: int.MaxValue).ToList();
             }
 
             // Loads every customer in one page of int.MaxValue, then keeps only those owning at
             // least one destination in the set above. If the set is empty, only the "All" entry
             // remains.
-            model.AvailableCustomers = _customerService.GetAllCustomers(accountingSoftwareCustomerId: null, companyId: null, placeId: null, pageIndex: 0, pageSize: int.MaxValue)
+            model.AvailableCustomers = _customerService.GetAllCustomers(pageIndex: 0, pageSize: int.MaxValue)
                 .Where(a => _destinations.Any(x => x.CustomerId == a.Id))
                 .Select(x => new SelectListItem()
                 {
@@ -176,13 +176,13 @@ namespace CaldeTec.Web.Factories.Concrete
             }
             else
             {
-                _destinations = _transportDestinationService.GetAllTransportDestinations(regionId: null, countryId: null, cityId: null, destinationName: null, placeId: null, deliverLocationCode: null, customerId: null, destinationType: null, subCategoryIds: null, isLoadingDestination: true, isCustomsDestination: null, permissions: null, companyId: null, showHidden: false, userIsAdmin: false, pageIndex: 0, pageSize: int.MaxValue).ToList();
+                _destinations = _transportDestinationService.GetAllTransportDestinations(countryId: null, cityId: null, destinationName: null, customerId: null, isLoadingDestination: true, companyId: null, pageIndex: 0, pageSize: int.MaxValue).ToList();
             }
 
             // Matches customers against the scoped destinations by CustomerId. Each customer is
             // tested against the whole destination list, so the cost grows with customers times
             // destinations.
-            model.AvailableCustomers = _customerService.GetAllCustomers(accountingSoftwareCustomerId: null, companyId: null, placeId: null, pageIndex: 0, pageSize: int.MaxValue)
+            model.AvailableCustomers = _customerService.GetAllCustomers(pageIndex: 0, pageSize: int.MaxValue)
                 .Where(a => _destinations.Any(x => x.CustomerId == a.Id))
                 .Select(x => new SelectListItem()
                 {

@@ -172,7 +172,7 @@ namespace CaldeTec.Web.Factories.Concrete
             }).ToList();
 
             //Transport vehicle types
-            var availableTransportVehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes(active: true).ToList();
+            var availableTransportVehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes(showActive: true).ToList();
             // The comparison is on a nullable id, so a null search id matches no vehicle type and
             // only the "All" entry is selected.
             model.AvailableVehicleTypes = availableTransportVehicleTypes.Select(x => new SelectListItem
@@ -189,7 +189,7 @@ namespace CaldeTec.Web.Factories.Concrete
             });
 
             //Customers
-            var availableCustomers = _customerService.GetAllCustomers(active: true).ToList();
+            var availableCustomers = _customerService.GetAllCustomers(showActive: true).ToList();
             model.AvailableCustomers = availableCustomers.Select(x => new SelectListItem
             {
                 Selected = (model.SearchCustomerId == null) ? false : ((model.SearchCustomerId.Value == x.Id) ? true : false),
@@ -377,7 +377,7 @@ namespace CaldeTec.Web.Factories.Concrete
             }
 
             //Transport vehicle types
-            var availableTransportVehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes(active: true).ToList();
+            var availableTransportVehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes(showActive: true).ToList();
             // A lifted comparison, so a null TransportVehicleTypeId selects no vehicle type.
             model.AvailableVehicleTypes = availableTransportVehicleTypes.Select(x => new SelectListItem
             {
@@ -395,7 +395,7 @@ namespace CaldeTec.Web.Factories.Concrete
             });
 
             //Customers
-            var availableCustomers = _customerService.GetAllCustomers(active: true).ToList();
+            var availableCustomers = _customerService.GetAllCustomers(showActive: true).ToList();
             model.AvailableCustomers = availableCustomers.Select(x => new SelectListItem
             {
                 Selected = (model.CustomerId == null) ? false : ((model.CustomerId.Value == x.Id) ? true : false),
@@ -512,7 +512,7 @@ namespace CaldeTec.Web.Factories.Concrete
             // Only active materials and material groups are listed. A card whose material is no
             // longer active will find no matching option, so only the "choose" entry stays
             // selected.
-            var availableMaterials = _materialService.GetAllMaterials(isActive: true).ToList();
+            var availableMaterials = _materialService.GetAllMaterials(showActive: true).ToList();
             model.AvailableMaterials = availableMaterials.Select(x => new SelectListItem
             {
                 Selected = (model.MaterialId == null) ? false : (model.MaterialId == x.Id) ? true : false,
@@ -527,7 +527,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 Value = ""
             });
 
-            var availableMaterialGroups = _materialService.GetAllMaterialGroups(isActive: true).ToList();
+            var availableMaterialGroups = _materialService.GetAllMaterialGroups(showActive: true).ToList();
             model.AvailableMaterialGroups = availableMaterialGroups.Select(x => new SelectListItem
             {
                 Selected = (model.MaterialGroupId == null) ? false : (model.MaterialGroupId == x.Id) ? true : false,

@@ -20,7 +20,7 @@ namespace CaldeTec.Web.Factories.Concrete
         {
             // The list is built from the Gender enum, with Male used only as the value the call is
             // made on.
-            model.AvailableGenders = Gender.Male.ToSelectList(false).ToList();
+            model.AvailableGenders = Gender.MAN.ToSelectList(false).ToList();
             // The empty "Choose" entry goes first and is selected while GenderId is null, so a new
             // driver starts with no gender picked.
             model.AvailableGenders.Insert(0, new SelectListItem

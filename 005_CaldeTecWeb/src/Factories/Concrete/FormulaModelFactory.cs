@@ -88,7 +88,7 @@ namespace CaldeTec.Web.Factories.Concrete
         public void PrepareFormulaModel(FormulaModel model)
         {
             //prepare available regions
-            var regionList = _regionService.GetAllRegions(showHidden: false);
+            var regionList = _regionService.GetAllRegions();
             // An item is pre-selected only when its Id matches the model's RegionId. If RegionId
             // is null, no item here is selected and the placeholder below takes that role.
             model.AvailableRegions = regionList
@@ -141,7 +141,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 });
 
             //prepare available transport vehicle types
-            var transportVehicleTypeList = _transportVehicleTypeService.GetAllTransportVehicleTypes(showHidden: true);
+            var transportVehicleTypeList = _transportVehicleTypeService.GetAllTransportVehicleTypes(showActive: false);
             model.AvailableTransportVehicleTypes = transportVehicleTypeList
                 .Select(x =>
                     new SelectListItem
@@ -161,7 +161,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 });
 
             //prepare formula parameters
-            var formulaParameterList = _formulaParameterService.GetFormulaParameters(showHidden: false);
+            var formulaParameterList = _formulaParameterService.GetFormulaParameters();
             // These parameters and math operators are the building blocks shown to the user while
             // composing a formula. They are mapped one to one, with no choice placeholder.
             model.FormulaParameterModels = formulaParameterList
@@ -169,7 +169,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 .ToList();
 
             //prepare formula math operators
-            var formulaMathOperatorList = _formulaMathOperatorService.GetFormulaMathOperators(showHidden: false);
+            var formulaMathOperatorList = _formulaMathOperatorService.GetFormulaMathOperators();
             model.FormulaMathOperatorModels = formulaMathOperatorList
                 .Select(x => x.ToModel<FormulaMathOperator, FormulaMathOperatorModel>())
                 .ToList();
@@ -182,7 +182,7 @@ namespace CaldeTec.Web.Factories.Concrete
         public void PrepareFormulaListModel(FormulaListModel model)
         {
             //prepare available regions
-            var regionList = _regionService.GetAllRegions(showHidden: false);
+            var regionList = _regionService.GetAllRegions();
             model.AvailableRegions = regionList
                 .Select(x =>
                     new SelectListItem
@@ -225,7 +225,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 });
 
             //prepare available transport vehicle types
-            var transportVehicleTypeList = _transportVehicleTypeService.GetAllTransportVehicleTypes(showHidden: true);
+            var transportVehicleTypeList = _transportVehicleTypeService.GetAllTransportVehicleTypes(showActive: false);
             model.AvailableTransportVehicleTypes = transportVehicleTypeList
                 .Select(x =>
                     new SelectListItem
@@ -258,13 +258,13 @@ namespace CaldeTec.Web.Factories.Concrete
             // SelectListItem list for each call, so selection state is never shared between
             // sub-models.
             var transportVehicleList = _transportVehicleService
-                .GetAllTransportVehicles(showHidden: true)
+                .GetAllTransportVehicles(showActive: false)
                 .ToList();
             var transportDestinationList = _transportDestinationService
                 .GetAllTransportDestinations()
                 .ToList();
             var transportVehicleTypeList = _transportVehicleTypeService
-                .GetAllTransportVehicleTypes(showHidden: true)
+                .GetAllTransportVehicleTypes(showActive: false)
                 .ToList();
             // Unlike the other two screens, regions and destinations are fetched here with no
             // arguments. Destinations are also not filtered to loading destinations.

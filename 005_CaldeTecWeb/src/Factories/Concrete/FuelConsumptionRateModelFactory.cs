@@ -81,7 +81,7 @@ namespace CaldeTec.Web.Factories.Concrete
 
             // Only active customers are listed. A filter id that points to an inactive customer
             // matches no item, so only the "choose" entry can carry a mark.
-            model.AvailableCustomers = _customerService.GetAllCustomers(onlyActive: true).Select(x => new System.Web.Mvc.SelectListItem { Text = x.CustomerName, Value = x.Id.ToString(), Selected = (model.SearchCustomerId != null ? model.SearchCustomerId == x.Id : false) }).ToList();
+            model.AvailableCustomers = _customerService.GetAllCustomers(showActive: true).Select(x => new System.Web.Mvc.SelectListItem { Text = x.CustomerName, Value = x.Id.ToString(), Selected = (model.SearchCustomerId != null ? model.SearchCustomerId == x.Id : false) }).ToList();
             model.AvailableCustomers.Insert(0, new System.Web.Mvc.SelectListItem { Text = _localizationService.GetResource("Web.Common.Choose"), Value = "", Selected = model.SearchCustomerId != null });
 
             model.AvailableMaterialProductGroups = _materialProductGroupService.GetAllMaterialProductGroups().Select(x => new System.Web.Mvc.SelectListItem { Text = x.ProductGroupName, Value = x.Id.ToString(), Selected = (model.SearchMaterialProductGroupId != null ? model.SearchMaterialProductGroupId == x.Id : false) }).ToList();
@@ -116,7 +116,7 @@ namespace CaldeTec.Web.Factories.Concrete
             // The list is limited to active customers, as on the search screen. A rate saved
             // against a customer who has since been deactivated shows none of the listed customers
             // as selected. Posting that form unchanged then submits the empty "choose" value.
-            var customers = _customerService.GetAllCustomers(onlyActive: true);
+            var customers = _customerService.GetAllCustomers(showActive: true);
             model.AvailableCustomers = customers.Select(x => new System.Web.Mvc.SelectListItem { Text = x.CustomerName, Value = x.Id.ToString(), Selected = (model.CustomerId != null ? model.CustomerId == x.Id : false) }).ToList();
             model.AvailableCustomers.Insert(0, new System.Web.Mvc.SelectListItem { Text = _localizationService.GetResource("Web.Common.Choose"), Value = "", Selected = true });
 

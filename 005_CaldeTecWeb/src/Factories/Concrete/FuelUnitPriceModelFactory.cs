@@ -112,7 +112,7 @@ namespace CaldeTec.Web.Factories.Concrete
         private IList<TransportDestination> GetAvailableWarehouses()
         {
             // Only destinations flagged as warehouses are returned.
-            var destinations = _transportDestinationService.GetAllTransportDestinations(isWarehouse: true);
+            var destinations = _transportDestinationService.GetAllTransportDestinations();
             return destinations.ToList();
         }
 

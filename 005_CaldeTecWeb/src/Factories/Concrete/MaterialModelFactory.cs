@@ -40,7 +40,7 @@ namespace CaldeTec.Web.Factories.Concrete
         /// </summary>
         public void PrepareMaterialModel(MaterialModel model)
         {
-            var materialGroups = _materialService.GetAllMaterialGroups(onlyActive: true).ToList();
+            var materialGroups = _materialService.GetAllMaterialGroups(showActive: true).ToList();
             // Only active groups are listed. The label format matches the product group form:
             // description, then the code in parentheses when it is present, e.g. "Steel (M01)".
             model.AvailableMaterialGroups = materialGroups.Select(x => new SelectListItem

@@ -74,7 +74,7 @@ namespace CaldeTec.Web.Factories.Concrete
         /// </summary>
         public void PrepareMaterialProductGroupModel(MaterialProductGroupModel model)
         {
-            var materialGroups = _materialService.GetAllMaterialGroups(onlyActive: true).ToList();
+            var materialGroups = _materialService.GetAllMaterialGroups(showActive: true).ToList();
             // The text is the description, with the code in parentheses only when the code is not
             // blank. For example, "Steel (M01)", or just "Steel" for a blank code.
             model.AvailableMaterialGroups = materialGroups.Select(x => new SelectListItem

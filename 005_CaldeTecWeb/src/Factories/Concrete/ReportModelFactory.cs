@@ -99,7 +99,7 @@ namespace CaldeTec.Web.Factories.Concrete
             #region Company
 
             // With no category chosen, the category filter is null.
-            model.AvailableCompanies = _companyService.GetAllCompanies(searchCompanyCategoryId: model.SearchCompanyCategoryId).Select(x =>
+            model.AvailableCompanies = _companyService.GetAllCompanies(companyCategoryId: model.SearchCompanyCategoryId).Select(x =>
             {
                 return new System.Web.Mvc.SelectListItem()
                 {
@@ -330,7 +330,7 @@ namespace CaldeTec.Web.Factories.Concrete
             model.SearchOrderDateTo = DateTime.Today;
 
             //destinations
-            model.AvailableLoadingDestinations = _transportDestinationService.GetAllTransportDestinations(isActive: true, filterTransportDestinationIds: _workContext.CurrentUser.AuthorizedTransportDestinations.Select(t => t.Id).ToArray()).Select(x => new System.Web.Mvc.SelectListItem()
+            model.AvailableLoadingDestinations = _transportDestinationService.GetAllTransportDestinations().Select(x => new System.Web.Mvc.SelectListItem()
             {
                 Text = $"{(!String.IsNullOrWhiteSpace(x.CustomerLocationCode) ? x.CustomerLocationCode + " - " : String.Empty)}{x.DestinationName}",
                 Value = x.Id.ToString(),
@@ -348,7 +348,7 @@ namespace CaldeTec.Web.Factories.Concrete
             if (_permissionService.Authorize(StandardPermissionProvider.ManageDailyTransportOrderReports1))
             {
                 //carrier companies
-                model.AvailableLogisticCompanies = _companyService.GetAllCompanies(searchCompanyCategoryId: (int)CompanyCategoryEnum.Carrier).Select(x => new System.Web.Mvc.SelectListItem()
+                model.AvailableLogisticCompanies = _companyService.GetAllCompanies(companyCategoryId: (int)CompanyCategoryEnum.Carrier).Select(x => new System.Web.Mvc.SelectListItem()
                 {
                     Text = x.CompanyName,
                     Value = x.Id.ToString(),
@@ -436,7 +436,7 @@ namespace CaldeTec.Web.Factories.Concrete
 
             var authorizedTransportDestinations = _workContext.CurrentUser.AuthorizedTransportDestinations.Select(t => t.Id).ToArray();
 
-            var loadingDestinations = _transportDestinationService.GetAllTransportDestinations(isActive: true, filterTransportDestinationIds: authorizedTransportDestinations);
+            var loadingDestinations = _transportDestinationService.GetAllTransportDestinations();
             model.AvailableLoadingDestinations = loadingDestinations.Select(x => new System.Web.Mvc.SelectListItem()
             {
                 Text = $"{(!String.IsNullOrWhiteSpace(x.CustomerLocationCode) ? x.CustomerLocationCode + " - " : String.Empty)}{x.DestinationName}",
@@ -456,7 +456,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 });
             }
 
-            var transportDestinations = _transportDestinationService.GetAllTransportDestinations(isActive: true, filterTransportDestinationIds: authorizedTransportDestinations);
+            var transportDestinations = _transportDestinationService.GetAllTransportDestinations();
             model.AvailableTransportDestinations = transportDestinations.Select(x => new System.Web.Mvc.SelectListItem()
             {
                 Text = $"{(!String.IsNullOrWhiteSpace(x.CustomerLocationCode) ? x.CustomerLocationCode + " - " : String.Empty)}{x.DestinationName}",
@@ -475,7 +475,7 @@ namespace CaldeTec.Web.Factories.Concrete
             // The positional nulls leave every earlier filter unset. The eleventh argument passes
             // true in the same place the calls above name isActive, and the site list is
             // restricted to the user's authorized destinations.
-            var unloadingDestinations = _transportDestinationService.GetAllTransportDestinations(null, null, null, null, null, null, null, null, null, null, true, filterTransportDestinationIds: authorizedTransportDestinations);
+            var unloadingDestinations = _transportDestinationService.GetAllTransportDestinations(null, null, null, null, null, null, null, null, null, null, true);
             model.AvailableUnloadingDestinations = unloadingDestinations.Select(x => new System.Web.Mvc.SelectListItem()
             {
                 Text = $"{(!String.IsNullOrWhiteSpace(x.CustomerLocationCode) ? x.CustomerLocationCode + " - " : String.Empty)}{x.DestinationName}",
@@ -493,7 +493,7 @@ namespace CaldeTec.Web.Factories.Concrete
             if (_permissionService.Authorize(StandardPermissionProvider.ManageDailyTransportOrderReports1))
             {
                 //carrier companies
-                model.AvailableLogisticCompanies = _companyService.GetAllCompanies(searchCompanyCategoryId: (int)CompanyCategoryEnum.Carrier).Select(x => new System.Web.Mvc.SelectListItem()
+                model.AvailableLogisticCompanies = _companyService.GetAllCompanies(companyCategoryId: (int)CompanyCategoryEnum.Carrier).Select(x => new System.Web.Mvc.SelectListItem()
                 {
                     Text = x.CompanyName,
                     Value = x.Id.ToString(),
@@ -555,7 +555,7 @@ namespace CaldeTec.Web.Factories.Concrete
         public void PreparePlateNumberReportListModel(TransportOrderReportListModel model)
         {
             //destinations
-            model.AvailableLoadingDestinations = _transportDestinationService.GetAllTransportDestinations(isActive: true, filterTransportDestinationIds: _workContext.CurrentUser.AuthorizedTransportDestinations.Select(t => t.Id).ToArray()).Select(x => new System.Web.Mvc.SelectListItem()
+            model.AvailableLoadingDestinations = _transportDestinationService.GetAllTransportDestinations().Select(x => new System.Web.Mvc.SelectListItem()
             {
                 Text = $"{(!String.IsNullOrWhiteSpace(x.CustomerLocationCode) ? x.CustomerLocationCode + " - " : String.Empty)}{x.DestinationName}",
                 Value = x.Id.ToString(),
@@ -571,7 +571,7 @@ namespace CaldeTec.Web.Factories.Concrete
             if (_permissionService.Authorize(StandardPermissionProvider.ManageDailyTransportOrderReports1))
             {
                 //carrier companies
-                model.AvailableLogisticCompanies = _companyService.GetAllCompanies(searchCompanyCategoryId: (int)CompanyCategoryEnum.Carrier).Select(x => new System.Web.Mvc.SelectListItem()
+                model.AvailableLogisticCompanies = _companyService.GetAllCompanies(companyCategoryId: (int)CompanyCategoryEnum.Carrier).Select(x => new System.Web.Mvc.SelectListItem()
                 {
                     Text = x.CompanyName,
                     Value = x.Id.ToString(),

@@ -38,7 +38,7 @@ namespace CaldeTec.Web.Factories.Concrete
 
             // Only active groups are listed, so a default group that is now inactive matches no
             // item.
-            var groups = _materialService.GetAllMaterialGroups(active: true);
+            var groups = _materialService.GetAllMaterialGroups(showActive: true);
             model.AvailableMaterialGroups = groups.Select(x => new SelectListItem
             {
                 Selected = model.DefaultMaterialGroupId == x.Id,
@@ -73,7 +73,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 // Only active materials of the default group are offered, so a saved
                 // DefaultMaterialId outside that set leaves no material item selected.
                 var materials =
-                    _materialService.GetAllMaterials(materialGroupId: model.DefaultMaterialGroupId, active: true);
+                    _materialService.GetAllMaterials(materialGroupId: model.DefaultMaterialGroupId, showActive: true);
                 model.AvailableMaterials = materials.Select(x => new SelectListItem
                 {
                     Selected = model.DefaultMaterialId == x.Id,

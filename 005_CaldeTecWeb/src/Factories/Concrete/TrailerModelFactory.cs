@@ -67,7 +67,7 @@ namespace CaldeTec.Web.Factories.Concrete
             #region Araç Sahibi Firma
             // Only active companies are listed. If a trailer's search value points to an inactive
             // company, no entry matches it and nothing appears selected.
-            model.AvailableOwnerCompanies = _companyService.GetAllCompanies(companyStatus: CompanyStatus.Active).Select(x => new SelectListItem
+            model.AvailableOwnerCompanies = _companyService.GetAllCompanies(companyStatus: CompanyStatus.Approved).Select(x => new SelectListItem
             {
                 Selected = model.SearchOwnerCompanyId == x.Id,
                 Text = x.CompanyName,
@@ -127,7 +127,7 @@ namespace CaldeTec.Web.Factories.Concrete
             // gives both branches of the conditional the same IList type.
             var authorizedTransportDestinations = _workContext.CurrentUser.IsWarehouseManager() || _workContext.CurrentUser.IsRegionManager() ?
                 (IList<TransportDestination>)_workContext.CurrentUser.AuthorizedTransportDestinations.ToList() :
-                _transportDestinationService.GetAllTransportDestinations(isActiveWarehouseShift: true);
+                _transportDestinationService.GetAllTransportDestinations();
 
             model.AvailableTransportDestinations = authorizedTransportDestinations.Select(x => new SelectListItem
             {
@@ -173,7 +173,7 @@ namespace CaldeTec.Web.Factories.Concrete
             #region Araç sahibi şirket
             // Only active companies are offered here as well, so a trailer owned by an inactive
             // company shows with no owner selected.
-            var ownerCompanies = _companyService.GetAllCompanies(companyStatus: CompanyStatus.Active);
+            var ownerCompanies = _companyService.GetAllCompanies(companyStatus: CompanyStatus.Approved);
 
             model.AvailableOwnerCompanies = ownerCompanies.Select(x => new SelectListItem
             {
@@ -214,7 +214,7 @@ namespace CaldeTec.Web.Factories.Concrete
             // BrandId changes, for example when a posted form is shown again.
             if (model.BrandId.HasValue)
             {
-                var vehicleModels = _vehicleService.GetAllVehicleBrandModels(brandId: model.BrandId.Value);
+                var vehicleModels = _vehicleService.GetAllVehicleBrandModels(vehicleBrandId: model.BrandId.Value);
 
                 model.AvailableVehicleBrandModels = vehicleModels.Select(x => new SelectListItem
                 {

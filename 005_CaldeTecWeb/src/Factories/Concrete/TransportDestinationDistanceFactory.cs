@@ -37,8 +37,7 @@ namespace CaldeTec.Web.Factories.Concrete
             // query would run once per enumeration. Only destinations of the current user's
             // company are offered, depots included.
             var transportDestinations = _transportDestinationService
-                .GetAllTransportDestinations(companyId: _workContext.CurrentUser.CompanyId,
-                limitToDepots: false).ToList();
+                .GetAllTransportDestinations(companyId: _workContext.CurrentUser.CompanyId).ToList();
 
             // TransportDestinations
             model.AvailableBeginTransportDestinations = transportDestinations
@@ -105,8 +104,7 @@ namespace CaldeTec.Web.Factories.Concrete
         {
             // TransportDestinations
             var transportDestinations = _transportDestinationService
-                .GetAllTransportDestinations(companyId: _workContext.CurrentUser.CompanyId,
-                limitToDepots: false);
+                .GetAllTransportDestinations(companyId: _workContext.CurrentUser.CompanyId);
 
             // This query is not materialised, so each of the two projections below enumerates it
             // separately and it may run twice. Town and City must be loaded for every destination

@@ -334,7 +334,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 Selected = model.SearchRegionIds != null && model.SearchRegionIds.Contains(d.Id)
             }).ToList();
 
-            var customers = _customerService.GetAllCustomers(isActive: true).ToList();
+            var customers = _customerService.GetAllCustomers(showActive: true).ToList();
             model.AvailableCustomers = customers.Select(x =>
             {
                 SelectListItem customerItem = new SelectListItem()
@@ -576,7 +576,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 Value = ""
             });
 
-            var customers = _customerService.GetAllCustomers(isActive: true).ToList();
+            var customers = _customerService.GetAllCustomers(showActive: true).ToList();
             model.AvailableCustomers = customers.Select(x =>
             {
                 SelectListItem itm = new SelectListItem();

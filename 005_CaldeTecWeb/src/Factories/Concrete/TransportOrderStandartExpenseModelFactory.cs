@@ -96,7 +96,7 @@ namespace CaldeTec.Web.Factories.Concrete
             model.AvailableUnloadingDestinations.Insert(0, new SelectListItem() { Selected = model.TransportDestinationId == 0, Text = _localizationService.GetResource("Web.Common.All"), Value = "" });
 
             // Only vehicle types flagged for dispatch are offered.
-            model.AvailableVehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes(showInDispatch: true).Select(d => new SelectListItem()
+            model.AvailableVehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes().Select(d => new SelectListItem()
             {
                 Text = d.VehicleTypeDescription,
                 Value = d.Id.ToString(),

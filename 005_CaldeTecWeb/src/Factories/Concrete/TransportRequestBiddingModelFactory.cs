@@ -75,7 +75,7 @@ namespace CaldeTec.Web.Factories.Concrete
             // and name masking below still run for every row.
             if (!isListing)
             {
-                model.AvailableTransportRequestBiddingTypes = TransportRequestBiddingType.PotentialCustomer.ToSelectList(true)
+                model.AvailableTransportRequestBiddingTypes = TransportRequestBiddingType.IsPerRound.ToSelectList(true)
                                                                                          .ToList();
 
                 // The "Choose" entry has an empty value and comes first. It is preselected only
@@ -90,7 +90,7 @@ namespace CaldeTec.Web.Factories.Concrete
 
                 // The status list comes from the bidding service with dataSource set to true. The
                 // list of statuses for the listing filter is built from the same call.
-                List<TransportRequestBiddingStatus> availableBiddingStatuses = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(dataSource: true)
+                List<TransportRequestBiddingStatus> availableBiddingStatuses = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus()
                                                                                                               .ToList();
 
                 model.AvailableTransportRequestBiddingStatuses = availableBiddingStatuses.Select(x =>
@@ -233,7 +233,7 @@ namespace CaldeTec.Web.Factories.Concrete
         public void PrepareTransportRequestBiddingListModel(TransportRequestBiddingListModel model)
         {
             // Only active users of the current user's company are offered as bidders to filter by.
-            IPagedList<User> availableCompanyUsers = _userService.GetAllUsers(_workContext.CurrentUser.CompanyId, isActive: true);
+            IPagedList<User> availableCompanyUsers = _userService.GetAllUsers(_workContext.CurrentUser.CompanyId, showActiveUsers: true);
 
             model.AvailableCompanyUsers = availableCompanyUsers.Select(x =>
             {
@@ -256,7 +256,7 @@ namespace CaldeTec.Web.Factories.Concrete
 
             // These options come from the enum, so their values are strings. The search id is
             // turned into a string before it is compared.
-            IEnumerable<SelectListItem> availableBiddingTypes = TransportRequestBiddingType.PotentialCustomer.ToSelectList(true);
+            IEnumerable<SelectListItem> availableBiddingTypes = TransportRequestBiddingType.IsPerRound.ToSelectList(true);
 
             model.AvailableBiddingTypes = availableBiddingTypes.Select(x =>
             {
@@ -323,7 +323,7 @@ namespace CaldeTec.Web.Factories.Concrete
 
             // Unlike the edit form, this sequence is not materialized before Select, so it is
             // enumerated once, by the ToList that follows.
-            IEnumerable<TransportRequestBiddingStatus> availableBiddingStatuses = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(dataSource: true);
+            IEnumerable<TransportRequestBiddingStatus> availableBiddingStatuses = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus();
             
             model.AvailableBiddingStatuses = availableBiddingStatuses.Select(x =>
             {

@@ -121,7 +121,7 @@ namespace CaldeTec.Web.Factories.Concrete
         {
             // Only visible vehicle types are offered as filters here. The edit form below does not
             // use the visibility flag.
-            var transportVehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes(loadVisibleOnly: true);
+            var transportVehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes();
             model.AvailableTransportVehicleTypes = transportVehicleTypes
                 .Select(x => { 
                     return new SelectListItem 
@@ -284,7 +284,7 @@ namespace CaldeTec.Web.Factories.Concrete
             {
                 // Only destinations of the loading type count toward tonnage. FirstOrDefault picks
                 // one loading type, so its Id must resolve when a request is passed.
-                var _loadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(isLoadingType: true).FirstOrDefault();
+                var _loadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(isLoadingDestination: true).FirstOrDefault();
                 // Deleted destinations and deleted materials are ignored. Example: two loading
                 // stops carrying 10 and 5 give a total of 15, and unloading stops add nothing.
                 var _requestDestinations = transportRequest.TransportRequestDestinations.Where(x => !x.IsDeleted && x.TransportRequestDestinationTypeId == _loadingType.Id);
@@ -304,7 +304,7 @@ namespace CaldeTec.Web.Factories.Concrete
             }
 
             // The vehicle types offered depend on the loaded tonnage of the request being edited.
-            var transportVehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes(transportWeightSufficiency: totalTonnage).ToList();
+            var transportVehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes().ToList();
 
             model.AvailableTransportVehicleTypes = transportVehicleTypes
                 .Select(x =>
@@ -360,7 +360,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 });
             }
 
-            var transportRequestStatuses = _transportRequestService.GetAllTransportRequestStatus(isActive: true)
+            var transportRequestStatuses = _transportRequestService.GetAllTransportRequestStatus(showActive: true)
                                                                    .ToList();
             model.AvailableTransportRequestStatuses = transportRequestStatuses
                 .Select(x =>
@@ -374,7 +374,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 })
                 .ToList();
 
-            var transportationLicenses = _transportationLicenseService.GetAllTransportationLicense(isVisible: true)
+            var transportationLicenses = _transportationLicenseService.GetAllTransportationLicense(showActive: true)
                                                                        .ToList();
             model.AvailableTransportationLicenses = transportationLicenses
                 .Select(x =>
@@ -397,7 +397,7 @@ namespace CaldeTec.Web.Factories.Concrete
             });
 
             // ToSelectList(true) here, unlike the false used for the other enums in this file.
-            var transportRequestBiddingTypes = TransportRequestBiddingType.TargetingPublic.ToSelectList(true);
+            var transportRequestBiddingTypes = TransportRequestBiddingType.IsPerRound.ToSelectList(true);
             model.AvailableTransportRequestBiddingTypes = transportRequestBiddingTypes.ToList();
             model.AvailableTransportRequestBiddingTypes.Insert(0, new SelectListItem
             {
@@ -408,7 +408,7 @@ namespace CaldeTec.Web.Factories.Concrete
 
             // Only active, non-shipper categories that are brokers or carriers can be targeted for
             // bidding.
-            var companyCategories = _companyService.GetAllCompanyCategories(isActive: true, isShipper: false).Where(x => x.IsBroker || x.IsLogisticsCarrier);
+            var companyCategories = _companyService.GetAllCompanyCategories(showActive: true, isShipper: false).Where(x => x.IsBroker || x.IsLogisticsCarrier);
             // FindWork requests exclude broker categories. GetTransportRequestInvitees applies the
             // same rule to companies.
             if (model.TransportRequestType == TransportRequestType.FindWork)
@@ -444,7 +444,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 });
             }
 
-            var availablePaymentTypes = TransportRequestPaymentType.AfterDocument.ToSelectList(false);
+            var availablePaymentTypes = TransportRequestPaymentType.AdvancePaymentAfterDocument.ToSelectList(false);
             model.AvailablePaymentTypes = availablePaymentTypes.ToList();
             model.AvailablePaymentTypes.Insert(0, new SelectListItem
             {
@@ -498,7 +498,7 @@ namespace CaldeTec.Web.Factories.Concrete
 
                 // Any bidding this company already has on the request in the queried status blocks
                 // further bids.
-                var _trBiddingAccepted = _transportRequestBiddingService.GetTransportRequestBiddingsByStatus(transportRequestId: transportRequest.Id, companyId: _workContext.CurrentUser.CompanyId).FirstOrDefault();
+                var _trBiddingAccepted = _transportRequestBiddingService.GetTransportRequestBiddingsByStatus(transportRequestId: transportRequest.Id, biddingCompanyId: _workContext.CurrentUser.CompanyId).FirstOrDefault();
 
                 model.IsBiddable = !model.IsExpired && !model.IsEditable && _trBiddingAccepted == null;
 
@@ -731,7 +731,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 Value = ""
             });
 
-            var transportRequestDestinationTypes = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(isActive: true);
+            var transportRequestDestinationTypes = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(showActive: true);
             model.AvailableTransportRequestDestinationTypes = transportRequestDestinationTypes
                 .Select(x =>
                 {
@@ -1127,7 +1127,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 Value = ""
             });
 
-            var transportVehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes(loadVisibleOnly: true);
+            var transportVehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes();
             model.AvailableTransportVehicleTypes = transportVehicleTypes
                 .Select(x =>
                 {
@@ -1153,7 +1153,7 @@ namespace CaldeTec.Web.Factories.Concrete
         /// </summary>
         public void PrepareTransportRequestFileModel(TransportRequestFileModel model)
         {
-            var transportRequestFileTypes = _transportRequestService.GetAllTransportRequestFileTypes(isFileForUpload: true).ToList();
+            var transportRequestFileTypes = _transportRequestService.GetAllTransportRequestFileTypes().ToList();
             model.AvailableTransportRequestFileTypes = transportRequestFileTypes
                 .Select(x =>
                 {
@@ -1212,13 +1212,10 @@ namespace CaldeTec.Web.Factories.Concrete
                     var recipientUserIds = invitedTransportBroker.CompanyUsers.Where(x => !x.IsDeleted && x.IsActive && (x.IsCompanyAdministrator() || x.IsCompanyEmployee())).Select(x => x.Id).Distinct().ToArray();
                     // Message parameters in order are inviter name, inviter company and request
                     // number. They must match the placeholders of the resource string.
-                    _userMessageService.SendMessage(subject: string.Empty,
-                                                    body: string.Format(_localizationService.GetResource("Web.TransportRequests.Invitees.Insert.UserMessage"), _workContext.CurrentUser.GetFullName(), _workContext.CurrentUser.Company.CompanyName, transportRequest.TransportRequestNumber),
+                    _userMessageService.SendMessage(messageSubject: string.Empty,
+                                                    messageBody: string.Format(_localizationService.GetResource("Web.TransportRequests.Invitees.Insert.UserMessage"), _workContext.CurrentUser.GetFullName(), _workContext.CurrentUser.Company.CompanyName, transportRequest.TransportRequestNumber),
                                                     senderUserId: _workContext.CurrentUser.Id,
-                                                    recipientUserIds: recipientUserIds,
-                                                    excludeSenderUser: true,
-                                                    excludeRecipientUsers: false,
-                                                    transportRequestId: transportRequest.Id);
+                                                    transportRequestId: transportRequest.Id, receiverUserIds: recipientUserIds);
 
                     insertedCount++;
                 }

@@ -109,7 +109,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 // the flag keeps the region list from being narrowed to the destinations found.
                 isAllRegions = true;
                 transports = _transportDestinationService
-                   .GetAllTransportDestinations(isIncludeLive: true, regionIds: model.SearchRegionId == null ? null : new int[] { model.SearchRegionId.Value })
+                   .GetAllTransportDestinations(regionIds: model.SearchRegionId == null ? null : new int[] { model.SearchRegionId.Value })
                         .ToList();
             }
             // Region ids come from the first region of each destination, and the emptiness check
@@ -240,7 +240,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 isAllRegions = true;
                 transports = _transportDestinationService.GetAllTransportDestinations(
                     regionIds: model.RegionIds,
-                    warehouseTypeId: model.WarehouseTypeId
+                    transportDestinationTypeId: model.WarehouseTypeId
                 );
             }
 

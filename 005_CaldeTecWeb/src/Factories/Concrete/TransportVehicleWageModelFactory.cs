@@ -50,7 +50,7 @@ namespace CaldeTec.Web.Factories.Concrete
             // Only non-numeric vehicle types are listed, in display order; the edit screen uses
             // the same filter, so both screens offer the same types.
             model.AvailableTransportVehicleTypes = _transportVehicleTypeService
-                .GetAllTransportVehicleTypes(showInOrder: true, isNumeric: false).Select(x =>
+                .GetAllTransportVehicleTypes().Select(x =>
                 {
                     return new SelectListItem
                     {
@@ -110,7 +110,7 @@ namespace CaldeTec.Web.Factories.Concrete
         {
             // Only active vehicles are listed. A wage whose vehicle is no longer active will not
             // find its vehicle in this list, so no real entry is marked selected for it.
-            var transportVehicles = _transportVehicleService.GetAllTransportVehicles(active: true);
+            var transportVehicles = _transportVehicleService.GetAllTransportVehicles(showActive: true);
             model.AvailableTransportVehicles = transportVehicles.Select(x =>
             {
                 return new SelectListItem
@@ -132,7 +132,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 Value = ""
             });
 
-            var transportVehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes(showInOrder: true, isNumeric: false);
+            var transportVehicleTypes = _transportVehicleTypeService.GetAllTransportVehicleTypes();
             model.AvailableTransportVehicleTypes = transportVehicleTypes.Select(x =>
             {
                 return new SelectListItem

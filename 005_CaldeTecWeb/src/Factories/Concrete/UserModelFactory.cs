@@ -182,12 +182,12 @@ namespace CaldeTec.Web.Factories.Concrete
         /// </summary>
         public void PrepareRegisterModel(RegisterModel model)
         {
-            var companyCategories = _companyService.GetAllCompanyCategories(showInPublicTerminal: true);
+            var companyCategories = _companyService.GetAllCompanyCategories();
             model.AvailableCompanyCategories = companyCategories.Select(x => x.ToModel<CompanyCategory, CompanyCategoryModel>()).ToList();
             // Only the first free package, with a price of exactly zero, among those not meant for
             // new companies in the system is offered. It becomes both the preselected Id and the
             // sole entry in the list.
-            var defaultMembershipPackage = _membershipService.GetAllMembershipPackages(isMembershipPackageForNewCompanyInSystem: false).FirstOrDefault(x => x.PackagePrice == decimal.Zero);
+            var defaultMembershipPackage = _membershipService.GetAllMembershipPackages().FirstOrDefault(x => x.PackagePrice == decimal.Zero);
             if (defaultMembershipPackage != null)
             {
                 model.SelectedPackageId = defaultMembershipPackage.Id;
@@ -482,7 +482,7 @@ namespace CaldeTec.Web.Factories.Concrete
             }).ToList();
 
             //Companies
-            var availableCompannies = _companyService.GetAllCompanies(companyStatusId: CompanyStatus.Active);
+            var availableCompannies = _companyService.GetAllCompanies(companyStatus: CompanyStatus.Approved);
 
             model.AvailableCompanies = availableCompannies.Select(x => new SelectListItem
             {
@@ -530,10 +530,7 @@ namespace CaldeTec.Web.Factories.Concrete
         public void PrepareUserRoleModel(UserRoleModel model, UserRole userRole)
         {
             //Permissions
-            var permissionRecords = _permissionService.GetAllPermissionRecords(false,
-                brokerPermissions: _workContext.CurrentUser.IsBrokerAdministrator() ? (bool?)true : null,
-                companiesPermissions: _workContext.CurrentUser.IsLogisticsCarrierAdministrator() ? (bool?)true : null,
-                shipperPermissions: _workContext.CurrentUser.IsShipperAdministrator() ? (bool?)true : null);
+            var permissionRecords = _permissionService.GetAllPermissionRecords(false);
             foreach (var pr in permissionRecords)
             {
                 model.UserRolePermissionMappingModel.AvailablePermissions.Add(new PermissionRecordModel

@@ -17,7 +17,7 @@ namespace CaldeTec.Web.Infrastructure.Mappings
         {
             var _priceFormatter = EngineContext.Current.Resolve<IPriceFormatter>();
 
-            destination.FormattedTotalClearanceAmount = _priceFormatter.FormatPrice(source.TotalClearanceAmount, includeCurrency: true);
+            destination.FormattedTotalClearanceAmount = _priceFormatter.FormatPrice(source.TotalClearanceAmount, showCurrency: true);
                         
             // Each list is joined only when it is non-empty, otherwise the model keeps its mapped
             // value.

@@ -15,7 +15,7 @@ namespace CaldeTec.Web.Infrastructure.Mappings
         {
             var _priceFormatter = EngineContext.Current.Resolve<IPriceFormatter>();
 
-            destination.FormattedUnitPrice = _priceFormatter.FormatPrice(source.UnitPrice, includeCurrency: true);
+            destination.FormattedUnitPrice = _priceFormatter.FormatPrice(source.UnitPrice, showCurrency: true);
         }
     }
 }

@@ -15,7 +15,7 @@ namespace CaldeTec.Web.Infrastructure.Mappings
         {
             var _priceFormatter = EngineContext.Current.Resolve<IPriceFormatter>();
 
-            destination.FormattedVATAmount = _priceFormatter.FormatPrice(source.VATAmount, includeCurrency: true);
+            destination.FormattedVATAmount = _priceFormatter.FormatPrice(source.VATAmount, showCurrency: true);
         }
     }
 }

@@ -34,7 +34,7 @@ namespace CaldeTec.Web.Infrastructure.Mappings
             if (source.VehicleValue.HasValue)
             {
                 // Formatted in the trailer's own currency rather than the default one.
-                destination.VehicleValueFormatted = _priceFormatter.FormatPrice(source.VehicleValue.Value, includeCurrency: true, source.VehicleValueCurrency);
+                destination.VehicleValueFormatted = _priceFormatter.FormatPrice(source.VehicleValue.Value, showCurrency: true, source.VehicleValueCurrency);
             }
         }
     }

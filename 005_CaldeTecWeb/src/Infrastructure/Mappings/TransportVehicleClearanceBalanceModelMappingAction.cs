@@ -20,7 +20,7 @@ namespace CaldeTec.Web.Infrastructure.Mappings
 
             // Uses the balance's own currency so the symbol matches the stored amount.
             destination.TotalClearanceAmountFormatted
-                = priceFormatter.FormatPrice(source.TotalClearanceAmount, showCurrency: true, currency: source.Currency);
+                = priceFormatter.FormatPrice(source.TotalClearanceAmount, showCurrency: true, targetCurrency: source.Currency);
         }
     }
 }

@@ -31,7 +31,7 @@ namespace CaldeTec.Web.Infrastructure.Mappings
             {
                 // The first active destination type is taken as the depot type. If none is active
                 // this is null and the next line throws.
-                var depotTransportDestinationType = _transportDestinationTypeService.GetTransportDestinationTypes(isActive: true).FirstOrDefault();
+                var depotTransportDestinationType = _transportDestinationTypeService.GetTransportDestinationTypes().FirstOrDefault();
                 // Only depots of the current user's company are visited, so assignments to other
                 // destinations are never added or removed here.
                 foreach (var depot in _transportDestinationService.GetAllTransportDestinations(companyId: _workContext.CurrentUser.CompanyId, transportDestinationTypeId: depotTransportDestinationType.Id))

@@ -16,7 +16,7 @@ namespace CaldeTec.Web.Infrastructure.Mappings
         {
             var _priceFormatter = EngineContext.Current.Resolve<IPriceFormatter>();
 
-            destination.ExpenseAmountFormatted = _priceFormatter.FormatPrice(source.ExpenseAmount, includeCurrency: true);
+            destination.ExpenseAmountFormatted = _priceFormatter.FormatPrice(source.ExpenseAmount, showCurrency: true);
         }
     }
 }

@@ -29,7 +29,7 @@ namespace CaldeTec.Web.Infrastructure.Mappings
             {
                 // Left unset when the user has no profile picture; the view receives whatever the
                 // default mapping produced.
-                destination.ProfilePictureUrl = pictureService.GetPictureUrl(source.ProfilePicture, imageType: PictureType.Thumb);
+                destination.ProfilePictureUrl = pictureService.GetPictureUrl(source.ProfilePicture, defaultPictureType: PictureType.Avatar);
             }
 
             destination.LastVisitedPage = source.GetAttribute<string>(SystemUserAttributeNames.LastVisitedPage);

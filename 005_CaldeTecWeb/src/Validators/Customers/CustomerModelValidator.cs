@@ -21,7 +21,7 @@ namespace CaldeTec.Web.Validators.Customers
                 .NotEmpty()
                 .WithMessage(localizationService.GetResource("Web.Customers.Fields.CustomerName.Required"))
                 .Must((model, customerName) => customerService
-                    .GetAllCustomers(customerName, type:true)
+                    .GetAllCustomers(customerName)
                     .FirstOrDefault(x => x.CustomerName == customerName && x.Id != model.Id) == null)
                 .WithMessage(localizationService.GetResource("Web.Customers.Fields.CustomerName.Exists"));
 

@@ -23,8 +23,7 @@ namespace CaldeTec.Web.Validators.TrailerTypes
                     // taken. Excluding the model's own Id lets an existing type be saved again
                     // under its current name.
                     return trailerTypeService.GetTrailerTypes(
-                        showHidden: true
-                    )
+                        )
                     .FirstOrDefault(x => x.Id != model.Id && x.TrailerTypeName == trailerTypeName) == null;
                 })
                 .WithMessage(localizationService.GetResource("Web.TrailerTypes.Fields.TrailerTypeName.Exists"));

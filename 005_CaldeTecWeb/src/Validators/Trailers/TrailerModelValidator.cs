@@ -44,8 +44,7 @@ namespace CaldeTec.Web.Validators.Trailers
                     // rejected. Skipping the model's own Id lets an edit keep its plate.
                     return trailerService.GetTrailers(
                         plateNumber: plateNumber,
-                        showHidden: true
-                    )
+                        showActive: false)
                     .FirstOrDefault(x => x.Id != model.Id) == null;
                 })
                 .WithMessage(localizationService.GetResource("Web.Trailers.Fields.PlateNumber.Exists"));

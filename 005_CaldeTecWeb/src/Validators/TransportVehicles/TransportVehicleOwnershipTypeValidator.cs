@@ -21,7 +21,7 @@ namespace CaldeTec.Web.Validators.TransportVehicles
                 // Names are compared trimmed and case-insensitively, so " Leased" matches
                 // "leased". Deleted records are included, so their names stay taken. The record's
                 // own Id is skipped, so saving an edit without renaming passes.
-                var value = transportVehicleOwnershipTypeService.Get(x => x.OwnershipTypeName.ToLower() == ownershipTypeName.Trim().ToLower(), getOnlyNotDeletedRecords: false).FirstOrDefault(x => x.Id != model.Id);
+                var value = transportVehicleOwnershipTypeService.Get(x => x.OwnershipTypeName.ToLower() == ownershipTypeName.Trim().ToLower(), showDeleted: true).FirstOrDefault(x => x.Id != model.Id);
                 if (value != null) return false;
                 return true;
             }).WithMessage(localizationService.GetResource("Web.TransportVehicleOwnershipType.Errors.Conflict.EntityAlreadyExist"));

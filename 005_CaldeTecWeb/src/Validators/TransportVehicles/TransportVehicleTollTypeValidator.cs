@@ -19,7 +19,7 @@ namespace CaldeTec.Web.Validators.TransportVehicles
                 // The predicate drops deleted rows itself, so a deleted toll type's name can be
                 // reused. The comparison is trimmed and case-insensitive. The current Id is
                 // skipped, so an edit that keeps the name passes.
-                var value = transportVehicleTollTypeService.Get(x => !x.IsDeleted && (x.TollTypeName.ToLower() == tollTypeName.Trim().ToLower()), getOnlyNotDeletedRecords: false).FirstOrDefault(x => x.Id != model.Id);
+                var value = transportVehicleTollTypeService.Get(x => !x.IsDeleted && (x.TollTypeName.ToLower() == tollTypeName.Trim().ToLower()), showDeleted: true).FirstOrDefault(x => x.Id != model.Id);
                 return value == null;
             }).WithMessage(localizationService.GetResource("Web.TransportVehicleTollType.Errors.Conflict.EntityAlreadyExist"));
 

@@ -62,12 +62,7 @@ namespace CaldeTec.Web.Infrastructure.Events.Consumers
             // Watch lists are filtered by the current user's company, the request's company, the
             // country, city and town of the start point, and the vehicle type.
             var transportRequestWatchLists = _transportRequestService.SearchAllTransportRequestWatchLists(
-                toCompanyId: _workContext.CurrentUser.CompanyId,
-                fromCompanyId: transportRequest.CompanyId,
-                transportDestinationCountryId: transportDestination.CountryId,
-                transportDestinationCityId: transportDestination.CityId,
-                transportDestinationTownId: transportDestination.TownId,
-                transportRequestVehicleTypeId: transportRequest.TransportVehicleTypeId);
+                companyId: _workContext.CurrentUser.CompanyId);
 
             if (transportRequestWatchLists.TotalCount > 0)
             {

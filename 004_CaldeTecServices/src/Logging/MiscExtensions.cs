@@ -4,9 +4,9 @@ using System.Text;
 namespace CaldeTec.Services.Logging
 {
     /// <summary>
-    /// Logging extensions
+    /// Miscellaneous extensions
     /// </summary>
-    public static class LoggingExtensions
+    public static class MiscExtensions
     {
         /// <summary>
         /// The messages of an exception and of all its inner exceptions, one a line

@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="CaldeTec.Web.MvcApplication" Language="C#" %>

@@ -1,0 +1,90 @@
+// The admin program's one shared script: drop-downs filled from JSON feeds, document uploads, and
+// grids filled from [GridAction] endpoints (GridCommand wire format: page, size, orderBy "Member-asc~Other-desc").
+(function () {
+    function post(url, body) {
+        return fetch(url, { method: 'POST', body: body, credentials: 'same-origin', headers: { 'X-Requested-With': 'XMLHttpRequest' } })
+            .then(function (r) { return r.json(); });
+    }
+
+    // <select data-feed="url" data-selected="id" data-label="placeholder">: options from the feed's
+    // [{ Value, Text, Selected }] or [{ id, text, selected }]
+    document.querySelectorAll('select[data-feed]').forEach(function (select) {
+        var body = new URLSearchParams({ label: select.dataset.label || '', selectedId: select.dataset.selected || '0' });
+        post(select.dataset.feed, body).then(function (items) {
+            items.forEach(function (item) {
+                var value = String(item.Value !== undefined ? item.Value : item.id);
+                var text = item.Text !== undefined ? item.Text : item.text;
+                var selected = item.Selected !== undefined ? item.Selected : item.selected;
+                select.add(new Option(text, value, false, selected || value === select.dataset.selected));
+            });
+        });
+    });
+
+    // <input type="file" data-upload="url" data-target="id">: the uploaded document's id goes to the target input
+    document.querySelectorAll('input[type=file][data-upload]').forEach(function (input) {
+        input.addEventListener('change', function () {
+            var body = new FormData();
+            body.append('file', input.files[0]);
+            post(input.dataset.upload, body).then(function (result) {
+                if (result.success) document.getElementById(input.dataset.target).value = result.documentId;
+            });
+        });
+    });
+
+    // <table data-grid="url" data-filter="formId" data-size="10"> with <th data-field="Member"> columns and
+    // optional data-edit="url prefix" / data-delete="url" for the row links
+    document.querySelectorAll('table[data-grid]').forEach(function (table) {
+        var state = { page: 1, size: parseInt(table.dataset.size || '10', 10), orderBy: '' };
+        var fields = Array.prototype.map.call(table.querySelectorAll('th[data-field]'), function (th) { return th.dataset.field; });
+        var body = table.tBodies[0] || table.createTBody();
+        var pager = document.createElement('div');
+        pager.className = 'pager';
+        table.parentNode.insertBefore(pager, table.nextSibling);
+
+        function load() {
+            var form = table.dataset.filter ? document.getElementById(table.dataset.filter) : null;
+            var data = form ? new URLSearchParams(new FormData(form)) : new URLSearchParams();
+            data.set('page', state.page); data.set('size', state.size); data.set('orderBy', state.orderBy);
+            post(table.dataset.grid, data).then(render);
+        }
+
+        function render(model) {
+            body.innerHTML = '';
+            (model.Data || []).forEach(function (row) {
+                var tr = body.insertRow();
+                fields.forEach(function (field) { tr.insertCell().textContent = row[field] == null ? '' : row[field]; });
+                if (table.dataset.edit || table.dataset.delete) {
+                    var cell = tr.insertCell();
+                    if (table.dataset.edit) {
+                        var a = document.createElement('a'); a.href = table.dataset.edit + row.Id; a.textContent = '✎'; cell.appendChild(a);
+                    }
+                    if (table.dataset.delete) {
+                        var b = document.createElement('button'); b.type = 'button'; b.textContent = '✖';
+                        b.onclick = function () { post(table.dataset.delete, new URLSearchParams({ id: row.Id })).then(load); };
+                        cell.appendChild(b);
+                    }
+                }
+            });
+            var pages = Math.max(1, Math.ceil((model.Total || 0) / state.size));
+            pager.innerHTML = '';
+            for (var p = 1; p <= pages; p++) {
+                var link = document.createElement('button');
+                link.type = 'button'; link.textContent = p; link.disabled = p === state.page;
+                link.onclick = (function (page) { return function () { state.page = page; load(); }; })(p);
+                pager.appendChild(link);
+            }
+            pager.appendChild(document.createTextNode(' ' + (model.Total || 0)));
+        }
+
+        table.querySelectorAll('th[data-field]').forEach(function (th) {
+            th.onclick = function () {
+                state.orderBy = th.dataset.field + (state.orderBy === th.dataset.field + '-asc' ? '-desc' : '-asc');
+                load();
+            };
+        });
+        if (table.dataset.filter) {
+            document.getElementById(table.dataset.filter).addEventListener('submit', function (e) { e.preventDefault(); state.page = 1; load(); });
+        }
+        load();
+    });
+})();

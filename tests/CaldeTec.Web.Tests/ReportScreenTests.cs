@@ -1,0 +1,53 @@
+using Xunit;
+
+namespace CaldeTec.Web.Tests
+{
+    /// <summary>
+    /// The admin program's reports over HTTP (issue 18): each report page opens with its filter form and its grid
+    /// endpoint answers the grid's JSON
+    /// </summary>
+    public class ReportScreenTests : IClassFixture<AdminProgram>
+    {
+        [Theory]
+        [InlineData("OrdersReport", "OrdersReportList")]
+        [InlineData("AssignedVehiclesReport", "AssignedVehiclesReportList")]
+        [InlineData("ExpiringRequestsReport", "ExpiringRequestsReportList")]
+        [InlineData("UnassignedVehiclesReport", "UnassignedVehiclesReportList")]
+        [InlineData("CR_CustomerReport", "CustomerReportList")]
+        [InlineData("CR_CustomerReportCarrier", "CustomerReportCarrierList")]
+        [InlineData("CR_CustomerCompanyReport", "CustomerCompanyReportList")]
+        [InlineData("CR_CustomerCompanyReportCarrier", "CustomerCompanyReportCarrierList")]
+        [InlineData("CR_DestinationReport", "DestinationReportList")]
+        [InlineData("CR_DestinationReportCarrier", "DestinationReportCarrierList")]
+        [InlineData("CR_DestinationAverageReport", "DestinationAverageReportList")]
+        [InlineData("CR_LoadingReport", "LoadingReportList")]
+        [InlineData("CR_VehicleReport", "VehicleReportList")]
+        [InlineData("TOR_TransportOrderReport", "TransportOrderReportList")]
+        [InlineData("ActivityLogReportList", "ListActivityLogReport")]
+        [InlineData("CR_CustomerCompanyReportDetailTransportRequests?from=2026-01-01", "CustomerCompanyReportDetailTransportRequestsList?from=01%2F01%2F2026%2000%3A00%3A00")]
+        [InlineData("CR_CustomerCompanyReportDetailTransportOrders?from=2026-01-01", "CustomerCompanyReportDetailTransportOrdersList?from=01%2F01%2F2026%2000%3A00%3A00")]
+        public void ReportPageOpensAndItsGridAnswers(string page, string grid)
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var html = AdminScreen.Get(client, "/Report/" + page);
+                Assert.Contains("data-grid=\"/Report/" + grid.Replace("&", "&amp;") + "\"", html);
+                var form = html.Contains("id=\"report-search\"") ? AdminScreen.FormOf(html, "report-search") : new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>>();
+                form.Add(new System.Collections.Generic.KeyValuePair<string, string>("page", "1"));
+                form.Add(new System.Collections.Generic.KeyValuePair<string, string>("size", "10"));
+                var json = client.PostAsync("/Report/" + grid, new System.Net.Http.FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
+                Assert.Matches("^\\{\"Data\":\\[.*\"Total\":\\d+", json);
+            }
+        }
+
+        [Fact]
+        public void ActivityLogReportListsTheSignIn()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var json = AdminScreen.Post(client, "/Report/ListActivityLogReport", "page", "1", "size", "10", "SearchUserId", "1");
+                Assert.Matches("\"NameSurname\":\"Sistem Yöneticisi\"", json);
+            }
+        }
+    }
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using Xunit;
+
+namespace CaldeTec.Web.Tests
+{
+    /// <summary>
+    /// The UETDS screens over HTTP (issue 17): load types, cancel codes, notification statuses and the notifications
+    /// </summary>
+    public class UetdsScreenTests : IClassFixture<AdminProgram>
+    {
+        private const string Saved = DirectoryScreenTests.Saved;
+
+        [Fact]
+        public void LoadTypeIsCreatedOnceEditedAndDeleted()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                Assert.Contains("id=\"uetdsloadtype-grid\"", AdminScreen.Get(client, "/UETDSLoadType/List"));
+                AdminScreen.Get(client, "/UETDSLoadType/Create");
+                var name = "Load" + DateTime.UtcNow.Ticks;
+                Assert.Contains(Saved, AdminScreen.Post(client, "/UETDSLoadType/Create", "LoadTypeCode", "12", "LoadTypeName", name, "save", ""));
+                Assert.Contains("validation-summary-errors", AdminScreen.Post(client, "/UETDSLoadType/Create", "LoadTypeCode", "12", "LoadTypeName", name, "save", ""));
+                var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/UETDSLoadType/UETDSLoadTypeDataList", "SearchName", name), "\"LoadTypeName\":\"" + name + "\"");
+                AdminScreen.Get(client, "/UETDSLoadType/Edit/" + id);
+                Assert.Contains(Saved, AdminScreen.Post(client, "/UETDSLoadType/Edit", "Id", id, "LoadTypeCode", "13", "LoadTypeName", name + "E", "save", ""));
+                Assert.Contains("\"LoadTypeName\":\"" + name + "E\"", AdminScreen.Post(client, "/UETDSLoadType/UETDSLoadTypeDataList", "SearchName", name));
+                Assert.Contains("\"success\":true", AdminScreen.Post(client, "/UETDSLoadType/DeleteItem", "id", id));
+                Assert.DoesNotContain(name, AdminScreen.Post(client, "/UETDSLoadType/UETDSLoadTypeDataList", "SearchName", name));
+            }
+        }
+
+        [Fact]
+        public void CancelCodesAreListed()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                Assert.Contains("id=\"uetdstransportnotificationcancelcode-grid\"", AdminScreen.Get(client, "/UETDSTransportNotificationCancelCode/List"));
+                Assert.Contains("\"CancelCode\":", AdminScreen.Post(client, "/UETDSTransportNotificationCancelCode/UETDSTransportNotificationCancelCodeDataList"));
+            }
+        }
+
+        [Fact]
+        public void NotificationStatusIsCreatedAndEdited()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                Assert.Contains("id=\"uetdstransportnotificationstatus-grid\"", AdminScreen.Get(client, "/UETDSTransportNotificationStatus/List"));
+                AdminScreen.Get(client, "/UETDSTransportNotificationStatus/Create");
+                var name = "Status" + DateTime.UtcNow.Ticks;
+                Assert.Contains(Saved, AdminScreen.Post(client, "/UETDSTransportNotificationStatus/Create", "StatusName", name, "StatusColorCode", "#00aa00", "save", ""));
+                var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/UETDSTransportNotificationStatus/UETDSTransportNotificationStatusDataList", "SearchName", name), "\"StatusName\":\"" + name + "\"");
+                AdminScreen.Get(client, "/UETDSTransportNotificationStatus/Edit/" + id);
+                Assert.Contains(Saved, AdminScreen.Post(client, "/UETDSTransportNotificationStatus/Edit", "Id", id, "StatusName", name + "E", "StatusColorCode", "#aa0000", "save", ""));
+                Assert.Contains("\"StatusName\":\"" + name + "E\"", AdminScreen.Post(client, "/UETDSTransportNotificationStatus/UETDSTransportNotificationStatusDataList", "SearchName", name));
+            }
+        }
+
+        [Fact]
+        public void NotificationsAreListedAndExported()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                Assert.Contains("name=\"exportexcel-all\"", AdminScreen.Get(client, "/UETDSTransportNotification/List"));
+                Assert.Contains("\"Total\":", AdminScreen.Post(client, "/UETDSTransportNotification/UETDSTransportNotificationDataList"));
+                var export = client.PostAsync("/UETDSTransportNotification/List", new FormUrlEncodedContent(new Dictionary<string, string> { { "exportexcel-all", "" } })).Result;
+                Assert.Equal(new byte[] { 0x50, 0x4b }, export.Content.ReadAsByteArrayAsync().Result.Take(2));
+            }
+        }
+    }
+}

@@ -1,0 +1,85 @@
+using System;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace CaldeTec.Web.Tests
+{
+    /// <summary>
+    /// The user management screens over HTTP (issue 18): users, roles, access control and the Excel export
+    /// </summary>
+    public class UserManagementScreenTests : IClassFixture<AdminProgram>
+    {
+        [Fact]
+        public void UserIsCreatedEditedGivenAPasswordExportedAndDeleted()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var email = "user" + DateTime.Now.Ticks + "@caldetec.local";
+                var html = AdminScreen.Get(client, "/UserManagement/Create");
+                var form = AdminScreen.FormOf(html, "user-form");
+                AdminScreen.Set(form, "CompanyId", Regex.Match(html, "name=\"CompanyId\"[^>]*>\\s*<option[^>]*>[^<]*</option>\\s*<option value=\"(\\d+)\"").Groups[1].Value);
+                AdminScreen.Set(form, "SelectedUserRoleIds", Regex.Match(html, "<option value=\"(\\d+)\">Operational").Groups[1].Value);
+                AdminScreen.Set(form, "Email", email);
+                AdminScreen.Set(form, "FirstName", "deniz");
+                AdminScreen.Set(form, "LastName", "yılmaz");
+                AdminScreen.Set(form, "MobilePhone", "5321234567");
+                AdminScreen.Set(form, "FormattedMobilePhone", "5321234567");
+                AdminScreen.Set(form, "Password", "Secret123");
+                AdminScreen.Set(form, "save", "");
+                var created = client.PostAsync("/UserManagement/Create", new FormUrlEncodedContent(form)).Result;
+                Assert.True(created.Headers.Location != null, created.Content.ReadAsStringAsync().Result);
+                Assert.Equal("/UserManagement/List", created.Headers.Location.OriginalString);
+                var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/UserManagement/UserList", "page", "1", "size", "10", "SearchEmail", email), email);
+                Assert.Contains("\"FullName\":\"Deniz Yılmaz\"", AdminScreen.Post(client, "/UserManagement/UserList", "page", "1", "size", "10", "SearchEmail", email));
+
+                var edit = AdminScreen.FormOf(AdminScreen.Get(client, "/UserManagement/Edit/" + id), "user-form");
+                AdminScreen.Set(edit, "Phone2", "2121234567");
+                AdminScreen.Set(edit, "save", "");
+                client.PostAsync("/UserManagement/Edit", new FormUrlEncodedContent(edit)).Wait();
+                Assert.Contains("2121234567", AdminScreen.Get(client, "/UserManagement/Detail/" + id));
+
+                AdminScreen.Set(edit, "Password", "Changed123");
+                edit.RemoveAll(f => f.Key == "save");
+                AdminScreen.Set(edit, "changepassword", "");
+                client.PostAsync("/UserManagement/Edit", new FormUrlEncodedContent(edit)).Wait();
+                using (var user = AdminScreen.SignedIn(email, "Changed123"))
+                    Assert.Contains(email, AdminScreen.Get(user, "/"));
+
+                var export = client.GetAsync("/UserManagement/ExportExcelSelected?selectedIds=" + id).Result.Content.ReadAsByteArrayAsync().Result;
+                Assert.Equal(new byte[] { 0x50, 0x4b }, new[] { export[0], export[1] });
+
+                AdminScreen.Post(client, "/UserManagement/Delete", "id", id, "page", "1", "size", "10");
+                Assert.DoesNotContain(email, AdminScreen.Post(client, "/UserManagement/UserList", "page", "1", "size", "10", "SearchEmail", email));
+            }
+        }
+
+        [Fact]
+        public void RoleIsCreatedEditedAllowedAPermissionAndDeleted()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var name = "Role" + DateTime.Now.Ticks;
+                Assert.Contains("id=\"role-grid\"", AdminScreen.Get(client, "/UserManagement/Roles"));
+                var form = AdminScreen.FormOf(AdminScreen.Get(client, "/UserManagement/RoleCreate"), "role-form");
+                AdminScreen.Set(form, "Name", name);
+                AdminScreen.Set(form, "SystemName", name);
+                Assert.Equal("/UserManagement/Roles", client.PostAsync("/UserManagement/RoleCreate", new FormUrlEncodedContent(form)).Result.Headers.Location.OriginalString);
+                var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/UserManagement/RoleList", "page", "1", "size", "100"), "\"Name\":\"" + name + "\"");
+
+                var edit = AdminScreen.FormOf(AdminScreen.Get(client, "/UserManagement/RoleEdit/" + id), "role-form");
+                AdminScreen.Set(edit, "Name", name + " edited");
+                client.PostAsync("/UserManagement/RoleEdit", new FormUrlEncodedContent(edit)).Wait();
+                Assert.Contains("\"Name\":\"" + name + " edited\"", AdminScreen.Post(client, "/UserManagement/RoleList", "page", "1", "size", "100"));
+
+                var acl = AdminScreen.FormOf(AdminScreen.Get(client, "/UserManagement/Acl"), "acl-form");
+                acl.Add(new System.Collections.Generic.KeyValuePair<string, string>("allow_" + id, "ManageReports"));
+                client.PostAsync("/UserManagement/Acl", new FormUrlEncodedContent(acl)).Wait();
+                Assert.Matches("name=\"allow_" + id + "\" value=\"ManageReports\" checked", AdminScreen.Get(client, "/UserManagement/Acl"));
+
+                Assert.Contains("\"success\":true", AdminScreen.Post(client, "/UserManagement/DeleteRoleItem", "id", id));
+                Assert.DoesNotContain(name, AdminScreen.Post(client, "/UserManagement/RoleList", "page", "1", "size", "100"));
+            }
+        }
+    }
+}
