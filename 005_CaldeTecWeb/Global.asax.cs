@@ -9,9 +9,8 @@ using CaldeTec.Core.Infrastructure;
 using CaldeTec.Data;
 using CaldeTec.Services.CronJobs;
 using CaldeTec.Services.Tasks;
+using CaldeTec.Web.Framework.Validators;
 using CaldeTec.Web.Infrastructure.Observers;
-using FluentValidation;
-using FluentValidation.Attributes;
 using FluentValidation.Mvc;
 using Melritor.Observer.Concrete;
 
@@ -60,8 +59,7 @@ namespace CaldeTec.Web
             ViewEngines.Engines.Add(new RazorViewEngine());
             RegisterRoutes(RouteTable.Routes);
             DataAnnotationsModelValidatorProvider.AddImplicitRequiredAttributeForValueTypes = false;
-            ModelValidatorProviders.Providers.Add(new FluentValidationModelValidatorProvider(
-                new AttributedValidatorFactory(type => (IValidator)engine.ContainerManager.Resolve(type))));
+            ModelValidatorProviders.Providers.Add(new FluentValidationModelValidatorProvider(new AppValidatorFactory()));
 
             // background tasks
             TaskManager.Instance.Initialize();

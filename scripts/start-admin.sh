@@ -12,7 +12,7 @@ run=${CALDETEC_RUN:-/tmp/caldetec-admin}
 url=http://127.0.0.1:8080/User/Login
 answers() { [ "$(curl -s -m 30 -o /dev/null -w '%{http_code}' "$url")" = 200 ]; }
 answers && exit 0
-mkdir -p "$run/html"
+mkdir -p "$run/html" 005_CaldeTecWeb/App_Data/Documents
 
 scripts/db-start.sh >/dev/null
 stubs/start-all.sh
@@ -20,9 +20,9 @@ stubs/start-all.sh
 
 if ! (exec 3<>/dev/tcp/127.0.0.1/9000) 2>/dev/null; then
   export MONO_IOMAP=all
-  setsid nohup fastcgi-mono-server4 --applications=/:"$root/005_CaldeTecWeb" --socket=tcp:127.0.0.1:9000 \
-    --printlog --loglevels=Standard > "$run/fastcgi.log" 2>&1 < /dev/null &
-  echo $! > "$run/fastcgi.pid"
+  # run from $run, so that what mono leaves in its working folder stays out of the repository
+  (cd "$run"; setsid nohup fastcgi-mono-server4 --applications=/:"$root/005_CaldeTecWeb" --socket=tcp:127.0.0.1:9000 \
+    --printlog --loglevels=Standard > "$run/fastcgi.log" 2>&1 < /dev/null & echo $! > "$run/fastcgi.pid")
 fi
 if ! (exec 3<>/dev/tcp/127.0.0.1/8080) 2>/dev/null; then
   nginx -p "$run/" -c "$root/scripts/nginx-admin.conf" -g "daemon on;"

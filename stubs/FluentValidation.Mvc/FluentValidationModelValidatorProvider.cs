@@ -35,13 +35,17 @@ namespace FluentValidation.Mvc
         #region Methods
 
         /// <summary>
-        /// Gets the validators of a model: the FluentValidation validator of its type, if it has one
+        /// Gets the validators of a bound model: the FluentValidation validator of its type, if it has one.
+        /// A property's own type is not validated on its own: a child model is validated only through
+        /// its container's rules
         /// </summary>
         /// <param name="metadata">Metadata</param>
         /// <param name="context">Controller context</param>
         /// <returns>Validators</returns>
         public override IEnumerable<ModelValidator> GetValidators(ModelMetadata metadata, ControllerContext context)
         {
+            if (metadata.ContainerType != null && !string.IsNullOrEmpty(metadata.PropertyName))
+                yield break;
             if (metadata.ModelType == null || metadata.ModelType.IsValueType || metadata.ModelType == typeof(string))
                 yield break;
 

@@ -18,27 +18,39 @@ namespace CaldeTec.Web.Tests
         public const string AdminEmail = "admin@caldetec.local";
         public const string AdminPassword = "Admin123!";
 
+        private static readonly object _startLock = new object();
+
         public AdminProgram()
+        {
+            // one start for all test classes, which xunit runs side by side
+            lock (_startLock)
+            {
+                if (Answers())
+                    return;
+
+                var root = Path.GetDirectoryName(typeof(AdminProgram).Assembly.Location);
+                while (!File.Exists(Path.Combine(root, "scripts", "start-admin.sh")))
+                    root = Path.GetDirectoryName(root);
+                using (var start = Process.Start(new ProcessStartInfo("bash", "scripts/start-admin.sh") { WorkingDirectory = root, UseShellExecute = false }))
+                {
+                    start.WaitForExit();
+                    Assert.Equal(0, start.ExitCode);
+                }
+            }
+        }
+
+        private static bool Answers()
         {
             using (var client = NewClient())
             {
                 try
                 {
-                    if (client.GetAsync("/User/Login").Result.StatusCode == HttpStatusCode.OK)
-                        return;
+                    return client.GetAsync("/User/Login").Result.StatusCode == HttpStatusCode.OK;
                 }
                 catch (AggregateException)
                 {
+                    return false;
                 }
-            }
-
-            var root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "scripts", "start-admin.sh")))
-                root = Path.GetDirectoryName(root);
-            using (var start = Process.Start(new ProcessStartInfo("bash", "scripts/start-admin.sh") { WorkingDirectory = root, UseShellExecute = false }))
-            {
-                start.WaitForExit();
-                Assert.Equal(0, start.ExitCode);
             }
         }
 

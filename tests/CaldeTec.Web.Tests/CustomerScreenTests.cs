@@ -44,9 +44,11 @@ namespace CaldeTec.Web.Tests
             {
                 Assert.Contains("id=\"customerratecard-grid\"", AdminScreen.Get(client, "/CustomerRateCard/List"));
                 var name = "Rate" + DateTime.UtcNow.Ticks;
-                var customer = NewCustomer(client, name, DirectoryScreenTests.NewTown(client));
+                var warehouse = DestinationScreenTests.NewDestination(client, name + "W", true, false);
+                var destination = DestinationScreenTests.NewDestination(client, name, false, true, warehouse);
+                var customer = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Customer/CustomerList", "SearchCustomerName", name), "\"CustomerName\":\"" + name + "\"");
                 var create = AdminScreen.Get(client, "/CustomerRateCard/Create");
-                var card = new List<string> { "CustomerId", customer, "TransportVehicleCategoryId", FirstOption(create, "TransportVehicleCategoryId"), "PriceTypeId", FirstOption(create, "PriceTypeId"),
+                var card = new List<string> { "CustomerId", customer, "TransportDestinationId", destination, "ParentTransportDestinationId", warehouse, "TransferTypeId", FirstOption(create, "TransferTypeId"), "TransportVehicleCategoryId", FirstOption(create, "TransportVehicleCategoryId"), "PriceTypeId", FirstOption(create, "PriceTypeId"), "CurrencyId", FirstOption(create, "CurrencyId"),
                     "TransferPrice", "1500", "ValidityStartDate", "2030-01-01", "ValidityEndDate", "2030-12-31", "save", "" };
                 Assert.Contains(Saved, AdminScreen.Post(client, "/CustomerRateCard/Create", card.ToArray()));
                 Assert.Contains("validation-summary-errors", AdminScreen.Post(client, "/CustomerRateCard/Create", card.ToArray()));
@@ -95,7 +97,7 @@ namespace CaldeTec.Web.Tests
         internal static string NewCustomer(HttpClient client, string name, string[] town)
         {
             Assert.Contains(Saved, AdminScreen.Post(client, "/Customer/Create", "CustomerName", name, "CountryId", town[0], "CityId", town[1], "TownId", town[2], "Address", "Adres",
-                "Phone", "5551234567", "FormattedPhone", "5551234567", "TaxOffice", "Kadıköy", "TaxNumber", "1234567890", "save", ""));
+                "Phone", "5551234567", "FormattedPhone", "5551234567", "TaxOffice", "Kadıköy", "TaxNumber", name.Substring(name.Length - 10), "save", ""));
             return AdminScreen.IdOfRow(AdminScreen.Post(client, "/Customer/CustomerList", "SearchCustomerName", name), "\"CustomerName\":\"" + name + "\"");
         }
 

@@ -44,8 +44,7 @@ namespace CaldeTec.Web.Tests
                 var id = AdminScreen.IdOfRow(list, "\"ProviderName\":\"" + name + "\"");
                 AdminScreen.Post(client, "/TransportDestinationDistanceProvider/TransportDestinationDistanceProviderUpdate", "Id", id, "ProviderName", name + "E", "IsActive", "true");
                 Assert.Contains(name + "E", AdminScreen.Post(client, "/TransportDestinationDistanceProvider/AllTransportDestinationDistanceProviders", "label", "", "selectedId", "0"));
-                AdminScreen.Post(client, "/TransportDestinationDistanceProvider/TransportDestinationDistanceProviderDelete", "id", id);
-                Assert.DoesNotContain(name, AdminScreen.Post(client, "/TransportDestinationDistanceProvider/TransportDestinationDistanceProviderList", "SearchProviderName", name));
+                Assert.Matches("\"ProviderName\":\"" + name + "E\"[^}]*\"IsActive\":false", AdminScreen.Post(client, "/TransportDestinationDistanceProvider/TransportDestinationDistanceProviderDelete", "id", id, "SearchProviderName", name));
             }
         }
 
@@ -68,7 +67,7 @@ namespace CaldeTec.Web.Tests
                 Assert.Equal(HttpStatusCode.OK, export.StatusCode);
                 Assert.Equal(new byte[] { 0x50, 0x4b }, new ArraySegment<byte>(export.Content.ReadAsByteArrayAsync().Result, 0, 2));
 
-                Assert.Contains("\"success\":true", AdminScreen.Post(client, "/TransportDestination/DeleteItem", "id", id));
+                Assert.Contains("\"isDone\":true", AdminScreen.Post(client, "/TransportDestination/DeleteItem", "id", id));
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/TransportDestination/TransportDestinationList", "SearchDestinationName", name));
             }
         }
@@ -128,9 +127,10 @@ namespace CaldeTec.Web.Tests
                 var from = NewDestination(client, name + "A", true, false);
                 var to = NewDestination(client, name + "B", false, true);
                 Assert.Contains("data-gridedit=\"transportdestination-grid\"", AdminScreen.Get(client, "/TransportDestination/Prices"));
-                AdminScreen.Post(client, "/TransportDestination/TransportDestinationPriceInsert", "LoadingDestinationId", from, "UnloadingDestinationId", to, "Price", "1000", "Kilometers", "300");
+                var category = FirstId(AdminScreen.Post(client, "/TransportVehicleCategory/AllTransportVehicleCategories", "label", "", "selectedId", "0"));
+                AdminScreen.Post(client, "/TransportDestination/TransportDestinationPriceInsert", "LoadingDestinationId", from, "UnloadingDestinationId", to, "TransportVehicleCategoryId", category, "Price", "1000", "Kilometers", "300");
                 var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportDestination/TransportDestinationPriceList", "SearchLoadingDestinationId", from), "\"UnloadingDestinationId\":" + to);
-                AdminScreen.Post(client, "/TransportDestination/TransportDestinationPriceUpdate", "Id", id, "LoadingDestinationId", from, "UnloadingDestinationId", to, "Price", "1200", "Kilometers", "300");
+                AdminScreen.Post(client, "/TransportDestination/TransportDestinationPriceUpdate", "Id", id, "LoadingDestinationId", from, "UnloadingDestinationId", to, "TransportVehicleCategoryId", category, "Price", "1200", "Kilometers", "300");
                 Assert.Contains("\"Price\":1200", AdminScreen.Post(client, "/TransportDestination/TransportDestinationPriceList", "SearchLoadingDestinationId", from));
                 AdminScreen.Post(client, "/TransportDestination/TransportDestinationPriceDelete", "id", id);
                 Assert.DoesNotContain("\"Price\":1200", AdminScreen.Post(client, "/TransportDestination/TransportDestinationPriceList", "SearchLoadingDestinationId", from));
@@ -154,9 +154,10 @@ namespace CaldeTec.Web.Tests
         }
 
         /// <summary>
-        /// A new destination made through its form, with a new town, region, customer and destination type
+        /// A new destination made through its form, with a new town, region, customer and destination type, and
+        /// the given loading destination as its parent
         /// </summary>
-        internal static string NewDestination(HttpClient client, string name, bool loading, bool unloading)
+        internal static string NewDestination(HttpClient client, string name, bool loading, bool unloading, string parent = null)
         {
             var town = DirectoryScreenTests.NewTown(client);
             var place = new[] { "CountryId", town[0], "CityId", town[1], "TownId", town[2] };
@@ -165,9 +166,20 @@ namespace CaldeTec.Web.Tests
             var customer = CustomerScreenTests.NewCustomer(client, name, town);
             AdminScreen.Post(client, "/TransportDestinationType/TransportDestinationTypeInsert", "DestinationTypeName", name, "IsWarehouse", "true");
             var type = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportDestinationType/TransportDestinationTypeList", "SearchDestinationTypeName", name), "\"DestinationTypeName\":\"" + name + "\"");
-            Assert.Contains(Saved, AdminScreen.Post(client, "/TransportDestination/Create", Join(place, "DestinationName", name, "Address", "Adres", "CustomerId", customer, "RegionIds", region,
-                "TransportDestinationTypeId", type, "IsLoadingDestination", loading ? "true" : "false", "IsUnloadingDestination", unloading ? "true" : "false", "CustomerLocationCode", name, "save", "")));
+            var fields = Join(place, "DestinationName", name, "Address", "Adres", "CustomerId", customer, "RegionIds", region, "TransportDestinationTypeId", type,
+                "IsLoadingDestination", loading ? "true" : "false", "IsUnloadingDestination", unloading ? "true" : "false", "CustomerLocationCode", name, "save", "");
+            Assert.Contains(Saved, AdminScreen.Post(client, "/TransportDestination/Create", parent == null ? fields : Join(fields, "ParentTransportDestinationIds", parent)));
             return AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportDestination/TransportDestinationList", "SearchDestinationName", name), "\"DestinationName\":\"" + name + "\"");
+        }
+
+        /// <summary>
+        /// The first id a drop-down feed answers
+        /// </summary>
+        internal static string FirstId(string feed)
+        {
+            var id = System.Text.RegularExpressions.Regex.Match(feed, "\"id\":\"(\\d+)\"");
+            Assert.True(id.Success, "nothing to choose in " + feed);
+            return id.Groups[1].Value;
         }
 
         /// <summary>

@@ -107,9 +107,11 @@ namespace CaldeTec.Web.Tests
         /// </summary>
         internal static string IsoCode()
         {
-            var random = new Random();
-            return new string(new[] { (char)random.Next(0x100, 0x180), (char)random.Next(0x100, 0x180) });
+            lock (Random)
+                return new string(new[] { (char)Random.Next(0x100, 0x180), (char)Random.Next(0x100, 0x180) });
         }
+
+        private static readonly Random Random = new Random();
 
         /// <summary>
         /// Country, city and town ids of a new town, made through the country screen

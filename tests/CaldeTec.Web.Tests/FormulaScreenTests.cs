@@ -1,4 +1,5 @@
 using System;
+using System.Net.Http;
 using Xunit;
 
 namespace CaldeTec.Web.Tests
@@ -46,8 +47,10 @@ namespace CaldeTec.Web.Tests
                 var id = AdminScreen.IdOfRow(list, "\"FormulaName\":\"" + name + "\"");
                 Assert.Contains("\"IsDefault\":true", list);
                 Assert.Contains(name, AdminScreen.Get(client, "/Formula/Detail/" + id));
-                AdminScreen.Get(client, "/Formula/Edit/" + id);
-                Assert.Contains(Saved, AdminScreen.Post(client, "/Formula/Edit", "Id", id, "FormulaName", name + "E", "FormulaScheme", "[" + name + "] * 3", "save", ""));
+                var fields = AdminScreen.FormOf(AdminScreen.Get(client, "/Formula/Edit/" + id), "formula-form");
+                AdminScreen.Set(fields, "FormulaName", name + "E");
+                AdminScreen.Set(fields, "save", "");
+                Assert.Contains(Saved, client.PostAsync("/Formula/Edit", new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
                 Assert.Contains("\"FormulaName\":\"" + name + "E\"", AdminScreen.Post(client, "/Formula/FormulaList", "SearchFormulaName", name));
                 AdminScreen.Post(client, "/Formula/FormulaDelete", "id", id);
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/Formula/FormulaList", "SearchFormulaName", name));

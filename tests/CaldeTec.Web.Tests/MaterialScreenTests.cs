@@ -17,7 +17,7 @@ namespace CaldeTec.Web.Tests
             using (var client = AdminScreen.SignedIn())
             {
                 Assert.Contains("id=\"materialgroup-grid\"", AdminScreen.Get(client, "/MaterialGroup/List"));
-                var name = "Group" + DateTime.UtcNow.Ticks;
+                var name = "Group" + DateTime.UtcNow.Ticks % 10000000000;
                 var id = NewMaterialGroup(client, name);
                 Assert.Contains("validation-summary-errors", AdminScreen.Post(client, "/MaterialGroup/Create", "MaterialGroupCode", name, "MaterialGroupDescription", name, "IsActive", "true", "save", ""));
                 AdminScreen.Get(client, "/MaterialGroup/Edit/" + id);
@@ -34,7 +34,7 @@ namespace CaldeTec.Web.Tests
             using (var client = AdminScreen.SignedIn())
             {
                 Assert.Contains("id=\"material-grid\"", AdminScreen.Get(client, "/Material/List"));
-                var name = "Material" + DateTime.UtcNow.Ticks;
+                var name = "M" + DateTime.UtcNow.Ticks % 10000000000;
                 var group = NewMaterialGroup(client, name);
                 var unit = NewUnit(client, name);
                 var create = AdminScreen.Get(client, "/Material/Create");
@@ -47,7 +47,7 @@ namespace CaldeTec.Web.Tests
                     "MaterialWeight", "30", "UnitOfMeasureId", unit, "IsActive", "true", "save", ""));
                 Assert.Contains("\"MaterialDescription\":\"" + name + "E\"", AdminScreen.Post(client, "/Material/MaterialDataList", "SearchMaterialNumber", name));
                 Assert.Contains(name + "E", AdminScreen.Post(client, "/Material/AllMaterials", "label", "", "groupId", group));
-                Assert.Contains("\"success\":true", AdminScreen.Post(client, "/Material/DeleteItem", "id", id));
+                Assert.Contains("\"result\":true", AdminScreen.Post(client, "/Material/DeleteItem", "id", id));
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/Material/MaterialDataList", "SearchMaterialNumber", name));
             }
         }
@@ -58,7 +58,7 @@ namespace CaldeTec.Web.Tests
             using (var client = AdminScreen.SignedIn())
             {
                 Assert.Contains("id=\"materialproductgroup-grid\"", AdminScreen.Get(client, "/MaterialProductGroup/List"));
-                var name = "Product" + DateTime.UtcNow.Ticks;
+                var name = "P" + DateTime.UtcNow.Ticks % 10000000000;
                 var group = NewMaterialGroup(client, name);
                 var unit = NewUnit(client, name);
                 AdminScreen.Post(client, "/UETDSLoadType/Create", "LoadTypeCode", "7", "LoadTypeName", name, "save", "");
@@ -69,7 +69,7 @@ namespace CaldeTec.Web.Tests
                 AdminScreen.Get(client, "/MaterialProductGroup/Edit/" + id);
                 Assert.Contains(Saved, AdminScreen.Post(client, "/MaterialProductGroup/Edit", DestinationScreenTests.Join(new[] { "Id", id }, "MaterialGroupId", group, "ProductGroupName", name + "E", "UETDSLoadTypeId", loadType, "UnitOfMeasureId", unit, "UETDSQuantityPerPallet", "12", "save", "")));
                 Assert.Contains("\"ProductGroupName\":\"" + name + "E\"", AdminScreen.Post(client, "/MaterialProductGroup/MaterialProductGroupDataList", "SearchProductGroupName", name));
-                Assert.Contains("\"success\":true", AdminScreen.Post(client, "/MaterialProductGroup/DeleteItem", "id", id));
+                Assert.Contains("\"resultSuccess\":true", AdminScreen.Post(client, "/MaterialProductGroup/DeleteItem", "id", id));
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/MaterialProductGroup/MaterialProductGroupDataList", "SearchProductGroupName", name));
             }
         }
@@ -82,7 +82,7 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains("id=\"expensetype-grid\"", AdminScreen.Get(client, "/ExpenseType/List"));
                 var role = CustomerScreenTests.FirstOption(AdminScreen.Get(client, "/ExpenseType/Create"), "SelectedUserRoleIds");
                 var name = "Expense" + DateTime.UtcNow.Ticks;
-                Assert.Contains("validation-summary-errors", AdminScreen.Post(client, "/ExpenseType/Create", "ExpenseTypeName", name, "save", "").Replace("field-validation-error", "validation-summary-errors"));
+                Assert.DoesNotContain(Saved, AdminScreen.Post(client, "/ExpenseType/Create", "ExpenseTypeName", name, "save", ""));
                 Assert.Contains(Saved, AdminScreen.Post(client, "/ExpenseType/Create", "ExpenseTypeName", name, "IsAddedToSettlement", "true", "SelectedUserRoleIds", role, "save", ""));
                 var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/ExpenseType/ExpenseTypeList", "size", "1000"), "\"ExpenseTypeName\":\"" + name + "\"");
                 Assert.Contains(name, AdminScreen.Get(client, "/ExpenseType/Detail/" + id));

@@ -40,6 +40,22 @@ namespace CaldeTec.Web.Tests
             }
         }
 
+        [Theory]
+        [InlineData("CR_CustomerReportDetail?customerCompanyId=0", "CustomerReportList")]
+        [InlineData("CR_DestinationReportDetail?loadingId=0&unloadingId=0", "DestinationReportList")]
+        [InlineData("CR_DestinationAverageReportDetail?loadingId=0&unloadingId=0", "DestinationReportList")]
+        [InlineData("CR_LoadingReportDetail?countryId=0", "LoadingReportList")]
+        [InlineData("CR_VehicleReportDetail?transportVehicleId=0", "VehicleReportList")]
+        public void DetailOfAnUnknownRowShowsItsReportWithTheError(string page, string grid)
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var html = AdminScreen.Get(client, "/Report/" + page);
+                Assert.Contains("data-grid=\"/Report/" + grid + "\"", html);
+                Assert.Contains("class=\"notification error\"", html);
+            }
+        }
+
         [Fact]
         public void ActivityLogReportListsTheSignIn()
         {

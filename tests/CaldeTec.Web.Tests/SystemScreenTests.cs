@@ -115,6 +115,32 @@ namespace CaldeTec.Web.Tests
         }
 
         /// <summary>
+        /// Registers a new company and its user through the register form; the client answered is signed in as that user
+        /// </summary>
+        public static HttpClient Register(out string email, string firstName = "ayşe")
+        {
+            var client = AdminProgram.NewClient();
+            var ticks = DateTime.Now.Ticks.ToString();
+            email = "register" + ticks + "@caldetec.local";
+            var form = FormOf(Get(client, "/User/Register"), "register-form");
+            Set(form, "CompanyCategoryId", "1");
+            Set(form, "CompanyName", "Screen Test " + ticks);
+            Set(form, "CompanyPhone", "2125550000");
+            Set(form, "TaxNumber", ticks.Substring(ticks.Length - 10));
+            Set(form, "FirstName", firstName);
+            Set(form, "LastName", "demir");
+            Set(form, "Email", email);
+            Set(form, "ConfirmEmail", email);
+            Set(form, "MobilePhone", "5325550000");
+            Set(form, "IsAccepted", "true");
+            var registered = client.PostAsync("/User/Register", new FormUrlEncodedContent(form)).Result;
+            Assert.True(registered.StatusCode == HttpStatusCode.Found, registered.Content.ReadAsStringAsync().Result);
+            Assert.Equal("/User/RegisterResult", registered.Headers.Location.OriginalString);
+            AdminProgram.KeepCookies(client, registered);
+            return client;
+        }
+
+        /// <summary>
         /// The page's HTML; the page must answer 200
         /// </summary>
         public static string Get(HttpClient client, string url)
@@ -160,12 +186,13 @@ namespace CaldeTec.Web.Tests
 
         /// <summary>
         /// The name/value pairs a browser submits for the form with the id: inputs, checked boxes, selected options
-        /// and text areas
+        /// and text areas, those of disabled field sets left out
         /// </summary>
         public static List<KeyValuePair<string, string>> FormOf(string html, string formId)
         {
             var start = html.IndexOf("id=\"" + formId + "\"", StringComparison.Ordinal);
             var form = html.Substring(start, html.IndexOf("</form>", start, StringComparison.Ordinal) - start);
+            form = Regex.Replace(form, "<fieldset[^>]* disabled.*?</fieldset>", "", RegexOptions.Singleline);
             var fields = new List<KeyValuePair<string, string>>();
             foreach (Match element in Regex.Matches(form, "<(select|textarea)\\b([^>]*)>(.*?)</\\1>|<input\\b([^>]*)>", RegexOptions.Singleline))
             {
@@ -198,7 +225,8 @@ namespace CaldeTec.Web.Tests
         }
 
         /// <summary>
-        /// The newest e-mail for the recipient that holds the text, from the SMTP sink's folder (waits up to 10 s)
+        /// The newest e-mail for the recipient whose (decoded) text holds the text, from the SMTP sink's folder (waits up
+        /// to 10 s)
         /// </summary>
         public static string MailTo(string recipient, string text)
         {
@@ -208,12 +236,20 @@ namespace CaldeTec.Web.Tests
             var folder = Path.Combine(root, "stubs", "Smtp", "bin", "mail", "new");
             for (var i = 0; i < 20; i++, System.Threading.Thread.Sleep(500))
             {
-                var mail = Directory.Exists(folder) ? Directory.GetFiles(folder).OrderBy(File.GetLastWriteTime).Select(File.ReadAllText)
+                var mail = Directory.Exists(folder) ? Directory.GetFiles(folder).OrderBy(File.GetLastWriteTime).Select(f => Decoded(File.ReadAllText(f)))
                     .LastOrDefault(m => m.Contains(recipient) && m.Contains(text)) : null;
                 if (mail != null)
                     return mail;
             }
             return null;
+        }
+
+        private static string Decoded(string mail)
+        {
+            var parts = Regex.Split(mail, "\r?\n\r?\n");
+            return parts.Length > 1 && parts[0].Contains("Content-Transfer-Encoding: base64")
+                ? parts[0] + "\n\n" + System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(string.Concat(parts.Skip(1)).Trim()))
+                : mail;
         }
 
         private static string Attribute(string attributes, string name)

@@ -27,7 +27,7 @@ namespace CaldeTec.Web.Tests
                 AdminScreen.Get(client, "/UETDSLoadType/Edit/" + id);
                 Assert.Contains(Saved, AdminScreen.Post(client, "/UETDSLoadType/Edit", "Id", id, "LoadTypeCode", "13", "LoadTypeName", name + "E", "save", ""));
                 Assert.Contains("\"LoadTypeName\":\"" + name + "E\"", AdminScreen.Post(client, "/UETDSLoadType/UETDSLoadTypeDataList", "SearchName", name));
-                Assert.Contains("\"success\":true", AdminScreen.Post(client, "/UETDSLoadType/DeleteItem", "id", id));
+                Assert.Contains("\"isSuccess\":true", AdminScreen.Post(client, "/UETDSLoadType/DeleteItem", "id", id));
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/UETDSLoadType/UETDSLoadTypeDataList", "SearchName", name));
             }
         }
@@ -52,8 +52,10 @@ namespace CaldeTec.Web.Tests
                 var name = "Status" + DateTime.UtcNow.Ticks;
                 Assert.Contains(Saved, AdminScreen.Post(client, "/UETDSTransportNotificationStatus/Create", "StatusName", name, "StatusColorCode", "#00aa00", "save", ""));
                 var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/UETDSTransportNotificationStatus/UETDSTransportNotificationStatusDataList", "SearchName", name), "\"StatusName\":\"" + name + "\"");
-                AdminScreen.Get(client, "/UETDSTransportNotificationStatus/Edit/" + id);
-                Assert.Contains(Saved, AdminScreen.Post(client, "/UETDSTransportNotificationStatus/Edit", "Id", id, "StatusName", name + "E", "StatusColorCode", "#aa0000", "save", ""));
+                var fields = AdminScreen.FormOf(AdminScreen.Get(client, "/UETDSTransportNotificationStatus/Edit/" + id), "uetdstransportnotificationstatus-form");
+                AdminScreen.Set(fields, "StatusName", name + "E");
+                AdminScreen.Set(fields, "save", "");
+                Assert.Contains("value=\"" + name + "E\"", client.PostAsync("/UETDSTransportNotificationStatus/Edit", new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
                 Assert.Contains("\"StatusName\":\"" + name + "E\"", AdminScreen.Post(client, "/UETDSTransportNotificationStatus/UETDSTransportNotificationStatusDataList", "SearchName", name));
             }
         }

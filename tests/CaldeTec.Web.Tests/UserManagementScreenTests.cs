@@ -18,7 +18,6 @@ namespace CaldeTec.Web.Tests
                 var email = "user" + DateTime.Now.Ticks + "@caldetec.local";
                 var html = AdminScreen.Get(client, "/UserManagement/Create");
                 var form = AdminScreen.FormOf(html, "user-form");
-                AdminScreen.Set(form, "CompanyId", Regex.Match(html, "name=\"CompanyId\"[^>]*>\\s*<option[^>]*>[^<]*</option>\\s*<option value=\"(\\d+)\"").Groups[1].Value);
                 AdminScreen.Set(form, "SelectedUserRoleIds", Regex.Match(html, "<option value=\"(\\d+)\">Operational").Groups[1].Value);
                 AdminScreen.Set(form, "Email", email);
                 AdminScreen.Set(form, "FirstName", "deniz");

@@ -13,34 +13,37 @@ namespace CaldeTec.Web.Tests
         [Fact]
         public void MessageIsSentReadRepliedAndDeleted()
         {
-            using (var client = AdminScreen.SignedIn())
+            string email;
+            var name = "Mesaj" + DateTime.Now.Ticks % 100000000;
+            using (var receiver = AdminScreen.Register(out email, name))
+            using (var admin = AdminScreen.SignedIn())
             {
                 var subject = "Subject " + DateTime.Now.Ticks;
-                var html = AdminScreen.Get(client, "/UserMessage/ComposeMessage");
+                var html = AdminScreen.Get(admin, "/UserMessage/ComposeMessage");
                 var form = AdminScreen.FormOf(html, "message-form");
-                AdminScreen.Set(form, "ReceiverUserIds", "1");
+                AdminScreen.Set(form, "ReceiverUserIds", Regex.Match(html, "<option value=\"(\\d+)\">" + name).Groups[1].Value);
                 AdminScreen.Set(form, "MessageSubject", subject);
                 AdminScreen.Set(form, "MessageBody", "Where is the truck?");
                 AdminScreen.Set(form, "send", "");
-                Assert.Equal("/UserMessage/Inbox", client.PostAsync("/UserMessage/ComposeMessage", new FormUrlEncodedContent(form)).Result.Headers.Location.OriginalString);
+                Assert.Equal("/UserMessage/Inbox", admin.PostAsync("/UserMessage/ComposeMessage", new FormUrlEncodedContent(form)).Result.Headers.Location.OriginalString);
 
-                Assert.Contains("id=\"message-grid\"", AdminScreen.Get(client, "/UserMessage/Inbox"));
-                var inbox = AdminScreen.Post(client, "/UserMessage/InboxList", "page", "1", "size", "10", "SearchString", subject);
-                var id = AdminScreen.IdOfRow(inbox, subject);
-                Assert.Contains("\"Count\":", AdminScreen.Post(client, "/UserMessage/GetUserMessages"));
-                Assert.Contains("Where is the truck?", AdminScreen.Get(client, "/UserMessage/ViewMessage/" + id));
+                Assert.Contains("id=\"message-grid\"", AdminScreen.Get(receiver, "/UserMessage/Inbox"));
+                var id = AdminScreen.IdOfRow(AdminScreen.Post(receiver, "/UserMessage/InboxList", "page", "1", "size", "10"), subject);
+                Assert.Contains("\"Count\":1,", AdminScreen.Post(receiver, "/UserMessage/GetUserMessages"));
+                Assert.Contains("Where is the truck?", AdminScreen.Get(receiver, "/UserMessage/ViewMessage/" + id));
 
-                var reply = AdminScreen.FormOf(AdminScreen.Get(client, "/UserMessage/ReplyMessage/" + id), "message-form");
+                var reply = AdminScreen.FormOf(AdminScreen.Get(receiver, "/UserMessage/ReplyMessage/" + id), "message-form");
                 Assert.Contains(reply, f => f.Key == "MessageSubject" && f.Value == "Re: " + subject);
                 AdminScreen.Set(reply, "MessageBody", "On the way.");
                 AdminScreen.Set(reply, "send", "");
-                client.PostAsync("/UserMessage/ReplyMessage", new FormUrlEncodedContent(reply)).Wait();
-                var sent = AdminScreen.Post(client, "/UserMessage/SentMessagesList", "page", "1", "size", "10", "SearchString", "Re: " + subject);
-                var replyId = AdminScreen.IdOfRow(sent, "Re: " + subject);
+                receiver.PostAsync("/UserMessage/ReplyMessage", new FormUrlEncodedContent(reply)).Wait();
+                Assert.Contains("Re: " + subject, AdminScreen.Post(admin, "/UserMessage/InboxList", "page", "1", "size", "10", "SearchString", subject));
+                var replyId = AdminScreen.IdOfRow(AdminScreen.Post(receiver, "/UserMessage/SentMessagesList", "page", "1", "size", "10"), "Re: " + subject);
 
-                Assert.Contains("\"Status\":true", AdminScreen.Post(client, "/UserMessage/DeleteMessages", "selectedIds", id, "deleteAll", "false", "deleting", "2"));
-                Assert.DoesNotContain("\"Id\":" + id + ",", AdminScreen.Post(client, "/UserMessage/InboxList", "page", "1", "size", "10", "SearchString", subject));
-                AdminScreen.Post(client, "/UserMessage/DeleteMessages", "selectedIds", replyId, "deleteAll", "false", "deleting", "1");
+                Assert.Contains("\"Status\":true", AdminScreen.Post(receiver, "/UserMessage/DeleteMessages", "selectedIds", id, "deleteAll", "false", "deleting", "2"));
+                Assert.DoesNotContain(subject, AdminScreen.Post(receiver, "/UserMessage/InboxList", "page", "1", "size", "10"));
+                AdminScreen.Post(receiver, "/UserMessage/DeleteMessages", "selectedIds", replyId, "deleteAll", "false", "deleting", "1");
+                Assert.DoesNotContain(subject, AdminScreen.Post(receiver, "/UserMessage/SentMessagesList", "page", "1", "size", "10"));
             }
         }
     }

@@ -17,18 +17,31 @@ namespace CaldeTec.Web.Tests
         public void RegisteredUserEditsHisInfoAndHisCompany()
         {
             string email;
-            using (var client = Register(out email))
+            string[] place;
+            using (var admin = AdminScreen.SignedIn())
+                place = DirectoryScreenTests.NewTown(admin);
+            using (var client = AdminScreen.Register(out email))
             {
                 Assert.Contains("id=\"register-result\"", AdminScreen.Get(client, "/User/RegisterResult"));
 
                 var info = AdminScreen.FormOf(AdminScreen.Get(client, "/user/info"), "userinfo-form");
                 AdminScreen.Set(info, "Phone2", "2129876543");
+                AdminScreen.Set(info, "IDNumber", "12345678901");
+                AdminScreen.Set(info, "Address1", "Kadıköy");
+                AdminScreen.Set(info, "CountryId", place[0]);
+                AdminScreen.Set(info, "CityId", place[1]);
+                AdminScreen.Set(info, "TownId", place[2]);
                 AdminScreen.Set(info, "save-info-button", "");
                 Assert.Equal("/user/info", client.PostAsync("/User/Info", new FormUrlEncodedContent(info)).Result.Headers.Location.OriginalString);
                 Assert.Contains("value=\"2129876543\"", AdminScreen.Get(client, "/user/info"));
 
                 var company = AdminScreen.FormOf(AdminScreen.Get(client, "/User/CompanyInfo"), "companyinfo-form");
                 AdminScreen.Set(company, "CompanyFax", "2121112233");
+                AdminScreen.Set(company, "CompanyAddress", "Kadıköy");
+                AdminScreen.Set(company, "TaxOffice", "Kadıköy");
+                AdminScreen.Set(company, "CompanyCountryId", place[0]);
+                AdminScreen.Set(company, "CompanyCityId", place[1]);
+                AdminScreen.Set(company, "CompanyTownId", place[2]);
                 AdminScreen.Set(company, "save-info-button", "");
                 client.PostAsync("/User/CompanyInfo", new FormUrlEncodedContent(company)).Wait();
                 Assert.Contains("value=\"2121112233\"", AdminScreen.Get(client, "/User/CompanyInfo"));
@@ -39,15 +52,11 @@ namespace CaldeTec.Web.Tests
         public void VerificationMailActivatesTheAccountOnce()
         {
             string email;
-            using (var client = Register(out email))
+            using (var client = AdminScreen.Register(out email))
+            using (var anonymous = AdminProgram.NewClient())
             {
-                Assert.Equal("/user/info", client.PostAsync("/User/Info", new FormUrlEncodedContent(new Dictionary<string, string> { { "sendverificationmail", "" } })).Result.Headers.Location.OriginalString);
-                var link = LinkInMail(email, "aktivasyon");
-                using (var anonymous = AdminProgram.NewClient())
-                {
-                    Assert.Contains("result success", AdminScreen.Get(anonymous, link));
-                    Assert.Contains("result error", AdminScreen.Get(anonymous, "/User/AccountActivation?token=x&email=" + WebUtility.UrlEncode(email)));
-                }
+                Assert.Contains("result success", AdminScreen.Get(anonymous, ActivationLink(client, email)));
+                Assert.Contains("result error", AdminScreen.Get(anonymous, "/User/AccountActivation?token=x&email=" + WebUtility.UrlEncode(email)));
             }
         }
 
@@ -55,9 +64,10 @@ namespace CaldeTec.Web.Tests
         public void RecoveredPasswordSignsInAndIsChanged()
         {
             string email;
-            Register(out email).Dispose();
+            using (var client = AdminScreen.Register(out email))
             using (var anonymous = AdminProgram.NewClient())
             {
+                AdminScreen.Get(anonymous, ActivationLink(client, email));
                 var sent = AdminScreen.Post(anonymous, "/User/PasswordRecovery", "Email", email, "send-email", "");
                 Assert.Contains("id=\"recovery-result\"", sent);
                 var link = LinkInMail(email, "sifremi-unuttum/onay");
@@ -76,28 +86,19 @@ namespace CaldeTec.Web.Tests
         }
 
         /// <summary>
-        /// Registers a new company and its user through the register form; the client answered is signed in as that user
+        /// The account activation link of the verification mail that the signed-in user asks for on the user info page
+        /// (the queued mail goes out when the administrator runs the e-mail task now)
         /// </summary>
-        private static HttpClient Register(out string email)
+        private static string ActivationLink(HttpClient client, string email)
         {
-            var client = AdminProgram.NewClient();
-            var ticks = DateTime.Now.Ticks.ToString();
-            email = "register" + ticks + "@caldetec.local";
-            var form = AdminScreen.FormOf(AdminScreen.Get(client, "/User/Register"), "register-form");
-            AdminScreen.Set(form, "CompanyName", "Screen Test " + ticks);
-            AdminScreen.Set(form, "CompanyPhone", "2125550000");
-            AdminScreen.Set(form, "TaxNumber", ticks.Substring(ticks.Length - 10));
-            AdminScreen.Set(form, "FirstName", "ayşe");
-            AdminScreen.Set(form, "LastName", "demir");
-            AdminScreen.Set(form, "Email", email);
-            AdminScreen.Set(form, "ConfirmEmail", email);
-            AdminScreen.Set(form, "MobilePhone", "5325550000");
-            AdminScreen.Set(form, "IsAccepted", "true");
-            var registered = client.PostAsync("/User/Register", new FormUrlEncodedContent(form)).Result;
-            Assert.True(registered.StatusCode == HttpStatusCode.Found, registered.Content.ReadAsStringAsync().Result);
-            Assert.Equal("/User/RegisterResult", registered.Headers.Location.OriginalString);
-            AdminProgram.KeepCookies(client, registered);
-            return client;
+            var sent = client.PostAsync("/User/Info", new FormUrlEncodedContent(new Dictionary<string, string> { { "sendverificationmail", "" } })).Result;
+            Assert.Equal("/user/info", sent.Headers.Location.OriginalString);
+            using (var admin = AdminScreen.SignedIn())
+            {
+                var task = AdminScreen.IdOfRow(AdminScreen.Post(admin, "/ScheduleTask/TaskList", "page", "1", "size", "50"), "\"Name\":\"Send e-mails\"");
+                admin.GetAsync("/ScheduleTask/RunNow/" + task).Wait();
+            }
+            return LinkInMail(email, "aktivasyon");
         }
 
         /// <summary>
@@ -107,7 +108,7 @@ namespace CaldeTec.Web.Tests
         {
             var mail = AdminScreen.MailTo(recipient, action);
             Assert.True(mail != null, "no e-mail to " + recipient + " with a " + action + " link");
-            return WebUtility.HtmlDecode(Regex.Match(Regex.Replace(mail, "=\r?\n", ""), "/[^\\s\"'<>]*" + action + "[^\\s\"'<>]*").Value.Replace("=3D", "="));
+            return WebUtility.HtmlDecode(Regex.Match(mail, "https?://[^/\\s\"'<>]+(/[^\\s\"'<>]*" + action + "[^\\s\"'<>]*)").Groups[1].Value);
         }
     }
 }

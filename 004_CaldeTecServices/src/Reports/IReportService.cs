@@ -16,7 +16,7 @@ namespace CaldeTec.Services.Reports
         /// </summary>
         IPagedList<TransportOrder> GetAllVehicleAssignedTransportOrders(int? companyCategoryId = null, 
             int? contractorCompanyId = null, DateTime? transportOrderDateFrom = null, 
-            DateTime? transportOrderDateTo = null, bool? isOwned = null, int pageIndex = 0, int pageSize = int.MaxValue);
+            DateTime? transportOrderDateTo = null, bool? isOwned = null, int pageIndex = 0, int pageSize = int.MaxValue, int? carrierCompanyId = null);
 
         IPagedList<TransportOrder> GetAllVehicleUnassignedTransportOrders(int? companyCategoryId = null,
             int? contractorCompanyId = null, DateTime? transportOrderDateFrom = null,

@@ -38,13 +38,16 @@ namespace CaldeTec.Services.Reports
         public IPagedList<TransportOrder> GetAllVehicleAssignedTransportOrders(int? companyCategoryId = null,
             int? contractorCompanyId = null,
             DateTime? transportOrderDateFrom = null, DateTime? transportOrderDateTo = null, bool? isOwned = null,
-            int pageIndex = 0, int pageSize = int.MaxValue)
+            int pageIndex = 0, int pageSize = int.MaxValue, int? carrierCompanyId = null)
         {
             //vehicle assigned transport orders that are not cancelled
             var query = _transportOrderRepository.Table.Where(x =>
                 !x.IsDeleted
                 &&
                 !x.TransportOrderStatus.IsDefaultStatus && !x.TransportOrderStatus.IsCancelled);
+
+            if (carrierCompanyId.HasValue && carrierCompanyId.Value > 0)
+                query = query.Where(x => x.CarrierCompanyId == carrierCompanyId.Value);
 
             // A category id of zero or less is treated the same as no filter.
             if (companyCategoryId.HasValue && companyCategoryId.Value > 0)

@@ -74,7 +74,7 @@ namespace CaldeTec.Services.TransportRequests
                                         DateTime? biddingDateFrom = null, DateTime? biddingDateTo = null, string biddingNote = null, int? transportRequestBiddingTypeId = null,
                                         bool? hasStopoverCost = null, bool? hasFinancialLiabilityInsurance = null, bool? hasAccommodationCost = null, 
                                         bool? hasGuaranteeRequest = null, int? transportRequestBiddingStatusId = null, bool? hasRevised = null,
-                                        int pageIndex = 0, int pageSize = int.MaxValue);
+                                        int pageIndex = 0, int pageSize = int.MaxValue, int? contractorCompanyId = null);
         /// <summary>
         /// Takes only the id of the bidding to accept.
         /// </summary>

@@ -223,11 +223,15 @@ namespace CaldeTec.Services.TransportRequests
         /// <param name="pageIndex"></param>
         /// <param name="pageSize"></param>
         /// <returns></returns>
-        public IPagedList<TransportRequestBidding> GetAllTransportRequestBiddings(int? transportRequestId = null, int? biddingCompanyId = null, int? biddingUserId = null, DateTime? biddingDateFrom = null, DateTime? biddingDateTo = null, string biddingNote = null, int? transportRequestBiddingTypeId = null, bool? hasStopoverCost = null, bool? hasFinancialLiabilityInsurance = null, bool? hasAccommodationCost = null, bool? hasGuaranteeRequest = null, int? transportRequestBiddingStatusId = null, bool? hasRevised = null, int pageIndex = 0, int pageSize = int.MaxValue)
+        public IPagedList<TransportRequestBidding> GetAllTransportRequestBiddings(int? transportRequestId = null, int? biddingCompanyId = null, int? biddingUserId = null, DateTime? biddingDateFrom = null, DateTime? biddingDateTo = null, string biddingNote = null, int? transportRequestBiddingTypeId = null, bool? hasStopoverCost = null, bool? hasFinancialLiabilityInsurance = null, bool? hasAccommodationCost = null, bool? hasGuaranteeRequest = null, int? transportRequestBiddingStatusId = null, bool? hasRevised = null, int pageIndex = 0, int pageSize = int.MaxValue, int? contractorCompanyId = null)
         {
             // Every filter is optional. With no arguments this returns all bids, newest bidding
             // date first, and the default page size puts every row on one page.
             var query = _transportRequestBiddingRepository.Table;
+
+            //filter the company that owns the transport request
+            if (contractorCompanyId.HasValue && contractorCompanyId.Value > 0)
+                query = query.Where(x => x.TransportRequest.CompanyId == contractorCompanyId.Value);
 
             //filter transport request id
             if (transportRequestId.HasValue && transportRequestId.Value > 0)

@@ -48,7 +48,7 @@ namespace CaldeTec.Web.Controllers
             // value binds back as a null SearchCompanyId.
             model.AvailableCompanies.Insert(0, new SelectListItem { Selected = !model.SearchCompanyId.HasValue, Text = _localizationService.GetResource("Web.Common.All"), Value = "" });
 
-            return View(model);
+            return View("CR_CustomerReport", model);
         }
 
         [HttpPost, GridAction(EnableCustomBinding = true)]
@@ -136,7 +136,7 @@ namespace CaldeTec.Web.Controllers
             var model = new CustomerDestinationReportListModel();
             _reportModelFactory.PrepareCustomerDestinationReportListModel(model);
 
-            return View(model);
+            return View("CR_DestinationReport", model);
         }
 
         [HttpPost, GridAction(EnableCustomBinding = true)]

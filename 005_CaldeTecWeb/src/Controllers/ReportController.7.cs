@@ -83,7 +83,7 @@ namespace CaldeTec.Web.Controllers
             var model = new CustomerLoadingReportListModel();
             _reportModelFactory.PrepareCustomerLoadingReportListModel(model);
 
-            return View(model);
+            return View("CR_LoadingReport", model);
         }
 
         [HttpPost]
@@ -202,7 +202,7 @@ namespace CaldeTec.Web.Controllers
 
             var model = new CustomerReportListModel();
 
-            return View(model);
+            return View("CR_VehicleReport", model);
         }
     }
 }

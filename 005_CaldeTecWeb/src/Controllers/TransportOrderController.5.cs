@@ -80,7 +80,7 @@ namespace CaldeTec.Web.Controllers
                     cityId: (int?)cityId,
                     showDeleted: false,
                     pageIndex: 0,
-                    pageSize: int.MaxValue);
+                    pageSize: int.MaxValue, carrierId: (int?)transportOrder.CarrierCompanyId, priceFrom: null, priceTo: null);
 
                 if (prices != null && prices.Count > 0 && prices.FirstOrDefault().Price > cost)
                 {

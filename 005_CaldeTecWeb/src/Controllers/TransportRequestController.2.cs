@@ -41,7 +41,7 @@ namespace CaldeTec.Web.Controllers
             // Page - 1.
             var transportRequests = _transportRequestService.GetAllTransportRequests(ownerCompanyId: _workContext.CurrentUser.CompanyId, transportRequestType: model.SearchTransportRequestTypeId != null ? (TransportRequestType)model.SearchTransportRequestTypeId : null, transportRequestStatusId: model.SearchTransportRequestStatusId,
                 transportRequestExpireDateFrom: model.SearchTransportRequestExpireDateFrom, transportRequestExpireDateTo: model.SearchTransportRequestExpireDateTo, countryId: model.SearchCountryId, cityId: model.SearchCityId, townId: model.SearchTownId,
-                pageIndex: command.Page - 1, pageSize: command.PageSize, totalTransportVolumeFrom: model.SearchTotalTransportVolumeFrom, totalTransportVolumeTo: model.SearchTotalTransportVolumeTo, totalTransportWeightFrom: model.SearchTotalTransportWeightFrom, totalTransportWeightTo: model.SearchTotalTransportWeightTo, plannedLoadingDateFrom: model.SearchPlannedLoadingDateTimeFrom, plannedLodingDateTo: model.SearchPlannedLoadingDateTimeTo, transportVehicleTypeId: model.SearchTransportVehicleTypeId, transportVehicleBoxTypeId: model.SearchTransportVehicleBoxTypeId);
+                pageIndex: command.Page - 1, pageSize: command.PageSize, totalTransportVolumeFrom: model.SearchTotalTransportVolumeFrom, totalTransportVolumeTo: model.SearchTotalTransportVolumeTo, totalTransportWeightFrom: model.SearchTotalTransportWeightFrom, totalTransportWeightTo: model.SearchTotalTransportWeightTo, plannedLoadingDateFrom: model.SearchPlannedLoadingDateTimeFrom, plannedLodingDateTo: model.SearchPlannedLoadingDateTimeTo, transportVehicleTypeId: model.SearchTransportVehicleTypeId, transportVehicleBoxTypeId: model.SearchTransportVehicleBoxTypeId, currentUser: _workContext.CurrentUser);
 
             var gridModel = new GridModel<TransportRequestModel>
             {
@@ -92,7 +92,7 @@ namespace CaldeTec.Web.Controllers
             if (transportRequest.CompanyId != _workContext.CurrentUser.CompanyId)
                 return MyRequests();
 
-            return RedirectToAction("Detail", new { transportRequestId = transportRequest.Id });
+            return RedirectToAction("Detail", new { id = transportRequest.Id });
         }
 
 
@@ -113,7 +113,7 @@ namespace CaldeTec.Web.Controllers
             // Every matching invited request is loaded unpaged, including temporary ones, only to
             // count them per status in memory.
             var transportRequestCreateedInvitedList = _transportRequestService.GetAllTransportRequests(
-                ownerCompanyId: _workContext.CurrentUser.CompanyId, showTemporary: true);
+                ownerCompanyId: _workContext.CurrentUser.CompanyId, showTemporary: true, targetingCategoryId: _workContext.CurrentUser.Company.CompanyCategoryId, currentUser: _workContext.CurrentUser);
 
             // Each status gets an entry, so statuses with no requests show a count of zero.
             foreach (var _status in transportRequestAllStatuses)
@@ -139,7 +139,7 @@ namespace CaldeTec.Web.Controllers
             // included.
             var transportRequests = _transportRequestService.GetAllTransportRequests(
                 transportRequestType: model.SearchTransportRequestTypeId != null ? (TransportRequestType)model.SearchTransportRequestTypeId : null, transportRequestStatusId: model.SearchTransportRequestStatusId,
-                transportRequestExpireDateFrom: model.SearchTransportRequestExpireDateFrom, transportRequestExpireDateTo: model.SearchTransportRequestExpireDateTo, ownerCompanyId: _workContext.CurrentUser.CompanyId, countryId: model.SearchCountryId, cityId: model.SearchCityId, townId: model.SearchTownId, pageIndex: command.Page - 1, pageSize: command.PageSize, totalTransportVolumeFrom: model.SearchTotalTransportVolumeFrom, totalTransportVolumeTo: model.SearchTotalTransportVolumeTo, totalTransportWeightFrom: model.SearchTotalTransportWeightFrom, totalTransportWeightTo: model.SearchTotalTransportWeightTo, plannedLoadingDateFrom: model.SearchPlannedLoadingDateTimeFrom, plannedLodingDateTo: model.SearchPlannedLoadingDateTimeTo, transportVehicleTypeId: model.SearchTransportVehicleTypeId, transportVehicleBoxTypeId: model.SearchTransportVehicleBoxTypeId, showTemporary: true);
+                transportRequestExpireDateFrom: model.SearchTransportRequestExpireDateFrom, transportRequestExpireDateTo: model.SearchTransportRequestExpireDateTo, ownerCompanyId: _workContext.CurrentUser.CompanyId, countryId: model.SearchCountryId, cityId: model.SearchCityId, townId: model.SearchTownId, pageIndex: command.Page - 1, pageSize: command.PageSize, totalTransportVolumeFrom: model.SearchTotalTransportVolumeFrom, totalTransportVolumeTo: model.SearchTotalTransportVolumeTo, totalTransportWeightFrom: model.SearchTotalTransportWeightFrom, totalTransportWeightTo: model.SearchTotalTransportWeightTo, plannedLoadingDateFrom: model.SearchPlannedLoadingDateTimeFrom, plannedLodingDateTo: model.SearchPlannedLoadingDateTimeTo, transportVehicleTypeId: model.SearchTransportVehicleTypeId, transportVehicleBoxTypeId: model.SearchTransportVehicleBoxTypeId, showTemporary: true, targetingCategoryId: _workContext.CurrentUser.Company.CompanyCategoryId, currentUser: _workContext.CurrentUser);
 
             var gridModel = new GridModel<TransportRequestModel>
             {

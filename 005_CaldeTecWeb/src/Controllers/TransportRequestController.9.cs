@@ -61,7 +61,7 @@ namespace CaldeTec.Web.Controllers
             // company's category and the user.
             tempcount = _transportRequestService.GetAllTransportRequests(
                 ownerCompanyId: _workContext.CurrentUser.CompanyId,
-                currentUser: _workContext.CurrentUser, isPublic: true).TotalCount;
+                currentUser: _workContext.CurrentUser, isPublic: true, targetingCategoryId: _workContext.CurrentUser.Company.CompanyCategoryId).TotalCount;
 
             return Json(new { count = tempcount });
         }

@@ -300,7 +300,7 @@ namespace CaldeTec.Web.Controllers
             // category and finished edits. The per-status totals therefore cover everything the
             // user may see.
             var transportRequests = _transportRequestService.GetAllTransportRequests(
-                ownerCompanyId: _workContext.CurrentUser.CompanyId);
+                ownerCompanyId: _workContext.CurrentUser.CompanyId, targetingCategoryId: _workContext.CurrentUser.Company.CompanyCategoryId, currentUser: _workContext.CurrentUser);
 
             foreach (var _status in statusList)
             {
@@ -338,7 +338,7 @@ namespace CaldeTec.Web.Controllers
                 cityId: model.SearchCityId,
                 townId: model.SearchTownId,
                 pageIndex: command.Page - 1,
-                pageSize: command.PageSize, plannedLoadingDateFrom: model.SearchPlannedLoadingDateTimeFrom, plannedLodingDateTo: model.SearchPlannedLoadingDateTimeTo, totalTransportVolumeFrom: model.SearchTotalTransportVolumeFrom, totalTransportVolumeTo: model.SearchTotalTransportVolumeTo, totalTransportWeightFrom: model.SearchTotalTransportWeightFrom, totalTransportWeightTo: model.SearchTotalTransportWeightTo, transportRequestExpireDateFrom: model.SearchTransportRequestExpireDateFrom, transportRequestExpireDateTo: model.SearchTransportRequestExpireDateTo
+                pageSize: command.PageSize, plannedLoadingDateFrom: model.SearchPlannedLoadingDateTimeFrom, plannedLodingDateTo: model.SearchPlannedLoadingDateTimeTo, totalTransportVolumeFrom: model.SearchTotalTransportVolumeFrom, totalTransportVolumeTo: model.SearchTotalTransportVolumeTo, totalTransportWeightFrom: model.SearchTotalTransportWeightFrom, totalTransportWeightTo: model.SearchTotalTransportWeightTo, transportRequestExpireDateFrom: model.SearchTransportRequestExpireDateFrom, transportRequestExpireDateTo: model.SearchTransportRequestExpireDateTo, targetingCategoryId: _workContext.CurrentUser.Company.CompanyCategoryId, currentUser: _workContext.CurrentUser
                 );
 
             var gridModel = new GridModel<TransportRequestModel>
@@ -384,7 +384,7 @@ namespace CaldeTec.Web.Controllers
             // Unlike List, this query passes only the company and the creator, so the counts also
             // include requests whose editing is not finished.
             var transportRequests = _transportRequestService.GetAllTransportRequests(
-                _workContext.CurrentUser.CompanyId);
+                _workContext.CurrentUser.CompanyId, currentUser: _workContext.CurrentUser);
 
             foreach (var _status in statusList)
             {

@@ -410,6 +410,7 @@ namespace CaldeTec.Web.Controllers
         }
 
         [HttpPost]
+        [FormValueRequired("save-info-button")]
         [ValidateInput(false)]
         [PublicAntiForgery(false)]
         [CustomAuthorize]

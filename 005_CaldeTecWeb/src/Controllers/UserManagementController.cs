@@ -973,7 +973,7 @@ namespace CaldeTec.Web.Controllers
                         ? form[permissionRecordsKey].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList()
                         : new List<string>();
                     var allPermissionRecords = _permissionService.GetAllPermissionRecords(
-                        isVisibleToBroker: _workContext.CurrentUser.IsBrokerAdministrator() ? true : (bool?)null);
+                        isVisibleToBroker: _workContext.CurrentUser.IsBrokerAdministrator() ? true : (bool?)null, isVisibleToCarrier: _workContext.CurrentUser.IsLogisticsCarrierAdministrator() ? true : (bool?)null, isVisibleToShipper: _workContext.CurrentUser.IsShipperAdministrator() ? true : (bool?)null);
 
                     foreach (var permissionRecord in allPermissionRecords)
                         if (rolePermissionRecordSystemNames.Contains(permissionRecord.SystemName))
@@ -1047,7 +1047,7 @@ namespace CaldeTec.Web.Controllers
                         ? form[permissionRecordsKey].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList()
                         : new List<string>();
                     var allPermissionRecords = _permissionService.GetAllPermissionRecords(
-                        isVisibleToBroker: _workContext.CurrentUser.IsBrokerAdministrator() ? true : (bool?)null);
+                        isVisibleToBroker: _workContext.CurrentUser.IsBrokerAdministrator() ? true : (bool?)null, isVisibleToCarrier: _workContext.CurrentUser.IsLogisticsCarrierAdministrator() ? true : (bool?)null, isVisibleToShipper: _workContext.CurrentUser.IsShipperAdministrator() ? true : (bool?)null);
 
                     foreach (var permissionRecord in allPermissionRecords)
                         if (rolePermissionRecordSystemNames.Contains(permissionRecord.SystemName))

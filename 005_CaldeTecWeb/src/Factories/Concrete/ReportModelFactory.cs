@@ -330,7 +330,7 @@ namespace CaldeTec.Web.Factories.Concrete
             model.SearchOrderDateTo = DateTime.Today;
 
             //destinations
-            model.AvailableLoadingDestinations = _transportDestinationService.GetAllTransportDestinations().Select(x => new System.Web.Mvc.SelectListItem()
+            model.AvailableLoadingDestinations = _transportDestinationService.GetAllTransportDestinations(authorizedLoadingDestinationIds: _workContext.CurrentUser.AuthorizedTransportDestinations.Select(t => t.Id).ToArray()).Select(x => new System.Web.Mvc.SelectListItem()
             {
                 Text = $"{(!String.IsNullOrWhiteSpace(x.CustomerLocationCode) ? x.CustomerLocationCode + " - " : String.Empty)}{x.DestinationName}",
                 Value = x.Id.ToString(),
@@ -436,7 +436,7 @@ namespace CaldeTec.Web.Factories.Concrete
 
             var authorizedTransportDestinations = _workContext.CurrentUser.AuthorizedTransportDestinations.Select(t => t.Id).ToArray();
 
-            var loadingDestinations = _transportDestinationService.GetAllTransportDestinations();
+            var loadingDestinations = _transportDestinationService.GetAllTransportDestinations(authorizedLoadingDestinationIds: authorizedTransportDestinations);
             model.AvailableLoadingDestinations = loadingDestinations.Select(x => new System.Web.Mvc.SelectListItem()
             {
                 Text = $"{(!String.IsNullOrWhiteSpace(x.CustomerLocationCode) ? x.CustomerLocationCode + " - " : String.Empty)}{x.DestinationName}",
@@ -456,7 +456,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 });
             }
 
-            var transportDestinations = _transportDestinationService.GetAllTransportDestinations();
+            var transportDestinations = _transportDestinationService.GetAllTransportDestinations(authorizedLoadingDestinationIds: authorizedTransportDestinations);
             model.AvailableTransportDestinations = transportDestinations.Select(x => new System.Web.Mvc.SelectListItem()
             {
                 Text = $"{(!String.IsNullOrWhiteSpace(x.CustomerLocationCode) ? x.CustomerLocationCode + " - " : String.Empty)}{x.DestinationName}",
@@ -475,7 +475,7 @@ namespace CaldeTec.Web.Factories.Concrete
             // The positional nulls leave every earlier filter unset. The eleventh argument passes
             // true in the same place the calls above name isActive, and the site list is
             // restricted to the user's authorized destinations.
-            var unloadingDestinations = _transportDestinationService.GetAllTransportDestinations(null, null, null, null, null, null, null, null, null, null, true);
+            var unloadingDestinations = _transportDestinationService.GetAllTransportDestinations(null, null, null, null, null, null, null, null, null, null, true, authorizedLoadingDestinationIds: authorizedTransportDestinations);
             model.AvailableUnloadingDestinations = unloadingDestinations.Select(x => new System.Web.Mvc.SelectListItem()
             {
                 Text = $"{(!String.IsNullOrWhiteSpace(x.CustomerLocationCode) ? x.CustomerLocationCode + " - " : String.Empty)}{x.DestinationName}",
@@ -555,7 +555,7 @@ namespace CaldeTec.Web.Factories.Concrete
         public void PreparePlateNumberReportListModel(TransportOrderReportListModel model)
         {
             //destinations
-            model.AvailableLoadingDestinations = _transportDestinationService.GetAllTransportDestinations().Select(x => new System.Web.Mvc.SelectListItem()
+            model.AvailableLoadingDestinations = _transportDestinationService.GetAllTransportDestinations(authorizedLoadingDestinationIds: _workContext.CurrentUser.AuthorizedTransportDestinations.Select(t => t.Id).ToArray()).Select(x => new System.Web.Mvc.SelectListItem()
             {
                 Text = $"{(!String.IsNullOrWhiteSpace(x.CustomerLocationCode) ? x.CustomerLocationCode + " - " : String.Empty)}{x.DestinationName}",
                 Value = x.Id.ToString(),

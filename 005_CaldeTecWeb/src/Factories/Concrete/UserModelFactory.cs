@@ -530,7 +530,7 @@ namespace CaldeTec.Web.Factories.Concrete
         public void PrepareUserRoleModel(UserRoleModel model, UserRole userRole)
         {
             //Permissions
-            var permissionRecords = _permissionService.GetAllPermissionRecords(false);
+            var permissionRecords = _permissionService.GetAllPermissionRecords(false, isVisibleToBroker: _workContext.CurrentUser.IsBrokerAdministrator() ? (bool?)true : null, isVisibleToCarrier: _workContext.CurrentUser.IsLogisticsCarrierAdministrator() ? (bool?)true : null, isVisibleToShipper: _workContext.CurrentUser.IsShipperAdministrator() ? (bool?)true : null);
             foreach (var pr in permissionRecords)
             {
                 model.UserRolePermissionMappingModel.AvailablePermissions.Add(new PermissionRecordModel

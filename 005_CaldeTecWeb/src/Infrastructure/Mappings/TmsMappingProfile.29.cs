@@ -67,10 +67,9 @@ namespace CaldeTec.Web.Infrastructure.Mappings
                 ;
 
             // Form-to-entity map for fuel rates. Audit users, audit dates, IsDeleted and every
-            // navigation are left untouched on the entity. The category, type and vehicle ids are
-            // left untouched too, even though the entity-to-form map fills them from VehicleId,
-            // CategoryId and VehicleTypeId. RegionId and CustomerId are not ignored, so they still
-            // map by name when their names match.
+            // navigation are left untouched on the entity. The category, type and vehicle ids come
+            // from CategoryId, VehicleTypeId and VehicleId, the names the entity-to-form map fills.
+            // RegionId and CustomerId map by name.
             CreateMap<FuelConsumptionRateModel, FuelConsumptionRate>()
                 .ForMember(dest => dest.IsDeleted, mo => mo.Ignore())
 
@@ -81,13 +80,13 @@ namespace CaldeTec.Web.Infrastructure.Mappings
                 .ForMember(dest => dest.Customer, mo => mo.Ignore())
                 .ForMember(dest => dest.MaterialProductGroup, mo => mo.Ignore())
                 .ForMember(dest => dest.TransportVehicleCategory, mo => mo.Ignore())
-                .ForMember(dest => dest.TransportVehicleCategoryId, mo => mo.Ignore())
+                .ForMember(dest => dest.TransportVehicleCategoryId, mo => mo.MapFrom(x => x.CategoryId))
                 .ForMember(dest => dest.TransportVehicleType, mo => mo.Ignore())
-                .ForMember(dest => dest.TransportVehicleTypeId, mo => mo.Ignore())
+                .ForMember(dest => dest.TransportVehicleTypeId, mo => mo.MapFrom(x => x.VehicleTypeId))
                 .ForMember(dest => dest.CreatedOn, mo => mo.Ignore())
                 .ForMember(dest => dest.UpdatedOn, mo => mo.Ignore())
                 .ForMember(dest => dest.TransportVehicle, mo => mo.Ignore())
-                .ForMember(dest => dest.TransportVehicleId, mo => mo.Ignore())
+                .ForMember(dest => dest.TransportVehicleId, mo => mo.MapFrom(x => x.VehicleId))
                 .ForMember(dest => dest.Region, mo => mo.Ignore());
         }
     }

@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace CaldeTec.Web.Tests
+{
+    /// <summary>
+    /// The bonus screens over HTTP (issue 16): bonuses, their details (bonus types with amount bands) and the amount
+    /// updates
+    /// </summary>
+    public class BonusScreenTests : IClassFixture<AdminProgram>
+    {
+        [Fact]
+        public void BonusIsCreatedWithItsFirstDetailShownExportedAndDeleted()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                Assert.Contains("id=\"bonus-grid\"", AdminScreen.Get(client, "/Bonus/List"));
+                var name = "Prim" + DateTime.UtcNow.Ticks;
+                var detail = NewBonus(client, name);
+                var bonus = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Bonus/BonusDataList", "NameForSearch", name), "\"Name\":\"" + name + "\"");
+                Assert.Contains("/BonusDetail/Edit/" + detail, AdminScreen.Get(client, "/Bonus/Detail/" + bonus));
+
+                var template = client.PostAsync("/Bonus/List", new FormUrlEncodedContent(new Dictionary<string, string> { { "exportExcelTemplate", "" } })).Result;
+                Assert.Equal(new byte[] { 0x50, 0x4b }, template.Content.ReadAsByteArrayAsync().Result.Take(2));
+
+                AdminScreen.Post(client, "/Bonus/BonusDelete", "id", bonus);
+                Assert.DoesNotContain(name, AdminScreen.Post(client, "/Bonus/BonusDataList", "NameForSearch", name));
+            }
+        }
+
+        [Fact]
+        public void DetailGetsAmountBandsThatAreUpdatedAndAnotherBonusTypeThatIsDeleted()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                Assert.Contains("href=\"/BonusDetail/Edit\"", AdminScreen.Get(client, "/BonusDetail/Index"));
+                var name = "Prim" + DateTime.UtcNow.Ticks;
+                var detail = NewBonus(client, name);
+
+                var page = AdminScreen.Get(client, "/BonusDetail/Edit/" + detail + "?rows=1");
+                var fields = AdminScreen.FormOf(page, "bonusdetail-form");
+                AdminScreen.Set(fields, "TransferTypeId", CustomerScreenTests.FirstOption(page, "TransferTypeId"));
+                AdminScreen.Set(fields, "BonusAmounts[0].PortionLowerBound", "1");
+                AdminScreen.Set(fields, "BonusAmounts[0].PortionUpperBound", "10");
+                AdminScreen.Set(fields, "BonusAmounts[0].PortionAmount", "100");
+                AdminScreen.Set(fields, "save", "");
+                Assert.Contains(DirectoryScreenTests.Saved, client.PostAsync("/BonusDetail/Edit", new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
+                var edit = AdminScreen.Get(client, "/BonusDetail/Edit/" + detail);
+                var amount = Regex.Match(edit, "name=\"BonusAmounts\\[0\\]\\.Id\" type=\"hidden\" value=\"(\\d+)\"").Groups[1].Value;
+                Assert.NotEqual("", amount);
+
+                Assert.Contains("true", AdminScreen.Post(client, "/BonusAmount/UpdateBonusAmountValue", "CurrentAmountId", amount, "AmountValue", "125"));
+                Assert.Contains("value=\"125", AdminScreen.Get(client, "/BonusDetail/Edit/" + detail));
+                Assert.Contains("true", AdminScreen.Post(client, "/BonusDetail/UpdateBonusUpperBoundValue", "BonusDetailId", detail, "UpperBoundLimit", "20"));
+
+                var bonus = Regex.Match(edit, "name=\"BonusId\" type=\"hidden\" value=\"(\\d+)\"").Groups[1].Value;
+                var add = AdminScreen.FormOf(AdminScreen.Get(client, "/BonusDetail/AddNewBonusType?bonusId=" + bonus), "bonusdetail-form");
+                AdminScreen.Set(add, "TransportVehicleTypeId", VehicleScreenTests.NewVehicleType(client, name + "B"));
+                var added = client.PostAsync("/BonusDetail/AddNewBonusType", new FormUrlEncodedContent(add)).Result;
+                var second = Regex.Match(added.Headers.Location.OriginalString, "/BonusDetail/Edit/(\\d+)").Groups[1].Value;
+                Assert.Contains("/BonusDetail/Edit/" + second, AdminScreen.Get(client, "/Bonus/Detail/" + bonus));
+                Assert.Contains("true", AdminScreen.Post(client, "/Bonus/DeleteBonusDetail", "bonusdetailid", second));
+                Assert.DoesNotContain("/BonusDetail/Edit/" + second + "\"", AdminScreen.Get(client, "/Bonus/Detail/" + bonus));
+            }
+        }
+
+        /// <summary>
+        /// A new bonus made through its form (a destination, the first bonus and transfer types, a new vehicle type);
+        /// returns the id of the detail it opens with
+        /// </summary>
+        private static string NewBonus(HttpClient client, string name)
+        {
+            var destination = DestinationScreenTests.NewDestination(client, name, true, false);
+            var create = AdminScreen.Get(client, "/Bonus/Create");
+            var created = client.PostAsync("/Bonus/Create", new FormUrlEncodedContent(new Dictionary<string, string> { { "Name", name }, { "Description", "Sefer primi" },
+                { "TransportDestinationId", destination }, { "BonusTypeId", CustomerScreenTests.FirstOption(create, "BonusTypeId") }, { "TransferTypeId", CustomerScreenTests.FirstOption(create, "TransferTypeId") },
+                { "TransportVehicleTypeId", VehicleScreenTests.NewVehicleType(client, name) }, { "StartDate", "2030-01-01T00:00" }, { "EndDate", "2030-12-31T00:00" }, { "save", "" } })).Result;
+            Assert.True(created.Headers.Location != null, created.Content.ReadAsStringAsync().Result);
+            return Regex.Match(created.Headers.Location.OriginalString, "/BonusDetail/Edit/(\\d+)").Groups[1].Value;
+        }
+    }
+}

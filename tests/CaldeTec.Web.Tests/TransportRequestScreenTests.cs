@@ -1,0 +1,127 @@
+using System;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace CaldeTec.Web.Tests
+{
+    /// <summary>
+    /// The transport request screens over HTTP (issue 14): request, bidding, destination type and transport
+    /// status grids, spot requests with their destinations and materials, watch lists, biddings
+    /// </summary>
+    public class TransportRequestScreenTests : IClassFixture<AdminProgram>
+    {
+        private const string Saved = DirectoryScreenTests.Saved;
+
+        [Theory]
+        [InlineData("/TransportStatus/List", "/TransportStatus/TransportStatus", "TransportStatusDescription", "StatusSequence")]
+        [InlineData("/TransportType/List", "/TransportType/TransportType", "TransportTypeName", "UetdsCode")]
+        [InlineData("/TransportRequest/RequestStatuses", "/TransportRequest/TransportRequestStatus", "StatusDescription", "DisplayOrder")]
+        [InlineData("/TransportRequestBidding/RequestBiddingStatuses", "/TransportRequestBidding/TransportRequestBiddingStatus", "BiddingStatusDescription", "IsActive")]
+        [InlineData("/TransportRequestDestination/DestinationTypes", "/TransportRequestDestination/TransportRequestDestinationType", "DestinationType", "IsActive")]
+        [InlineData("/TransportOrder/OrderStatuses", "/TransportOrder/TransportOrderStatus", "TransportOrderStatusDescription", "DisplayOrder")]
+        public void StatusOrTypeIsInsertedUpdatedAndDeletedInItsGrid(string page, string grid, string name, string other)
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                Assert.Contains("data-insert=\"" + grid + "Insert\"", AdminScreen.Get(client, page));
+                var text = "Grid" + DateTime.UtcNow.Ticks;
+                var value = other.StartsWith("Is") ? "true" : (DateTime.UtcNow.Ticks % 1000000).ToString();
+                AdminScreen.Post(client, grid + "Insert", name, text, other, value, "IsActive", "true");
+                var id = AdminScreen.IdOfRow(AdminScreen.Post(client, grid + "List", "size", "1000"), text);
+                AdminScreen.Post(client, grid + "Update", "Id", id, name, text + "E", other, value, "IsActive", "true");
+                Assert.Contains(text + "E", AdminScreen.Post(client, grid + "List", "size", "1000"));
+                AdminScreen.Post(client, grid + "Delete", "id", id);
+                var after = AdminScreen.Post(client, grid + "List", "size", "1000");
+                Assert.True(!after.Contains(text) || Regex.IsMatch(after, text + "E\"[^}]*\"IsDeleted\":true"), after);
+            }
+        }
+
+        [Fact]
+        public void SpotRequestIsCreatedWithItsDestinationsAndMaterialsListedAndShown()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var name = "Spot" + DateTime.UtcNow.Ticks;
+                var request = NewSpotRequest(client, name);
+                Assert.Contains("\"TransportRequestName\":\"" + name + "\"", AdminScreen.Post(client, "/TransportRequest/TransportRequestMyRequestsList", "size", "1000"));
+                var detail = AdminScreen.Get(client, "/TransportRequest/Detail/" + request);
+                Assert.Contains("data-grid=\"/TransportRequestBidding/TransportRequestBiddingList?transportRequestId=" + request + "\"", detail);
+                Assert.Contains("\"Total\":2", AdminScreen.Post(client, "/TransportRequest/TransportRequestDestinationList", "transportRequestId", request));
+            }
+        }
+
+        [Fact]
+        public void BiddingIsGivenOnARequestListedShownAndDenied()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var name = "Bid" + DateTime.UtcNow.Ticks;
+                var request = NewSpotRequest(client, name);
+                var create = AdminScreen.Get(client, "/TransportRequestBidding/Create?pid=" + request);
+                var currency = CustomerScreenTests.FirstOption(create, "CurrencyId");
+                var saved = AdminScreen.Post(client, "/TransportRequestBidding/Create", "TransportRequestId", request, "TransportRequestBiddingTypeId", CustomerScreenTests.FirstOption(create, "TransportRequestBiddingTypeId"),
+                    "TotalBiddingAmount", "7500", "CurrencyId", currency, "BiddingNote", name, "save", "");
+                Assert.True(saved.Contains(Saved), Regex.Match(saved, "validation-summary.{0,1500}", RegexOptions.Singleline).Value);
+                var bidding = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportRequestBidding/TransportRequestBiddingMyBiddingsList", "size", "1000"), "\"BiddingNote\":\"" + name + "\"");
+                Assert.Contains(name, AdminScreen.Get(client, "/TransportRequestBidding/Detail/" + bidding));
+                Assert.Contains(name, AdminScreen.Post(client, "/TransportRequestBidding/TransportRequestBiddingDetail", "biddingId", bidding));
+                Assert.Contains("\"status\":true", AdminScreen.Post(client, "/TransportRequestBidding/ProcessTransportRequestBidding", "biddingId", bidding, "status", "2").ToLowerInvariant());
+                Assert.Contains("\"TransportRequestBiddingStatusName\":\"Reddedildi\"", AdminScreen.Post(client, "/TransportRequestBidding/TransportRequestBiddingList", "transportRequestId", request));
+            }
+        }
+
+        [Fact]
+        public void WatchListIsCreatedShownEditedAndDeleted()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                Assert.Contains("data-grid=\"/TransportRequest/TransportRequestWatchListHelper\"", AdminScreen.Get(client, "/TransportRequest/WatchList"));
+                var create = AdminScreen.Get(client, "/TransportRequest/WatchListCreate");
+                var type = VehicleScreenTests.NewVehicleType(client, "Watch" + DateTime.UtcNow.Ticks);
+                var owner = CustomerScreenTests.FirstOption(create, "TransportRequestOwnerCompanyId");
+                Assert.Contains(Saved, AdminScreen.Post(client, "/TransportRequest/WatchListCreate", "TransportRequestOwnerCompanyId", owner, "TransportVehicleTypeId", type, "IsActive", "true", "save", ""));
+                var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportRequest/TransportRequestWatchListHelper", "size", "1000"), "\"TransportVehicleTypeId\":" + type);
+                Assert.Contains("Watch", AdminScreen.Get(client, "/TransportRequest/WatchListDetail/" + id));
+                Assert.Contains(Saved, AdminScreen.Post(client, "/TransportRequest/WatchListEdit", "Id", id, "TransportRequestOwnerCompanyId", owner, "TransportVehicleTypeId", type, "IsActive", "false", "save", ""));
+                Assert.Contains("\"IsActive\":false", AdminScreen.Post(client, "/TransportRequest/TransportRequestWatchListHelper", "size", "1000"));
+                AdminScreen.Post(client, "/TransportRequest/TransportRequestWatchListDelete", "id", id);
+                Assert.DoesNotContain("\"TransportVehicleTypeId\":" + type + ",", AdminScreen.Post(client, "/TransportRequest/TransportRequestWatchListHelper", "size", "1000"));
+            }
+        }
+
+        /// <summary>
+        /// A new published spot request with a loading and an unloading destination and one material, made through
+        /// the spot request form; returns its id
+        /// </summary>
+        internal static string NewSpotRequest(HttpClient client, string name)
+        {
+            var created = client.GetAsync("/TransportRequest/CreateTemporarySpot").Result;
+            var request = Regex.Match(created.Headers.Location.OriginalString, "/CreateSpot/(\\d+)").Groups[1].Value;
+            Assert.Contains("id=\"transportrequestdestination-grid\"", AdminScreen.Get(client, "/TransportRequest/CreateSpot/" + request));
+            var loading = DestinationScreenTests.NewDestination(client, name + "L", true, false);
+            var unloading = DestinationScreenTests.NewDestination(client, name + "U", false, true);
+            var destination = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportRequest/TransportRequestDestinationInsert?transportRequestId=" + request,
+                "TransportRequestDestinationTypeId", "2", "TransportDestinationId", loading, "TransportationRouteSequence", "0"), "\"TransportDestinationId\":" + loading);
+            var number = "M" + name.Substring(name.Length - 10);
+            var group = MaterialScreenTests.NewMaterialGroup(client, number);
+            var unit = MaterialScreenTests.NewUnit(client, number);
+            Assert.Contains(Saved, AdminScreen.Post(client, "/Material/Create", "CompanyId", "1", "MaterialGroupId", group, "MaterialNumber", number, "MaterialDescription", name, "MaterialWeight", "25",
+                "UnitOfMeasureId", unit, "IsActive", "true", "save", ""));
+            var material = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Material/MaterialDataList", "SearchMaterialNumber", number), "\"MaterialNumber\":\"" + number + "\"");
+            AdminScreen.Post(client, "/UETDSLoadType/Create", "LoadTypeCode", "7", "LoadTypeName", number, "save", "");
+            var loadType = AdminScreen.IdOfRow(AdminScreen.Post(client, "/UETDSLoadType/UETDSLoadTypeDataList", "SearchName", number), "\"LoadTypeName\":\"" + number + "\"");
+            AdminScreen.Post(client, "/MaterialProductGroup/Create", "MaterialGroupId", group, "ProductGroupName", number, "UETDSLoadTypeId", loadType, "UnitOfMeasureId", unit, "UETDSQuantityPerPallet", "10", "save", "");
+            var product = AdminScreen.IdOfRow(AdminScreen.Post(client, "/MaterialProductGroup/MaterialProductGroupDataList", "SearchProductGroupName", number), "\"ProductGroupName\":\"" + number + "\"");
+            Assert.Contains("\"Success\":true", AdminScreen.Post(client, "/TransportRequestDestination/InsertTransportRequestDestinationMaterial", "TransportRequestDestinationId", destination,
+                "MaterialGroupId", group, "MaterialProductGroupId", product, "MaterialId", material, "TransportTypeId", "1", "LoadingTypeId", "1", "PalletCount", "10", "OrderWeight", "12", "UnloadingTransportDestinationId", unloading));
+            var type = VehicleScreenTests.NewVehicleType(client, name);
+            var box = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicle/TransportVehicleBoxTypeInsert?transportVehicleTypeId=" + type, "BoxType", name, "IsActive", "true"), name);
+            var saved = AdminScreen.Post(client, "/TransportRequest/CreateSpot", "Id", request, "TransportRequestName", name, "PlannedLoadingDateTime", DateTime.Today.AddDays(2).ToString("yyyy-MM-ddT09:00"),
+                "PlannedUnloadingDateTime", DateTime.Today.AddDays(3).ToString("yyyy-MM-ddT09:00"), "TransportRequestExpireDate", DateTime.Today.AddDays(1).ToString("yyyy-MM-ddT18:00"),
+                "TransportVehicleTypeId", type, "TransportVehicleBoxTypeId", box, "TransportRequestBiddingTypeId", "1", "TransportRequestPaymentTypeId", "1", "AvailabilityId", "-2", "save", "");
+            Assert.True(saved.Contains(Saved), Regex.Match(saved, "validation-summary.{0,1500}", RegexOptions.Singleline).Value);
+            return request;
+        }
+    }
+}

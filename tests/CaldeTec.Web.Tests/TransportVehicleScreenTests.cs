@@ -1,0 +1,194 @@
+using System;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace CaldeTec.Web.Tests
+{
+    /// <summary>
+    /// The vehicle screens over HTTP (issue 15): vehicles with their expenses and fuel purchases, daily
+    /// out-of-service, wages, trailers
+    /// </summary>
+    public class TransportVehicleScreenTests : IClassFixture<AdminProgram>
+    {
+        private const string Saved = DirectoryScreenTests.Saved;
+
+        [Fact]
+        public void VehicleIsCreatedShownEditedExportedAndDeleted()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                Assert.Contains("name=\"exportExcelTemplate\"", AdminScreen.Get(client, "/TransportVehicle/List"));
+                var plate = "34V" + DateTime.UtcNow.Ticks % 100000;
+                var vehicle = NewVehicle(client, plate);
+                Assert.Contains(plate, AdminScreen.Get(client, "/TransportVehicle/Detail/" + vehicle));
+
+                var form = AdminScreen.FormOf(AdminScreen.Get(client, "/TransportVehicle/Edit/" + vehicle), "transportvehicle-edit");
+                AdminScreen.Set(form, "VehicleKm", "1500");
+                AdminScreen.Set(form, "SelectedTransportDestinationIds", AdminScreen.FormOf(AdminScreen.Get(client, "/TransportVehicle/Edit/" + vehicle), "transportvehicle-edit").Find(f => f.Key == "SelectedRegisteredWarehouseId").Value);
+                form.Add(new System.Collections.Generic.KeyValuePair<string, string>("save", ""));
+                Assert.Contains(Saved, client.PostAsync("/TransportVehicle/Edit", new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result);
+                Assert.Contains("\"VehicleKm\":1500", AdminScreen.Post(client, "/TransportVehicle/TransportVehicleList", "SearchVehiclePlateNumber", plate));
+
+                var export = client.PostAsync("/TransportVehicle/List", new FormUrlEncodedContent(new[] { Pair("SearchVehiclePlateNumber", plate), Pair("exportexcel-all", "") })).Result;
+                Assert.Equal("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", export.Content.Headers.ContentType.MediaType);
+
+                Assert.Contains("\"success\":true", AdminScreen.Post(client, "/TransportVehicle/DeleteItem", "id", vehicle, "VehicleLeaveDate", DateTime.Today.ToString("yyyy-MM-dd"), "LeaveReason", "Satıldı"));
+                Assert.DoesNotContain(plate, AdminScreen.Post(client, "/TransportVehicle/TransportVehicleList", "SearchVehiclePlateNumber", plate));
+            }
+        }
+
+        [Fact]
+        public void VehicleExpenseAndFuelPurchaseAreRecordedListedAndDeleted()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var plate = "34E" + DateTime.UtcNow.Ticks % 100000;
+                var vehicle = NewVehicle(client, plate);
+                var form = AdminScreen.FormOf(AdminScreen.Get(client, "/ExpenseType/Create"), "expensetype-form");
+                foreach (Match role in Regex.Matches(AdminScreen.Get(client, "/ExpenseType/Create"), "<option value=\"(\\d+)\">"))
+                    form.Add(Pair("SelectedUserRoleIds", role.Groups[1].Value));
+                AdminScreen.Set(form, "ExpenseTypeName", plate);
+                form.Add(Pair("save", ""));
+                client.PostAsync("/ExpenseType/Create", new FormUrlEncodedContent(form)).Wait();
+                var expenseType = Regex.Match(AdminScreen.Post(client, "/ExpenseType/AllExpenseTypes", "label", "", "selectedId", "0"), "\"id\":\"(\\d+)\",\"name\":\"" + plate).Groups[1].Value;
+                Assert.Contains("\"success\":true", AdminScreen.Post(client, "/TransportVehicleExpense/TransportVehicleExpenseInsert", "TransportVehicleId", vehicle, "ExpenseTypeId", expenseType,
+                    "ExpenseDate", DateTime.Today.ToString("yyyy-MM-dd"), "ExpenseAmount", "125", "Comment", plate));
+                var expense = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicleExpense/TransportVehicleExpenseList", "transportVehicleId", vehicle), plate);
+                AdminScreen.Post(client, "/TransportVehicleExpense/TransportVehicleExpenseDelete", "id", expense, "transportVehicleId", vehicle);
+                Assert.DoesNotContain(plate, AdminScreen.Post(client, "/TransportVehicleExpense/TransportVehicleExpenseList", "transportVehicleId", vehicle));
+
+                Assert.Contains("name=\"StationProvinceId\"", AdminScreen.Get(client, "/FuelPurchase/Index?transportVehicleId=" + vehicle));
+                var city = DirectoryScreenTests.NewTown(client)[1];
+                Assert.Contains("\"success\":true", AdminScreen.Post(client, "/FuelPurchase/InsertFuelPurchase", "TransportVehicleId", vehicle, "FuelProviderId", "1", "StationProvinceId", city,
+                    "TransactionDate", DateTime.Today.ToString("yyyy-MM-dd"), "StationName", plate, "FuelName", "Motorin", "UnitPrice", "40", "Volume", "100", "TotalAmount", "4000",
+                    "DepartmentCode", "D1", "DepartmentName", "Merkez"));
+                Assert.Contains("\"StationName\":\"" + plate + "\"", AdminScreen.Post(client, "/FuelPurchase/FuelPurchaseListByVehicleId", "transportVehicleId", vehicle));
+            }
+        }
+
+        [Fact]
+        public void DailyOutOfServiceIsRecordedListedAndDeleted()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                Assert.Contains("action=\"/TransportVehicle/DailyOutOfServiceInsert\"", AdminScreen.Get(client, "/TransportVehicle/DailyOutOfService"));
+                var plate = "34D" + DateTime.UtcNow.Ticks % 100000;
+                var vehicle = NewVehicle(client, plate);
+                var status = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicleStatus/TransportVehicleStatusInsert", "TransportVehicleStatusName", plate, "IsWorking", "false", "page", "1", "size", "1000"), plate);
+                Assert.Contains("\"Result\":true", AdminScreen.Post(client, "/TransportVehicle/DailyOutOfServiceInsert", "TransportVehicleId", vehicle, "TransportVehicleStatusId", status,
+                    "NonWorkingDate", DateTime.Today.ToString("yyyy-MM-dd"), "Comment", plate));
+                var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicle/DailyOutOfServiceList", "SearchTransportVehicleId", vehicle), "\"Comment\":\"" + plate + "\"");
+                AdminScreen.Post(client, "/TransportVehicle/DailyOutOfServiceDelete", "id", id);
+                Assert.DoesNotContain("\"Comment\":\"" + plate + "\"", AdminScreen.Post(client, "/TransportVehicle/DailyOutOfServiceList", "SearchTransportVehicleId", vehicle));
+            }
+        }
+
+        [Fact]
+        public void WageOfAVehicleIsCreatedOnceEditedExportedAndDeleted()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                Assert.Contains("action=\"/TransportVehicleWage/InsertFromTemplate\"", AdminScreen.Get(client, "/TransportVehicleWage/List"));
+                var plate = "34W" + DateTime.UtcNow.Ticks % 100000;
+                var vehicle = NewVehicle(client, plate);
+                var date = DateTime.Today.ToString("yyyy-MM-dd");
+                Assert.Contains(Saved, AdminScreen.Post(client, "/TransportVehicleWage/Create", "TransportVehicleId", vehicle, "EffectiveDate", date, "Wage", "30000", "save", ""));
+                Assert.Contains("validation-summary-errors", AdminScreen.Post(client, "/TransportVehicleWage/Create", "TransportVehicleId", vehicle, "EffectiveDate", date, "Wage", "31000", "save", ""));
+                var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicleWage/TransportVehicleWageList", "SearchVehiclePlateNumber", plate), "\"TransportVehiclePlate\":\"" + plate + "\"");
+                Assert.Contains("name=\"save-new\"", AdminScreen.Get(client, "/TransportVehicleWage/Edit/" + id));
+                Assert.Contains(Saved, AdminScreen.Post(client, "/TransportVehicleWage/Edit", "Id", id, "TransportVehicleId", vehicle, "EffectiveDate", date, "Wage", "32000", "save", ""));
+                Assert.Contains("\"Wage\":32000", AdminScreen.Post(client, "/TransportVehicleWage/TransportVehicleWageList", "SearchVehiclePlateNumber", plate));
+                var export = client.PostAsync("/TransportVehicleWage/List", new FormUrlEncodedContent(new[] { Pair("SearchVehiclePlateNumber", plate), Pair("exportexcel-all", "") })).Result;
+                Assert.Equal("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", export.Content.Headers.ContentType.MediaType);
+                AdminScreen.Post(client, "/TransportVehicleWage/TransportVehicleWageDelete", "id", id);
+                Assert.DoesNotContain(plate, AdminScreen.Post(client, "/TransportVehicleWage/TransportVehicleWageList", "SearchVehiclePlateNumber", plate));
+            }
+        }
+
+        [Fact]
+        public void TrailerIsCreatedOnceShownWithItsExpensesEditedExportedAndDeleted()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                Assert.Contains("name=\"save-new\"", AdminScreen.Get(client, "/Trailer/Create"));
+                var plate = "34T" + DateTime.UtcNow.Ticks % 100000;
+                var destination = DestinationScreenTests.NewDestination(client, plate, true, false);
+                AdminScreen.Post(client, "/TransportVehicle/CreateVehicleOwnershipStatus", "VehicleOwnershipType", plate, "save", "");
+                var ownership = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicle/VehicleOwnershipStatusDataList", "page", "1", "size", "1000"), plate);
+                var fields = new[] { "PlateNumber", plate, "OwnerCompanyId", "1", "TransportDestinationId", destination, "VehicleOwnershipId", ownership, "TrailerLicenseOwnershipId", "1",
+                    "ModelYear", "2019", "IsActive", "true", "save", "" };
+                Assert.Contains(Saved, AdminScreen.Post(client, "/Trailer/Create", fields));
+                Assert.Contains("Web.Trailers.Fields.PlateNumber.Exists", AdminScreen.Post(client, "/Trailer/Create", fields));
+                var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Trailer/TrailerList", "SearchPlateNumber", plate), "\"PlateNumber\":\"" + plate + "\"");
+                Assert.Contains("data-grid=\"/TransportVehicleExpense/TrailerExpenseList?trailerId=" + id + "&amp;isAnnualFee=True\"", AdminScreen.Get(client, "/Trailer/Detail/" + id));
+                AdminScreen.Post(client, "/TransportVehicleExpense/TrailerExpenseList", "trailerId", id, "isAnnualFee", "false");
+                Assert.Contains(Saved, AdminScreen.Post(client, "/Trailer/Edit", DestinationScreenTests.Join(new[] { "Id", id, "TrailerCode", "D-1" }, fields)));
+                Assert.Contains("\"TrailerCode\":\"D-1\"", AdminScreen.Post(client, "/Trailer/TrailerList", "SearchPlateNumber", plate));
+                var export = client.PostAsync("/Trailer/List", new FormUrlEncodedContent(new[] { Pair("SearchPlateNumber", plate), Pair("exportexcel-all", "") })).Result;
+                Assert.Equal("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", export.Content.Headers.ContentType.MediaType);
+                AdminScreen.Post(client, "/Trailer/TrailerDelete", "id", id);
+                Assert.DoesNotContain(plate, AdminScreen.Post(client, "/Trailer/TrailerList", "SearchPlateNumber", plate));
+            }
+        }
+
+        [Fact]
+        public void ClearanceIsQueuedShownWithItsOrdersAndBalancesAndDeleted()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                Assert.Contains("name=\"save-new\"", AdminScreen.Get(client, "/TransportVehicleClearance/Create"));
+                var plate = "34C" + DateTime.UtcNow.Ticks % 100000;
+                var vehicle = NewVehicle(client, plate);
+                var from = DateTime.Today.AddDays(-30).ToString("yyyy-MM-dd");
+                Assert.Contains(Saved, AdminScreen.Post(client, "/TransportVehicleClearance/Create", "CompanyId", "1", "TransportVehicleId", vehicle, "ClearanceFromDate", from,
+                    "ClearanceToDate", DateTime.Today.ToString("yyyy-MM-dd"), "ClearanceDescription", plate, "save", ""));
+                var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicleClearance/TransportVehicleClearanceList", "SearchVehicleId", vehicle), "\"ClearanceDescription\":\"" + plate + "\"");
+                Assert.Contains("data-grid=\"/TransportVehicleClearance/TransportVehicleClearanceBalanceList?clearanceId=" + id + "\"", AdminScreen.Get(client, "/TransportVehicleClearance/Detail/" + id));
+                Assert.Contains("\"Total\":0", AdminScreen.Post(client, "/TransportVehicleClearance/TransportVehicleClearanceOrdersList", "id", id));
+                Assert.Contains("\"Total\":0", AdminScreen.Post(client, "/TransportVehicleClearance/TransportVehicleClearanceBalanceList", "clearanceId", id));
+                Assert.Contains("\"success\":true", AdminScreen.Post(client, "/TransportVehicleClearance/DeleteItem", "id", id).ToLowerInvariant());
+                Assert.DoesNotContain(plate, AdminScreen.Post(client, "/TransportVehicleClearance/TransportVehicleClearanceList", "SearchVehicleId", vehicle));
+            }
+        }
+
+        /// <summary>
+        /// The pair of a form field
+        /// </summary>
+        internal static System.Collections.Generic.KeyValuePair<string, string> Pair(string name, string value)
+        {
+            return new System.Collections.Generic.KeyValuePair<string, string>(name, value);
+        }
+
+        /// <summary>
+        /// A new vehicle made through its form, with a new loading destination, type, box type, driver, current account,
+        /// ownership, toll type and status; returns its id
+        /// </summary>
+        internal static string NewVehicle(HttpClient client, string plate)
+        {
+            var name = "Vehicle" + DateTime.UtcNow.Ticks;
+            var destination = DestinationScreenTests.NewDestination(client, name, true, false);
+            var type = VehicleScreenTests.NewVehicleType(client, name);
+            var box = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicle/TransportVehicleBoxTypeInsert?transportVehicleTypeId=" + type, "BoxType", name, "IsActive", "true"), name);
+            var driver = Regex.Match(AdminScreen.Post(client, "/UserManagement/InsertDriverUser", "IDNumber", (DateTime.UtcNow.Ticks % 100000000000).ToString("00000000000"), "FirstName", "Ali",
+                "LastName", name, "MobilePhone", "5551234567"), "\"userId\":(\\d+)").Groups[1].Value;
+            var account = Regex.Match(AdminScreen.Post(client, "/CurrentAccount/InsertCurrentAccount", "Name", name, "NationalId", "11111111111", "Address1", "Adres"), "\"Id\":(\\d+)").Groups[1].Value;
+            AdminScreen.Post(client, "/TransportVehicle/CreateVehicleOwnershipStatus", "VehicleOwnershipType", name, "save", "");
+            var ownership = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicle/VehicleOwnershipStatusDataList", "page", "1", "size", "1000"), name);
+            AdminScreen.Post(client, "/TransportVehicleOwnershipType/TransportVehicleOwnershipTypeDataInsert", "OwnershipTypeName", name, "IsExisting", "true");
+            var part = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicleOwnershipType/TransportVehicleOwnershipTypeDataList", "SearchName", name), name);
+            AdminScreen.Post(client, "/TransportVehicleTollType/Create", "TollTypeName", name, "save", "");
+            var toll = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicleTollType/TransportVehicleTollTypeDataList", "SearchName", name), name);
+            var status = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicleStatus/TransportVehicleStatusInsert", "TransportVehicleStatusName", name, "IsWorking", "true", "page", "1", "size", "1000"), name);
+
+            var created = AdminScreen.Post(client, "/TransportVehicle/Create", "VehiclePlateNumber", plate, "TransportVehicleTypeId", type, "TransportVehicleBoxTypeId", box,
+                "TransportVehicleCategoryId", "1", "TransportVehicleClassId", "1", "TransportVehicleFuelTypeId", "1", "TransportVehicleLicenseOwnerId", "1", "TransportVehicleStatusId", status,
+                "DriverUserId", driver, "CurrentAccountModel.Id", account, "SelectedRegisteredWarehouseId", destination, "SelectedTransportDestinationIds", destination,
+                "VehicleOwnershipId", ownership, "ChassisOwnershipTypeId", part, "AirConOwnershipTypeId", part, "LiftOwnershipTypeId", part, "TollTypeId", toll,
+                "ModelYear", "2020", "VehicleKm", "1000", "VehicleEntryDate", DateTime.Today.ToString("yyyy-MM-dd"), "IsActive", "true", "save", "");
+            Assert.True(created.Contains(Saved), Regex.Match(created, "validation-summary.{0,2000}", RegexOptions.Singleline).Value);
+            return AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicle/TransportVehicleList", "SearchVehiclePlateNumber", plate), "\"VehiclePlateNumber\":\"" + plate + "\"");
+        }
+    }
+}
