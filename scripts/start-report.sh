@@ -11,6 +11,10 @@ db=${REPORT_DB:-caldetec}
 project=007_ReportTMS
 pidfile=/tmp/reporttms-$port.pid
 scripts/db-start.sh >/dev/null
+# the admin program creates and seeds the database caldetec on its first start
+if [ "$db" = caldetec ] && [ -z "$(mariadb -h127.0.0.1 -ucaldetec -pcaldetec -N -e "select 1 from information_schema.TABLES where TABLE_SCHEMA = 'caldetec' and TABLE_NAME = 'User'")" ]; then
+  scripts/start-admin.sh
+fi
 for f in $project/Sql/*.sql $project/Sql/Reports/*.sql; do
   mariadb -h127.0.0.1 -ucaldetec -pcaldetec "$db" < "$f" || echo "start-report: $f not applied (is the CaldeTec schema in $db?)"
 done

@@ -24,8 +24,9 @@ namespace CaldeTec.Web.Tests
                 var bonus = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Bonus/BonusDataList", "NameForSearch", name), "\"Name\":\"" + name + "\"");
                 Assert.Contains("/BonusDetail/Edit/" + detail, AdminScreen.Get(client, "/Bonus/Detail/" + bonus));
 
-                var template = client.PostAsync("/Bonus/List", new FormUrlEncodedContent(new Dictionary<string, string> { { "exportExcelTemplate", "" } })).Result;
-                Assert.Equal(new byte[] { 0x50, 0x4b }, template.Content.ReadAsByteArrayAsync().Result.Take(2));
+                var template = client.PostAsync("/Bonus/List", new FormUrlEncodedContent(new Dictionary<string, string> { { "exportExcelTemplate", "" } })).Result.Content.ReadAsByteArrayAsync().Result;
+                Assert.Equal(new byte[] { 0x50, 0x4b }, template.Take(2));
+                Assert.Contains("\"isSucess\":true", AdminScreen.Post(client, "/Bonus/InsertFromTemplate", "documentId", CustomerScreenTests.UploadWorkbook(client, template)));
 
                 AdminScreen.Post(client, "/Bonus/BonusDelete", "id", bonus);
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/Bonus/BonusDataList", "NameForSearch", name));
@@ -58,9 +59,13 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains("true", AdminScreen.Post(client, "/BonusDetail/UpdateBonusUpperBoundValue", "BonusDetailId", detail, "UpperBoundLimit", "20"));
 
                 var bonus = Regex.Match(edit, "name=\"BonusId\" type=\"hidden\" value=\"(\\d+)\"").Groups[1].Value;
-                var add = AdminScreen.FormOf(AdminScreen.Get(client, "/BonusDetail/AddNewBonusType?bonusId=" + bonus), "bonusdetail-form");
+                var addPage = AdminScreen.Get(client, "/BonusDetail/AddNewBonusType?bonusId=" + bonus);
+                var add = AdminScreen.FormOf(addPage, "bonusdetail-form");
+                AdminScreen.Set(add, "BonusTypeId", CustomerScreenTests.FirstOption(addPage, "BonusTypeId"));
+                AdminScreen.Set(add, "TransferTypeId", CustomerScreenTests.FirstOption(addPage, "TransferTypeId"));
                 AdminScreen.Set(add, "TransportVehicleTypeId", VehicleScreenTests.NewVehicleType(client, name + "B"));
                 var added = client.PostAsync("/BonusDetail/AddNewBonusType", new FormUrlEncodedContent(add)).Result;
+                Assert.True(added.Headers.Location != null, added.Content.ReadAsStringAsync().Result);
                 var second = Regex.Match(added.Headers.Location.OriginalString, "/BonusDetail/Edit/(\\d+)").Groups[1].Value;
                 Assert.Contains("/BonusDetail/Edit/" + second, AdminScreen.Get(client, "/Bonus/Detail/" + bonus));
                 Assert.Contains("true", AdminScreen.Post(client, "/Bonus/DeleteBonusDetail", "bonusdetailid", second));

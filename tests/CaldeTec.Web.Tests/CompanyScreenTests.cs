@@ -119,16 +119,11 @@ namespace CaldeTec.Web.Tests
         }
 
         /// <summary>
-        /// Posts the administrator's registration form for a company in the category, with a preselected country
-        /// (that has a town) for its address
+        /// Posts the administrator's registration form for a company in the category (its address is the seeded
+        /// preselected country's first town)
         /// </summary>
         private static string Register(HttpClient client, string name, string category)
         {
-            var town = DirectoryScreenTests.NewTown(client);
-            var country = AdminScreen.FormOf(AdminScreen.Get(client, "/Country/Edit/" + town[0]), "country-form");
-            AdminScreen.Set(country, "PreSelected", "true");
-            AdminScreen.Set(country, "save", "");
-            client.PostAsync("/Country/Edit", new FormUrlEncodedContent(country)).Wait();
             var ticks = name.Substring(name.Length - 10);
             return client.PostAsync("/Company/Create", new FormUrlEncodedContent(new Dictionary<string, string> { { "CompanyCategoryId", category }, { "CompanyName", name },
                 { "CompanyPhone", "2125550000" }, { "TaxNumber", ticks }, { "Email", ticks + "@company.test" }, { "ConfirmEmail", ticks + "@company.test" }, { "FirstName", "ayşe" },

@@ -60,11 +60,10 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains(Saved, client.PostAsync("/CustomerRateCard/Edit", new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
                 Assert.Contains("\"TransferPrice\":1600", AdminScreen.Post(client, "/CustomerRateCard/CustomerRateCardList", "SearchCustomerId", customer));
 
-                foreach (var button in new[] { "exportexcel-all", "exportExcelTemplate" })
-                {
-                    var export = client.PostAsync("/CustomerRateCard/List", new FormUrlEncodedContent(new Dictionary<string, string> { { "SearchCustomerId", customer }, { button, "" } })).Result;
-                    Assert.Equal(new byte[] { 0x50, 0x4b }, export.Content.ReadAsByteArrayAsync().Result.Take(2));
-                }
+                var export = client.PostAsync("/CustomerRateCard/List", new FormUrlEncodedContent(new Dictionary<string, string> { { "SearchCustomerId", customer }, { "exportexcel-all", "" } })).Result;
+                Assert.Equal(new byte[] { 0x50, 0x4b }, export.Content.ReadAsByteArrayAsync().Result.Take(2));
+                var template = client.PostAsync("/CustomerRateCard/List", new FormUrlEncodedContent(new Dictionary<string, string> { { "exportExcelTemplate", "" } })).Result.Content.ReadAsByteArrayAsync().Result;
+                Assert.Contains("\"result\":true", AdminScreen.Post(client, "/CustomerRateCard/InsertFromTemplate", "documentId", UploadWorkbook(client, template)));
 
                 AdminScreen.Post(client, "/CustomerRateCard/DeleteItem", "id", id);
                 Assert.DoesNotContain("\"CustomerId\":" + customer, AdminScreen.Post(client, "/CustomerRateCard/CustomerRateCardList", "SearchCustomerId", customer));
@@ -99,6 +98,18 @@ namespace CaldeTec.Web.Tests
             Assert.Contains(Saved, AdminScreen.Post(client, "/Customer/Create", "CustomerName", name, "CountryId", town[0], "CityId", town[1], "TownId", town[2], "Address", "Adres",
                 "Phone", "5551234567", "FormattedPhone", "5551234567", "TaxOffice", "Kadıköy", "TaxNumber", name.Substring(name.Length - 10), "save", ""));
             return AdminScreen.IdOfRow(AdminScreen.Post(client, "/Customer/CustomerList", "SearchCustomerName", name), "\"CustomerName\":\"" + name + "\"");
+        }
+
+        /// <summary>
+        /// Uploads an Excel workbook as a document; returns its id
+        /// </summary>
+        internal static string UploadWorkbook(HttpClient client, byte[] workbook)
+        {
+            var file = new ByteArrayContent(workbook);
+            file.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet");
+            var upload = new MultipartFormDataContent();
+            upload.Add(file, "file", "template.xlsx");
+            return Regex.Match(client.PostAsync("/Document/AsyncUpload", upload).Result.Content.ReadAsStringAsync().Result, "\"documentId\":(\\d+)").Groups[1].Value;
         }
 
         /// <summary>

@@ -93,6 +93,8 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains(Saved, AdminScreen.Post(client, "/TransportDestinationDistance/Edit", "Id", id, "BeginTransportDestinationId", from, "EndTransportDestinationId", to, "DistanceProviderId", provider,
                     "DistanceAmount", "150", "ValidityStartDate", "2026-01-01", "ValidityEndDate", "2027-01-01", "save", ""));
                 Assert.Contains("\"DistanceAmount\":150", AdminScreen.Post(client, "/TransportDestinationDistance/TransportDestinationDistanceList", "SearchBeginTransportDestinationId", from, "SearchDistanceProviderId", provider));
+                var export = client.PostAsync("/TransportDestinationDistance/List", new FormUrlEncodedContent(new Dictionary<string, string> { { "SearchBeginTransportDestinationId", from }, { "exportexcel-all", "" } })).Result;
+                Assert.Equal(new byte[] { 0x50, 0x4b }, new ArraySegment<byte>(export.Content.ReadAsByteArrayAsync().Result, 0, 2));
                 AdminScreen.Post(client, "/TransportDestinationDistance/TransportDestinationDistanceDelete", "id", id);
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/TransportDestinationDistance/TransportDestinationDistanceList", "SearchBeginTransportDestinationId", from, "SearchDistanceProviderId", provider));
             }

@@ -103,6 +103,22 @@ namespace CaldeTec.Web.Tests
             var unloading = DestinationScreenTests.NewDestination(client, name + "U", false, true);
             var destination = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportRequest/TransportRequestDestinationInsert?transportRequestId=" + request,
                 "TransportRequestDestinationTypeId", "2", "TransportDestinationId", loading, "TransportationRouteSequence", "0"), "\"TransportDestinationId\":" + loading);
+            NewMaterial(client, name, destination, unloading);
+            var type = VehicleScreenTests.NewVehicleType(client, name);
+            var box = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicle/TransportVehicleBoxTypeInsert?transportVehicleTypeId=" + type, "BoxType", name, "IsActive", "true"), name);
+            var saved = AdminScreen.Post(client, "/TransportRequest/CreateSpot", "Id", request, "TransportRequestName", name, "PlannedLoadingDateTime", DateTime.Today.AddDays(2).ToString("yyyy-MM-ddT09:00"),
+                "PlannedUnloadingDateTime", DateTime.Today.AddDays(3).ToString("yyyy-MM-ddT09:00"), "TransportRequestExpireDate", DateTime.Today.AddDays(1).ToString("yyyy-MM-ddT18:00"),
+                "TransportVehicleTypeId", type, "TransportVehicleBoxTypeId", box, "TransportRequestBiddingTypeId", "1", "TransportRequestPaymentTypeId", "1", "AvailabilityId", "-2", "save", "");
+            Assert.True(saved.Contains(Saved), Regex.Match(saved, "validation-summary.{0,1500}", RegexOptions.Singleline).Value);
+            return request;
+        }
+
+        /// <summary>
+        /// A new material with its group, unit and product group, loaded at the request destination and unloaded at the
+        /// unloading destination through the request's material form
+        /// </summary>
+        internal static void NewMaterial(HttpClient client, string name, string destination, string unloading)
+        {
             var number = "M" + name.Substring(name.Length - 10);
             var group = MaterialScreenTests.NewMaterialGroup(client, number);
             var unit = MaterialScreenTests.NewUnit(client, number);
@@ -115,13 +131,6 @@ namespace CaldeTec.Web.Tests
             var product = AdminScreen.IdOfRow(AdminScreen.Post(client, "/MaterialProductGroup/MaterialProductGroupDataList", "SearchProductGroupName", number), "\"ProductGroupName\":\"" + number + "\"");
             Assert.Contains("\"Success\":true", AdminScreen.Post(client, "/TransportRequestDestination/InsertTransportRequestDestinationMaterial", "TransportRequestDestinationId", destination,
                 "MaterialGroupId", group, "MaterialProductGroupId", product, "MaterialId", material, "TransportTypeId", "1", "LoadingTypeId", "1", "PalletCount", "10", "OrderWeight", "12", "UnloadingTransportDestinationId", unloading));
-            var type = VehicleScreenTests.NewVehicleType(client, name);
-            var box = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicle/TransportVehicleBoxTypeInsert?transportVehicleTypeId=" + type, "BoxType", name, "IsActive", "true"), name);
-            var saved = AdminScreen.Post(client, "/TransportRequest/CreateSpot", "Id", request, "TransportRequestName", name, "PlannedLoadingDateTime", DateTime.Today.AddDays(2).ToString("yyyy-MM-ddT09:00"),
-                "PlannedUnloadingDateTime", DateTime.Today.AddDays(3).ToString("yyyy-MM-ddT09:00"), "TransportRequestExpireDate", DateTime.Today.AddDays(1).ToString("yyyy-MM-ddT18:00"),
-                "TransportVehicleTypeId", type, "TransportVehicleBoxTypeId", box, "TransportRequestBiddingTypeId", "1", "TransportRequestPaymentTypeId", "1", "AvailabilityId", "-2", "save", "");
-            Assert.True(saved.Contains(Saved), Regex.Match(saved, "validation-summary.{0,1500}", RegexOptions.Singleline).Value);
-            return request;
         }
     }
 }

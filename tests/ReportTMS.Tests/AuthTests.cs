@@ -30,11 +30,11 @@ namespace ReportTMS.Tests
             var client = _site.Client();
             Assert.Equal("/Auth/Login", (await client.GetAsync("/")).Headers.Location.AbsolutePath);
 
-            var signIn = await SignIn(client, "admin@caldetec.test", "admin123");
+            var signIn = await SignIn(client, "admin@caldetec.local", "Admin123!");
             Assert.Equal(HttpStatusCode.Redirect, signIn.StatusCode);
             Assert.Equal("/Reports/Default", signIn.Headers.Location.OriginalString);
             var page = WebUtility.HtmlDecode(await client.GetStringAsync("/"));
-            Assert.Contains("Ada Admin", page);
+            Assert.Contains("Sistem Yöneticisi", page);
             Assert.Contains("SystemAdministrator", page);
 
             Assert.Equal("/Auth/Login", (await client.GetAsync("/Auth/Logout")).Headers.Location.OriginalString);
@@ -42,7 +42,7 @@ namespace ReportTMS.Tests
         }
 
         [Fact]
-        public async Task WrongPasswordShowsTheLoginErrorAndSaltedHashSignsIn()
+        public async Task WrongPasswordShowsTheLoginErrorAndAnEncryptedPasswordSignsIn()
         {
             var client = _site.Client();
             var wrong = await SignIn(client, "reader@caldetec.test", "report124");
@@ -57,10 +57,10 @@ namespace ReportTMS.Tests
         public async Task AclSavesTheMappingAndARoleWithoutTheReportIsDenied()
         {
             var admin = _site.Client();
-            await SignIn(admin, "admin@caldetec.test", "admin123");
+            await SignIn(admin, "admin@caldetec.local", "Admin123!");
             _site.Sql("delete from ReportRoleMapping");
             var reportId = _site.Sql("select Id from Report where Name = 'TransportOrderComparison'");
-            var field = $"allow_2_{reportId}";
+            var field = $"allow_{_site.Sql("select Id from UserRole where SystemName = 'WarehouseManager'")}_{reportId}";
 
             var reader = _site.Client();
             await SignIn(reader, "reader@caldetec.test", "report123");

@@ -3,14 +3,17 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace ReportTMS.Tests
 {
     /// <summary>
-    /// Makes the database caldetec_test_report (the CaldeTec tables the site reads, ReportTMS's own
-    /// SQL and the test users) and starts the site on it with scripts/start-report.sh, on port 5081
-    /// so that a running site on 5080 is left alone.
+    /// Makes the database caldetec_test_report with the schema and routines of the admin program's
+    /// database caldetec (made by scripts/start-admin.sh on its first start), the admin program's
+    /// seed rows of the store, languages, roles, administrator and settings, and the tests' rows;
+    /// then starts the site on it with scripts/start-report.sh (which applies ReportTMS's own SQL),
+    /// on port 5081 so that a running site on 5080 is left alone.
     /// </summary>
     public class ReportSiteFixture : IDisposable
     {
@@ -28,9 +31,12 @@ namespace ReportTMS.Tests
             Root = dir.FullName;
 
             Run("scripts/db-start.sh", "");
+            Run("scripts/start-admin.sh", "");
             Sql($"DROP DATABASE IF EXISTS {Database}; CREATE DATABASE {Database} CHARACTER SET utf8mb4;", null);
-            SqlFile("tests/ReportTMS.Tests/Sql/CaldeTecTables.sql");
-            SqlFile("tests/ReportTMS.Tests/Sql/Seed.sql");
+            Run("-c", $"\"mariadb-dump -h127.0.0.1 -ucaldetec -pcaldetec --no-data --routines --single-transaction caldetec | mariadb -h127.0.0.1 -ucaldetec -pcaldetec {Database}\"");
+            foreach (var seed in new[] { "01_Store_Languages_Currencies", "02_Roles_Permissions", "03_Administrator", "04_Settings" })
+                Sql(Regex.Replace(File.ReadAllText(Path.Combine(Root, "003_CaldeTecData", "Sql", "Seed", seed + ".sql")), @"^\s*GO\s*$", ";", RegexOptions.Multiline | RegexOptions.IgnoreCase));
+            Sql(File.ReadAllText(Path.Combine(Root, "tests/ReportTMS.Tests/Sql/Seed.sql")));
 
             var start = new ProcessStartInfo("bash", "scripts/start-report.sh") { WorkingDirectory = Root, RedirectStandardOutput = true };
             start.Environment["REPORT_DB"] = Database;
@@ -65,11 +71,6 @@ namespace ReportTMS.Tests
             }
         }
 
-        private void SqlFile(string path)
-        {
-            Sql(File.ReadAllText(Path.Combine(Root, path)));
-        }
-
         private string Run(string script, string arguments)
         {
             return Run(new ProcessStartInfo("bash", script + " " + arguments) { WorkingDirectory = Root, RedirectStandardOutput = true });
@@ -81,6 +82,7 @@ namespace ReportTMS.Tests
             {
                 var output = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
+                Assert.True(process.ExitCode == 0, start.Arguments + ": " + output);
                 return output;
             }
         }

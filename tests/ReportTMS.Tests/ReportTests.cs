@@ -27,7 +27,7 @@ namespace ReportTMS.Tests
 
         private async Task<HttpClient> SignedIn(string email, string password, string report)
         {
-            _site.Sql($"INSERT IGNORE INTO ReportRoleMapping (Report_Id, UserRole_Id) SELECT Id, 1 FROM Report WHERE Name = '{report}' UNION SELECT Id, 2 FROM Report WHERE Name = '{report}';");
+            _site.Sql($"INSERT IGNORE INTO ReportRoleMapping (Report_Id, UserRole_Id) SELECT rp.Id, r.Id FROM Report rp JOIN UserRole r ON r.SystemName IN ('SystemAdministrator', 'WarehouseManager') WHERE rp.Name = '{report}';");
             var client = _site.Client();
             await AuthTests.SignIn(client, email, password);
             return client;
@@ -48,7 +48,7 @@ namespace ReportTMS.Tests
         [Fact]
         public async Task ActiveVehicleCountsTheVehiclesInServiceOfTheWarehousesTheUserSees()
         {
-            var admin = await SignedIn("admin@caldetec.test", "admin123", "ActiveVehicle");
+            var admin = await SignedIn("admin@caldetec.local", "Admin123!", "ActiveVehicle");
             Assert.Equal(new[] { "Ege|İzmir Depo|Kuru|Kamyonet|1", "Marmara|İstanbul Depo|Frigo|Kamyon|3" }, Records(await admin.GetStringAsync("/Reports/ActiveVehicle")));
 
             var filtered = await admin.PostAsync("/Reports/ActiveVehicle", new FormUrlEncodedContent(new Dictionary<string, string> { { "StartDate", "01.01.2021" }, { "Warehouse", "İstanbul Depo" } }));
@@ -87,7 +87,7 @@ namespace ReportTMS.Tests
         [Fact]
         public async Task NonWorkingListsTheIdleDaysWithTheCurrentAccountOfTheDay()
         {
-            var admin = await SignedIn("admin@caldetec.test", "admin123", "NonWorking");
+            var admin = await SignedIn("admin@caldetec.local", "Admin123!", "NonWorking");
             var page = await admin.GetStringAsync("/Reports/NonWorking");
             Assert.Equal(new[] { $"Marmara|İstanbul Depo|{Day(5)}|34 AB 001|Arızalı|Yıldız Nakliyat", $"Marmara|İstanbul Depo|{Day(2)}|34 AB 001|Şoför Yok|Kaya Lojistik", $"Ege|İzmir Depo|{Day(2)}|35 CD 001|Arızalı|Kaya Lojistik" }, Records(page));
             Assert.Equal(new[] { "Marmara|Arızalı|1", "Marmara|Şoför Yok|1", "Ege|Arızalı|1", "İstanbul Depo|Arızalı|1", "İstanbul Depo|Şoför Yok|1", "İzmir Depo|Arızalı|1" }, Records(page, "report-counts"));
@@ -96,7 +96,7 @@ namespace ReportTMS.Tests
         [Fact]
         public async Task NonWorkingFuelPurchaseListsAndExportsTheFuelBoughtOnIdleDays()
         {
-            var admin = await SignedIn("admin@caldetec.test", "admin123", "NonWorkingFuelPurchase");
+            var admin = await SignedIn("admin@caldetec.local", "Admin123!", "NonWorkingFuelPurchase");
             Assert.Equal(new[] { $"Marmara|İstanbul Depo|34 AB 001|{Day(5, 10)}|120,50|5.000,00|Arızalı" }, Records(await admin.GetStringAsync("/Reports/NonWorkingFuelPurchase")));
 
             var export = await admin.PostAsync("/Reports/NonWorkingFuelPurchaseExcelExport", new FormUrlEncodedContent(new Dictionary<string, string> { { "Warehouse", "İstanbul Depo" } }));
@@ -110,14 +110,14 @@ namespace ReportTMS.Tests
         [Fact]
         public async Task ActiveVehicleCurrentAccountCountsTheVehiclesPerTodaysAccount()
         {
-            var admin = await SignedIn("admin@caldetec.test", "admin123", "ActiveVehicleCurrentAccount");
+            var admin = await SignedIn("admin@caldetec.local", "Admin123!", "ActiveVehicleCurrentAccount");
             Assert.Equal(new[] { "Ege|İzmir Depo|Kaya Lojistik|1", "Marmara|İstanbul Depo|Kaya Lojistik|1", "Marmara|İstanbul Depo|Yıldız Nakliyat|1" }, Records(await admin.GetStringAsync("/Reports/ActiveVehicleCurrentAccount")));
         }
 
         [Fact]
         public async Task VehicleEntryLeaveListsTheVehiclesOfTheEntryAndLeaveRanges()
         {
-            var admin = await SignedIn("admin@caldetec.test", "admin123", "VehicleEntryLeave");
+            var admin = await SignedIn("admin@caldetec.local", "Admin123!", "VehicleEntryLeave");
             var leaving = await admin.PostAsync("/Reports/VehicleEntryLeave", new FormUrlEncodedContent(new Dictionary<string, string> { { "VehicleLeaveStartDate", "01.05.2020" }, { "VehicleLeaveEndDate", "01.06.2020" } }));
             Assert.Equal(new[] { $"Marmara|İstanbul Depo|34 AB 003|Kamyon|Frigo|{new DateTime(2020, 1, 1).ToString("d", Tr)}|{new DateTime(2020, 6, 1).ToString("d", Tr)}||" }, Records(await leaving.Content.ReadAsStringAsync()));
         }
@@ -125,14 +125,14 @@ namespace ReportTMS.Tests
         [Fact]
         public async Task FuelUnitPriceListsThePricesOfTheRange()
         {
-            var admin = await SignedIn("admin@caldetec.test", "admin123", "FuelUnitPrice");
+            var admin = await SignedIn("admin@caldetec.local", "Admin123!", "FuelUnitPrice");
             Assert.Equal(new[] { $"{Day(10)}|İstanbul|İstanbul Depo|41,50", $"{Day(10)}|İzmir|İzmir Depo|41,20" }, Records(await admin.GetStringAsync("/Reports/FuelUnitPrice")));
         }
 
         [Fact]
         public async Task WaybillCountsPagesAndExportsTheWaybillsWithTheirRoute()
         {
-            var admin = await SignedIn("admin@caldetec.test", "admin123", "Waybill");
+            var admin = await SignedIn("admin@caldetec.local", "Admin123!", "Waybill");
             Assert.Contains("<span class=\"report-total\">2</span>", await admin.GetStringAsync("/Reports/Waybill"));
 
             var second = await admin.PostAsync("/Reports/WaybillData", new FormUrlEncodedContent(new Dictionary<string, string> { { "PageSize", "1" }, { "PageNumber", "2" } }));
@@ -143,43 +143,43 @@ namespace ReportTMS.Tests
             var export = await admin.PostAsync("/Reports/WaybillExcelExport", new FormUrlEncodedContent(new Dictionary<string, string> { { "StartDate", Day(1) }, { "EndDate", Day(0) }, { "Warehouse", "İstanbul Depo" } }));
             var sheet = await Sheet(export);
             Assert.Equal(2, sheet.Count);
-            Assert.Equal("Tamamlandı|TO-001|W-001|Satış|34 AB 001|Kamyon|Özmal|S1|1000|1150|150|Marmara|İstanbul Depo|Sevkiyat|Kadıköy Mağaza|70|40|Ada Admin|1", string.Join("|", sheet[1].Split('|').Skip(2)));
+            Assert.Equal("Tamamlandı|TO-001|W-001|Satış|34 AB 001|Kamyon|Özmal|S1|1000|1150|150|Marmara|İstanbul Depo|Sevkiyat|Kadıköy Mağaza|70|40|Sistem Yöneticisi|1", string.Join("|", sheet[1].Split('|').Skip(2)));
         }
+
+        private static readonly Dictionary<string, string> Year2023 = new Dictionary<string, string> { { "StartYear", "2023" }, { "EndYear", "2023" } };
+        private static string March2023(int day) => new DateTime(2023, 3, day).ToString("d", Tr);
 
         [Fact]
         public async Task TransportOrderComparisonCountsTheLiveOrdersPerMonthAndWarehouse()
         {
-            var admin = await SignedIn("admin@caldetec.test", "admin123", "TransportOrderComparison");
-            var month = new DateTime(DateTime.Today.AddDays(-1).Year, DateTime.Today.AddDays(-1).Month, 1).ToString("d", Tr);
-            var page = await admin.GetStringAsync("/Reports/TransportOrderComparison");
-            Assert.Equal(new[] { $"{month}|Ege|İzmir Depo|Market A|1", $"{month}|Marmara|İstanbul Depo|Market A|2" }, Records(page));
-            Assert.Equal(new[] { $"{month}|Ege|1", $"{month}|Marmara|2", $"{month}|Market A|3" }, Records(page, "report-counts"));
+            var admin = await SignedIn("admin@caldetec.local", "Admin123!", "TransportOrderComparison");
+            var page = await (await admin.PostAsync("/Reports/TransportOrderComparison", new FormUrlEncodedContent(Year2023))).Content.ReadAsStringAsync();
+            Assert.Equal(new[] { $"{March2023(1)}|Ege|İzmir Depo|Market A|1", $"{March2023(1)}|Marmara|İstanbul Depo|Market A|2" }, Records(page));
+            Assert.Equal(new[] { $"{March2023(1)}|Ege|1", $"{March2023(1)}|Marmara|2", $"{March2023(1)}|Market A|3" }, Records(page, "report-counts"));
         }
 
         [Fact]
         public async Task TransportOrderKMDifferenceSumsTheKmBeyondThePlannedRoundTrips()
         {
-            var admin = await SignedIn("admin@caldetec.test", "admin123", "TransportOrderKMDifference");
-            var month = new DateTime(DateTime.Today.AddDays(-1).Year, DateTime.Today.AddDays(-1).Month, 1).ToString("d", Tr);
-            var page = await admin.GetStringAsync("/Reports/TransportOrderKMDifference");
-            Assert.Equal(new[] { $"{month}|Ege|İzmir Depo|Market A|60", $"{month}|Marmara|İstanbul Depo|Market A|70" }, Records(page));
-            Assert.Contains($"{month}|Market A|130", Records(page, "report-counts"));
+            var admin = await SignedIn("admin@caldetec.local", "Admin123!", "TransportOrderKMDifference");
+            var page = await (await admin.PostAsync("/Reports/TransportOrderKMDifference", new FormUrlEncodedContent(Year2023))).Content.ReadAsStringAsync();
+            Assert.Equal(new[] { $"{March2023(1)}|Ege|İzmir Depo|Market A|60", $"{March2023(1)}|Marmara|İstanbul Depo|Market A|70" }, Records(page));
+            Assert.Contains($"{March2023(1)}|Market A|130", Records(page, "report-counts"));
         }
 
         [Fact]
         public async Task TransportPerformanceKeepsEachWarehousesLastDayWithTheMonthsRates()
         {
-            var admin = await SignedIn("admin@caldetec.test", "admin123", "TransportPerformance");
-            var response = await admin.PostAsync("/Reports/TransportPerformance", new FormUrlEncodedContent(new Dictionary<string, string> { { "EndDate", Day(1) } }));
-            var rate = new Func<decimal, int, string>((orders, daysBack) => decimal.Round(orders / DateTime.Today.AddDays(-daysBack).Day, 2).ToString(Tr));
-            Assert.Equal(new[] { $"Marmara|İstanbul Depo|Market A|{Day(1)}|{Day(1)}|2|1|2|2|2|{rate(1, 1)}", $"Ege|İzmir Depo|Market A|{Day(2)}|{Day(2)}|1|1|0|1|1|{rate(1, 2)}" },
+            var admin = await SignedIn("admin@caldetec.local", "Admin123!", "TransportPerformance");
+            var response = await admin.PostAsync("/Reports/TransportPerformance", new FormUrlEncodedContent(new Dictionary<string, string> { { "EndDate", "12.03.2023" } }));
+            Assert.Equal(new[] { $"Marmara|İstanbul Depo|Market A|{March2023(12)}|{March2023(12)}|2|1|2|2|2|0,08", $"Ege|İzmir Depo|Market A|{March2023(11)}|{March2023(11)}|1|1|0|1|1|0,09" },
                 Records(await response.Content.ReadAsStringAsync()));
         }
 
         [Fact]
         public async Task ExpensesListsAndExportsTheExpensesOfLiveOrdersByCategory()
         {
-            var admin = await SignedIn("admin@caldetec.test", "admin123", "TransportOrderExpensesReport");
+            var admin = await SignedIn("admin@caldetec.local", "Admin123!", "TransportOrderExpensesReport");
             Assert.Equal(new[] { $"Marmara|İstanbul Depo|{Day(1)}|TO-001|W-001|34 AB 001|Kamyon|Frigo|Köprü Otoyol|{Day(1)}|250,00|Osmangazi|Settlement", $"Ege|İzmir Depo|{Day(2)}|TO-003|W-002|35 CD 001|Kamyonet|Kuru|Yemek|{Day(1, 1)}|100,00|Öğle|OwnedCost" },
                 Records(await admin.GetStringAsync("/Reports/Expenses")));
 
@@ -192,7 +192,7 @@ namespace ReportTMS.Tests
         [Fact]
         public async Task FuelConsumptionRateAppliesTheBestFittingRateAndExportsWithoutTheIds()
         {
-            var admin = await SignedIn("admin@caldetec.test", "admin123", "FuelConsumptionRate");
+            var admin = await SignedIn("admin@caldetec.local", "Admin123!", "FuelConsumptionRate");
             Assert.Equal(new[] { $"Marmara|İstanbul Depo|{Day(1, 9)}|TO-001|W-001|34 AB 001|Kamyon|Frigo|Soğutuculu|Donuk Gıda|150|38,00|57,00", $"Ege|İzmir Depo|{Day(1, 11)}|TO-003|W-002|35 CD 001|Kamyonet|Kuru|||60|12,00|7,20" },
                 Records(await admin.GetStringAsync("/Reports/FuelConsumptionRate")));
 
@@ -205,7 +205,7 @@ namespace ReportTMS.Tests
         [Fact]
         public async Task TransferOperationCountsTheOrdersLeavingAndEnteringEachWarehouse()
         {
-            var admin = await SignedIn("admin@caldetec.test", "admin123", "TransferOperation");
+            var admin = await SignedIn("admin@caldetec.local", "Admin123!", "TransferOperation");
             var page = await admin.GetStringAsync("/Reports/TransferOperation");
             Assert.Equal(new[] { "Ege|İzmir Depo|Market A|0|1|1|8,00|1,00", "Marmara|İstanbul Depo|Market A|1|2|3|23,00|2,00" }, Records(page));
             Assert.Contains("Market A|1|3|4|31,00|3,00", Records(page, "report-counts"));
@@ -214,7 +214,7 @@ namespace ReportTMS.Tests
         [Fact]
         public async Task VehicleClearanceGroupsTheBalancesTotalsThemAndPivotsTheParameters()
         {
-            var admin = await SignedIn("admin@caldetec.test", "admin123", "VehicleClearance");
+            var admin = await SignedIn("admin@caldetec.local", "Admin123!", "VehicleClearance");
             Assert.Contains("Vehicle Clearance Report", await admin.GetStringAsync("/Reports/VehicleClearance"));
             var form = new Dictionary<string, string> { { "PageSize", "10" }, { "PageNumber", "1" }, { "OnChangeFilter", "true" } };
             var json = Regex.Unescape(await (await admin.PostAsync("/Reports/VehicleClearanceData", new FormUrlEncodedContent(form))).Content.ReadAsStringAsync());
@@ -241,7 +241,7 @@ namespace ReportTMS.Tests
         [Fact]
         public async Task TransportVehicleAdvancePaymentGivesThePercentageOfTheClearanceWithTheBankAccount()
         {
-            var admin = await SignedIn("admin@caldetec.test", "admin123", "TransportVehicleAdvancePayment");
+            var admin = await SignedIn("admin@caldetec.local", "Admin123!", "TransportVehicleAdvancePayment");
             Assert.Contains("<span class=\"report-total\">1</span>", await admin.GetStringAsync("/Reports/TransportVehicleAdvancePayment"));
             var json = Regex.Unescape(await (await admin.PostAsync("/Reports/TransportVehicleAdvancePaymentData", new FormUrlEncodedContent(new Dictionary<string, string> { { "PageSize", "10" }, { "PageNumber", "1" } }))).Content.ReadAsStringAsync());
             Assert.Contains("\"clearanceAmount\":10000", json);
@@ -256,7 +256,7 @@ namespace ReportTMS.Tests
         [Fact]
         public async Task SettlementPricesTheWaybillsByRateCardAndStopBonus()
         {
-            var admin = await SignedIn("admin@caldetec.test", "admin123", "Settlement");
+            var admin = await SignedIn("admin@caldetec.local", "Admin123!", "Settlement");
             Assert.Contains("id=\"TransportDestination\"", await admin.GetStringAsync("/Reports/Settlement"));
             var stores = Regex.Unescape(await admin.GetStringAsync("/Reports/GetStoreAllList?Id=" + Uri.EscapeDataString("İstanbul Depo")));
             Assert.Contains("\"display\":\"Kadıköy Mağaza\"", stores);
@@ -277,7 +277,7 @@ namespace ReportTMS.Tests
         [Fact]
         public async Task ClearanceResultSetsTheIncomeAgainstTheClearancesAndFuelOfThePeriod()
         {
-            var admin = await SignedIn("admin@caldetec.test", "admin123", "ClearanceResult");
+            var admin = await SignedIn("admin@caldetec.local", "Admin123!", "ClearanceResult");
             Assert.Equal(new[] { $"{Day(20)}|{Day(1)}|Market A|İstanbul Depo|10.800,00|10.000,00|20.800,00|20.000,00|-800,00|104,00|-4,00|100,00|100,00|1500|70|12" },
                 Records(await admin.GetStringAsync("/Reports/ClearanceResult")));
 

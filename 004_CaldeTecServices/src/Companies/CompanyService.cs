@@ -792,7 +792,7 @@ namespace CaldeTec.Services.Companies
             else
             {
                 //stored procedures aren't supported. Use LINQ
-                var companyCategoryRolesList = _companyCategoryRolesRepository.Table.Where(x => x.CompanyCategoryId == companyCategoryId);
+                var companyCategoryRolesList = _companyCategoryRolesRepository.Table.Where(x => x.CompanyCategoryId == companyCategoryId).ToList();
                 // Each row is deleted individually, with one repository call per row. No cache is
                 // cleared and no events are published on either path.
                 foreach (var companyCategoryRoles in companyCategoryRolesList)
@@ -892,7 +892,7 @@ namespace CaldeTec.Services.Companies
             else
             {
                 //stored procedures aren't supported. Use LINQ
-                var companyCategoryTransportationLicensesList = _companyCategoryTransportationLicenseRepository.Table.Where(x => x.CompanyCategoryId == companyCategoryId);
+                var companyCategoryTransportationLicensesList = _companyCategoryTransportationLicenseRepository.Table.Where(x => x.CompanyCategoryId == companyCategoryId).ToList();
                 foreach (var companyCategoryTransportationLicense in companyCategoryTransportationLicensesList)
                     _companyCategoryTransportationLicenseRepository.Delete(companyCategoryTransportationLicense);
             }

@@ -304,7 +304,7 @@ namespace CaldeTec.Services.Membership
                 // that matches no row therefore clears the flag on every package.
                 var query = _membershipPackageRepository.Table.Where(x => x.Id != recommendedPackageId);
 
-                foreach (var item in query)
+                foreach (var item in query.ToList())
                 {
                     item.IsRecommended = false;
                     item.LastUpdatedByUserId = _workContext.CurrentUser.Id;

@@ -201,7 +201,7 @@ namespace CaldeTec.Services.Messages
             else
             {
                 // Loads every row and calls the repository's Delete once per row.
-                var queuedEmails = _queuedEmailRepository.Table;
+                var queuedEmails = _queuedEmailRepository.Table.ToList();
                 foreach (var qe in queuedEmails)
                     _queuedEmailRepository.Delete(qe);
             }

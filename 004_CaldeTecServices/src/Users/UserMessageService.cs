@@ -150,7 +150,7 @@ namespace CaldeTec.Services.Users
             {
                 //stored procedures aren't supported. Use LINQ
 
-                foreach (var userMessage in _userMessageRepository.Table.Where(x => userMessageIds.Contains(x.Id)))
+                foreach (var userMessage in _userMessageRepository.Table.Where(x => userMessageIds.Contains(x.Id)).ToList())
                 {
                     // The message is always updated, even when deleting is 2 and currentUserId has
                     // no recipient row. In that case it is saved unchanged.

@@ -1,12 +1,14 @@
--- Test only: a store, an administrator (clear password), a report user (salted SHA1 hash of
--- "report123"), with their roles.
-INSERT INTO Store (Name, Url) VALUES ('CaldeTec Test', 'http://127.0.0.1:8080/');
-INSERT INTO UserRole (Id, Name, Active, IsSystemRole, SystemName) VALUES
-  (1, 'Administrators', 1, 1, 'SystemAdministrator'), (2, 'Report readers', 1, 0, 'ReportReaders');
+-- Test only: the tests' rows on a copy of the admin program's schema that holds its seed rows
+-- (store, languages, roles, settings and the administrator admin@caldetec.local). The rows give
+-- the columns the reports read; the admin program's other required columns and the lookups they
+-- point at are left to their defaults. A warehouse manager reads reports with the password
+-- "report123", stored encrypted as the admin program stores it (TripleDES under the seeded
+-- securitysettings.encryptionkey).
+SET FOREIGN_KEY_CHECKS = 0;
+SET SESSION sql_mode = '';
 INSERT INTO `User` (Id, UserGuid, Email, Password, PasswordFormatId, PasswordSalt, IsActive, IsDeleted, FirstName, LastName, UserAddedDate, LastActivityDate) VALUES
-  (1, UUID(), 'admin@caldetec.test', 'admin123', 0, NULL, 1, 0, 'Ada', 'Admin', NOW(), NOW()),
-  (2, UUID(), 'reader@caldetec.test', UPPER(SHA1('report123SALT1')), 1, 'SALT1', 1, 0, 'Rıza', 'Reader', NOW(), NOW());
-INSERT INTO User_UserRole_Mapping (User_Id, UserRole_Id) VALUES (1, 1), (2, 2);
+  (2, UUID(), 'reader@caldetec.test', 'QT7n0JV7Xa3BRQrCjCf4ma3Zva8SdfpM', 2, NULL, 1, 0, 'Rıza', 'Reader', NOW(), NOW());
+INSERT INTO User_UserRole_Mapping (User_Id, UserRole_Id) SELECT 2, Id FROM UserRole WHERE SystemName = 'WarehouseManager';
 
 -- Two warehouses in two regions; the reader may see only Izmir. Istanbul has two active frigo
 -- trucks and one that left the fleet; Izmir one dry van.
@@ -20,9 +22,9 @@ INSERT INTO TransportDestination (Id, CustomerId, DestinationName, CityId, Paren
 INSERT INTO TransportDestinationRegionMapping (TransportDestination_Id, Region_Id) VALUES (1, 1), (2, 2);
 INSERT INTO TransportVehicleType (Id, VehicleTypeDescription, IsDeleted) VALUES (1, 'Kamyon', 0), (2, 'Kamyonet', 0);
 INSERT INTO TransportVehicleCategory (Id, CategoryDescription, IsDeleted) VALUES (1, 'Frigo', 0), (2, 'Kuru', 0);
-INSERT INTO TransportVehicle (Id, TransportVehicleTypeId, TransportVehicleCategoryId, VehiclePlateNumber, IsDeleted, IsActive, VehicleEntryDate, VehicleLeaveDate) VALUES
-  (1, 1, 1, '34 AB 001', 0, 1, '2020-01-01', NULL), (2, 1, 1, '34 AB 002', 0, 1, '2021-01-01', NULL),
-  (3, 1, 1, '34 AB 003', 0, 1, '2020-01-01', '2020-06-01'), (4, 2, 2, '35 CD 001', 0, 1, '2022-01-01', NULL);
+INSERT INTO TransportVehicle (Id, TransportVehicleTypeId, TransportVehicleCategoryId, VehiclePlateNumber, VehicleOwnershipId, IsDeleted, IsActive, VehicleEntryDate, VehicleLeaveDate) VALUES
+  (1, 1, 1, '34 AB 001', 1, 0, 1, '2020-01-01', NULL), (2, 1, 1, '34 AB 002', 1, 0, 1, '2021-01-01', NULL),
+  (3, 1, 1, '34 AB 003', 1, 0, 1, '2020-01-01', '2020-06-01'), (4, 2, 2, '35 CD 001', 1, 0, 1, '2022-01-01', NULL);
 INSERT INTO TransportVehicleDestination (TransportVehicleId, TransportDestinationId, IsRegisteredWarehouse) VALUES (1, 1, 1), (2, 1, 1), (3, 1, 1), (4, 2, 1);
 
 -- Idle days, current accounts, fuel bought on an idle day and fuel prices, in the last days so
@@ -98,13 +100,25 @@ INSERT INTO BankAccount (Id, BankId, BankAccountIban, IsDefault, IsDeleted) VALU
 INSERT INTO CurrentAccountBankAccount (CurrentAccount_Id, BankAccount_Id) VALUES (1, 1);
 
 -- Market A's rate cards: 1200 for a Kamyon from the Istanbul warehouse within 50 km, 900 for any
--- other transfer; a stop bonus of 50 in Marmara.
+-- other transfer; a stop bonus of 50 for a Kamyon's transfers from the Istanbul warehouse in Marmara.
 INSERT INTO CustomerRateCard (CustomerId, TransferTypeId, TransportDestinationId, ParentTransportDestinationId, TransportVehicleTypeId, TransferPrice, ValidityStartDate, ValidityEndDate, KmRangeFrom, KmRangeTo, IsDeleted) VALUES
   (1, 1, NULL, 1, 1, 1200, '2020-01-01', '2099-12-31', 0, 50, 0), (1, 1, NULL, NULL, NULL, 900, '2020-01-01', '2099-12-31', NULL, NULL, 0);
-INSERT INTO BonusStation (CustomerId, RegionId, PortionAmountSettlement, StartDate, EndDate, IsActive, IsDeleted) VALUES (1, 1, 50, '2020-01-01', '2099-12-31', 1, 0);
+INSERT INTO BonusStation (Name, CustomerId, RegionId, LoadingTransportDestinationId, TransportVehicleTypeId, TransportVehicleCategoryId, TransferTypeId, PortionAmountSettlement, StartDate, EndDate, IsActive, IsDeleted) VALUES
+  ('Durak', 1, 1, 1, 1, 1, 1, 50, '2020-01-01', '2099-12-31', 1, 0);
 
 -- Market A's clearance of Istanbul for the clearance period above (20000), and of the same
 -- period a year earlier (10000, no costs).
 INSERT INTO CustomerClearance (Id, CustomerId, WarehouseId, ClearanceFromDate, ClearanceToDate, TotalTransferCount, TotalClearanceAmount, IsDeleted) VALUES
   (1, 1, 1, CURDATE() - INTERVAL 20 DAY, CURDATE() - INTERVAL 1 DAY, 12, 20000, 0),
   (2, 1, 1, CURDATE() - INTERVAL 20 DAY - INTERVAL 1 YEAR, CURDATE() - INTERVAL 1 DAY - INTERVAL 1 YEAR, 10, 10000, 0);
+
+-- The live orders and waybills once more on fixed days (TO-005 and TO-006 from Istanbul on 12 March
+-- 2023, TO-007 from Izmir the day before with its waybill on the 12th, TO-008 cancelled), for the
+-- reports that group by month and year.
+INSERT INTO TransportOrder (Id, TransportRequestId, TransportOrderStatusId, TransportOrderNumber, TransportOrderDate, IsDeleted, ServiceCode, TransferTypeId, TotalWeight) VALUES
+  (5, 1, 1, 'TO-005', '2023-03-12', 0, 'S1', 1, 10), (6, 1, 1, 'TO-006', '2023-03-12', 0, 'S1', 1, 5),
+  (7, 2, 1, 'TO-007', '2023-03-11', 0, 'S2', 1, 8), (8, 1, 2, 'TO-008', '2023-03-12', 0, 'S1', 1, 1);
+INSERT INTO TransportOrderVehicle (Id, TransportVehicleId, TransportOrderId, DriverUserId, IsDeleted) VALUES (3, 1, 5, 1, 0), (4, 4, 7, 2, 0);
+INSERT INTO TransportOrderWaybill (TransportOrderId, TransportOrderVehicleId, WaybillTypeId, WaybillNumber, VehicleLeaveKM, VehicleReturnKM, IsDeleted, CreatedOn) VALUES
+  (5, 3, 1, 'W-005', 1000, 1150, 0, '2023-03-12 09:00'), (7, 4, 1, 'W-007', 500, 560, 0, '2023-03-12 11:00');
+INSERT INTO TransportOrderVehicleRoute (TransportOrderId, TransportOrderVehicleId, TransportRequestDestinationId, IsDeleted) VALUES (5, 3, 2, 0);

@@ -64,9 +64,8 @@ namespace CaldeTec.Data.Mapping.Payments
                 .HasForeignKey(bd => bd.TransportVehicleTypeId)
                 .WillCascadeOnDelete(false);
 
-            // TransferTypeId gets no property rule above; being required comes only from this
-            // relationship.
-            HasRequired(bd => bd.TransferType)
+            // TransferTypeId is nullable (as the migration adds it): a bonus detail may have no transfer type.
+            HasOptional(bd => bd.TransferType)
                 .WithMany()
                 .HasForeignKey(bd => bd.TransferTypeId)
                 .WillCascadeOnDelete(false);

@@ -1,4 +1,5 @@
 using AutoMapper;
+using System.Linq;
 
 using CaldeTec.Core.Domain.Payments;
 using CaldeTec.Core.Domain.TransportDestinations;
@@ -37,7 +38,7 @@ namespace CaldeTec.Web.Infrastructure.Mappings
                 .ForMember(dest => dest.TransportVehicleCategoryName, mo => mo.Ignore())
                 .ForMember(dest => dest.CreatedUser, mo => mo.Ignore())
                 .ForMember(dest => dest.CreatedUserFullName, mo => mo.Ignore())
-                .ForMember(dest => dest.BonusAmounts, mo => mo.Ignore());
+                .ForMember(dest => dest.BonusAmounts, mo => mo.MapFrom(x => x.BonusAmounts.Select(a => a.ToModel<BonusAmount, BonusAmountModel>())));
 
             // Mapping a form back never touches IsDeleted, the creator, UpdatedOn, linked entities
             // or BonusAmounts; only plain posted fields reach the stored detail.
@@ -71,7 +72,7 @@ namespace CaldeTec.Web.Infrastructure.Mappings
                 .ForMember(dest => dest.TransportDestination, mo => mo.MapFrom(x => x.TransportDestination.ToModel<TransportDestination, TransportDestinationModel>()))
                 .ForMember(dest => dest.CreatedUserFullName, mo => mo.MapFrom(x => x.CreatedUser.GetFullName()))
                 .ForMember(dest => dest.CreatedUser, mo => mo.MapFrom(x => x.CreatedUser.ToModel<User, UserModel>()))
-                .ForMember(dest => dest.BonusDetails, mo => mo.Ignore())
+                .ForMember(dest => dest.BonusDetails, mo => mo.MapFrom(x => x.BonusDetails.Where(b => !b.IsDeleted).Select(b => b.ToModel<BonusDetail, BonusDetailModel>())))
                 .ForMember(dest => dest.CreatedOn, mo => mo.MapFrom(src => src.CreatedOn.ToString("dd.MM.yyyy")))
                 .ForMember(dest => dest.UpdatedOn, mo => mo.Ignore());
 

@@ -1,0 +1,95 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace CaldeTec.Web.Tests
+{
+    /// <summary>
+    /// The transport order screens over HTTP (issue 14): orders with their destinations and materials, vehicle
+    /// assignment (queued for UETDS), print pages and PDF, expenses, cancelling, standard expenses and return loads
+    /// </summary>
+    public class TransportOrderScreenTests : IClassFixture<AdminProgram>
+    {
+        private const string Saved = DirectoryScreenTests.Saved;
+
+        [Fact]
+        public void OrderIsCreatedListedGivenAVehiclePrintedAndCancelled()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var name = "Order" + DateTime.UtcNow.Ticks;
+                var order = NewOrder(client, name);
+                AdminScreen.Post(client, "/WaybillType/Create", "WaybillTypeName", name, "save", "");
+                var detail = AdminScreen.Get(client, "/TransportOrder/Detail/" + order);
+                Assert.Contains("action=\"/TransportOrder/InsertTransportOrderVehicle\"", detail);
+
+                AdminScreen.Post(client, "/TransportStatus/TransportStatusInsert", "TransportStatusDescription", name, "StatusSequence", "1", "IsDefault", "true", "IsActive", "true");
+                var plate = "34O" + DateTime.UtcNow.Ticks % 100000;
+                var vehicle = TransportVehicleScreenTests.NewVehicle(client, plate);
+                var assigned = AdminScreen.Post(client, "/TransportOrder/InsertTransportOrderVehicle", "TransportOrderId", order, "TransportVehicleId", vehicle, "DriverUserId",
+                    Regex.Match(AdminScreen.Post(client, "/TransportVehicle/TransportVehicleList", "SearchVehiclePlateNumber", plate), "\"DriverUserId\":(\\d+)").Groups[1].Value,
+                    "WaybillTypeId", CustomerScreenTests.FirstOption(AdminScreen.Get(client, "/TransportOrder/Detail/" + order), "WaybillTypeId"), "WaybillNumber", (DateTime.UtcNow.Ticks % 1000000).ToString(), "VehicleLeaveKM", "1000");
+                Assert.True(assigned.Contains("\"errorMessage\":\"OK\""), assigned);
+                Assert.Contains("\"TransportVehiclePlateNumber\":\"" + plate + "\"", AdminScreen.Post(client, "/TransportOrder/TransportOrderVehicleList", "transportOrderId", order));
+
+                Assert.Contains(plate, AdminScreen.Get(client, "/TransportOrder/PrintTransportOrder/" + order));
+                Assert.Contains(name, AdminScreen.Get(client, "/TransportOrder/PrintTransportOrderForDriver/" + order));
+                var pdf = client.GetAsync("/TransportOrder/PdfTransportOrder/" + order).Result;
+                Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(pdf.Content.ReadAsByteArrayAsync().Result, 0, 4));
+
+                Assert.Contains("\"result\":true", AdminScreen.Post(client, "/TransportOrder/TransportOrderCancel", "id", order).ToLowerInvariant());
+                Assert.Contains("\"TransportOrderStatusName\":\"İptal Edildi\"", AdminScreen.Post(client, "/TransportOrder/TransportOrderMyList", "SearchTransportOrderNumber", Number(client, order)));
+            }
+        }
+
+        /// <summary>
+        /// The number of the order, read from its detail page
+        /// </summary>
+        internal static string Number(HttpClient client, string order)
+        {
+            return Regex.Match(AdminScreen.Get(client, "/TransportOrder/Detail/" + order), "TransportOrderNumber\">[^<]*</label> <span>([^<]*)").Groups[1].Value;
+        }
+
+        /// <summary>
+        /// A new order made through its form: a loading warehouse, an unloading destination under it with a rate card,
+        /// and a material carried between them; returns its id
+        /// </summary>
+        internal static string NewOrder(HttpClient client, string name)
+        {
+            var created = client.GetAsync("/TransportOrder/CreateTemporary").Result;
+            var request = Regex.Match(created.Headers.Location.OriginalString, "/Create/(\\d+)").Groups[1].Value;
+            var loading = DestinationScreenTests.NewDestination(client, name + "L", true, false);
+            var unloading = DestinationScreenTests.NewDestination(client, name + "U", false, true, loading);
+            var warehouse = AdminScreen.FormOf(AdminScreen.Get(client, "/TransportDestination/Edit/" + loading), "transportdestination-form");
+            AdminScreen.Set(warehouse, "WaybillSeries", "A");
+            warehouse.Add(TransportVehicleScreenTests.Pair("save", ""));
+            Assert.Contains(Saved, client.PostAsync("/TransportDestination/Edit", new FormUrlEncodedContent(warehouse)).Result.Content.ReadAsStringAsync().Result);
+            var customer = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Customer/CustomerList", "SearchCustomerName", name + "U"), "\"CustomerName\":\"" + name + "U\"");
+            var card = AdminScreen.Get(client, "/CustomerRateCard/Create");
+            Assert.Contains(Saved, AdminScreen.Post(client, "/CustomerRateCard/Create", "CustomerId", customer, "TransportDestinationId", unloading, "ParentTransportDestinationId", loading,
+                "TransferTypeId", CustomerScreenTests.FirstOption(card, "TransferTypeId"), "TransportVehicleCategoryId", "1", "PriceTypeId", CustomerScreenTests.FirstOption(card, "PriceTypeId"),
+                "CurrencyId", CustomerScreenTests.FirstOption(card, "CurrencyId"), "TransferPrice", "1500", "ValidityStartDate", DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd"),
+                "ValidityEndDate", DateTime.Today.AddYears(1).ToString("yyyy-MM-dd"), "save", ""));
+            var destination = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportRequest/TransportRequestDestinationInsert?transportRequestId=" + request,
+                "TransportRequestDestinationTypeId", "2", "TransportDestinationId", loading, "TransportationRouteSequence", "0"), "\"TransportDestinationId\":" + loading);
+            TransportRequestScreenTests.NewMaterial(client, name, destination, unloading);
+            var type = VehicleScreenTests.NewVehicleType(client, name);
+            var box = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicle/TransportVehicleBoxTypeInsert?transportVehicleTypeId=" + type, "BoxType", name, "IsActive", "true"), name);
+            var page = AdminScreen.Get(client, "/TransportOrder/Create/" + request);
+            var form = AdminScreen.FormOf(page, "transportorder-create");
+            AdminScreen.Set(form, "CarrierCompanyId", CustomerScreenTests.FirstOption(page, "CarrierCompanyId"));
+            AdminScreen.Set(form, "TransportOrderDate", DateTime.Now.ToString("yyyy-MM-ddTHH:mm"));
+            AdminScreen.Set(form, "TransportRequestModel.PlannedLoadingDateTime", DateTime.Today.AddDays(1).ToString("yyyy-MM-ddT09:00"));
+            AdminScreen.Set(form, "TransportRequestModel.PlannedUnloadingDateTime", DateTime.Today.AddDays(2).ToString("yyyy-MM-ddT09:00"));
+            AdminScreen.Set(form, "TransportRequestModel.TransportVehicleTypeId", type);
+            AdminScreen.Set(form, "TransportRequestModel.TransportVehicleBoxTypeId", box);
+            AdminScreen.Set(form, "Description", name);
+            form.Add(TransportVehicleScreenTests.Pair("save", ""));
+            var saved = client.PostAsync("/TransportOrder/Create", new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
+            Assert.True(saved.Contains(Saved), string.Join(" ", Regex.Matches(saved, "(validation-error|<li|<title|notification|Exception\\]: )[^>]*>?[^<]+").Cast<Match>().Select(m => m.Value)));
+            return AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportOrder/TransportOrderMyList", "size", "1000"), "\"Description\":\"" + name + "\"");
+        }
+    }
+}
