@@ -34,6 +34,10 @@ namespace CaldeTec.Web.Tests
                 Assert.True(assigned.Contains("\"errorMessage\":\"OK\""), assigned);
                 Assert.Contains("\"TransportVehiclePlateNumber\":\"" + plate + "\"", AdminScreen.Post(client, "/TransportOrder/TransportOrderVehicleList", "transportOrderId", order));
 
+                var task = AdminScreen.IdOfRow(AdminScreen.Post(client, "/ScheduleTask/TaskList", "size", "50"), "\"Name\":\"Send UETDS notifications\"");
+                client.GetAsync("/ScheduleTask/RunNow/" + task).Wait();
+                Assert.Contains("\"UETDSNotificationResultMessage\":\"Trip added.\"", AdminScreen.Post(client, "/UETDSTransportNotification/TransportOrderUETDSTransportNotificationList", "transportOrderId", order));
+
                 Assert.Contains(plate, AdminScreen.Get(client, "/TransportOrder/PrintTransportOrder/" + order));
                 Assert.Contains(name, AdminScreen.Get(client, "/TransportOrder/PrintTransportOrderForDriver/" + order));
                 var pdf = client.GetAsync("/TransportOrder/PdfTransportOrder/" + order).Result;

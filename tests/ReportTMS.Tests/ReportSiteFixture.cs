@@ -31,7 +31,7 @@ namespace ReportTMS.Tests
             Root = dir.FullName;
 
             Run("scripts/db-start.sh", "");
-            Run("scripts/start-admin.sh", "");
+            Run(new ProcessStartInfo("bash", "scripts/start-admin.sh") { WorkingDirectory = Root });
             Sql($"DROP DATABASE IF EXISTS {Database}; CREATE DATABASE {Database} CHARACTER SET utf8mb4;", null);
             Run("-c", $"\"mariadb-dump -h127.0.0.1 -ucaldetec -pcaldetec --no-data --routines --single-transaction caldetec | mariadb -h127.0.0.1 -ucaldetec -pcaldetec {Database}\"");
             foreach (var seed in new[] { "01_Store_Languages_Currencies", "02_Roles_Permissions", "03_Administrator", "04_Settings" })
@@ -80,7 +80,7 @@ namespace ReportTMS.Tests
         {
             using (var process = Process.Start(start))
             {
-                var output = process.StandardOutput.ReadToEnd();
+                var output = start.RedirectStandardOutput ? process.StandardOutput.ReadToEnd() : "";
                 process.WaitForExit();
                 Assert.True(process.ExitCode == 0, start.Arguments + ": " + output);
                 return output;

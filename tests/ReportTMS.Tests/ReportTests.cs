@@ -215,7 +215,10 @@ namespace ReportTMS.Tests
         public async Task VehicleClearanceGroupsTheBalancesTotalsThemAndPivotsTheParameters()
         {
             var admin = await SignedIn("admin@caldetec.local", "Admin123!", "VehicleClearance");
-            Assert.Contains("Vehicle Clearance Report", await admin.GetStringAsync("/Reports/VehicleClearance"));
+            var page = await admin.GetStringAsync("/Reports/VehicleClearance");
+            Assert.Contains("Vehicle Clearance Report", page);
+            Assert.Contains("<table class=\"table table-sm table-striped vehicle-clearance\" data-opts=\"default\"", page);
+            Assert.DoesNotMatch("src=\"(https?:)?//", page);
             var form = new Dictionary<string, string> { { "PageSize", "10" }, { "PageNumber", "1" }, { "OnChangeFilter", "true" } };
             var json = Regex.Unescape(await (await admin.PostAsync("/Reports/VehicleClearanceData", new FormUrlEncodedContent(form))).Content.ReadAsStringAsync());
             Assert.Contains("\"success\":true", json);
