@@ -13,6 +13,10 @@ url=http://127.0.0.1:8080/User/Login
 answers() { [ "$(curl -s -m 30 -o /dev/null -w '%{http_code}' "$url")" = 200 ]; }
 answers && exit 0
 mkdir -p "$run/html" 005_CaldeTecWeb/App_Data/Documents
+# the PDF fonts PdfService loads, from Debian's fonts-open-sans and fonts-liberation
+mkdir -p 005_CaldeTecWeb/App_Data/Pdf
+cp -n /usr/share/fonts/truetype/open-sans/OpenSans-Regular.ttf 005_CaldeTecWeb/App_Data/Pdf/OpenSans.ttf
+cp -n /usr/share/fonts/truetype/liberation/LiberationSerif-Regular.ttf 005_CaldeTecWeb/App_Data/Pdf/TimesNR.ttf
 
 scripts/db-start.sh >/dev/null
 stubs/start-all.sh
