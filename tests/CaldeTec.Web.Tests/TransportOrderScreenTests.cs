@@ -40,11 +40,45 @@ namespace CaldeTec.Web.Tests
 
                 Assert.Contains(plate, AdminScreen.Get(client, "/TransportOrder/PrintTransportOrder/" + order));
                 Assert.Contains(name, AdminScreen.Get(client, "/TransportOrder/PrintTransportOrderForDriver/" + order));
+                Assert.Contains(plate, AdminScreen.Get(client, "/TransportOrder/DisplayWaybill/" + order));
+                Assert.Contains("name=\"TransportVehicleId\"", AdminScreen.Get(client, "/TransportOrder/UpdateAssignedTransportOrderVehicle?transportOrderNumber=" + Number(client, order)));
                 var pdf = client.GetAsync("/TransportOrder/PdfTransportOrder/" + order).Result;
                 Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(pdf.Content.ReadAsByteArrayAsync().Result, 0, 4));
 
                 Assert.Contains("\"result\":true", AdminScreen.Post(client, "/TransportOrder/TransportOrderCancel", "id", order).ToLowerInvariant());
                 Assert.Contains("\"TransportOrderStatusName\":\"İptal Edildi\"", AdminScreen.Post(client, "/TransportOrder/TransportOrderMyList", "SearchTransportOrderNumber", Number(client, order)));
+            }
+        }
+
+        [Fact]
+        public void OrderIsEditedAndItsExpenseRecordedListedAndDeleted()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var name = "Edit" + DateTime.UtcNow.Ticks;
+                var order = NewOrder(client, name);
+                var page = AdminScreen.Get(client, "/TransportOrder/Edit/" + order);
+                var form = AdminScreen.FormOf(page, "transportorder-edit");
+                foreach (Match feed in Regex.Matches(page, "<select name=\"([^\"]+)\" data-feed=\"[^\"]*\" data-selected=\"(\\d+)\""))
+                    AdminScreen.Set(form, feed.Groups[1].Value, feed.Groups[2].Value);
+                AdminScreen.Set(form, "Description", name + "E");
+                form.Add(TransportVehicleScreenTests.Pair("save-continue", ""));
+                var saved = client.PostAsync("/TransportOrder/Edit", new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
+                Assert.True(saved.Contains(Saved), string.Join(" ", Regex.Matches(saved, "(validation-error|<li|<title|notification|Exception\\]: )[^>]*>?[^<]+").Cast<Match>().Select(m => m.Value)));
+                Assert.Contains("\"Description\":\"" + name + "E\"", AdminScreen.Post(client, "/TransportOrder/TransportOrderMyList", "size", "1000"));
+
+                var form2 = AdminScreen.FormOf(AdminScreen.Get(client, "/ExpenseType/Create"), "expensetype-form");
+                foreach (Match role in Regex.Matches(AdminScreen.Get(client, "/ExpenseType/Create"), "<option value=\"(\\d+)\">"))
+                    form2.Add(TransportVehicleScreenTests.Pair("SelectedUserRoleIds", role.Groups[1].Value));
+                AdminScreen.Set(form2, "ExpenseTypeName", name);
+                form2.Add(TransportVehicleScreenTests.Pair("save", ""));
+                client.PostAsync("/ExpenseType/Create", new FormUrlEncodedContent(form2)).Wait();
+                var expenseType = Regex.Match(AdminScreen.Post(client, "/ExpenseType/AllExpenseTypes", "label", "", "selectedId", "0"), "\"id\":\"(\\d+)\",\"name\":\"" + name).Groups[1].Value;
+                Assert.Contains("\"isSucceded\":true", AdminScreen.Post(client, "/TransportOrder/TransportOrderExpenseInsert", "TransportOrderId", order, "ExpenseTypeId", expenseType,
+                    "ExpenseDate", DateTime.Today.ToString("yyyy-MM-dd"), "ExpenseAmount", "250", "Comment", name));
+                var expense = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportOrder/TransportOrderExpenseList", "transportOrderId", order), "\"Comment\":\"" + name + "\"");
+                AdminScreen.Post(client, "/TransportOrder/TransportOrderExpenseDelete", "id", expense, "transportOrderId", order);
+                Assert.DoesNotContain(name, AdminScreen.Post(client, "/TransportOrder/TransportOrderExpenseList", "transportOrderId", order));
             }
         }
 

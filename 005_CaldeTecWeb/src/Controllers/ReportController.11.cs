@@ -199,7 +199,7 @@ namespace CaldeTec.Web.Controllers
             // The first status accepted by the carrier is used for both the request count and the
             // received amount.
             var finishedStatus = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus().FirstOrDefault();
-            var transportRequestList = _transportRequestBiddingService.GetAllTransportRequestBiddings(transportRequestBiddingStatusId: finishedStatus.Id
+            var transportRequestList = _transportRequestBiddingService.GetAllTransportRequestBiddings(transportRequestBiddingStatusId: finishedStatus.Id, contractorCompanyId: _workContext.CurrentUser.CompanyId
                 
                 )
                 .Select(x => x.TransportRequest)
@@ -214,7 +214,7 @@ namespace CaldeTec.Web.Controllers
 
             // Received amounts come from biddings in that status, filtered by the same date range
             // and company.
-            var transportRequestBiddingList = _transportRequestBiddingService.GetAllTransportRequestBiddings(biddingDateFrom: model.SearchDateFrom, biddingDateTo: model.SearchDateTo, transportRequestBiddingStatusId: finishedStatus.Id
+            var transportRequestBiddingList = _transportRequestBiddingService.GetAllTransportRequestBiddings(biddingDateFrom: model.SearchDateFrom, biddingDateTo: model.SearchDateTo, transportRequestBiddingStatusId: finishedStatus.Id, contractorCompanyId: _workContext.CurrentUser.CompanyId
                 
                 
                 

@@ -79,7 +79,7 @@ namespace CaldeTec.Web.Controllers
                     // This projection is a statement lambda, which cannot become an expression
                     // tree. The rows are therefore built in memory and AsQueryable only wraps that
                     // sequence, so the later sort and paging also run in memory.
-                    detailItems = _reportService.GetAllVehicleAssignedTransportOrders(transportOrderDateTo: to, transportOrderDateFrom: from).Select(x =>
+                    detailItems = _reportService.GetAllVehicleAssignedTransportOrders(transportOrderDateTo: to, transportOrderDateFrom: from, carrierCompanyId: companyId).Select(x =>
                     {
                         var item = new OrdersReportDetailModel.OrdersReportDetailItemModel()
                         {

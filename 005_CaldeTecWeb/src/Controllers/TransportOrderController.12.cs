@@ -434,7 +434,7 @@ namespace CaldeTec.Web.Controllers
                 transportDestinationId: model.SearchTransportDestinationId,
                 transportVehicleTypeId: model.SearchTransportVehicleTypeId,
                 validityDate: model.SearchValidityStartDate,
-                pageIndex: command.Page - 1, pageSize: command.PageSize);
+                pageIndex: command.Page - 1, pageSize: command.PageSize, expenseType: model.SearchExpenseTypeId);
 
             var gridModel = new GridModel<TransportOrderStandartExpenseModel>
             {

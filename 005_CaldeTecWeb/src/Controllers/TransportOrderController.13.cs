@@ -117,7 +117,7 @@ namespace CaldeTec.Web.Controllers
               showDeleted: false,
               transportVehicleCategoryId: null,
               pageIndex: 0,
-              pageSize: int.MaxValue);
+              pageSize: int.MaxValue, expenseType: model.SearchExpenseTypeId);
             try
             {
                 var bytes = _exportManager.ExportTransportOrderStandartExpenseToXlsx(transportOrderStandartExpenses);
@@ -243,7 +243,7 @@ namespace CaldeTec.Web.Controllers
                 return AccessDeniedView();
             }
 
-            var standartExpense = _standartExpenseService.GetAllTransportOrderStandartExpenses(parentTransportDestinationId: model.ParentTransportDestinationId, transportDestinationId: model.TransportDestinationId, transportVehicleTypeId: model.TransportVehicleTypeId, validityDate: null, transportVehicleCategoryId: model.TransportVehicleCategoryId, pageIndex: 0, pageSize: int.MaxValue).Where(x => x.ValidityStart == model.ValidityStart && x.ValidityEnd == model.ValidityEnd).FirstOrDefault();
+            var standartExpense = _standartExpenseService.GetAllTransportOrderStandartExpenses(parentTransportDestinationId: model.ParentTransportDestinationId, transportDestinationId: model.TransportDestinationId, transportVehicleTypeId: model.TransportVehicleTypeId, validityDate: null, transportVehicleCategoryId: model.TransportVehicleCategoryId, pageIndex: 0, pageSize: int.MaxValue, expenseType: model.ExpenseTypeId).Where(x => x.ValidityStart == model.ValidityStart && x.ValidityEnd == model.ValidityEnd).FirstOrDefault();
             if (standartExpense != null)
             {
                 ModelState.AddModelError("", _localizationService.GetResource("Web.TransportOrderStandartExpense.Exists"));

@@ -395,6 +395,7 @@ namespace CaldeTec.Web.Controllers
                 transportOrder = _ghTransportOrder.GetProxiedEntity(transportOrder);
                 _transportOrderService.InsertTransportOrder(transportOrder);
                 transportOrder.TransportOrderNumber = string.Format("TE{0:yy}{0:MM}{1:000000}", DateTime.Today, transportOrder.Id);
+                _transportOrderService.UpdateTransportOrder(transportOrder);
 
                 if (model.IsOwned && model.OwnedVehicleId != null && model.OwnedVehicleDriverId != null)
                 {

@@ -78,6 +78,7 @@ namespace CaldeTec.Web.Controllers
                 var transportType = model.ToEntity();
 
                 transportType.CreatedByUserId = _workContext.CurrentUser.Id;
+                transportType.LastUpdatedByUserId = _workContext.CurrentUser.Id;
 
                 _transportTypeService.InsertTransportType(transportType);
 
