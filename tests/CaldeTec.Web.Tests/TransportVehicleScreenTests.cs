@@ -114,7 +114,7 @@ namespace CaldeTec.Web.Tests
             {
                 Assert.Contains("name=\"save-new\"", AdminScreen.Get(client, "/Trailer/Create"));
                 var plate = "34T" + DateTime.UtcNow.Ticks % 100000;
-                var destination = DestinationScreenTests.NewDestination(client, plate, true, false);
+                var destination = DestinationScreenTests.NewDestination(client, "Trailer" + DateTime.UtcNow.Ticks, true, false);
                 AdminScreen.Post(client, "/TransportVehicle/CreateVehicleOwnershipStatus", "VehicleOwnershipType", plate, "save", "");
                 var ownership = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicle/VehicleOwnershipStatusDataList", "page", "1", "size", "1000"), plate);
                 var fields = new[] { "PlateNumber", plate, "OwnerCompanyId", "1", "TransportDestinationId", destination, "VehicleOwnershipId", ownership, "TrailerLicenseOwnershipId", "1",
