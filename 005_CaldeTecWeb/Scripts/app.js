@@ -6,15 +6,20 @@
             .then(function (r) { return r.json(); });
     }
 
+    function first(item, names) {
+        for (var i = 0; i < names.length; i++) if (item[names[i]] !== undefined) return item[names[i]];
+    }
+
     // <select data-feed="url" data-selected="id" data-label="placeholder">: options from the feed's
-    // [{ Value, Text, Selected }] or [{ id, text, selected }]
+    // [{ Value, Text, Selected }], [{ id, text|name, selected }], [{ Id, Name }] or [{ v1, v2 }], bare or in Data/data
     document.querySelectorAll('select[data-feed]').forEach(function (select) {
         var body = new URLSearchParams({ label: select.dataset.label || '', selectedId: select.dataset.selected || '0' });
-        post(select.dataset.feed, body).then(function (items) {
+        post(select.dataset.feed, body).then(function (answer) {
+            var items = Array.isArray(answer) ? answer : (answer.Data || answer.data || []);
             items.forEach(function (item) {
-                var value = String(item.Value !== undefined ? item.Value : item.id);
-                var text = item.Text !== undefined ? item.Text : item.text;
-                var selected = item.Selected !== undefined ? item.Selected : item.selected;
+                var value = String(first(item, ['Value', 'id', 'Id', 'v1']));
+                var text = first(item, ['Text', 'text', 'name', 'Name', 'v2']);
+                var selected = first(item, ['Selected', 'selected', 'isSelected', 'IsSelected']);
                 select.add(new Option(text, value, false, selected || value === select.dataset.selected));
             });
         });

@@ -15,7 +15,7 @@ namespace CaldeTec.Web.Tests
         private const string Saved = DirectoryScreenTests.Saved;
 
         [Fact]
-        public void OrderIsCreatedListedGivenAVehiclePrintedAndCancelled()
+        public void OrderIsCreatedGivenAVehicleNotifiedToUetdsDocumentedPrintedAndCancelled()
         {
             using (var client = AdminScreen.SignedIn())
             {
@@ -37,6 +37,15 @@ namespace CaldeTec.Web.Tests
                 var task = AdminScreen.IdOfRow(AdminScreen.Post(client, "/ScheduleTask/TaskList", "size", "50"), "\"Name\":\"Send UETDS notifications\"");
                 client.GetAsync("/ScheduleTask/RunNow/" + task).Wait();
                 Assert.Contains("\"UETDSNotificationResultMessage\":\"Trip added.\"", AdminScreen.Post(client, "/UETDSTransportNotification/TransportOrderUETDSTransportNotificationList", "transportOrderId", order));
+
+                var upload = new MultipartFormDataContent();
+                upload.Add(new ByteArrayContent(new byte[] { 0x25, 0x50, 0x44, 0x46, 0x0a }), "file", "waybill.pdf");
+                var document = Regex.Match(client.PostAsync("/Document/AsyncUpload", upload).Result.Content.ReadAsStringAsync().Result, "\"documentId\":(\\d+)").Groups[1].Value;
+                Assert.Contains("\"success\":true", AdminScreen.Post(client, "/TransportOrder/InsertTransportOrderAttachment", "TransportOrderId", order, "TransportOrderAttachmentTypeId", "10", "TransportOrderVehicleRouteId", CustomerScreenTests.FirstOption(AdminScreen.Get(client, "/TransportOrder/Detail/" + order), "TransportOrderVehicleRouteId"),
+                    "DocumentId", document, "Description", name).ToLowerInvariant());
+                var attachment = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportOrder/TransportOrderAttachmentList", "transportOrderId", order), "\"Description\":\"" + name + "\"");
+                AdminScreen.Post(client, "/TransportOrder/TransportOrderAttachmentDelete", "id", attachment, "transportOrderId", order);
+                Assert.DoesNotContain("\"Description\":\"" + name + "\"", AdminScreen.Post(client, "/TransportOrder/TransportOrderAttachmentList", "transportOrderId", order));
 
                 Assert.Contains(plate, AdminScreen.Get(client, "/TransportOrder/PrintTransportOrder/" + order));
                 Assert.Contains(name, AdminScreen.Get(client, "/TransportOrder/PrintTransportOrderForDriver/" + order));
@@ -67,19 +76,90 @@ namespace CaldeTec.Web.Tests
                 Assert.True(saved.Contains(Saved), string.Join(" ", Regex.Matches(saved, "(validation-error|<li|<title|notification|Exception\\]: )[^>]*>?[^<]+").Cast<Match>().Select(m => m.Value)));
                 Assert.Contains("\"Description\":\"" + name + "E\"", AdminScreen.Post(client, "/TransportOrder/TransportOrderMyList", "size", "1000"));
 
-                var form2 = AdminScreen.FormOf(AdminScreen.Get(client, "/ExpenseType/Create"), "expensetype-form");
-                foreach (Match role in Regex.Matches(AdminScreen.Get(client, "/ExpenseType/Create"), "<option value=\"(\\d+)\">"))
-                    form2.Add(TransportVehicleScreenTests.Pair("SelectedUserRoleIds", role.Groups[1].Value));
-                AdminScreen.Set(form2, "ExpenseTypeName", name);
-                form2.Add(TransportVehicleScreenTests.Pair("save", ""));
-                client.PostAsync("/ExpenseType/Create", new FormUrlEncodedContent(form2)).Wait();
-                var expenseType = Regex.Match(AdminScreen.Post(client, "/ExpenseType/AllExpenseTypes", "label", "", "selectedId", "0"), "\"id\":\"(\\d+)\",\"name\":\"" + name).Groups[1].Value;
+                var expenseType = NewExpenseType(client, name);
                 Assert.Contains("\"isSucceded\":true", AdminScreen.Post(client, "/TransportOrder/TransportOrderExpenseInsert", "TransportOrderId", order, "ExpenseTypeId", expenseType,
                     "ExpenseDate", DateTime.Today.ToString("yyyy-MM-dd"), "ExpenseAmount", "250", "Comment", name));
                 var expense = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportOrder/TransportOrderExpenseList", "transportOrderId", order), "\"Comment\":\"" + name + "\"");
                 AdminScreen.Post(client, "/TransportOrder/TransportOrderExpenseDelete", "id", expense, "transportOrderId", order);
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/TransportOrder/TransportOrderExpenseList", "transportOrderId", order));
             }
+        }
+
+        [Fact]
+        public void ReturnLoadIsPlannedWithTheVehicleAssignedAndTheOrderClosed()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var name = "Return" + DateTime.UtcNow.Ticks;
+                var order = NewOrder(client, name);
+                AdminScreen.Post(client, "/WaybillType/Create", "WaybillTypeName", name, "save", "");
+                AdminScreen.Post(client, "/TransportStatus/TransportStatusInsert", "TransportStatusDescription", name, "StatusSequence", "1", "IsDefault", "true", "IsActive", "true");
+                var plate = "34R" + DateTime.UtcNow.Ticks % 100000;
+                var vehicle = TransportVehicleScreenTests.NewVehicle(client, plate);
+                var assigned = AdminScreen.Post(client, "/TransportOrder/InsertTransportOrderVehicle", "TransportOrderId", order, "TransportVehicleId", vehicle, "DriverUserId",
+                    Regex.Match(AdminScreen.Post(client, "/TransportVehicle/TransportVehicleList", "SearchVehiclePlateNumber", plate), "\"DriverUserId\":(\\d+)").Groups[1].Value,
+                    "WaybillTypeId", CustomerScreenTests.FirstOption(AdminScreen.Get(client, "/TransportOrder/Detail/" + order), "WaybillTypeId"), "WaybillNumber", (DateTime.UtcNow.Ticks % 1000000).ToString(),
+                    "VehicleLeaveKM", "1000", "PlanReturnLoad", "true");
+                Assert.True(assigned.Contains("\"errorMessage\":\"OK\""), assigned);
+
+                Assert.Contains("data-grid=\"/TransportOrder/ReturnLoadPlanList\"", AdminScreen.Get(client, "/TransportOrder/ReturnLoadPlan"));
+                var plan = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportOrder/ReturnLoadPlanList", "SearchTransportVehicleId", vehicle), "\"TransportVehicleId\":" + vehicle);
+                Assert.Contains(plate, AdminScreen.Get(client, "/TransportOrder/ReturnLoadPlanDetail/" + plan));
+                var edit = AdminScreen.Get(client, "/TransportOrder/ReturnLoadPlanEdit/" + plan);
+                var form = AdminScreen.FormOf(edit, "transportorder-returnloadplanedit");
+                AdminScreen.Set(form, "AvailabilityDateTime", DateTime.Today.AddDays(3).ToString("yyyy-MM-ddT10:00"));
+                AdminScreen.Set(form, "ReturnTransportOrderId", CustomerScreenTests.FirstOption(edit, "ReturnTransportOrderId"));
+                AdminScreen.Set(form, "ReturnTransportDestinationId", CustomerScreenTests.FirstOption(edit, "ReturnTransportDestinationId"));
+                form.Add(TransportVehicleScreenTests.Pair("save", ""));
+                client.PostAsync("/TransportOrder/ReturnLoadPlanEdit", new FormUrlEncodedContent(form)).Wait();
+                Assert.Contains("\"ReturnLoadAssigned\":true", AdminScreen.Post(client, "/TransportOrder/ReturnLoadPlanList", "SearchTransportVehicleId", vehicle));
+
+                Assert.Contains("\"IsSuccess\":true", AdminScreen.Post(client, "/TransportOrder/TransportOrderUETDSUpdate", "id", order, "_processTypeId", "2"));
+                Assert.Contains("\"success\":true", AdminScreen.Post(client, "/TransportOrder/TransportOrderApproveAndClose", "id", order));
+                Assert.Contains("\"TransportOrderStatusName\":\"Kapatıldı\"", AdminScreen.Post(client, "/TransportOrder/TransportOrderMyList", "SearchTransportOrderNumber", Number(client, order)));
+                Assert.Contains("data-grid=\"/TransportOrder/FindReturnLoadList\"", AdminScreen.Get(client, "/TransportOrder/FindReturnLoad"));
+            }
+        }
+
+        [Fact]
+        public void StandardExpenseIsCreatedOnceEditedExportedAndDeleted()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                Assert.Contains("action=\"/TransportOrder/InsertFromStandartExpenseTemplate\"", AdminScreen.Get(client, "/TransportOrder/StandartExpense"));
+                var name = "Standard" + DateTime.UtcNow.Ticks;
+                var loading = DestinationScreenTests.NewDestination(client, name + "L", true, false);
+                var unloading = DestinationScreenTests.NewDestination(client, name + "U", false, true, loading);
+                var type = VehicleScreenTests.NewVehicleType(client, name);
+                var create = AdminScreen.Get(client, "/TransportOrder/CreateStandartExpense");
+                var fields = new[] { "ParentTransportDestinationId", loading, "TransportDestinationId", unloading, "TransportVehicleTypeId", type, "TransportVehicleCategoryId", "1",
+                    "ExpenseTypeId", NewExpenseType(client, name), "ExpenseAmount", "300", "ValidityStart", DateTime.Today.ToString("yyyy-MM-dd"), "ValidityEnd", DateTime.Today.AddYears(1).ToString("yyyy-MM-dd"), "save", "" };
+                Assert.Contains("name=\"ExpenseTypeId\"", create);
+                Assert.Contains(Saved, AdminScreen.Post(client, "/TransportOrder/CreateStandartExpense", fields));
+                Assert.Contains("Web.TransportOrderStandartExpense.Exists", AdminScreen.Post(client, "/TransportOrder/CreateStandartExpense", fields));
+                var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportOrder/TransportOrderStandartExpenseList", "SearchTransportVehicleTypeId", type), "\"TransportVehicleTypeName\":\"" + name + "\"");
+                Assert.Contains("name=\"save-new\"", AdminScreen.Get(client, "/TransportOrder/EditStandartExpense/" + id));
+                Assert.Contains(Saved, AdminScreen.Post(client, "/TransportOrder/EditStandartExpense", DestinationScreenTests.Join(new[] { "Id", id, "ExpenseAmount", "350" }, fields)));
+                Assert.Contains("\"ExpenseAmount\":350", AdminScreen.Post(client, "/TransportOrder/TransportOrderStandartExpenseList", "SearchTransportVehicleTypeId", type));
+                Assert.Equal("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", FuelScreenTests.Export(client, "/TransportOrder/StandartExpense", "SearchTransportVehicleTypeId", type));
+                AdminScreen.Post(client, "/TransportOrder/TransportOrderStandartExpenseDelete", "id", id);
+                Assert.DoesNotContain(name, AdminScreen.Post(client, "/TransportOrder/TransportOrderStandartExpenseList", "SearchTransportVehicleTypeId", type));
+            }
+        }
+
+        /// <summary>
+        /// A new expense type for every role, made through its form; returns its id
+        /// </summary>
+        internal static string NewExpenseType(HttpClient client, string name)
+        {
+            var page = AdminScreen.Get(client, "/ExpenseType/Create");
+            var form = AdminScreen.FormOf(page, "expensetype-form");
+            foreach (Match role in Regex.Matches(page, "<option value=\"(\\d+)\">"))
+                form.Add(TransportVehicleScreenTests.Pair("SelectedUserRoleIds", role.Groups[1].Value));
+            AdminScreen.Set(form, "ExpenseTypeName", name);
+            form.Add(TransportVehicleScreenTests.Pair("save", ""));
+            client.PostAsync("/ExpenseType/Create", new FormUrlEncodedContent(form)).Wait();
+            return Regex.Match(AdminScreen.Post(client, "/ExpenseType/AllExpenseTypes", "label", "", "selectedId", "0"), "\"id\":\"(\\d+)\",\"name\":\"" + name).Groups[1].Value;
         }
 
         /// <summary>
@@ -117,7 +197,7 @@ namespace CaldeTec.Web.Tests
             var box = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicle/TransportVehicleBoxTypeInsert?transportVehicleTypeId=" + type, "BoxType", name, "IsActive", "true"), name);
             var page = AdminScreen.Get(client, "/TransportOrder/Create/" + request);
             var form = AdminScreen.FormOf(page, "transportorder-create");
-            AdminScreen.Set(form, "CarrierCompanyId", CustomerScreenTests.FirstOption(page, "CarrierCompanyId"));
+            AdminScreen.Set(form, "CarrierCompanyId", "1");
             AdminScreen.Set(form, "TransportOrderDate", DateTime.Now.ToString("yyyy-MM-ddTHH:mm"));
             AdminScreen.Set(form, "TransportRequestModel.PlannedLoadingDateTime", DateTime.Today.AddDays(1).ToString("yyyy-MM-ddT09:00"));
             AdminScreen.Set(form, "TransportRequestModel.PlannedUnloadingDateTime", DateTime.Today.AddDays(2).ToString("yyyy-MM-ddT09:00"));

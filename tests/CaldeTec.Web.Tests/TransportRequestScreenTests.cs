@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -38,7 +39,7 @@ namespace CaldeTec.Web.Tests
         }
 
         [Fact]
-        public void SpotRequestIsCreatedWithItsDestinationsAndMaterialsListedAndShown()
+        public void SpotRequestIsCreatedWithItsDestinationsAndMaterialsShownAskedAboutInvitedToAndCancelled()
         {
             using (var client = AdminScreen.SignedIn())
             {
@@ -48,11 +49,26 @@ namespace CaldeTec.Web.Tests
                 var detail = AdminScreen.Get(client, "/TransportRequest/Detail/" + request);
                 Assert.Contains("data-grid=\"/TransportRequestBidding/TransportRequestBiddingList?transportRequestId=" + request + "\"", detail);
                 Assert.Contains("\"Total\":2", AdminScreen.Post(client, "/TransportRequest/TransportRequestDestinationList", "transportRequestId", request));
+
+                Assert.Contains("\"Result\":true", AdminScreen.Post(client, "/TransportRequest/InsertTransportRequestFaqQuestion", "TransportRequestId", request, "Question", name + "?"));
+                var question = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportRequest/TransportRequestFaqList", "transportRequestId", request), name + "?");
+                AdminScreen.Post(client, "/TransportRequest/TransportRequestFaqDelete", "id", question, "transportRequestId", request);
+                Assert.DoesNotContain(name + "?", AdminScreen.Post(client, "/TransportRequest/TransportRequestFaqList", "transportRequestId", request));
+
+                var company = Regex.Match(AdminScreen.Post(client, "/TransportRequest/AllAvailableInviteCompanies", "label", "", "transportRequestId", request), "\"id\":\"(\\d+)\"").Groups[1].Value;
+                Assert.Contains("\"success\":true", AdminScreen.Post(client, "/TransportRequest/InsertTransportRequestInvitees", "transportRequestId", request, "companyIds", company));
+                var invitee = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportRequest/TransportRequestInviteeList", "transportRequestId", request), "\"InvitedCompanyId\":" + company);
+                AdminScreen.Post(client, "/TransportRequest/TransportRequestInviteeDelete", "id", invitee, "transportRequestId", request);
+                Assert.DoesNotContain("\"InvitedCompanyId\":" + company + ",", AdminScreen.Post(client, "/TransportRequest/TransportRequestInviteeList", "transportRequestId", request));
+
+                Assert.Contains("\"Result\":true", AdminScreen.Post(client, "/TransportRequest/TransportRequestCancel", "id", request));
+                Assert.Contains("\"TransportRequestStatusName\":\"İptal Edildi\"", AdminScreen.Post(client, "/TransportRequest/TransportRequestMyRequestsList", "SearchTransportRequestNumber",
+                    Regex.Match(detail, "TransportRequestNumber\">[^<]*</label> <span>([^<]*)").Groups[1].Value));
             }
         }
 
         [Fact]
-        public void BiddingIsGivenOnARequestListedShownAndDenied()
+        public void BiddingIsGivenOnARequestEditedShownCancelledAndDenied()
         {
             using (var client = AdminScreen.SignedIn())
             {
@@ -64,10 +80,34 @@ namespace CaldeTec.Web.Tests
                     "TotalBiddingAmount", "7500", "CurrencyId", currency, "BiddingNote", name, "save", "");
                 Assert.True(saved.Contains(Saved), Regex.Match(saved, "validation-summary.{0,1500}", RegexOptions.Singleline).Value);
                 var bidding = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportRequestBidding/TransportRequestBiddingMyBiddingsList", "size", "1000"), "\"BiddingNote\":\"" + name + "\"");
+                var edit = AdminScreen.FormOf(AdminScreen.Get(client, "/TransportRequestBidding/Edit/" + bidding), "transportrequestbidding-edit");
+                AdminScreen.Set(edit, "TotalBiddingAmount", "7000");
+                edit.Add(TransportVehicleScreenTests.Pair("save", ""));
+                var revised = client.PostAsync("/TransportRequestBidding/Edit", new FormUrlEncodedContent(edit)).Result.Content.ReadAsStringAsync().Result;
+                Assert.True(revised.Contains(Saved), string.Join(" ", Regex.Matches(revised, "Exception\\]: [^<]*|<li>[^<]+").Cast<Match>().Select(m => m.Value)));
+                Assert.Contains("\"TotalBiddingAmount\":7000", AdminScreen.Post(client, "/TransportRequestBidding/TransportRequestBiddingMyBiddingsList", "size", "1000"));
                 Assert.Contains(name, AdminScreen.Get(client, "/TransportRequestBidding/Detail/" + bidding));
                 Assert.Contains(name, AdminScreen.Post(client, "/TransportRequestBidding/TransportRequestBiddingDetail", "biddingId", bidding));
+                Assert.Contains("\"Result\":true", AdminScreen.Post(client, "/TransportRequestBidding/TransportRequestBiddingCancel", "biddingId", bidding));
                 Assert.Contains("\"status\":true", AdminScreen.Post(client, "/TransportRequestBidding/ProcessTransportRequestBidding", "biddingId", bidding, "status", "2").ToLowerInvariant());
                 Assert.Contains("\"TransportRequestBiddingStatusName\":\"Reddedildi\"", AdminScreen.Post(client, "/TransportRequestBidding/TransportRequestBiddingList", "transportRequestId", request));
+            }
+        }
+
+        [Fact]
+        public void AcceptedBiddingBecomesAnOrderOfTheBiddingCompany()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var name = "Accept" + DateTime.UtcNow.Ticks;
+                var request = NewSpotRequest(client, name);
+                var create = AdminScreen.Get(client, "/TransportRequestBidding/Create?pid=" + request);
+                Assert.Contains(Saved, AdminScreen.Post(client, "/TransportRequestBidding/Create", "TransportRequestId", request, "TransportRequestBiddingTypeId", CustomerScreenTests.FirstOption(create, "TransportRequestBiddingTypeId"),
+                    "TotalBiddingAmount", "6500", "CurrencyId", CustomerScreenTests.FirstOption(create, "CurrencyId"), "BiddingNote", name, "save", ""));
+                var bidding = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportRequestBidding/TransportRequestBiddingList", "transportRequestId", request), "\"BiddingNote\":\"" + name + "\"");
+                Assert.Contains("\"status\":true", AdminScreen.Post(client, "/TransportRequestBidding/ProcessTransportRequestBidding", "biddingId", bidding, "status", "1").ToLowerInvariant());
+                Assert.Contains("\"TransportRequestBiddingStatusName\":\"Kabul Edildi\"", AdminScreen.Post(client, "/TransportRequestBidding/TransportRequestBiddingList", "transportRequestId", request));
+                Assert.Contains("\"TransportRequestId\":" + request + ",", AdminScreen.Post(client, "/TransportOrder/TransportOrderList", "size", "1000"));
             }
         }
 

@@ -15,7 +15,7 @@ namespace CaldeTec.Web.Tests
         private const string Saved = DirectoryScreenTests.Saved;
 
         [Fact]
-        public void VehicleIsCreatedShownEditedExportedAndDeleted()
+        public void VehicleIsCreatedShownEditedExportedMovedToAnotherAccountAndDeleted()
         {
             using (var client = AdminScreen.SignedIn())
             {
@@ -26,7 +26,7 @@ namespace CaldeTec.Web.Tests
 
                 var form = AdminScreen.FormOf(AdminScreen.Get(client, "/TransportVehicle/Edit/" + vehicle), "transportvehicle-edit");
                 AdminScreen.Set(form, "VehicleKm", "1500");
-                AdminScreen.Set(form, "SelectedTransportDestinationIds", AdminScreen.FormOf(AdminScreen.Get(client, "/TransportVehicle/Edit/" + vehicle), "transportvehicle-edit").Find(f => f.Key == "SelectedRegisteredWarehouseId").Value);
+                AdminScreen.Set(form, "SelectedTransportDestinationIds", form.Find(f => f.Key == "SelectedRegisteredWarehouseId").Value);
                 form.Add(new System.Collections.Generic.KeyValuePair<string, string>("save", ""));
                 Assert.Contains(Saved, client.PostAsync("/TransportVehicle/Edit", new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result);
                 Assert.Contains("\"VehicleKm\":1500", AdminScreen.Post(client, "/TransportVehicle/TransportVehicleList", "SearchVehiclePlateNumber", plate));
@@ -34,8 +34,29 @@ namespace CaldeTec.Web.Tests
                 var export = client.PostAsync("/TransportVehicle/List", new FormUrlEncodedContent(new[] { Pair("SearchVehiclePlateNumber", plate), Pair("exportexcel-all", "") })).Result;
                 Assert.Equal("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", export.Content.Headers.ContentType.MediaType);
 
+                var account = Regex.Match(AdminScreen.Post(client, "/CurrentAccount/InsertCurrentAccount", "Name", plate + "A", "NationalId", "11111111111", "Address1", "Adres"), "\"Id\":(\\d+)").Groups[1].Value;
+                var warehouse = form.Find(f => f.Key == "SelectedRegisteredWarehouseId").Value;
+                var changed = AdminScreen.Post(client, "/TransportVehicle/ChangeVehicleAccount", "vehicleId", vehicle, "accountId", account, "warehouseId", warehouse,
+                    "leaveDate", DateTime.Today.ToString("yyyy-MM-dd"), "entryDate", DateTime.Today.ToString("yyyy-MM-dd"), "leaveReason", "Devir");
+                Assert.Contains("\"success\":true", changed);
+                vehicle = Regex.Match(changed, "\"vehicleId\":(\\d+)").Groups[1].Value;
+                Assert.Contains("\"Id\":" + vehicle + ",", AdminScreen.Post(client, "/TransportVehicle/TransportVehicleList", "SearchVehiclePlateNumber", plate, "SearchCurrentAccountId", account));
+
                 Assert.Contains("\"success\":true", AdminScreen.Post(client, "/TransportVehicle/DeleteItem", "id", vehicle, "VehicleLeaveDate", DateTime.Today.ToString("yyyy-MM-dd"), "LeaveReason", "Satıldı"));
                 Assert.DoesNotContain(plate, AdminScreen.Post(client, "/TransportVehicle/TransportVehicleList", "SearchVehiclePlateNumber", plate));
+            }
+        }
+
+        [Fact]
+        public void VehicleTemplateIsExportedAndImportedBack()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var template = client.PostAsync("/TransportVehicle/List", new FormUrlEncodedContent(new[] { Pair("exportExcelTemplate", "") })).Result.Content.ReadAsByteArrayAsync().Result;
+                var upload = new MultipartFormDataContent();
+                upload.Add(new ByteArrayContent(template), "file", "vehicles.xlsx");
+                var document = Regex.Match(client.PostAsync("/Document/AsyncUpload", upload).Result.Content.ReadAsStringAsync().Result, "\"documentId\":(\\d+)").Groups[1].Value;
+                Assert.Contains("\"result\":true", AdminScreen.Post(client, "/TransportVehicle/InsertFromTemplate", "documentId", document).ToLowerInvariant());
             }
         }
 
@@ -46,13 +67,7 @@ namespace CaldeTec.Web.Tests
             {
                 var plate = "34E" + DateTime.UtcNow.Ticks % 100000;
                 var vehicle = NewVehicle(client, plate);
-                var form = AdminScreen.FormOf(AdminScreen.Get(client, "/ExpenseType/Create"), "expensetype-form");
-                foreach (Match role in Regex.Matches(AdminScreen.Get(client, "/ExpenseType/Create"), "<option value=\"(\\d+)\">"))
-                    form.Add(Pair("SelectedUserRoleIds", role.Groups[1].Value));
-                AdminScreen.Set(form, "ExpenseTypeName", plate);
-                form.Add(Pair("save", ""));
-                client.PostAsync("/ExpenseType/Create", new FormUrlEncodedContent(form)).Wait();
-                var expenseType = Regex.Match(AdminScreen.Post(client, "/ExpenseType/AllExpenseTypes", "label", "", "selectedId", "0"), "\"id\":\"(\\d+)\",\"name\":\"" + plate).Groups[1].Value;
+                var expenseType = TransportOrderScreenTests.NewExpenseType(client, plate + "X");
                 Assert.Contains("\"success\":true", AdminScreen.Post(client, "/TransportVehicleExpense/TransportVehicleExpenseInsert", "TransportVehicleId", vehicle, "ExpenseTypeId", expenseType,
                     "ExpenseDate", DateTime.Today.ToString("yyyy-MM-dd"), "ExpenseAmount", "125", "Comment", plate));
                 var expense = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicleExpense/TransportVehicleExpenseList", "transportVehicleId", vehicle), plate);
@@ -86,7 +101,7 @@ namespace CaldeTec.Web.Tests
         }
 
         [Fact]
-        public void WageOfAVehicleIsCreatedOnceEditedExportedAndDeleted()
+        public void WageOfAVehicleIsCreatedOnceEditedExportedImportedAndDeleted()
         {
             using (var client = AdminScreen.SignedIn())
             {
@@ -102,6 +117,10 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains("\"Wage\":32000", AdminScreen.Post(client, "/TransportVehicleWage/TransportVehicleWageList", "SearchVehiclePlateNumber", plate));
                 var export = client.PostAsync("/TransportVehicleWage/List", new FormUrlEncodedContent(new[] { Pair("SearchVehiclePlateNumber", plate), Pair("exportexcel-all", "") })).Result;
                 Assert.Equal("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", export.Content.Headers.ContentType.MediaType);
+                var upload = new MultipartFormDataContent();
+                upload.Add(new ByteArrayContent(export.Content.ReadAsByteArrayAsync().Result), "file", "wages.xlsx");
+                var document = Regex.Match(client.PostAsync("/Document/AsyncUpload", upload).Result.Content.ReadAsStringAsync().Result, "\"documentId\":(\\d+)").Groups[1].Value;
+                Assert.Contains("\"Success\":true", AdminScreen.Post(client, "/TransportVehicleWage/InsertFromTemplate", "documentId", document));
                 AdminScreen.Post(client, "/TransportVehicleWage/TransportVehicleWageDelete", "id", id);
                 Assert.DoesNotContain(plate, AdminScreen.Post(client, "/TransportVehicleWage/TransportVehicleWageList", "SearchVehiclePlateNumber", plate));
             }
@@ -134,7 +153,7 @@ namespace CaldeTec.Web.Tests
         }
 
         [Fact]
-        public void ClearanceIsQueuedShownWithItsOrdersAndBalancesAndDeleted()
+        public void ClearanceIsQueuedCalculatedShownApprovedAndDeleted()
         {
             using (var client = AdminScreen.SignedIn())
             {
@@ -146,6 +165,12 @@ namespace CaldeTec.Web.Tests
                     "ClearanceToDate", DateTime.Today.ToString("yyyy-MM-dd"), "ClearanceDescription", plate, "save", ""));
                 var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicleClearance/TransportVehicleClearanceList", "SearchVehicleId", vehicle), "\"ClearanceDescription\":\"" + plate + "\"");
                 Assert.Contains("data-grid=\"/TransportVehicleClearance/TransportVehicleClearanceBalanceList?clearanceId=" + id + "\"", AdminScreen.Get(client, "/TransportVehicleClearance/Detail/" + id));
+                var task = AdminScreen.IdOfRow(AdminScreen.Post(client, "/ScheduleTask/TaskList", "size", "50"), "\"Name\":\"Calculate transport vehicle clearances\"");
+                client.GetAsync("/ScheduleTask/RunNow/" + task).Wait();
+                var calculated = AdminScreen.Post(client, "/TransportVehicleClearance/TransportVehicleClearanceList", "SearchVehicleId", vehicle);
+                Assert.Matches("\"ClearanceDescription\":\"" + plate + "\"[^}]*\"ClearanceStatus\":2", calculated);
+                Assert.Contains("\"success\":true", AdminScreen.Post(client, "/TransportVehicleClearance/ApproveSelected", "selectedIds", id));
+                Assert.Contains("\"IsApproved\":true", AdminScreen.Post(client, "/TransportVehicleClearance/TransportVehicleClearanceList", "SearchVehicleId", vehicle));
                 Assert.Contains("\"Total\":0", AdminScreen.Post(client, "/TransportVehicleClearance/TransportVehicleClearanceOrdersList", "id", id));
                 Assert.Contains("\"Total\":0", AdminScreen.Post(client, "/TransportVehicleClearance/TransportVehicleClearanceBalanceList", "clearanceId", id));
                 Assert.Contains("\"success\":true", AdminScreen.Post(client, "/TransportVehicleClearance/DeleteItem", "id", id).ToLowerInvariant());

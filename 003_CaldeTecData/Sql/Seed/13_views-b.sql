@@ -11,3 +11,26 @@ INSERT INTO TransportRequestBiddingStatus (Id, BiddingStatusDescription, IsDefau
 GO
 INSERT INTO TransportStatus (TransportStatusDescription, IsDefault, IsLoadingStatus, IsUnloadingStatus, IsCompletedStatus, StatusSequence, IsForLoading, IsForUnloading, IsActive, IsStandart) VALUES
 ('Yolda', 1, 0, 0, 0, 1, 0, 0, 1, 1);
+GO
+-- The sheet names of the vehicle Excel template (the export fails on two sheets of the same name).
+INSERT INTO LocaleStringResource (LanguageId, ResourceName, ResourceValue) VALUES
+(1, 'web.transportorders.transportvehicles', 'Araçlar'), (2, 'web.transportorders.transportvehicles', 'Vehicles'),
+(1, 'Web.TransportVehicles.Types.Fields.VehicleTypeDescription', 'Araç Tipi'), (2, 'Web.TransportVehicles.Types.Fields.VehicleTypeDescription', 'Vehicle type'),
+(1, 'Web.TransportVehicles.Fields.VehicleOwnershipId', 'Sahiplik Durumu'), (2, 'Web.TransportVehicles.Fields.VehicleOwnershipId', 'Ownership'),
+(1, 'Web.TransportVehicles.Fields.TransportVehicleCategory', 'Araç Kategorisi'), (2, 'Web.TransportVehicles.Fields.TransportVehicleCategory', 'Vehicle category'),
+(1, 'Web.TransportVehicles.Fields.TransportVehicleLicenseOwner', 'Ruhsat Sahibi'), (2, 'Web.TransportVehicles.Fields.TransportVehicleLicenseOwner', 'Licence owner'),
+(1, 'Web.TransportVehicles.Fields.TransportVehicleFuelType', 'Yakıt Tipi'), (2, 'Web.TransportVehicles.Fields.TransportVehicleFuelType', 'Fuel type'),
+(1, 'Web.TransportVehicles.Fields.ChassisOwnershipType', 'Şasi Sahipliği'), (2, 'Web.TransportVehicles.Fields.ChassisOwnershipType', 'Chassis ownership'),
+(1, 'Web.TransportVehicles.Fields.AirConOwnershipType', 'Klima Sahipliği'), (2, 'Web.TransportVehicles.Fields.AirConOwnershipType', 'Air conditioner ownership'),
+(1, 'Web.TransportVehicles.Fields.LiftOwnershipType', 'Asansör Sahipliği'), (2, 'Web.TransportVehicles.Fields.LiftOwnershipType', 'Lift ownership'),
+(1, 'Web.TransportVehicles.Fields.TollType', 'Geçiş Tipi'), (2, 'Web.TransportVehicles.Fields.TollType', 'Toll type'),
+(1, 'Web.TransportVehicles.Fields.TransportVehicleClass', 'Araç Sınıfı'), (2, 'Web.TransportVehicles.Fields.TransportVehicleClass', 'Vehicle class'),
+(1, 'Web.TransportVehicles.Fields.TransportVehicleTillTypeName', 'Kasa Markası'), (2, 'Web.TransportVehicles.Fields.TransportVehicleTillTypeName', 'Body brand'),
+(1, 'Web.TransportVehicles.Fields.TransportVehicleClimateTypeName', 'Klima Markası'), (2, 'Web.TransportVehicles.Fields.TransportVehicleClimateTypeName', 'Climate unit brand'),
+(1, 'Web.TransportVehicles.Fields.TransportVehicleLiftTypeName', 'Asansör Markası'), (2, 'Web.TransportVehicles.Fields.TransportVehicleLiftTypeName', 'Lift brand'),
+(1, 'Web.TransportVehicleInsuranceCompany', 'Sigorta Firması'), (2, 'Web.TransportVehicleInsuranceCompany', 'Insurance company');
+GO
+-- The attachment statuses of a transport order's documents (a new attachment takes the default one; approving and
+-- rejecting an upload set the other two).
+INSERT INTO TransportOrderAttachmentStatus (Id, StatusDescription, IsDefaultStatus, IsApprovedStatus, IsRejectedStatus, IsActive, DisplayOrder, CreatedOn, CreatedByUserId) VALUES
+(1, 'Onay bekliyor', 1, 0, 0, 1, 1, NOW(), 1), (2, 'Onaylandı', 0, 1, 0, 1, 2, NOW(), 1), (3, 'Reddedildi', 0, 0, 1, 1, 3, NOW(), 1);

@@ -183,10 +183,10 @@ namespace CaldeTec.Services.PetrolOfisi
                     }
                     else
                     {
-                        // The plate must be a key in the map or the lookup throws. A window counts
-                        // when EntryDate < transaction ≤ LeaveDate; e.g. entry 08:00 and leave
-                        // 12:00 take a 12:00 purchase but not one at 08:00.
-                        transportVehicleId = _transportVehicleList[PoPurchase.plate].OrderByDescending(x => x.EntryDate).OrderBy(x => x.LeaveDate).Where(x => x.EntryDate < PoPurchase.transactionDate && PoPurchase.transactionDate <= x.LeaveDate).FirstOrDefault()?.VehicleId ?? 0;
+                        // A plate missing from the map (a vehicle of the fleet that was not out of
+                        // service) has no window. A window counts when EntryDate < transaction ≤
+                        // LeaveDate; e.g. entry 08:00 and leave 12:00 take a 12:00 purchase but not one at 08:00.
+                        transportVehicleId = !_transportVehicleList.ContainsKey(PoPurchase.plate) ? 0 : _transportVehicleList[PoPurchase.plate].OrderByDescending(x => x.EntryDate).OrderBy(x => x.LeaveDate).Where(x => x.EntryDate < PoPurchase.transactionDate && PoPurchase.transactionDate <= x.LeaveDate).FirstOrDefault()?.VehicleId ?? 0;
                     }
 
                     // Queried once per purchase; a purchase is skipped when this plate already has

@@ -89,6 +89,7 @@ namespace CaldeTec.Web.Controllers
         private readonly Services.Security.IEncryptionService _encryptionService;
         private readonly ICountryService _countryService;
         private readonly ICityTownService _cityTownService;
+        private readonly ITransportDestinationTypeService _transportDestinationTypeService;
 
         #endregion
 
@@ -120,9 +121,11 @@ namespace CaldeTec.Web.Controllers
             ITransportVehicleService transportVehicleService,
             ITransportDestinationService transportDestinationService, IUserModelFactory userModelFactory,
             IMembershipService membershipService,
-            IGenericAttributeService genericAttributeService, IStringHelper stringHelper, IEncryptionService encryptionService, ICountryService countryService, ICityTownService cityTownService, CaptchaSettings captchaSettings)
+            IGenericAttributeService genericAttributeService, IStringHelper stringHelper, IEncryptionService encryptionService, ICountryService countryService, ICityTownService cityTownService, CaptchaSettings captchaSettings,
+            ITransportDestinationTypeService transportDestinationTypeService)
         {
             _companyService = companyService;
+            _transportDestinationTypeService = transportDestinationTypeService;
             _companyModelFactory = companyModelFactory;
             _transportationLicenseService = transportationLicenseService;
             _permissionService = permissionService;
@@ -445,6 +448,10 @@ namespace CaldeTec.Web.Controllers
                 companyDestination.IsDeleted = false;
                 companyDestination.RecordAddedDate = DateTime.Now;
                 companyDestination.RecordUpdateDate = DateTime.Now;
+                // the company's own store: the company as its customer, the store destination type
+                companyDestination.Customer = new Core.Domain.Customers.Customer { CustomerName = company.CompanyName, CountryId = defaultCountry.Id, CityId = defaultCity.Id, TownId = defaultTown.Id,
+                    Address = companyDestination.Address, Phone = company.Phone, TaxNumber = company.TaxNumber, AddedByUserId = user.Id, RecordAddedDate = DateTime.Now, IsActive = true };
+                companyDestination.TransportDestinationTypeId = _transportDestinationTypeService.GetTransportDestinationTypes(isStore: true).First().Id;
                 _transportDestinationService.InsertTransportDestination(companyDestination);
                 _userActivityService.InsertActivity(SystemActivityLogTypes.TransportDestinationInsert.SystemKeyword,
                    _localizationService.GetResource("ActivityLog.TransportDestinations.Insert"), companyDestination.DestinationName);

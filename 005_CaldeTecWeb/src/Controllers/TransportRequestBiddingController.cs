@@ -9,6 +9,7 @@ using CaldeTec.Core.Domain.TransportOrders;
 using CaldeTec.Core.Domain.TransportRequests;
 using CaldeTec.Core.Domain.Transport;
 using CaldeTec.Core.Domain.Users;
+using CaldeTec.Services.Directory;
 using CaldeTec.Services.Catalog;
 using CaldeTec.Services.Helpers;
 using CaldeTec.Services.Localization;
@@ -48,6 +49,7 @@ namespace CaldeTec.Web.Controllers
         private readonly GenericHelper<TransportRequestBidding> _ghTransportRequestBidding;
         private readonly GenericHelper<TransportOrder> _ghTransportOrder;
         private readonly TransportSettings _transportSettings;
+        private readonly ITransferTypeService _transferTypeService;
 
         public TransportRequestBiddingController(ITransportRequestBiddingService transportRequestBiddingService,
             ITransportRequestService transportRequestService,
@@ -61,7 +63,7 @@ namespace CaldeTec.Web.Controllers
             IWorkflowMessageService workflowMessageService,
             IUserMessageService userMessageService,
             IPriceFormatter priceFormatter,
-            IStringHelper stringHelper, ITransportOrderStatusService transportOrderStatusService, ITransportOrderHistoryService transportOrderHistoryService, GenericHelper<TransportRequestBidding> ghTransportRequestBidding, GenericHelper<TransportOrder> ghTransportOrder, TransportSettings transportSettings)
+            IStringHelper stringHelper, ITransportOrderStatusService transportOrderStatusService, ITransportOrderHistoryService transportOrderHistoryService, GenericHelper<TransportRequestBidding> ghTransportRequestBidding, GenericHelper<TransportOrder> ghTransportOrder, TransportSettings transportSettings, ITransferTypeService transferTypeService)
         {
             _transportRequestBiddingService = transportRequestBiddingService;
             _transportRequestService = transportRequestService;
@@ -81,6 +83,7 @@ namespace CaldeTec.Web.Controllers
             _ghTransportRequestBidding = ghTransportRequestBidding;
             _ghTransportOrder = ghTransportOrder;
             _transportSettings = transportSettings;
+            _transferTypeService = transferTypeService;
         }
 
         #region Transport Request Statuses
@@ -703,7 +706,8 @@ namespace CaldeTec.Web.Controllers
                                                 TransportOrderDate = DateTime.Now,
                                                 TransportOrderOpenedByUserId = _workContext.CurrentUser.Id,
                                                 TransportOrderCreatedByUserId = _workContext.CurrentUser.Id,
-                                                TransportOrderCreatedDate = DateTime.Now
+                                                TransportOrderCreatedDate = DateTime.Now,
+                                                TransferTypeId = _transferTypeService.GetAllTransferTypes().First().Id
                                             };
 
                                             transportOrder = _ghTransportOrder.GetProxiedEntity(transportOrder);

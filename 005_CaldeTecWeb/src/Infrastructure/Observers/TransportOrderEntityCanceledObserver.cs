@@ -40,6 +40,11 @@ namespace CaldeTec.Web.Infrastructure.Observers
             // cast, and an empty call fails on the index.
             var _entityAfterNotification = (Core.Domain.TransportOrders.TransportOrder)messages[0];
 
+            // The observer lives as long as the program, while the services it took at the start belong to the
+            // request that started it; the services of the request that sends the message serve it instead.
+            var _uetdsTransportNotificationService = EngineContext.Current.Resolve<IUETDSTransportNotificationService>();
+            var _uetdsQueryQueueService = EngineContext.Current.Resolve<IUETDSQueryQueueService>();
+
             // A cancellation is queued only for orders that already have a notification record. An
             // order that was never notified has nothing to cancel.
             if (_uetdsTransportNotificationService.Get(x => x.TransportOrderId == _entityAfterNotification.Id).FirstOrDefault() != null)
