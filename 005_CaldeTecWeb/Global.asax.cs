@@ -1,9 +1,12 @@
 using System.Configuration;
+using System.Globalization;
+using System.Threading;
 using System.Web;
 using System.Web.Mvc;
 using System.Web.Routing;
 using System.Web.Security;
 using Autofac.Integration.Mvc;
+using CaldeTec.Core;
 using CaldeTec.Core.Domain.TransportOrders;
 using CaldeTec.Core.Infrastructure;
 using CaldeTec.Data;
@@ -37,6 +40,17 @@ namespace CaldeTec.Web
             routes.MapRoute("AccountActivation", "aktivasyon", new { controller = "User", action = "AccountActivation" }, new[] { "CaldeTec.Web.Controllers" });
             routes.MapRoute("UserChangePassword", "user/changepassword", new { controller = "User", action = "ChangePassword" }, new[] { "CaldeTec.Web.Controllers" });
             routes.MapRoute("Default", "{controller}/{action}/{id}", new { controller = "Home", action = "Index", id = UrlParameter.Optional }, new[] { "CaldeTec.Web.Controllers" });
+        }
+
+        /// <summary>
+        /// Runs the request in the working language's culture (dates and numbers are written and read the Turkish
+        /// way); set after authentication, as Mono drops the sign-in cookie when tr-TR is in force while it reads it
+        /// </summary>
+        protected void Application_AuthenticateRequest(object sender, System.EventArgs e)
+        {
+            var language = EngineContext.Current.Resolve<IWorkContext>().WorkingLanguage;
+            if (!string.IsNullOrEmpty(language?.LanguageCulture))
+                Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo(language.LanguageCulture);
         }
 
         /// <summary>

@@ -4,8 +4,6 @@
 -- order already notified; vehicle 16FLO321 (FLO); requests, clearances, a work session and an e-mail.
 SET SESSION sql_mode = '';
 SET FOREIGN_KEY_CHECKS = 0;
-UPDATE Setting SET Value = 'True' WHERE Name = 'currencysettings.autoupdateenabled';
-REPLACE INTO TransportRequestStatus (Id, StatusDescription, IsDefaultStatus, IsPublished, IsCancelled, DisplayOrder, IsActive, IsStandart) VALUES (4, 'Süresi doldu', 0, 0, 0, 4, 1, 1);
 REPLACE INTO `User` (Id, UserGuid, CompanyId, Email, IDNumber, FirstName, LastName, UserAddedDate, LastActivityDate, IsActive, IsDeleted) VALUES
  (100, UUID(), 2, 'driver@example.com', '12345678901', 'Ali', 'Sürücü', NOW(), NOW(), 1, 0),
  (101, UUID(), 3, 'carrier@example.com', NULL, 'Filo', 'Yönetici', NOW(), NOW(), 1, 0);

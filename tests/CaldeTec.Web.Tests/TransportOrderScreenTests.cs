@@ -21,17 +21,9 @@ namespace CaldeTec.Web.Tests
             {
                 var name = "Order" + DateTime.UtcNow.Ticks;
                 var order = NewOrder(client, name);
-                AdminScreen.Post(client, "/WaybillType/Create", "WaybillTypeName", name, "save", "");
-                var detail = AdminScreen.Get(client, "/TransportOrder/Detail/" + order);
-                Assert.Contains("action=\"/TransportOrder/InsertTransportOrderVehicle\"", detail);
-
-                AdminScreen.Post(client, "/TransportStatus/TransportStatusInsert", "TransportStatusDescription", name, "StatusSequence", "1", "IsDefault", "true", "IsActive", "true");
+                Assert.Contains("action=\"/TransportOrder/InsertTransportOrderVehicle\"", AdminScreen.Get(client, "/TransportOrder/Detail/" + order));
                 var plate = "34O" + DateTime.UtcNow.Ticks % 100000;
-                var vehicle = TransportVehicleScreenTests.NewVehicle(client, plate);
-                var assigned = AdminScreen.Post(client, "/TransportOrder/InsertTransportOrderVehicle", "TransportOrderId", order, "TransportVehicleId", vehicle, "DriverUserId",
-                    Regex.Match(AdminScreen.Post(client, "/TransportVehicle/TransportVehicleList", "SearchVehiclePlateNumber", plate), "\"DriverUserId\":(\\d+)").Groups[1].Value,
-                    "WaybillTypeId", CustomerScreenTests.FirstOption(AdminScreen.Get(client, "/TransportOrder/Detail/" + order), "WaybillTypeId"), "WaybillNumber", (DateTime.UtcNow.Ticks % 1000000).ToString(), "VehicleLeaveKM", "1000");
-                Assert.True(assigned.Contains("\"errorMessage\":\"OK\""), assigned);
+                AssignNewVehicle(client, order, plate, name);
                 Assert.Contains("\"TransportVehiclePlateNumber\":\"" + plate + "\"", AdminScreen.Post(client, "/TransportOrder/TransportOrderVehicleList", "transportOrderId", order));
 
                 var task = AdminScreen.IdOfRow(AdminScreen.Post(client, "/ScheduleTask/TaskList", "size", "50"), "\"Name\":\"Send UETDS notifications\"");
@@ -92,15 +84,9 @@ namespace CaldeTec.Web.Tests
             {
                 var name = "Return" + DateTime.UtcNow.Ticks;
                 var order = NewOrder(client, name);
-                AdminScreen.Post(client, "/WaybillType/Create", "WaybillTypeName", name, "save", "");
-                AdminScreen.Post(client, "/TransportStatus/TransportStatusInsert", "TransportStatusDescription", name, "StatusSequence", "1", "IsDefault", "true", "IsActive", "true");
                 var plate = "34R" + DateTime.UtcNow.Ticks % 100000;
-                var vehicle = TransportVehicleScreenTests.NewVehicle(client, plate);
-                var assigned = AdminScreen.Post(client, "/TransportOrder/InsertTransportOrderVehicle", "TransportOrderId", order, "TransportVehicleId", vehicle, "DriverUserId",
-                    Regex.Match(AdminScreen.Post(client, "/TransportVehicle/TransportVehicleList", "SearchVehiclePlateNumber", plate), "\"DriverUserId\":(\\d+)").Groups[1].Value,
-                    "WaybillTypeId", CustomerScreenTests.FirstOption(AdminScreen.Get(client, "/TransportOrder/Detail/" + order), "WaybillTypeId"), "WaybillNumber", (DateTime.UtcNow.Ticks % 1000000).ToString(),
-                    "VehicleLeaveKM", "1000", "PlanReturnLoad", "true");
-                Assert.True(assigned.Contains("\"errorMessage\":\"OK\""), assigned);
+                var vehicle = AssignNewVehicle(client, order, plate, name);
+                AssignNewVehicle(client, NewOrder(client, name + "B"), "34B" + DateTime.UtcNow.Ticks % 100000, name + "B");
 
                 Assert.Contains("data-grid=\"/TransportOrder/ReturnLoadPlanList\"", AdminScreen.Get(client, "/TransportOrder/ReturnLoadPlan"));
                 var plan = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportOrder/ReturnLoadPlanList", "SearchTransportVehicleId", vehicle), "\"TransportVehicleId\":" + vehicle);
@@ -160,6 +146,22 @@ namespace CaldeTec.Web.Tests
             form.Add(TransportVehicleScreenTests.Pair("save", ""));
             client.PostAsync("/ExpenseType/Create", new FormUrlEncodedContent(form)).Wait();
             return Regex.Match(AdminScreen.Post(client, "/ExpenseType/AllExpenseTypes", "label", "", "selectedId", "0"), "\"id\":\"(\\d+)\",\"name\":\"" + name).Groups[1].Value;
+        }
+
+        /// <summary>
+        /// Assigns a new vehicle to the order with a planned return load, through the order's vehicle form; returns the
+        /// vehicle's id
+        /// </summary>
+        internal static string AssignNewVehicle(HttpClient client, string order, string plate, string name)
+        {
+            AdminScreen.Post(client, "/WaybillType/Create", "WaybillTypeName", name, "save", "");
+            var vehicle = TransportVehicleScreenTests.NewVehicle(client, plate);
+            var assigned = AdminScreen.Post(client, "/TransportOrder/InsertTransportOrderVehicle", "TransportOrderId", order, "TransportVehicleId", vehicle, "DriverUserId",
+                Regex.Match(AdminScreen.Post(client, "/TransportVehicle/TransportVehicleList", "SearchVehiclePlateNumber", plate), "\"DriverUserId\":(\\d+)").Groups[1].Value,
+                "WaybillTypeId", CustomerScreenTests.FirstOption(AdminScreen.Get(client, "/TransportOrder/Detail/" + order), "WaybillTypeId"), "WaybillNumber", (DateTime.UtcNow.Ticks % 1000000).ToString(),
+                "VehicleLeaveKM", "1000", "PlanReturnLoad", "true");
+            Assert.True(assigned.Contains("\"errorMessage\":\"OK\""), assigned);
+            return vehicle;
         }
 
         /// <summary>

@@ -112,6 +112,39 @@ namespace CaldeTec.Web.Tests
         }
 
         [Fact]
+        public void ProjectRequestIsCreatedWithItsFilesListedAndFinalized()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var name = "Project" + DateTime.UtcNow.Ticks;
+                var created = client.GetAsync("/TransportRequest/CreateTemporaryProject").Result;
+                var request = Regex.Match(created.Headers.Location.OriginalString, "/CreateProject/(\\d+)").Groups[1].Value;
+                var page = AdminScreen.Get(client, "/TransportRequest/CreateProject/" + request);
+                Assert.Contains("action=\"/TransportRequest/InsertTransportRequestFile\"", page);
+                foreach (var type in new[] { "1", "2" })
+                {
+                    var upload = new MultipartFormDataContent();
+                    upload.Add(new ByteArrayContent(new byte[] { 0x25, 0x50, 0x44, 0x46, 0x0a }), "file", "file" + type + ".pdf");
+                    var document = Regex.Match(client.PostAsync("/Document/AsyncUpload", upload).Result.Content.ReadAsStringAsync().Result, "\"documentId\":(\\d+)").Groups[1].Value;
+                    Assert.Contains("\"Result\":true", AdminScreen.Post(client, "/TransportRequest/InsertTransportRequestFile", "TransportRequestId", request, "TransportRequestFileTypeId", type,
+                        "DocumentId", document, "Description", name));
+                }
+                Assert.Contains("\"Total\":2", AdminScreen.Post(client, "/TransportRequest/TransportRequestFileList", "transportRequestId", request));
+                var form = AdminScreen.FormOf(page, "transportrequest-createproject");
+                AdminScreen.Set(form, "TransportRequestName", name);
+                AdminScreen.Set(form, "ProjectStartDate", DateTime.Today.AddDays(2).ToString("yyyy-MM-ddT09:00"));
+                AdminScreen.Set(form, "ProjectEndDate", DateTime.Today.AddMonths(3).ToString("yyyy-MM-dd"));
+                AdminScreen.Set(form, "TransportRequestExpireDate", DateTime.Today.AddDays(3).ToString("yyyy-MM-ddT09:00"));
+                form.Add(TransportVehicleScreenTests.Pair("save", ""));
+                var saved = client.PostAsync("/TransportRequest/CreateProject", new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
+                Assert.True(saved.Contains(Saved), string.Join(" ", Regex.Matches(saved, "Exception\\]: [^<]*|<li>[^<]+|validation-error\">[^<]+").Cast<Match>().Select(m => m.Value)));
+                Assert.Contains("\"TransportRequestName\":\"" + name + "\"", AdminScreen.Post(client, "/TransportRequest/TransportRequestMyRequestsList", "size", "1000"));
+                Assert.Contains("\"Result\":true", AdminScreen.Post(client, "/TransportRequest/TransportRequestFinalize", "id", request));
+                Assert.Matches("\"TransportRequestName\":\"" + name + "\"[^}]*\"TransportRequestStatusName\":\"Kapandı\"", AdminScreen.Post(client, "/TransportRequest/TransportRequestMyRequestsList", "size", "1000"));
+            }
+        }
+
+        [Fact]
         public void WatchListIsCreatedShownEditedAndDeleted()
         {
             using (var client = AdminScreen.SignedIn())

@@ -34,3 +34,12 @@ GO
 -- rejecting an upload set the other two).
 INSERT INTO TransportOrderAttachmentStatus (Id, StatusDescription, IsDefaultStatus, IsApprovedStatus, IsRejectedStatus, IsActive, DisplayOrder, CreatedOn, CreatedByUserId) VALUES
 (1, 'Onay bekliyor', 1, 0, 0, 1, 1, NOW(), 1), (2, 'Onaylandı', 0, 1, 0, 1, 2, NOW(), 1), (3, 'Reddedildi', 0, 0, 1, 1, 3, NOW(), 1);
+GO
+-- The file types of a transport request (a project request needs an owner's file and an offer template).
+INSERT INTO TransportRequestFileType (Id, FileTypeDescription, IsActive, IsOfferTemplate, CreatedOn, CreatedByUserId) VALUES
+(1, 'Şartname', 1, 0, NOW(), 1), (2, 'Teklif şablonu', 1, 1, NOW(), 1);
+GO
+-- The closed request status (not default, published or cancelled) that finalizing a project request or accepting a
+-- bidding sets.
+INSERT INTO TransportRequestStatus (Id, StatusDescription, IsDefaultStatus, IsPublished, IsCancelled, DisplayOrder, IsActive, IsStandart) VALUES
+(4, 'Kapandı', 0, 0, 0, 4, 1, 1);

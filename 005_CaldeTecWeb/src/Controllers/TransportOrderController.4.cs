@@ -19,6 +19,8 @@ using CaldeTec.Services.Users;
 using CaldeTec.Web.Factories.Abstract;
 using CaldeTec.Web.Framework.Controllers;
 using CaldeTec.Web.Models.TransportOrders;
+using CaldeTec.Web.Infrastructure.Observers;
+using Melritor.Observer.Concrete;
 
 namespace CaldeTec.Web.Controllers
 {
@@ -328,6 +330,7 @@ namespace CaldeTec.Web.Controllers
                         model.TransportRequestModel.PlannedUnloadingDateTime;
 
                 _transportOrderService.UpdateTransportOrder(entity);
+                ObservableObjectFactory<TransportOrder>.Initialize().GetInstance().Notify<TransportOrderEntityUpdatedObserver>(entity);
 
                 _userActivityService.InsertActivity(SystemActivityLogTypes.TransportOrderUpdate.SystemKeyword,
                     _localizationService.GetResource("ActivityLog.TransportOrder.Update"), entity.TransportOrderNumber);

@@ -31,6 +31,8 @@ using CaldeTec.Web.Models.TransportOrderWaybills;
 using CaldeTec.Services.Logging;
 using CaldeTec.Services.UETDS;
 using CaldeTec.Web.Models.UETDS;
+using CaldeTec.Web.Infrastructure.Observers;
+using Melritor.Observer.Concrete;
 
 namespace CaldeTec.Web.Controllers
 {
@@ -118,6 +120,7 @@ namespace CaldeTec.Web.Controllers
             {
                 var transportOrderNo = transportOrder.TransportOrderNumber;
                 _transportOrderService.DeleteTransportOrder(transportOrder, false);
+                ObservableObjectFactory<TransportOrder>.Initialize().GetInstance().Notify<TransportOrderEntityCanceledObserver>(transportOrder);
                 _userActivityService.InsertActivity(SystemActivityLogTypes.TransportOrderDelete.SystemKeyword, _localizationService.GetResource("ActivityLog.TransportOrder.Delete"), transportOrderNo);
 
                 result = true;
@@ -347,6 +350,7 @@ namespace CaldeTec.Web.Controllers
                         {
                             _transportOrder.TransportOrderStatusId = transportOrderStatus.Id;
                             _transportOrderService.UpdateTransportOrder(_transportOrder);
+                            ObservableObjectFactory<TransportOrder>.Initialize().GetInstance().Notify<TransportOrderEntityCanceledObserver>(_transportOrder);
 
                             if (_transportOrder.TransportOrderDate >= DateTime.Now.AddMonths(-1))
                             {

@@ -11,11 +11,11 @@ namespace CaldeTec.Web.Extensions
         #region Methods
 
         /// <summary>
-        /// Date in the form the UETDS service takes: yyyy-MM-dd.
+        /// Date in the form the UETDS service takes: dd/MM/yyyy.
         /// </summary>
         public static string CustomDateConverter(this DateTime value)
         {
-            return value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+            return value.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
         }
 
         /// <summary>
