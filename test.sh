@@ -17,9 +17,9 @@ for proj in $(grep -o 'tests/[^"]*\.csproj' CaldeTec.slnx); do
   if grep -q "<TargetFramework>net48" "$proj"; then
     dll=$(dirname "$proj")/bin/Debug/$name.dll
     [ -f "$dll" ] || { echo "$name: not built"; failed=$((failed+1)); continue; }
-    mono "$runner" "$dll" -noappdomain -xml "tests/results/$name.xml" 2>&1 | grep -vE "^\s*$" | tail -15
+    mono "$runner" "$dll" -noappdomain -xml "tests/results/$name.xml" 2>&1 | grep -vE "^\s*$|^\s+at |xUnit.net Console|Discover|Starting:|Finished:" | awk 'NR<=80'
   else
-    dotnet test "$proj" --no-build -v q --logger "trx;LogFileName=$PWD/tests/results/$name.trx" 2>&1 | grep -E "Failed |error|Passed!|Failed!" | tail -15
+    dotnet test "$proj" --no-build -v q --logger "trx;LogFileName=$PWD/tests/results/$name.trx" 2>&1 | grep -E "Failed |Error Message|^\s+Assert|error|Passed!|Failed!" | awk 'NR<=80'
   fi
   if [ -f "tests/results/$name.xml" ]; then
     p=$(grep -o 'passed="[0-9]*"' "tests/results/$name.xml" | head -1 | grep -o '[0-9]*'); f=$(grep -o 'failed="[0-9]*"' "tests/results/$name.xml" | head -1 | grep -o '[0-9]*')

@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using Autofac;
 using CaldeTec.Core;
 using CaldeTec.Core.Caching;
@@ -21,7 +23,7 @@ namespace CaldeTec.Services.Tests
 {
     /// <summary>
     /// Creates caldetec_test_services anew through the data layer (schema, procedures and seed
-    /// rows), then starts the engine.
+    /// rows), starts the engine and the SMTP and exchange-rate stand-ins.
     /// </summary>
     public class TestDatabase
     {
@@ -36,6 +38,20 @@ namespace CaldeTec.Services.Tests
             }
             new MariaDbDataProvider().InitDatabase(ConnectionString);
             EngineContext.Initialize(true);
+            StartStandIn("Smtp");
+            StartStandIn("ExchangeRates");
+        }
+
+        /// <summary>
+        /// Runs the start script of a stand-in of stubs/ (it does nothing when the server answers)
+        /// </summary>
+        private static void StartStandIn(string name)
+        {
+            var folder = new FileInfo(typeof(TestDatabase).Assembly.Location).Directory;
+            while (!File.Exists(Path.Combine(folder.FullName, "stubs", name, "start.sh")))
+                folder = folder.Parent;
+            using (var start = Process.Start(new ProcessStartInfo("bash", Path.Combine(folder.FullName, "stubs", name, "start.sh")) { UseShellExecute = false }))
+                start.WaitForExit(180000);
         }
     }
 
@@ -64,7 +80,7 @@ namespace CaldeTec.Services.Tests
     /// <summary>
     /// Registers what the web program's registrar registers for these services: the data layer on
     /// the test database, the cache, the work context, the settings, and every service class.
-    /// The e-mail and exchange-rate tests need the stand-ins of stubs/start-all.sh.
+    /// The e-mail and exchange-rate tests use the stand-ins stubs/Smtp and stubs/ExchangeRates.
     /// </summary>
     public class TestDependencyRegistrar : IDependencyRegistrar
     {

@@ -7,6 +7,9 @@ using System.Linq;
 using System.Net.Http;
 using Xunit;
 
+// The screens' tests share one running program and its database: they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
