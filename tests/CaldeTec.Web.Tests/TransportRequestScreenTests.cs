@@ -202,6 +202,8 @@ namespace CaldeTec.Web.Tests
             var loadType = AdminScreen.IdOfRow(AdminScreen.Post(client, "/UETDSLoadType/UETDSLoadTypeDataList", "SearchName", number), "\"LoadTypeName\":\"" + number + "\"");
             AdminScreen.Post(client, "/MaterialProductGroup/Create", "MaterialGroupId", group, "ProductGroupName", number, "UETDSLoadTypeId", loadType, "UnitOfMeasureId", unit, "UETDSQuantityPerPallet", "10", "save", "");
             var product = AdminScreen.IdOfRow(AdminScreen.Post(client, "/MaterialProductGroup/MaterialProductGroupDataList", "SearchProductGroupName", number), "\"ProductGroupName\":\"" + number + "\"");
+            // the order weight is checked against the largest active vehicle type, so one must exist
+            VehicleScreenTests.NewVehicleType(client, number);
             Assert.Contains("\"Success\":true", AdminScreen.Post(client, "/TransportRequestDestination/InsertTransportRequestDestinationMaterial", "TransportRequestDestinationId", destination,
                 "MaterialGroupId", group, "MaterialProductGroupId", product, "MaterialId", material, "TransportTypeId", "1", "LoadingTypeId", "1", "PalletCount", "10", "OrderWeight", "12", "UnloadingTransportDestinationId", unloading));
         }
