@@ -125,6 +125,7 @@ namespace CaldeTec.Web.Infrastructure.Mappings
                 .ForMember(dest => dest.TransportVehicleBoxTypeName, mo => mo.MapFrom(x => x.TransportVehicleBoxType != null ? x.TransportVehicleBoxType.BoxType : ""))
                 .ForMember(dest => dest.TransportRequestStatusName, mo => mo.MapFrom(x => x.TransportRequestStatus.StatusDescription))
                 .ForMember(dest => dest.DeletedByUserFullName, mo => mo.MapFrom(x => x.DeletedByUser != null ? x.DeletedByUser.GetFullName() : string.Empty))
+                .ForMember(dest => dest.TransportRequestDestinationsModels, mo => mo.MapFrom(x => x.TransportRequestDestinations.Where(d => !d.IsDeleted)))
                 .AfterMap<TransportRequestModelMappingAction>();
 
             CreateMap<TransportRequestModel, TransportRequest>()
