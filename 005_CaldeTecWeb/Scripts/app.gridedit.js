@@ -1,8 +1,9 @@
 // Inline add/edit rows for the grid-CRUD lists (Insert/Update endpoints), beside app.js:
 // <form data-gridedit="tableId" data-insert="url" data-update="url"> holds a hidden Id and inputs named as the
 // table's <th data-field> columns; the table's data-edit="#" row links fill the form from their row. The form posts
-// to the update endpoint when Id is set, else to the insert one, then the page reloads with the grid and its notices
-// (an answer other than the grid JSON, e.g. the controller's "already exists" text, is shown instead).
+// to the update endpoint when Id is set, else to the insert one, then the page reloads with the grid and its notices;
+// the ModelState errors that GridAction puts into the grid JSON are shown beside their fields instead (an answer
+// other than the grid JSON, e.g. the controller's "already exists" text, is shown as it is).
 // A <button data-post> in a grid's filter form (e.g. name="exportexcel-all") posts that form for real.
 // A <form data-json> posts by fetch (with the button pressed) to a JSON action and shows the answer in its <output>
 // (a partial view's HTML that the answer carries is shown as HTML); so does a <button data-json formaction="url"> of any form.
@@ -34,8 +35,19 @@
             var url = form.elements.Id.value !== '0' ? form.dataset.update : form.dataset.insert;
             fetch(url, { method: 'POST', body: new URLSearchParams(new FormData(form)), credentials: 'same-origin', headers: { 'X-Requested-With': 'XMLHttpRequest' } })
                 .then(function (r) {
-                    if (r.ok && (r.headers.get('Content-Type') || '').indexOf('json') >= 0) location.reload();
-                    else r.text().then(function (text) { alert(r.ok ? text : r.status + ' ' + r.statusText); });
+                    if (!(r.ok && (r.headers.get('Content-Type') || '').indexOf('json') >= 0))
+                        return r.text().then(function (text) { alert(r.ok ? text : r.status + ' ' + r.statusText); });
+                    return r.json().then(function (model) {
+                        var errors = model.ModelState || {};
+                        form.querySelectorAll('.field-validation-error').forEach(function (span) { span.remove(); });
+                        if (!Object.keys(errors).length) return location.reload();
+                        Object.keys(errors).forEach(function (key) {
+                            var input = form.elements[key.split('.').pop()];
+                            var span = document.createElement('span');
+                            span.className = 'field-validation-error'; span.textContent = errors[key].join(' ');
+                            ((input && input.parentNode) || form).appendChild(span);
+                        });
+                    });
                 });
         });
     });

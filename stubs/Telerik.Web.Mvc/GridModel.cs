@@ -1,5 +1,6 @@
 // Stand-in for Telerik.Web.Mvc's GridModel (the package is not served): the JSON a grid action
-// returns, with one page of rows, the total row count and optional aggregates.
+// returns, with one page of rows, the total row count, optional aggregates and, from GridAction, the
+// ModelState errors of a failed insert or update.
 using System.Collections.Generic;
 
 namespace Telerik.Web.Mvc
@@ -18,6 +19,11 @@ namespace Telerik.Web.Mvc
         /// Gets or sets aggregate values shown beside the grid
         /// </summary>
         public object Aggregates { get; set; }
+
+        /// <summary>
+        /// Gets or sets the error messages by field of a posted model that failed validation (set by GridAction)
+        /// </summary>
+        public IDictionary<string, string[]> ModelState { get; set; }
     }
 
     /// <summary>

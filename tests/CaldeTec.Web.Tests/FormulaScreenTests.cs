@@ -73,6 +73,34 @@ namespace CaldeTec.Web.Tests
             }
         }
 
+        /// <summary>
+        /// Grid inserts and updates that fail validation answer with their messages (issue 21): GridAction puts the
+        /// ModelState errors into the grid JSON; a controller's error notice shows on the next page
+        /// </summary>
+        [Fact]
+        public void GridInsertOrUpdateThatFailsValidationAnswersWithItsMessage()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var answer = AdminScreen.Post(client, "/Formula/FormulaMathOperatorInsert", "MathOperatorName", "", "MathOperatorCode", "^", "DisplayOrder", "9");
+                Assert.Contains("\"ModelState\":{\"MathOperatorName\":[\"", answer);
+                Assert.DoesNotContain("\"MathOperatorCode\":\"^\"", answer);
+
+                var name = "Trailer" + DateTime.UtcNow.Ticks;
+                AdminScreen.Post(client, "/TrailerType/TrailerTypeInsert", "TrailerTypeName", name);
+                var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TrailerType/TrailerTypeInsert", "TrailerTypeName", name + "B"), name + "B");
+                Assert.Contains("\"ModelState\":{\"TrailerTypeName\":[\"", AdminScreen.Post(client, "/TrailerType/TrailerTypeUpdate", "Id", id, "TrailerTypeName", name));
+                Assert.Contains("\"ModelState\":null", AdminScreen.Post(client, "/TrailerType/TrailerTypeUpdate", "Id", id, "TrailerTypeName", name + "C"));
+
+                var unit = "Unit" + DateTime.UtcNow.Ticks;
+                AdminScreen.Post(client, "/UnitOfMeasure/UnitOfMeasureInsert", "MeasureName", unit, "IsActive", "true");
+                Assert.Contains("class=\"notification success\"", AdminScreen.Get(client, "/UnitOfMeasure/List"));
+                AdminScreen.Post(client, "/UnitOfMeasure/UnitOfMeasureInsert", "MeasureName", unit, "IsActive", "true");
+                Assert.Contains("class=\"notification error\"", AdminScreen.Get(client, "/UnitOfMeasure/List"));
+                AdminScreen.Post(client, "/UnitOfMeasure/UnitOfMeasureDelete", "id", AdminScreen.IdOfRow(AdminScreen.Post(client, "/UnitOfMeasure/UnitOfMeasureList", "size", "1000"), "\"MeasureName\":\"" + unit + "\""));
+            }
+        }
+
         [Fact]
         public void WaybillTypeIsCreatedOnceAndEdited()
         {

@@ -39,9 +39,10 @@ namespace CaldeTec.Web.Controllers
         {
             var key = NotificationKeyPrefix + type;
             var dictionary = persistForTheNextRequest ? (IDictionary<string, object>)TempData : ViewData;
-            if (!(dictionary.ContainsKey(key) && dictionary[key] is List<string>))
-                dictionary[key] = new List<string>();
-            ((List<string>)dictionary[key]).Add(message);
+            // set again after the read: reading a TempData entry marks it for removal at the end of this request
+            var messages = (dictionary.ContainsKey(key) ? dictionary[key] as List<string> : null) ?? new List<string>();
+            messages.Add(message);
+            dictionary[key] = messages;
         }
 
         #endregion
