@@ -50,6 +50,7 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains("id=\"uetdstransportnotificationstatus-grid\"", AdminScreen.Get(client, "/UETDSTransportNotificationStatus/List"));
                 AdminScreen.Get(client, "/UETDSTransportNotificationStatus/Create");
                 var name = "Status" + DateTime.UtcNow.Ticks;
+                Assert.Contains("field-validation-error", AdminScreen.Post(client, "/UETDSTransportNotificationStatus/Create", "StatusName", name, "StatusColorCode", "", "save", ""));
                 Assert.Contains(Saved, AdminScreen.Post(client, "/UETDSTransportNotificationStatus/Create", "StatusName", name, "StatusColorCode", "#00aa00", "save", ""));
                 var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/UETDSTransportNotificationStatus/UETDSTransportNotificationStatusDataList", "SearchName", name), "\"StatusName\":\"" + name + "\"");
                 var fields = AdminScreen.FormOf(AdminScreen.Get(client, "/UETDSTransportNotificationStatus/Edit/" + id), "uetdstransportnotificationstatus-form");

@@ -28,7 +28,7 @@ namespace CaldeTec.Web.Validators.UETDS
 				.When(x => x.CreatedByUserId <= 0)
 				.WithMessage(localizationService.GetResource("Web.UETDSTransportNotificationStatus.Errors.Conflict.EntityAlreadyExist"));
 
-			RuleFor(x => x.StatusColorCode)
+			RuleFor(x => x.StatusColorCode).Cascade(CascadeMode.StopOnFirstFailure)
 				.NotEmpty()
 				.WithMessage(localizationService.GetResource("Web.UETDSTransportNotificationStatus.Errors.UnprocessableEntity.ColorCodeCannotBeNullOrEmpty"))
 				.Must(IsColorHexCodeValid)
