@@ -144,6 +144,10 @@ namespace CaldeTec.Tasks.Tests
             TaskEngine.RunNow("CaldeTec.Services.PetrolOfisi.Task_PetrolOfisi");
             Assert.Equal(2L, Count("SELECT COUNT(*) FROM FuelPurchase WHERE FuelProviderId = 2 AND TransportVehicleId = 101"));
             Assert.Equal(2L, Count("SELECT COUNT(*) FROM FuelPurchase WHERE FuelProviderId = 2 AND TransportVehicleId = 100"));
+
+            // the next run's window (from 10 days before the last end) holds no purchases: it ends normally, importing nothing
+            TaskEngine.RunNow("CaldeTec.Services.PetrolOfisi.Task_PetrolOfisi");
+            Assert.Equal(4L, Count("SELECT COUNT(*) FROM FuelPurchase WHERE FuelProviderId = 2 AND TransportVehicleId IN (100, 101)"));
         }
 
         [Fact]

@@ -170,8 +170,8 @@ namespace CaldeTec.Services.PetrolOfisi
                 }
             }
 
-            // Throws if purchases is null, which GetPurchaseDetail can return.
-            if (purchases.Count() > 0)
+            // GetPurchaseDetail answers null when the window holds no purchases: nothing is imported then.
+            if (purchases?.Count() > 0)
             {
                 int transportVehicleId = 0;
 
