@@ -157,11 +157,11 @@ namespace CaldeTec.Web.Tests
 
         /// <summary>
         /// A new destination made through its form, with a new town, region, customer and destination type, and
-        /// the given loading destination as its parent
+        /// the given loading destination as its parent; in the given town (country, city and town ids) when one is given
         /// </summary>
-        internal static string NewDestination(HttpClient client, string name, bool loading, bool unloading, string parent = null)
+        internal static string NewDestination(HttpClient client, string name, bool loading, bool unloading, string parent = null, string[] town = null)
         {
-            var town = DirectoryScreenTests.NewTown(client);
+            town = town ?? DirectoryScreenTests.NewTown(client);
             var place = new[] { "CountryId", town[0], "CityId", town[1], "TownId", town[2] };
             AdminScreen.Post(client, "/Region/Create", Join(place, "Name", name, "Address", "Adres", "Latitude", "41", "Longitude", "29", "save", ""));
             var region = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Region/RegionList", "SearchName", name), "\"Name\":\"" + name + "\"");

@@ -14,13 +14,19 @@ namespace CaldeTec.Web.Tests
     {
         private const string Saved = DirectoryScreenTests.Saved;
 
+        /// <summary>
+        /// The seeded country, city and town ids: Türkiye, İstanbul (city code 34), Kadıköy (town code 3401), codes of
+        /// the size UETDS takes
+        /// </summary>
+        private static readonly string[] SeededTown = { "1", "1", "1" };
+
         [Fact]
         public void OrderIsCreatedGivenAVehicleNotifiedToUetdsDocumentedPrintedAndCancelled()
         {
             using (var client = AdminScreen.SignedIn())
             {
                 var name = "Order" + DateTime.UtcNow.Ticks;
-                var order = NewOrder(client, name);
+                var order = NewOrder(client, name, SeededTown);
                 Assert.Contains("action=\"/TransportOrder/InsertTransportOrderVehicle\"", AdminScreen.Get(client, "/TransportOrder/Detail/" + order));
                 var plate = "34O" + DateTime.UtcNow.Ticks % 100000;
                 AssignNewVehicle(client, order, plate, name);
@@ -28,7 +34,8 @@ namespace CaldeTec.Web.Tests
 
                 var task = AdminScreen.IdOfRow(AdminScreen.Post(client, "/ScheduleTask/TaskList", "size", "50"), "\"Name\":\"Send UETDS notifications\"");
                 client.GetAsync("/ScheduleTask/RunNow/" + task).Wait();
-                Assert.Contains("\"UETDSNotificationResultMessage\":\"Trip added.\"", AdminScreen.Post(client, "/UETDSTransportNotification/TransportOrderUETDSTransportNotificationList", "transportOrderId", order));
+                var notification = AdminScreen.IdOfRow(AdminScreen.Post(client, "/UETDSTransportNotification/TransportOrderUETDSTransportNotificationList", "transportOrderId", order), "\"UETDSNotificationResultMessage\":\"Trip added.\"");
+                Assert.Matches("<td>0 Load added.</td><td>[1-9][0-9]*</td>", AdminScreen.Get(client, "/UETDSTransportNotification/Detail/" + notification));
 
                 var upload = new MultipartFormDataContent();
                 upload.Add(new ByteArrayContent(new byte[] { 0x25, 0x50, 0x44, 0x46, 0x0a }), "file", "waybill.pdf");
@@ -176,12 +183,12 @@ namespace CaldeTec.Web.Tests
         /// A new order made through its form: a loading warehouse, an unloading destination under it with a rate card,
         /// and a material carried between them; returns its id
         /// </summary>
-        internal static string NewOrder(HttpClient client, string name)
+        internal static string NewOrder(HttpClient client, string name, string[] town = null)
         {
             var created = client.GetAsync("/TransportOrder/CreateTemporary").Result;
             var request = Regex.Match(created.Headers.Location.OriginalString, "/Create/(\\d+)").Groups[1].Value;
-            var loading = DestinationScreenTests.NewDestination(client, name + "L", true, false);
-            var unloading = DestinationScreenTests.NewDestination(client, name + "U", false, true, loading);
+            var loading = DestinationScreenTests.NewDestination(client, name + "L", true, false, null, town);
+            var unloading = DestinationScreenTests.NewDestination(client, name + "U", false, true, loading, town);
             var warehouse = AdminScreen.FormOf(AdminScreen.Get(client, "/TransportDestination/Edit/" + loading), "transportdestination-form");
             AdminScreen.Set(warehouse, "WaybillSeries", "A");
             warehouse.Add(TransportVehicleScreenTests.Pair("save", ""));

@@ -193,7 +193,8 @@ namespace CaldeTec.Web.Tests
         internal static void NewMaterial(HttpClient client, string name, string destination, string unloading)
         {
             var number = "M" + name.Substring(name.Length - 10);
-            var group = MaterialScreenTests.NewMaterialGroup(client, number);
+            // the group code is a number: UETDS takes it as the load's freight type
+            var group = MaterialScreenTests.NewMaterialGroup(client, number.Substring(2));
             var unit = MaterialScreenTests.NewUnit(client, number);
             Assert.Contains(Saved, AdminScreen.Post(client, "/Material/Create", "CompanyId", "1", "MaterialGroupId", group, "MaterialNumber", number, "MaterialDescription", name, "MaterialWeight", "25",
                 "UnitOfMeasureId", unit, "IsActive", "true", "save", ""));
