@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Text.Json;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
@@ -68,6 +69,18 @@ namespace ReportTMS.Tests
             return date.ToString(hours == 0 ? "d" : "g", Tr);
         }
 
+        private static string Iso(int daysBack, int hours = 0) => DateTime.Today.AddDays(-daysBack).AddHours(hours).ToString("s");
+
+        /// <summary>
+        /// A page of a report's JSON action (filters left to their defaults), each row's values joined by "|".
+        /// </summary>
+        private static async Task<List<string>> DataRows(HttpClient client, string url, int pageSize, int pageNumber)
+        {
+            var response = await client.PostAsync(url, new FormUrlEncodedContent(new Dictionary<string, string> { { "PageSize", pageSize.ToString() }, { "PageNumber", pageNumber.ToString() } }));
+            using (var json = JsonDocument.Parse(await response.Content.ReadAsStringAsync()))
+                return json.RootElement.EnumerateArray().Select(row => string.Join("|", row.EnumerateObject().Select(value => value.Value.ToString()))).ToList();
+        }
+
         /// <summary>
         /// The cells of an exported sheet, rows joined by "|", header row first.
         /// </summary>
@@ -97,7 +110,8 @@ namespace ReportTMS.Tests
         public async Task NonWorkingFuelPurchaseListsAndExportsTheFuelBoughtOnIdleDays()
         {
             var admin = await SignedIn("admin@caldetec.local", "Admin123!", "NonWorkingFuelPurchase");
-            Assert.Equal(new[] { $"Marmara|İstanbul Depo|34 AB 001|{Day(5, 10)}|120,50|5.000,00|Arızalı" }, Records(await admin.GetStringAsync("/Reports/NonWorkingFuelPurchase")));
+            Assert.Contains("<span class=\"report-total\">1</span>", await admin.GetStringAsync("/Reports/NonWorkingFuelPurchase"));
+            Assert.Equal(new[] { $"Marmara|İstanbul Depo|34 AB 001|{Iso(5, 10)}|120.50|5000.00|Arızalı" }, await DataRows(admin, "/Reports/NonWorkingFuelPurchaseData", 50, 1));
 
             var export = await admin.PostAsync("/Reports/NonWorkingFuelPurchaseExcelExport", new FormUrlEncodedContent(new Dictionary<string, string> { { "Warehouse", "İstanbul Depo" } }));
             var sheet = await Sheet(export);
@@ -180,8 +194,9 @@ namespace ReportTMS.Tests
         public async Task ExpensesListsAndExportsTheExpensesOfLiveOrdersByCategory()
         {
             var admin = await SignedIn("admin@caldetec.local", "Admin123!", "TransportOrderExpensesReport");
-            Assert.Equal(new[] { $"Marmara|İstanbul Depo|{Day(1)}|TO-001|W-001|34 AB 001|Kamyon|Frigo|Köprü Otoyol|{Day(1)}|250,00|Osmangazi|Settlement", $"Ege|İzmir Depo|{Day(2)}|TO-003|W-002|35 CD 001|Kamyonet|Kuru|Yemek|{Day(1, 1)}|100,00|Öğle|OwnedCost" },
-                Records(await admin.GetStringAsync("/Reports/Expenses")));
+            Assert.Contains("<span class=\"report-total\">2</span>", await admin.GetStringAsync("/Reports/Expenses"));
+            Assert.Equal(new[] { $"Marmara|İstanbul Depo|{Iso(1)}|TO-001|W-001|34 AB 001|Kamyon|Frigo|Köprü Otoyol|{Iso(1)}|250.00|Osmangazi|Settlement" }, await DataRows(admin, "/Reports/ExpenseData", 1, 1));
+            Assert.Equal(new[] { $"Ege|İzmir Depo|{Iso(2)}|TO-003|W-002|35 CD 001|Kamyonet|Kuru|Yemek|{Iso(1, 1)}|100.00|Öğle|OwnedCost" }, await DataRows(admin, "/Reports/ExpenseData", 1, 2));
 
             var export = await admin.PostAsync("/Reports/ExpenseExcelExport", new FormUrlEncodedContent(new Dictionary<string, string> { { "ExpenseCategory", "Settlement" }, { "Warehouse", "İstanbul Depo" } }));
             var sheet = await Sheet(export);
@@ -193,8 +208,9 @@ namespace ReportTMS.Tests
         public async Task FuelConsumptionRateAppliesTheBestFittingRateAndExportsWithoutTheIds()
         {
             var admin = await SignedIn("admin@caldetec.local", "Admin123!", "FuelConsumptionRate");
-            Assert.Equal(new[] { $"Marmara|İstanbul Depo|{Day(1, 9)}|TO-001|W-001|34 AB 001|Kamyon|Frigo|Soğutuculu|Donuk Gıda|150|38,00|57,00", $"Ege|İzmir Depo|{Day(1, 11)}|TO-003|W-002|35 CD 001|Kamyonet|Kuru|||60|12,00|7,20" },
-                Records(await admin.GetStringAsync("/Reports/FuelConsumptionRate")));
+            Assert.Contains("<span class=\"report-total\">2</span>", await admin.GetStringAsync("/Reports/FuelConsumptionRate"));
+            Assert.Equal(new[] { $"{Iso(1, 9)}|Marmara|İstanbul Depo|TO-001|W-001|34 AB 001|Kamyon|Frigo|Soğutuculu|Donuk Gıda|150|38.00|57.00" }, await DataRows(admin, "/Reports/FuelConsumptionRateData", 1, 1));
+            Assert.Equal(new[] { $"{Iso(1, 11)}|Ege|İzmir Depo|TO-003|W-002|35 CD 001|Kamyonet|Kuru|||60|12.00|7.20" }, await DataRows(admin, "/Reports/FuelConsumptionRateData", 1, 2));
 
             var export = await admin.PostAsync("/Reports/FuelConsumptionRateExcelExport", new FormUrlEncodedContent(new Dictionary<string, string> { { "StartDate", Day(1) }, { "EndDate", Day(0) }, { "Warehouse", "İzmir Depo" } }));
             var sheet = await Sheet(export);
@@ -239,6 +255,20 @@ namespace ReportTMS.Tests
             Assert.Equal("Onaylandı|Yıldız Nakliyat|Özmal|CaldeTec Lojistik|Ahmet Yıldız|İstanbul Depo|Marmara|İstanbul Depo (Yetkili Depo)|Kamyon|Frigo|34 AB 001|25000", string.Join("|", new[] { row[0] }.Concat(row.Skip(3).Take(11))));
             Assert.Equal("99", row[21]);
             Assert.Equal("Kadıköy Mağaza|2000|İstanbul Depo|8000", string.Join("|", row.Skip(27)));
+
+            // a second balance of the clearance without formula values: its row has the base columns only
+            _site.Sql("SET FOREIGN_KEY_CHECKS = 0; CREATE TEMPORARY TABLE b SELECT * FROM TransportVehicleClearanceBalance WHERE Id = 1; UPDATE b SET Id = 2, TotalTransferCount = 3; INSERT INTO TransportVehicleClearanceBalance SELECT * FROM b;");
+            try
+            {
+                sheet = await Sheet(await admin.PostAsync("/Reports/VehicleClearanceExcelExport", new FormUrlEncodedContent(new Dictionary<string, string> { { "StartDate", Day(1) }, { "EndDate", Day(0) }, { "Warehouse", "İstanbul Depo" } })));
+                Assert.Equal(3, sheet.Count);
+                Assert.Equal("34 AB 001|25000|3", string.Join("|", sheet[2].Split('|').Skip(12).Take(3)));
+                Assert.Equal("|||", string.Join("|", sheet[2].Split('|').Skip(27)));
+            }
+            finally
+            {
+                _site.Sql("DELETE FROM TransportVehicleClearanceBalance WHERE Id = 2");
+            }
         }
 
         [Fact]

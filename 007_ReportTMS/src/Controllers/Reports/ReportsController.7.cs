@@ -88,7 +88,7 @@ namespace ReportTMS.Controllers.Reports
                     }
                 }
                 Dictionary<string, Dictionary<string, string>> pivotData = new Dictionary<string, Dictionary<string, string>>();
-                foreach (var item in distinctByGuidFormulaList)
+                foreach (var item in distinctByGuidFormulaList.Where(x => x.FormulaParameterName != null))
                 {
                     // Each formula parameter gets a pair of columns: first the destination column
                     // with the localized warehouse suffix, then the value column. The export loop
@@ -167,7 +167,7 @@ namespace ReportTMS.Controllers.Reports
                         // registered-warehouse values end up in the row.
                         foreach (TransportVehicleClearanceListModel mde in item.formulaList.OrderBy(a => a.IsRegisteredWarehouse).ToList())
                         {
-                            if (mde != null)
+                            if (mde != null && mde.FormulaParameterName != null)
                             {                                
                                 // itemn is reused for every group and cleared above. It skips a
                                 // record that appears twice within one group.
