@@ -5,6 +5,13 @@ INSERT INTO Language (Name, LanguageCulture, UniqueSeoCode, FlagImageFileName, R
 SELECT 'Türkçe', 'tr-TR', 'tr', 'tr.png', 0, 0, 1, 1 FROM DUAL
 WHERE NOT EXISTS (SELECT 1 FROM Language WHERE LanguageCulture = 'tr-TR');
 
+-- The site offers every published language (GlobalService.IsSupportMultilanguage reads this setting). The name is
+-- spelled as the code spells it: the code lower-cases both names in the request culture, and under tr-TR only an
+-- upper-case I becomes the same dotless i on both sides.
+INSERT INTO Setting (Name, Value)
+SELECT 'IS.WEB.APPLICATION.SUPPORT.MULTILANGUAGE', 'True' FROM DUAL
+WHERE NOT EXISTS (SELECT 1 FROM Setting WHERE Name = 'IS.WEB.APPLICATION.SUPPORT.MULTILANGUAGE');
+
 CREATE TEMPORARY TABLE ReportTMSResource (ResourceName varchar(200) NOT NULL, ResourceValue text NOT NULL) DEFAULT CHARSET=utf8mb4;
 INSERT INTO ReportTMSResource (ResourceName, ResourceValue) VALUES
   ('Web.Banks.Accounts.Fields.BankAccountIban', 'IBAN'),

@@ -86,5 +86,22 @@ namespace ReportTMS.Tests
             Assert.StartsWith("window.resources = {", script.Trim());
             Assert.Contains("\"web.report.wrong.user\":\"E-posta veya şifre hatalı.\"", script);
         }
+
+        [Fact]
+        public async Task ChosenLanguageSwitchesThePagesAndTheirScript()
+        {
+            var client = _site.Client();
+            Assert.Contains("<option value=\"en-US\">", await client.GetStringAsync("/Auth/Login"));
+            var change = await client.PostAsync("/Auth/ChangeLanguage", new FormUrlEncodedContent(new Dictionary<string, string> { { "culture", "en-US" }, { "returnUrl", "/Auth/Login" } }));
+            Assert.Equal("/Auth/Login", change.Headers.Location.OriginalString);
+
+            var page = await client.GetStringAsync("/Auth/Login");
+            Assert.Contains("<html lang=\"en-US\">", page);
+            Assert.Contains("<option value=\"en-US\" selected=\"selected\">", page);
+            Assert.Contains("<label for=\"UserMail\">web.report.email</label>", page);
+            var script = await client.GetAsync("/localization.js?culture=en-US");
+            Assert.Equal(HttpStatusCode.OK, script.StatusCode);
+            Assert.StartsWith("window.resources = {", (await script.Content.ReadAsStringAsync()).Trim());
+        }
     }
 }
