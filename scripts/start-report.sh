@@ -2,7 +2,8 @@
 # Starts the ReportTMS report site in the background on 127.0.0.1:${REPORT_PORT:-5080} over the
 # MariaDB database ${REPORT_DB:-caldetec}: starts MariaDB, applies 007_ReportTMS/Sql/*.sql and Sql/Reports/*.sql
 # (its own tables and texts, the report views and procedures; the views need the CaldeTec schema),
-# builds when the build is missing or older than the sources,
+# builds when the build or wwwroot/lib is missing or the build is older than the sources (the build
+# restores the front-end files of 007_ReportTMS/package.json with npm into wwwroot),
 # and waits until the site answers. Stop it with: kill $(cat /tmp/reporttms-<port>.pid)
 set -e
 cd "$(dirname "$0")/.."
@@ -19,7 +20,7 @@ for f in $project/Sql/*.sql $project/Sql/Reports/*.sql; do
   mariadb -h127.0.0.1 -ucaldetec -pcaldetec "$db" < "$f" || echo "start-report: $f not applied (is the CaldeTec schema in $db?)"
 done
 dll=$project/bin/Debug/ReportTMS.dll
-if [ ! -f "$dll" ] || [ -n "$(find $project/src 008_Angle/src $project/Views $project/ReportTMS.csproj -newer "$dll" -type f | head -1)" ]; then
+if [ ! -f "$dll" ] || [ ! -d $project/wwwroot/lib ] || [ -n "$(find $project/src 008_Angle/src $project/Views $project/ReportTMS.csproj $project/package-lock.json -newer "$dll" -type f | head -1)" ]; then
   dotnet build $project/ReportTMS.csproj -v q -nologo >/dev/null
 fi
 if [ -f "$pidfile" ] && kill -0 "$(cat "$pidfile")" 2>/dev/null; then
