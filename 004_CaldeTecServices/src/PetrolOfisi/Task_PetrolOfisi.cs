@@ -1,4 +1,4 @@
-using CaldeTec.Core;
+﻿using CaldeTec.Core;
 using CaldeTec.Core.Domain.Companies;
 using CaldeTec.Services.Companies;
 using CaldeTec.Services.Localization;
@@ -56,6 +56,8 @@ namespace CaldeTec.Services.PetrolOfisi
                     // The same start date goes to both the fetch and the store call, so the store
                     // step works on the same window as the fetch.
                     var list = _petrolOfisiService.GetPurchaseDetail(start);
+                    if (list == null)
+                        _logger.Information("Petrol Ofisi: no purchases in the window, nothing imported");
                     _petrolOfisiService.SendDbForPoPurchasesDetail(start, list);
                 }
                 else
