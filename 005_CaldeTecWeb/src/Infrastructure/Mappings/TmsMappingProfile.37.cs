@@ -1,3 +1,4 @@
+using System.Linq;
 using AutoMapper;
 using CaldeTec.Core.Domain.Common;
 using CaldeTec.Core.Domain.Messages;
@@ -57,11 +58,11 @@ namespace CaldeTec.Web.Infrastructure.Mappings
                 .ForMember(dest => dest.AvailableTransportVehicles, mo => mo.Ignore())
                 .ForMember(dest => dest.AvailableTransportVehicleStatuses, mo => mo.Ignore())
                 .ForMember(dest => dest.ListModel, mo => mo.Ignore())
-                .ForMember(dest => dest.TransportVehicleInfo, mo => mo.Ignore())
-                .ForMember(dest => dest.LoadingDestinationBelongsTo, mo => mo.Ignore())
-                .ForMember(dest => dest.TransportVehicleCariInfo, mo => mo.Ignore())
-                .ForMember(dest => dest.TransportVehicleStatusName, mo => mo.Ignore())
-                .ForMember(dest => dest.CreatedByUserFullName, mo => mo.Ignore())
+                .ForMember(dest => dest.TransportVehicleInfo, mo => mo.MapFrom(x => x.TransportVehicle.VehiclePlateNumber))
+                .ForMember(dest => dest.LoadingDestinationBelongsTo, mo => mo.MapFrom(x => x.TransportVehicle.TransportVehicleDestinations.Where(d => d.IsRegisteredWarehouse).Select(d => d.TransportDestination.DestinationName).FirstOrDefault()))
+                .ForMember(dest => dest.TransportVehicleCariInfo, mo => mo.MapFrom(x => x.TransportVehicle.TransportVehicleCurrentAccounts.OrderByDescending(a => a.EffectiveDate).Select(a => a.CurrentAccount.Name).FirstOrDefault()))
+                .ForMember(dest => dest.TransportVehicleStatusName, mo => mo.MapFrom(x => x.TransportVehicleStatus.TransportVehicleStatusName))
+                .ForMember(dest => dest.CreatedByUserFullName, mo => mo.MapFrom(x => x.CreatedByUser == null ? string.Empty : x.CreatedByUser.GetFullName()))
                 .ForMember(dest => dest.LastUpdatedByUserFullName, mo => mo.Ignore())
                 .ForMember(dest => dest.IsActive, mo => mo.Ignore())
                 .ForMember(dest => dest.IsDeleted, mo => mo.Ignore());
