@@ -92,4 +92,17 @@
         }
         load();
     });
+
+    // <select data-depends="ParentName" data-depends-feed="url" data-param="name">: when the form's ParentName changes,
+    // the options are those the feed answers for name=<parent's value> (the first option alone while the parent is empty)
+    document.querySelectorAll('select[data-depends]').forEach(function (select) {
+        var parent = select.form.elements[select.dataset.depends], head = select.options[0];
+        parent.addEventListener('change', function () {
+            select.length = 0;
+            if (!parent.value) { if (head) select.add(head); return; }
+            post(select.dataset.dependsFeed, new URLSearchParams([[select.dataset.param, parent.value]])).then(function (items) {
+                items.forEach(function (item) { select.add(new Option(first(item, ['Text', 'text', 'name']), first(item, ['Value', 'id']))); });
+            });
+        });
+    });
 })();
