@@ -111,6 +111,42 @@ namespace CaldeTec.Services.ExportImport
             }
         }
         /// <summary>
+        /// Builds the blank wage import template: one sheet whose header row holds the six columns
+        /// ImportTransportVehicleWageFromXlsx reads, in its order (region, plate, vehicle type,
+        /// category, wage, effective date).
+        /// </summary>
+        public byte[] ExportTransportVehicleWageTemplateToXlsx()
+        {
+            var header = new[]
+            {
+                _localizationService.GetResource("Web.Users.Fields.DistrictName") + "*",
+                _localizationService.GetResource("Web.UETDSTransportNotification.Fields.PlateNumber") + "*",
+                _localizationService.GetResource("Web.TransportVehicles.Types.Fields.VehicleTypeDescription") + "*",
+                _localizationService.GetResource("Web.FuelConsumptionRate.Fields.Category") + "*",
+                _localizationService.GetResource("Web.TransportVehicleWage.Fields.Wage") + "*",
+                _localizationService.GetResource("Web.FreightPrice.Fields.EffectiveDate") + "*"
+            };
+
+            using (var stream = new MemoryStream())
+            {
+                using (var xlPackage = new ExcelPackage(stream))
+                {
+                    var worksheet = xlPackage.Workbook.Worksheets.Add(_localizationService.GetResource("web.transportvehiclewage"));
+                    for (var i = 0; i < header.Length; i++)
+                    {
+                        worksheet.Cells[1, i + 1].Value = header[i];
+                        worksheet.Cells[1, i + 1].Style.Fill.PatternType = ExcelFillStyle.Solid;
+                        worksheet.Cells[1, i + 1].Style.Fill.BackgroundColor.SetColor(Color.FromArgb(184, 204, 228));
+                        worksheet.Cells[1, i + 1].Style.Font.Bold = true;
+                    }
+                    worksheet.Cells[worksheet.Dimension.Address].AutoFitColumns();
+                    xlPackage.Save();
+                }
+                return stream.ToArray();
+            }
+        }
+
+        /// <summary>
         /// Builds the current accounts sheet, with one row per account and 24 columns in header
         /// order.
         /// </summary>

@@ -83,6 +83,8 @@ namespace CaldeTec.Services.ExportImport
 
         byte[] ExportCustomerRateCardTemplateToXlsx();
 
+        byte[] ExportTransportVehicleWageTemplateToXlsx();
+
         /// <summary>
         /// From here on, parameters are List&lt;T&gt;, so callers holding an IList&lt;T&gt; must
         /// convert it first.

@@ -156,9 +156,9 @@ namespace CaldeTec.Web.Controllers
             // is only reported when one of them also has the same effective date. Dates are
             // compared by their short date text, so the time of day is ignored.
             var existsVehicleWages = _transportVehicleWageService.GetAllTransportVehicleWages(model.TransportVehicleTypeId, model.RegionId,model.TransportVehicleCategoryId,model.TransportVehicleId)?.ToList();
-            // EffectiveDate.Value throws if the date was not posted and the lookup returned at
-            // least one record. This check runs before ModelState.IsValid is tested.
-            if (existsVehicleWages != null && existsVehicleWages.Any(a => a.EffectiveDate.ToShortDateString() == model.EffectiveDate.Value.ToShortDateString()))
+            // An effective date that was not posted matches no record; the validator reports it.
+            // This check runs before ModelState.IsValid is tested.
+            if (existsVehicleWages != null && existsVehicleWages.Any(a => a.EffectiveDate.ToShortDateString() == model.EffectiveDate?.ToShortDateString()))
             {
                 ModelState.AddModelError("", _localizationService.GetResource("Web.TransportVehicleWage.TypeAndRegion.Exists"));
                 // Dropdown lists are not posted back, so the model has to be prepared again before
@@ -372,6 +372,21 @@ namespace CaldeTec.Web.Controllers
                 return RedirectToAction("List");
             }
         }
+
+        /// <summary>
+        /// Shares the List action name and runs only when the "exportExcelTemplate" button posts
+        /// the form: the blank template InsertFromTemplate imports.
+        /// </summary>
+        [HttpPost, ActionName("List")]
+        [FormValueRequired("exportExcelTemplate")]
+        public ActionResult ExportExcelTemplate()
+        {
+            if (!_permissionService.Authorize(StandardPermissionProvider.ManageTransportVehicleWage))
+                return AccessDeniedView();
+
+            return File(_exportManager.ExportTransportVehicleWageTemplateToXlsx(), MimeTypeMap.GetMimeType(".xlsx"), "TransportVehicleWageTemplate.xlsx");
+        }
+
         #endregion
     }
 }
