@@ -447,7 +447,7 @@ namespace CaldeTec.Web.Controllers
             // loads every row so that no page is missed.
             var existingTransportVehicleType = _transportVehicleTypeService.GetAllTransportVehicleTypes(
                 null, null, null, false, false, 0, int.MaxValue).FirstOrDefault(a =>
-                a.VehicleTypeDescription.ToLower() == model.VehicleTypeDescription.ToLower());
+                a.VehicleTypeDescription.ToLower() == model.VehicleTypeDescription?.ToLower());
 
             if (existingTransportVehicleType == null)
             {
@@ -484,7 +484,7 @@ namespace CaldeTec.Web.Controllers
             // The record's own Id is excluded, so saving a vehicle type with only its name casing
             // changed is not seen as a duplicate.
             var existingType = _transportVehicleTypeService.GetAllTransportVehicleTypes(null, null, null, false, false, 0, int.MaxValue)
-                .FirstOrDefault(x => x.Id != model.Id && x.VehicleTypeDescription.ToLower() == model.VehicleTypeDescription.ToLower());
+                .FirstOrDefault(x => x.Id != model.Id && x.VehicleTypeDescription.ToLower() == model.VehicleTypeDescription?.ToLower());
 
             // The duplicate check runs before the admin check. A non-admin sending a duplicate
             // name gets the "exists" message.

@@ -109,7 +109,7 @@ namespace CaldeTec.Web.Controllers
             // The duplicate check loads every brand (page 0, size int.MaxValue) and compares names
             // case-insensitively with ToLower. For example, "Volvo" and "VOLVO" count as the same
             // name.
-            var vehicleBrand = this._vehicleService.GetAllVehicleBrands(null, false, 0, int.MaxValue).FirstOrDefault(x => x.BrandName.ToLower() == model.BrandName.ToLower());
+            var vehicleBrand = this._vehicleService.GetAllVehicleBrands(null, false, 0, int.MaxValue).FirstOrDefault(x => x.BrandName.ToLower() == model.BrandName?.ToLower());
             if (vehicleBrand == null)
             {
                 vehicleBrand = model.ToEntity(vehicleBrand);
@@ -147,7 +147,7 @@ namespace CaldeTec.Web.Controllers
 
             // Excluding model.Id lets a brand keep its own name, or change only its case, without
             // being reported as a duplicate of itself.
-            if (this._vehicleService.GetAllVehicleBrands(null, false, 0 ,int.MaxValue).FirstOrDefault(x => x.Id != model.Id && x.BrandName.ToLower() == model.BrandName.ToLower()) == null)
+            if (this._vehicleService.GetAllVehicleBrands(null, false, 0 ,int.MaxValue).FirstOrDefault(x => x.Id != model.Id && x.BrandName.ToLower() == model.BrandName?.ToLower()) == null)
             {
                 // Only system admins may change a brand. The name check runs first, so a non-admin
                 // submitting a duplicate name is told it already exists, not that the brand is not
@@ -253,7 +253,7 @@ namespace CaldeTec.Web.Controllers
             // The duplicate lookup is limited to the target brand and loads all of its models in a
             // single page.
             var vehicleBrandModel = _vehicleService.GetAllVehicleBrandModels(vehicleBrandId, null,null,null,true, 0, int.MaxValue)
-                .FirstOrDefault(x => x.ModelName.ToLower() == model.ModelName.ToLower());
+                .FirstOrDefault(x => x.ModelName.ToLower() == model.ModelName?.ToLower());
 
             if (vehicleBrandModel == null)
             {
@@ -291,7 +291,7 @@ namespace CaldeTec.Web.Controllers
             // Model names only need to be unique within vehicleBrandId, so the same model name may
             // exist under different brands.
             if (_vehicleService.GetAllVehicleBrandModels(vehicleBrandId, null, null, null,true,0,int.MaxValue)
-                .FirstOrDefault(x => x.Id != model.Id && x.ModelName.ToLower() == model.ModelName.ToLower()) == null)
+                .FirstOrDefault(x => x.Id != model.Id && x.ModelName.ToLower() == model.ModelName?.ToLower()) == null)
             {
                 // Non-admins may change models that are not marked IsStandart. Standard models can
                 // be changed only by system admins.
