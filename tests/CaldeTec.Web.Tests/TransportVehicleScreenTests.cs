@@ -20,16 +20,26 @@ namespace CaldeTec.Web.Tests
             using (var client = AdminScreen.SignedIn())
             {
                 Assert.Contains("name=\"exportExcelTemplate\"", AdminScreen.Get(client, "/TransportVehicle/List"));
+                Assert.Contains("data-depends=\"VehicleBrandId\"", AdminScreen.Get(client, "/TransportVehicle/Create"));
                 var plate = "34V" + DateTime.UtcNow.Ticks % 100000;
-                var vehicle = NewVehicle(client, plate);
-                Assert.Contains(plate, AdminScreen.Get(client, "/TransportVehicle/Detail/" + vehicle));
+                var brand = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Vehicle/VehicleBrandInsert", "BrandName", plate, "page", "1", "size", "1000"), "\"BrandName\":\"" + plate + "\"");
+                var model = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Vehicle/VehicleBrandModelInsert?vehicleBrandId=" + brand, "ModelName", plate + "M", "MaxLoadingCapacity", "20"), plate + "M");
+                var vehicle = NewVehicle(client, plate, "VehicleBrandId", brand, "VehicleBrandModelId", model, "TrafficInsuranceEndDate", "2030-06-01");
+                var row = AdminScreen.Post(client, "/TransportVehicle/TransportVehicleList", "SearchVehiclePlateNumber", plate);
+                foreach (var name in new[] { "TransportVehicleTypeName", "TransportVehicleBoxTypeName", "TransportVehicleStatusName", "VehicleOwnershipDescription" })
+                    Assert.Matches("\"" + name + "\":\"Vehicle\\d+\"", row);
+                Assert.Contains("\"DriverUserFullName\":\"Ali Vehicle", row);
+                Assert.Contains("\"TransportVehicleCategoryInfo\":\"K1 ( Kamyon )\"", row);
+                Assert.Contains(plate + "M", AdminScreen.Get(client, "/TransportVehicle/Detail/" + vehicle));
 
                 var form = AdminScreen.FormOf(AdminScreen.Get(client, "/TransportVehicle/Edit/" + vehicle), "transportvehicle-edit");
                 AdminScreen.Set(form, "VehicleKm", "1500");
                 AdminScreen.Set(form, "SelectedTransportDestinationIds", form.Find(f => f.Key == "SelectedRegisteredWarehouseId").Value);
                 form.Add(new System.Collections.Generic.KeyValuePair<string, string>("save", ""));
                 Assert.Contains(Saved, client.PostAsync("/TransportVehicle/Edit", new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result);
-                Assert.Contains("\"VehicleKm\":1500", AdminScreen.Post(client, "/TransportVehicle/TransportVehicleList", "SearchVehiclePlateNumber", plate));
+                row = AdminScreen.Post(client, "/TransportVehicle/TransportVehicleList", "SearchVehiclePlateNumber", plate);
+                Assert.Contains("\"VehicleKm\":1500", row);
+                Assert.Contains("\"TrafficInsuranceEndDate\":\"\\/Date(", row);
 
                 var export = client.PostAsync("/TransportVehicle/List", new FormUrlEncodedContent(new[] { Pair("SearchVehiclePlateNumber", plate), Pair("exportexcel-all", "") })).Result;
                 Assert.Equal("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", export.Content.Headers.ContentType.MediaType);
@@ -74,7 +84,7 @@ namespace CaldeTec.Web.Tests
                 AdminScreen.Post(client, "/TransportVehicleExpense/TransportVehicleExpenseDelete", "id", expense, "transportVehicleId", vehicle);
                 Assert.DoesNotContain(plate, AdminScreen.Post(client, "/TransportVehicleExpense/TransportVehicleExpenseList", "transportVehicleId", vehicle));
 
-                Assert.Contains("name=\"StationProvinceId\"", AdminScreen.Get(client, "/FuelPurchase/Index?transportVehicleId=" + vehicle));
+                Assert.Contains("name=\"DepartmentName\" required", AdminScreen.Get(client, "/FuelPurchase/Index?transportVehicleId=" + vehicle));
                 var city = DirectoryScreenTests.NewTown(client)[1];
                 Assert.Contains("\"success\":true", AdminScreen.Post(client, "/FuelPurchase/InsertFuelPurchase", "TransportVehicleId", vehicle, "FuelProviderId", "1", "StationProvinceId", city,
                     "TransactionDate", DateTime.Today.ToString("yyyy-MM-dd"), "StationName", plate, "FuelName", "Motorin", "UnitPrice", "40", "Volume", "100", "TotalAmount", "4000",
@@ -94,7 +104,10 @@ namespace CaldeTec.Web.Tests
                 var status = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicleStatus/TransportVehicleStatusInsert", "TransportVehicleStatusName", plate, "IsWorking", "false", "page", "1", "size", "1000"), plate);
                 Assert.Contains("\"Result\":true", AdminScreen.Post(client, "/TransportVehicle/DailyOutOfServiceInsert", "TransportVehicleId", vehicle, "TransportVehicleStatusId", status,
                     "NonWorkingDate", DateTime.Today.ToString("yyyy-MM-dd"), "Comment", plate));
-                var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicle/DailyOutOfServiceList", "SearchTransportVehicleId", vehicle), "\"Comment\":\"" + plate + "\"");
+                var list = AdminScreen.Post(client, "/TransportVehicle/DailyOutOfServiceList", "SearchTransportVehicleId", vehicle);
+                Assert.Matches("\"TransportVehicleInfo\":\"" + plate + "\",\"TransportVehicleCariInfo\":\"Vehicle\\d+\",\"LoadingDestinationBelongsTo\":\"Vehicle\\d+\"", list);
+                Assert.Contains("\"TransportVehicleStatusName\":\"" + plate + "\"", list);
+                var id = AdminScreen.IdOfRow(list, "\"Comment\":\"" + plate + "\"");
                 AdminScreen.Post(client, "/TransportVehicle/DailyOutOfServiceDelete", "id", id);
                 Assert.DoesNotContain("\"Comment\":\"" + plate + "\"", AdminScreen.Post(client, "/TransportVehicle/DailyOutOfServiceList", "SearchTransportVehicleId", vehicle));
             }
@@ -111,18 +124,26 @@ namespace CaldeTec.Web.Tests
                 var date = DateTime.Today.ToString("yyyy-MM-dd");
                 Assert.Contains(Saved, AdminScreen.Post(client, "/TransportVehicleWage/Create", "TransportVehicleId", vehicle, "EffectiveDate", date, "Wage", "30000", "save", ""));
                 Assert.Contains("validation-summary-errors", AdminScreen.Post(client, "/TransportVehicleWage/Create", "TransportVehicleId", vehicle, "EffectiveDate", date, "Wage", "31000", "save", ""));
+                Assert.Contains("Web.TransportVehicleWage.Fields.EffectiveDate.Required", AdminScreen.Post(client, "/TransportVehicleWage/Create", "TransportVehicleId", vehicle, "EffectiveDate", "", "Wage", "31000", "save", ""));
                 var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicleWage/TransportVehicleWageList", "SearchVehiclePlateNumber", plate), "\"TransportVehiclePlate\":\"" + plate + "\"");
                 Assert.Contains("name=\"save-new\"", AdminScreen.Get(client, "/TransportVehicleWage/Edit/" + id));
                 Assert.Contains(Saved, AdminScreen.Post(client, "/TransportVehicleWage/Edit", "Id", id, "TransportVehicleId", vehicle, "EffectiveDate", date, "Wage", "32000", "save", ""));
                 Assert.Contains("\"Wage\":32000", AdminScreen.Post(client, "/TransportVehicleWage/TransportVehicleWageList", "SearchVehiclePlateNumber", plate));
                 var export = client.PostAsync("/TransportVehicleWage/List", new FormUrlEncodedContent(new[] { Pair("SearchVehiclePlateNumber", plate), Pair("exportexcel-all", "") })).Result;
                 Assert.Equal("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", export.Content.Headers.ContentType.MediaType);
-                var upload = new MultipartFormDataContent();
-                upload.Add(new ByteArrayContent(export.Content.ReadAsByteArrayAsync().Result), "file", "wages.xlsx");
-                var document = Regex.Match(client.PostAsync("/Document/AsyncUpload", upload).Result.Content.ReadAsStringAsync().Result, "\"documentId\":(\\d+)").Groups[1].Value;
-                Assert.Contains("\"Success\":true", AdminScreen.Post(client, "/TransportVehicleWage/InsertFromTemplate", "documentId", document));
+                var region = WebUtility.HtmlDecode(Regex.Match(AdminScreen.Get(client, "/TransportVehicleWage/Create"), "name=\"RegionId\".*?<option value=\"\\d+\">([^<]+)<", RegexOptions.Singleline).Groups[1].Value);
+                var type = Regex.Match(AdminScreen.Post(client, "/TransportVehicle/TransportVehicleList", "SearchVehiclePlateNumber", plate), "\"TransportVehicleTypeName\":\"([^\"]+)\"").Groups[1].Value;
+                var template = client.PostAsync("/TransportVehicleWage/List", new FormUrlEncodedContent(new[] { Pair("exportExcelTemplate", "") })).Result.Content.ReadAsStreamAsync().Result;
+                using (var workbook = new OfficeOpenXml.ExcelPackage(template))
+                {
+                    var row = new[] { region, plate, type, "Kamyon", "33000", DateTime.Today.AddDays(1).ToString("yyyy-MM-dd") };
+                    for (var i = 0; i < row.Length; i++)
+                        workbook.Workbook.Worksheets[1].Cells[2, i + 1].Value = row[i];
+                    Assert.Contains("\"Success\":true,\"Message\":\"\"", AdminScreen.Post(client, "/TransportVehicleWage/InsertFromTemplate", "documentId", CustomerScreenTests.UploadWorkbook(client, workbook.GetAsByteArray())));
+                }
+                Assert.Contains("\"Wage\":33000", AdminScreen.Post(client, "/TransportVehicleWage/TransportVehicleWageList", "SearchVehiclePlateNumber", plate));
                 AdminScreen.Post(client, "/TransportVehicleWage/TransportVehicleWageDelete", "id", id);
-                Assert.DoesNotContain(plate, AdminScreen.Post(client, "/TransportVehicleWage/TransportVehicleWageList", "SearchVehiclePlateNumber", plate));
+                Assert.DoesNotContain("\"Wage\":32000", AdminScreen.Post(client, "/TransportVehicleWage/TransportVehicleWageList", "SearchVehiclePlateNumber", plate));
             }
         }
 
@@ -131,16 +152,25 @@ namespace CaldeTec.Web.Tests
         {
             using (var client = AdminScreen.SignedIn())
             {
-                Assert.Contains("name=\"save-new\"", AdminScreen.Get(client, "/Trailer/Create"));
+                var create = AdminScreen.Get(client, "/Trailer/Create");
+                Assert.Contains("name=\"save-new\"", create);
+                Assert.Contains("data-depends=\"BrandId\"", create);
                 var plate = "34T" + DateTime.UtcNow.Ticks % 100000;
+                var brand = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Vehicle/VehicleBrandInsert", "BrandName", plate, "page", "1", "size", "1000"), "\"BrandName\":\"" + plate + "\"");
+                var model = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Vehicle/VehicleBrandModelInsert?vehicleBrandId=" + brand, "ModelName", plate + "M", "MaxLoadingCapacity", "20"), plate + "M");
+                var type = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TrailerType/TrailerTypeInsert", "TrailerTypeName", plate + "T", "Description", "Tenteli"), plate + "T");
                 var destination = DestinationScreenTests.NewDestination(client, "Trailer" + DateTime.UtcNow.Ticks, true, false);
                 AdminScreen.Post(client, "/TransportVehicle/CreateVehicleOwnershipStatus", "VehicleOwnershipType", plate, "save", "");
                 var ownership = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicle/VehicleOwnershipStatusDataList", "page", "1", "size", "1000"), plate);
                 var fields = new[] { "PlateNumber", plate, "OwnerCompanyId", "1", "TransportDestinationId", destination, "VehicleOwnershipId", ownership, "TrailerLicenseOwnershipId", "1",
-                    "ModelYear", "2019", "IsActive", "true", "save", "" };
+                    "ModelYear", "2019", "IsActive", "true", "BrandId", brand, "VehicleModelId", model, "TrailerTypeId", type, "save", "" };
                 Assert.Contains(Saved, AdminScreen.Post(client, "/Trailer/Create", fields));
                 Assert.Contains("Web.Trailers.Fields.PlateNumber.Exists", AdminScreen.Post(client, "/Trailer/Create", fields));
-                var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Trailer/TrailerList", "SearchPlateNumber", plate), "\"PlateNumber\":\"" + plate + "\"");
+                var list = AdminScreen.Post(client, "/Trailer/TrailerList", "SearchPlateNumber", plate);
+                Assert.Contains("\"BrandName\":\"" + plate + "\"", list);
+                Assert.Contains("\"TrailerTypeName\":\"" + plate + "T\"", list);
+                Assert.Contains("\"VehicleModelId\":" + model + ",", list);
+                var id = AdminScreen.IdOfRow(list, "\"PlateNumber\":\"" + plate + "\"");
                 Assert.Contains("data-grid=\"/TransportVehicleExpense/TrailerExpenseList?trailerId=" + id + "&amp;isAnnualFee=True\"", AdminScreen.Get(client, "/Trailer/Detail/" + id));
                 AdminScreen.Post(client, "/TransportVehicleExpense/TrailerExpenseList", "trailerId", id, "isAnnualFee", "false");
                 Assert.Contains(Saved, AdminScreen.Post(client, "/Trailer/Edit", DestinationScreenTests.Join(new[] { "Id", id, "TrailerCode", "D-1" }, fields)));
@@ -188,9 +218,9 @@ namespace CaldeTec.Web.Tests
 
         /// <summary>
         /// A new vehicle made through its form, with a new loading destination, type, box type, driver, current account,
-        /// ownership, toll type and status; returns its id
+        /// ownership, toll type and status, and the more fields given; returns its id
         /// </summary>
-        internal static string NewVehicle(HttpClient client, string plate)
+        internal static string NewVehicle(HttpClient client, string plate, params string[] more)
         {
             var name = "Vehicle" + DateTime.UtcNow.Ticks;
             var destination = DestinationScreenTests.NewDestination(client, name, true, false);
@@ -207,11 +237,11 @@ namespace CaldeTec.Web.Tests
             var toll = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicleTollType/TransportVehicleTollTypeDataList", "SearchName", name), name);
             var status = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicleStatus/TransportVehicleStatusInsert", "TransportVehicleStatusName", name, "IsWorking", "true", "page", "1", "size", "1000"), name);
 
-            var created = AdminScreen.Post(client, "/TransportVehicle/Create", "VehiclePlateNumber", plate, "TransportVehicleTypeId", type, "TransportVehicleBoxTypeId", box,
+            var created = AdminScreen.Post(client, "/TransportVehicle/Create", DestinationScreenTests.Join(more, "VehiclePlateNumber", plate, "TransportVehicleTypeId", type, "TransportVehicleBoxTypeId", box,
                 "TransportVehicleCategoryId", "1", "TransportVehicleClassId", "1", "TransportVehicleFuelTypeId", "1", "TransportVehicleLicenseOwnerId", "1", "TransportVehicleStatusId", status,
                 "DriverUserId", driver, "CurrentAccountModel.Id", account, "SelectedRegisteredWarehouseId", destination, "SelectedTransportDestinationIds", destination,
                 "VehicleOwnershipId", ownership, "ChassisOwnershipTypeId", part, "AirConOwnershipTypeId", part, "LiftOwnershipTypeId", part, "TollTypeId", toll,
-                "ModelYear", "2020", "VehicleKm", "1000", "VehicleEntryDate", DateTime.Today.ToString("yyyy-MM-dd"), "IsActive", "true", "save", "");
+                "ModelYear", "2020", "VehicleKm", "1000", "VehicleEntryDate", DateTime.Today.ToString("yyyy-MM-dd"), "IsActive", "true", "save", ""));
             Assert.True(created.Contains(Saved), Regex.Match(created, "validation-summary.{0,2000}", RegexOptions.Singleline).Value);
             return AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicle/TransportVehicleList", "SearchVehiclePlateNumber", plate), "\"VehiclePlateNumber\":\"" + plate + "\"");
         }
