@@ -92,4 +92,45 @@
         }
         load();
     });
+
+    // <figure data-chart="url" data-body="name=value" data-labels="a|b"> (dashboard panels): the chart action's answer as
+    // plain bars, one row a label (a string array, the x/name of [{ x, y }] and [{ name, count }], else data-labels), one
+    // column a number series ([numbers], the y/count of those, or [{ name, data }]), and its single numbers as captions
+    document.querySelectorAll('figure[data-chart]').forEach(function (figure) {
+        post(figure.dataset.chart, new URLSearchParams(figure.dataset.body || '')).then(function (answer) {
+            var texts = [], series = [], labels = null;
+            Object.keys(answer).forEach(function (key) {
+                var value = answer[key], item = Array.isArray(value) ? value[0] : null;
+                if (Array.isArray(value) && !value.length) return;
+                if (typeof value === 'number') {
+                    var caption = document.createElement('p'); caption.textContent = key + ': ' + value; figure.appendChild(caption);
+                } else if (Array.isArray(value) && typeof item !== 'object') {
+                    if (typeof item === 'string') texts.push(value); else series.push({ name: key, data: value });
+                } else if (item && Array.isArray(item.data)) {
+                    value.forEach(function (s) { series.push({ name: s.name, data: s.data }); });
+                } else if (item) {
+                    var names = Object.keys(item).filter(function (k) { return typeof item[k] === 'string'; });
+                    labels = value.map(function (row) { return row[names[0]]; });
+                    Object.keys(item).filter(function (k) { return typeof item[k] === 'number'; }).forEach(function (k) {
+                        series.push({ name: k, data: value.map(function (row) { return row[k]; }) });
+                    });
+                }
+            });
+            var length = series.length ? series[0].data.length : 0, names = series.map(function (s) { return s.name; }).join();
+            labels = labels || texts.filter(function (t) { return t.length === length && t.join() !== names; })[0] || (figure.dataset.labels || '').split('|');
+            var max = Math.max.apply(null, [0].concat.apply([], series.map(function (s) { return s.data; })));
+            var table = document.createElement('table'), head = table.createTHead().insertRow();
+            [''].concat(series.map(function (s) { return s.name; })).forEach(function (name) { head.insertCell().textContent = name; });
+            for (var i = 0; i < length; i++) {
+                var tr = table.insertRow();
+                tr.insertCell().textContent = labels[i] == null ? '' : labels[i];
+                series.forEach(function (s) {
+                    var cell = tr.insertCell(), bar = document.createElement('span');
+                    bar.style.cssText = 'display:inline-block;height:.8em;margin-right:.3em;background:#59678c;width:' + (max ? 8 * s.data[i] / max : 0) + 'em';
+                    cell.appendChild(bar); cell.appendChild(document.createTextNode(s.data[i]));
+                });
+            }
+            if (series.length) figure.appendChild(table);
+        });
+    });
 })();

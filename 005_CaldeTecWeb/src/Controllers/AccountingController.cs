@@ -242,6 +242,7 @@ namespace CaldeTec.Web.Controllers
                     {
                         //daily report (current week)
                         var dayOfWeek = (int)today.DayOfWeek;
+                        if (dayOfWeek == 0) dayOfWeek = 7;
                         var date = today.AddDays(-1 * (dayOfWeek - 1));
 
                         do

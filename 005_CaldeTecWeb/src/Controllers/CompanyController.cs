@@ -1552,7 +1552,7 @@ namespace CaldeTec.Web.Controllers
             int i;
             for (i = 0; i < seriesNames.Length; i++)
             {
-                _categoryColors.Add(seriesNames[i], colors[i]);
+                _categoryColors.Add(seriesNames[i], colors[i % colors.Length]);
             }
 
             DateTime? startDate = null;

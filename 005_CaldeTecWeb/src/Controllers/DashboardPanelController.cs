@@ -176,13 +176,12 @@ namespace CaldeTec.Web.Controllers
             if (!_permissionService.Authorize(StandardPermissionProvider.ManageDashboardPanels))
                 return AccessDeniedView();
 
-            // The title check ignores case, so "Orders" and "orders" count as duplicates. A null
-            // PanelTitle or ViewFullPath on the model, or a stored row with a null value, throws
-            // here instead of adding a model error.
-            if (_dashboardPanelService.GetAllDashboardPanels().FirstOrDefault(x => x.PanelTitle.ToLower() == model.PanelTitle.ToLower()) != null)
+            // The title check ignores case, so "Orders" and "orders" count as duplicates. An empty
+            // title or view path matches no row and is left to the validator's message.
+            if (_dashboardPanelService.GetAllDashboardPanels().FirstOrDefault(x => x.PanelTitle.ToLower() == model.PanelTitle?.ToLower()) != null)
                 ModelState.AddModelError("", _localizationService.GetResource("Web.DashboardPanels.Fields.PanelTitle.Exists"));
 
-            if (_dashboardPanelService.GetAllDashboardPanels().FirstOrDefault(x => x.ViewFullPath.ToLower() == model.ViewFullPath.ToLower()) != null)
+            if (_dashboardPanelService.GetAllDashboardPanels().FirstOrDefault(x => x.ViewFullPath.ToLower() == model.ViewFullPath?.ToLower()) != null)
                 ModelState.AddModelError("", _localizationService.GetResource("Web.DashboardPanels.Fields.ViewFullPath.Exists"));
 
             if (ModelState.IsValid)
@@ -236,10 +235,10 @@ namespace CaldeTec.Web.Controllers
 
             // The panel being edited is excluded by Id so that saving it without changing its
             // title or view path does not report a clash with itself.
-            if (_dashboardPanelService.GetAllDashboardPanels().FirstOrDefault(x => x.Id != model.Id && x.PanelTitle.ToLower() == model.PanelTitle.ToLower()) != null)
+            if (_dashboardPanelService.GetAllDashboardPanels().FirstOrDefault(x => x.Id != model.Id && x.PanelTitle.ToLower() == model.PanelTitle?.ToLower()) != null)
                 ModelState.AddModelError("", _localizationService.GetResource("Web.DashboardPanels.Fields.PanelTitle.Exists"));
 
-            if (_dashboardPanelService.GetAllDashboardPanels().FirstOrDefault(x => x.Id != model.Id && x.ViewFullPath.ToLower() == model.ViewFullPath.ToLower()) != null)
+            if (_dashboardPanelService.GetAllDashboardPanels().FirstOrDefault(x => x.Id != model.Id && x.ViewFullPath.ToLower() == model.ViewFullPath?.ToLower()) != null)
                 ModelState.AddModelError("", _localizationService.GetResource("Web.DashboardPanels.Fields.ViewFullPath.Exists"));
 
             if (ModelState.IsValid)

@@ -31,7 +31,7 @@ namespace CaldeTec.Web.Controllers
             // Plans are limited to the current user's company, and deleted plans are excluded.
             var allReturnLoadPlans = _transportVehicleReturnLoadPlanService.GetAllTransportVehicleReturnLoadPlans(companyId: _workContext.CurrentUser.CompanyId);
 
-            var unloadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes().FirstOrDefault();
+            var unloadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(isUnloadingDestination: true).FirstOrDefault();
 
             // Each plan is grouped under the last unloading stop of its current order, which is
             // the non-deleted unloading destination with the highest route sequence. Plans whose
@@ -64,7 +64,7 @@ namespace CaldeTec.Web.Controllers
         public ActionResult GetReturnLoadChartData()
         {
             var allReturnLoadPlans = _transportVehicleReturnLoadPlanService.GetAllTransportVehicleReturnLoadPlans(companyId: _workContext.CurrentUser.CompanyId);
-            var unloadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes().FirstOrDefault();
+            var unloadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(isUnloadingDestination: true).FirstOrDefault();
 
             var returnLoadsGroupedByDestination = from rl in allReturnLoadPlans
                                                   group rl by rl.CurrentTransportOrder.TransportRequest.TransportRequestDestinations.Where(x => !x.IsDeleted && x.TransportRequestDestinationTypeId == unloadingType.Id).OrderByDescending(y => y.TransportationRouteSequence).Select(x => x.TransportDestination).FirstOrDefault() into rlg
@@ -151,7 +151,7 @@ namespace CaldeTec.Web.Controllers
                             // Each day is queried as the interval from its midnight to the next
                             // midnight. Only assignments whose order belongs to the current user's
                             // carrier company are counted.
-                            var assignments = _transportOrderVehicleService.GetAllTransportOrderVehicles().Where(x => x.TransportOrder.CarrierCompanyId == _workContext.CurrentUser.CompanyId);
+                            var assignments = _transportOrderVehicleService.GetAllTransportOrderVehicles(vehicleAssignedDateFrom: ww, vehicleAssignedDateTo: ww.AddDays(1)).Where(x => x.TransportOrder.CarrierCompanyId == _workContext.CurrentUser.CompanyId);
                             series.Add(assignments.Count());
                             ww = ww.AddDays(1);
                         };
@@ -175,7 +175,7 @@ namespace CaldeTec.Web.Controllers
                             // The end is the first day of the next month. For February 2024 this
                             // is the 29th plus one day, which is March 1.
                             DateTime dt2 = new DateTime(monthStart.Year, monthStart.Month, DateTime.DaysInMonth(monthStart.Year, monthStart.Month)).AddDays(1);
-                            var assignments = _transportOrderVehicleService.GetAllTransportOrderVehicles().Where(x => x.TransportOrder.CarrierCompanyId == _workContext.CurrentUser.CompanyId);
+                            var assignments = _transportOrderVehicleService.GetAllTransportOrderVehicles(vehicleAssignedDateFrom: dt1, vehicleAssignedDateTo: dt2).Where(x => x.TransportOrder.CarrierCompanyId == _workContext.CurrentUser.CompanyId);
                             series.Add(assignments.Count());
 
                         }

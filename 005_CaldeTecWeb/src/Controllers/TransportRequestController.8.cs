@@ -316,11 +316,11 @@ namespace CaldeTec.Web.Controllers
             for (var dt = dtToday.AddDays(-8); dt < dtToday; dt = dt.AddDays(1))
             {
                 labels.Add(string.Format("{0} ({1:d})", dfi.GetAbbreviatedDayName(dt.DayOfWeek), dt));
-                var requests = _transportRequestService.GetAllTransportRequestInvitees(_workContext.CurrentUser.CompanyId).Where(x => !x.TransportRequest.TransportRequestExpireDate.HasValue || x.TransportRequest.TransportRequestExpireDate > dtToday);
+                var requests = _transportRequestService.GetAllTransportRequestInvitees(_workContext.CurrentUser.CompanyId, invitationDateFrom: dt, invitationDateTo: dt.AddDays(1)).Where(x => !x.TransportRequest.TransportRequestExpireDate.HasValue || x.TransportRequest.TransportRequestExpireDate > dtToday);
                 values.Add(requests.Count());
             }
 
-            var requestsToday = _transportRequestService.GetAllTransportRequestInvitees(_workContext.CurrentUser.CompanyId).Where(x => !x.TransportRequest.TransportRequestExpireDate.HasValue || x.TransportRequest.TransportRequestExpireDate > dtToday);
+            var requestsToday = _transportRequestService.GetAllTransportRequestInvitees(_workContext.CurrentUser.CompanyId, invitationDateFrom: dtToday, invitationDateTo: dtToday.AddDays(1)).Where(x => !x.TransportRequest.TransportRequestExpireDate.HasValue || x.TransportRequest.TransportRequestExpireDate > dtToday);
             return Json(new { Labels = labels, Values = values, ValueToday = requestsToday.Count() });
         }
 
