@@ -17,6 +17,8 @@
         post(select.dataset.feed, body).then(function (answer) {
             var items = Array.isArray(answer) ? answer : (answer.Data || answer.data || []);
             items.forEach(function (item) {
+                // [{ Id, Value, Selected }] (Company/AllCarriers): Id is the option's value, Value its text
+                if (item.Text === undefined && item.Id !== undefined && item.Value !== undefined) item = { Value: item.Id, Text: item.Value, Selected: item.Selected };
                 var value = String(first(item, ['Value', 'id', 'Id', 'v1']));
                 var text = first(item, ['Text', 'text', 'name', 'Name', 'v2']);
                 var selected = first(item, ['Selected', 'selected', 'isSelected', 'IsSelected']);

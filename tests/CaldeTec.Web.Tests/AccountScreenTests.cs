@@ -23,6 +23,8 @@ namespace CaldeTec.Web.Tests
                 var name = "BANK" + DateTime.UtcNow.Ticks;
                 var bank = NewBank(client, name);
                 Assert.Contains("validation-summary-errors", AdminScreen.Post(client, "/BankAccount/CreateBank", "BankName", name, "OperatingCountryId", Country(client), "IsActive", "true", "save", ""));
+                Assert.Contains("field-validation-error", AdminScreen.Post(client, "/BankAccount/CreateBank", "BankName", "", "OperatingCountryId", Country(client), "IsActive", "true", "save", ""));
+                Assert.Contains("field-validation-error", AdminScreen.Post(client, "/BankAccount/EditBank", "Id", bank, "BankName", "", "OperatingCountryId", Country(client), "IsActive", "true", "save", ""));
                 AdminScreen.Get(client, "/BankAccount/EditBank/" + bank);
                 Assert.Contains(Saved, AdminScreen.Post(client, "/BankAccount/EditBank", "Id", bank, "BankName", name + "E", "OperatingCountryId", Country(client), "IsActive", "true", "save", ""));
 
@@ -52,7 +54,9 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains("id=\"currentaccount-grid\"", AdminScreen.Get(client, "/CurrentAccount/List"));
                 Assert.Contains("data-copy-of=\"MobilePhone\"", AdminScreen.Get(client, "/CurrentAccount/Create"));
                 var name = "Cari" + DateTime.UtcNow.Ticks;
-                Assert.Contains(Saved, AdminScreen.Post(client, "/CurrentAccount/Create", "Name", name, "Email", "cari@caldetec.test", "GenderId", "3", "NationalId", name.Substring(name.Length - 11), "Address1", "Adres", "Phone", "2125550000", "FormattedPhone", "2125550000", "save", ""));
+                var town = DirectoryScreenTests.NewTown(client);
+                Assert.Contains(Saved, AdminScreen.Post(client, "/CurrentAccount/Create", "Name", name, "Email", "cari@caldetec.test", "GenderId", "3", "NationalId", name.Substring(name.Length - 11), "Address1", "Adres",
+                    "City1Code", town[1], "Town1Code", town[2], "Phone", "2125550000", "FormattedPhone", "2125550000", "save", ""));
                 var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/CurrentAccount/CurrentAccountDataList", "SearchName", name), "\"Name\":\"" + name + "\"");
 
                 var edit = AdminScreen.Get(client, "/CurrentAccount/Edit/" + id);
@@ -62,6 +66,8 @@ namespace CaldeTec.Web.Tests
                 AdminScreen.Set(fields, "save", "");
                 Assert.Contains(Saved, client.PostAsync("/CurrentAccount/Edit", new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
                 Assert.Contains("\"Name\":\"" + name + "E\"", AdminScreen.Post(client, "/CurrentAccount/CurrentAccountDataList", "SearchName", name));
+                edit = AdminScreen.Get(client, "/CurrentAccount/Edit/" + id);
+                Assert.Equal(new[] { town[1], town[2] }, new[] { CustomerScreenTests.Selected(edit, "City1Code"), CustomerScreenTests.Selected(edit, "Town1Code") });
                 Assert.Contains(name + "E", AdminScreen.Post(client, "/CurrentAccount/AllCurrentAccounts", "label", ""));
 
                 var bank = NewBank(client, "BANK" + DateTime.UtcNow.Ticks);

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
+using OfficeOpenXml;
 using Xunit;
 
 namespace CaldeTec.Web.Tests
@@ -24,9 +26,23 @@ namespace CaldeTec.Web.Tests
                 var bonus = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Bonus/BonusDataList", "NameForSearch", name), "\"Name\":\"" + name + "\"");
                 Assert.Contains("/BonusDetail/Edit/" + detail, AdminScreen.Get(client, "/Bonus/Detail/" + bonus));
 
+                Assert.Equal(CustomerScreenTests.FirstOption(AdminScreen.Get(client, "/Bonus/Create"), "TransferTypeId"), CustomerScreenTests.Selected(AdminScreen.Get(client, "/BonusDetail/Edit/" + detail), "TransferTypeId"));
+
+                // the template filled as a user does: its first transfer and bonus types, the destination as its lookup sheet writes it
                 var template = client.PostAsync("/Bonus/List", new FormUrlEncodedContent(new Dictionary<string, string> { { "exportExcelTemplate", "" } })).Result.Content.ReadAsByteArrayAsync().Result;
                 Assert.Equal(new byte[] { 0x50, 0x4b }, template.Take(2));
+                using (var workbook = new ExcelPackage(new MemoryStream(template)))
+                {
+                    var sheets = workbook.Workbook.Worksheets;
+                    var destination = sheets[4].Cells.Select(c => c.Text).Single(t => t.EndsWith(" - " + name));
+                    var row = new object[] { name + "t", sheets[2].Cells[2, 1].Text, sheets[3].Cells[2, 1].Text, destination, name, "", "Sefer primi", "2031-01-01", "2031-12-31", "10", "100" };
+                    for (var i = 0; i < row.Length; i++)
+                        sheets[1].Cells[2, i + 1].Value = row[i];
+                    template = workbook.GetAsByteArray();
+                }
                 Assert.Contains("\"isSucess\":true", AdminScreen.Post(client, "/Bonus/InsertFromTemplate", "documentId", CustomerScreenTests.UploadWorkbook(client, template)));
+                var imported = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Bonus/BonusDataList", "NameForSearch", name + "t"), "\"Name\":\"" + name.ToLowerInvariant() + "t\"");
+                AdminScreen.Post(client, "/Bonus/BonusDelete", "id", imported);
 
                 AdminScreen.Post(client, "/Bonus/BonusDelete", "id", bonus);
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/Bonus/BonusDataList", "NameForSearch", name));
@@ -44,13 +60,15 @@ namespace CaldeTec.Web.Tests
 
                 var page = AdminScreen.Get(client, "/BonusDetail/Edit/" + detail + "?rows=1");
                 var fields = AdminScreen.FormOf(page, "bonusdetail-form");
-                AdminScreen.Set(fields, "TransferTypeId", CustomerScreenTests.FirstOption(page, "TransferTypeId"));
+                var transferType = CustomerScreenTests.Selected(page, "TransferTypeId", 1);
+                AdminScreen.Set(fields, "TransferTypeId", transferType);
                 AdminScreen.Set(fields, "BonusAmounts[0].PortionLowerBound", "1");
                 AdminScreen.Set(fields, "BonusAmounts[0].PortionUpperBound", "10");
                 AdminScreen.Set(fields, "BonusAmounts[0].PortionAmount", "100");
                 AdminScreen.Set(fields, "save", "");
                 Assert.Contains(DirectoryScreenTests.Saved, client.PostAsync("/BonusDetail/Edit", new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
                 var edit = AdminScreen.Get(client, "/BonusDetail/Edit/" + detail);
+                Assert.Equal(transferType, CustomerScreenTests.Selected(edit, "TransferTypeId"));
                 var amount = Regex.Match(edit, "name=\"BonusAmounts\\[0\\]\\.Id\" type=\"hidden\" value=\"(\\d+)\"").Groups[1].Value;
                 Assert.NotEqual("", amount);
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -24,6 +25,7 @@ namespace CaldeTec.Web.Tests
                 var id = NewCategory(client, name);
                 Assert.Contains("ShipperAdministrator", AdminScreen.Get(client, "/CompanyCategory/Detail/" + id));
                 Assert.Contains(name + "E", AdminScreen.Post(client, "/CompanyCategory/AllCompanyCategories", "label", "", "selectedId", "0"));
+                Assert.Contains("field-validation-error", AdminScreen.Post(client, "/CompanyCategory/Create", "CategoryName", "", "IsActive", "true", "save", ""));
             }
         }
 
@@ -36,6 +38,13 @@ namespace CaldeTec.Web.Tests
                 var name = "COMPANY" + DateTime.UtcNow.Ticks;
                 Assert.Contains(Saved, Register(client, name, "1"));
                 Assert.Contains(name, AdminScreen.Post(client, "/Company/CompanyDataList", "SearchCompanyName", name));
+
+                // the welcome mail names the new administrator and carries the password that signs them in
+                var email = name.Substring(name.Length - 10) + "@company.test";
+                var mail = SentMail(client, email, "Ayşe Demir");
+                Assert.True(mail != null, "no welcome mail to " + email);
+                var password = WebUtility.HtmlDecode(Regex.Match(mail, "şifre: ([^<\\s]+)").Groups[1].Value);
+                Assert.Equal(HttpStatusCode.Found, AdminProgram.SignIn(AdminProgram.NewClient(), email, password).StatusCode);
             }
         }
 
@@ -59,9 +68,11 @@ namespace CaldeTec.Web.Tests
                 var edit = AdminScreen.Get(client, "/Company/Edit/" + id);
                 Assert.Contains("action=\"/Company/ProcessCompanyAccount\"", edit);
                 var fields = AdminScreen.FormOf(edit, "company-form");
-                AdminScreen.Set(fields, "Address", "yeni adres");
+                AdminScreen.Set(fields, "Address", "");
                 AdminScreen.Set(fields, "TaxOffice", "beşiktaş");
                 AdminScreen.Set(fields, "save", "");
+                Assert.Contains("class=\"notification success\"", client.PostAsync("/Company/CompanyInfo", new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
+                AdminScreen.Set(fields, "Address", "yeni adres");
                 Assert.Contains("class=\"notification success\"", client.PostAsync("/Company/CompanyInfo", new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
                 Assert.Contains("Yeni Adres", AdminScreen.Get(client, "/Company/CompanyInfo/" + id));
 
@@ -93,7 +104,8 @@ namespace CaldeTec.Web.Tests
                 var document = Regex.Match(client.PostAsync("/Document/AsyncUpload", upload).Result.Content.ReadAsStringAsync().Result, "\"documentId\":(\\d+)").Groups[1].Value;
                 Assert.Contains("\"valid\":true", AdminScreen.Post(client, "/Company/InsertCompanyTransportationLicense", "documentId", document, "licenseId", licence, "companyId", company));
 
-                Assert.Contains("id=\"company-uploads-grid\"", AdminScreen.Get(client, "/Company/CompanyTransportationLicenses?companyId=" + company));
+                var link = Regex.Match(AdminScreen.Get(client, "/Company/CompanyTransportationLicenses"), "id=\"company-grid\"[^>]*data-edit=\"([^\"]*)\"").Groups[1].Value;
+                Assert.Contains("id=\"company-uploads-grid\"", AdminScreen.Get(client, WebUtility.HtmlDecode(link) + company));
                 var uploads = AdminScreen.Post(client, "/Company/CompanyTransportationLicenseUploadsList?companyId=" + company);
                 Assert.Contains("\"DocumentId\":" + document, uploads);
                 var id = AdminScreen.IdOfRow(uploads, "\"DocumentId\":" + document);
@@ -113,9 +125,20 @@ namespace CaldeTec.Web.Tests
             Assert.Contains(Saved, AdminScreen.Post(client, "/CompanyCategory/Create", "CategoryName", name, "CategoryIconClass", "fa-truck", "IsShipper", "true", "IsActive", "true",
                 "UserRoleIds", "9", "TransportationLicenseIds", licence, "save", ""));
             var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/CompanyCategory/CompanyCategoryList", "size", "1000"), "\"CategoryName\":\"" + name + "\"");
+            Assert.Equal(licence, CustomerScreenTests.Selected(AdminScreen.Get(client, "/CompanyCategory/Edit/" + id), "TransportationLicenseIds"));
             Assert.Contains(Saved, AdminScreen.Post(client, "/CompanyCategory/Edit", "Id", id, "CategoryName", name + "E", "CategoryIconClass", "fa-truck", "IsShipper", "true", "IsActive", "true",
                 "UserRoleIds", "9", "TransportationLicenseIds", licence, "save", ""));
             return id;
+        }
+
+        /// <summary>
+        /// Runs the task that sends the queued e-mails; the newest one the SMTP sink holds for the recipient with the text
+        /// </summary>
+        internal static string SentMail(HttpClient client, string recipient, string text)
+        {
+            var task = AdminScreen.IdOfRow(AdminScreen.Post(client, "/ScheduleTask/TaskList", "page", "1", "size", "50"), "\"Name\":\"Send e-mails\"");
+            client.GetAsync("/ScheduleTask/RunNow/" + task).Wait();
+            return AdminScreen.MailTo(recipient, text);
         }
 
         /// <summary>

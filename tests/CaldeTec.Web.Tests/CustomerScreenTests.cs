@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
+using OfficeOpenXml;
 using Xunit;
 
 namespace CaldeTec.Web.Tests
@@ -62,8 +64,19 @@ namespace CaldeTec.Web.Tests
 
                 var export = client.PostAsync("/CustomerRateCard/List", new FormUrlEncodedContent(new Dictionary<string, string> { { "SearchCustomerId", customer }, { "exportexcel-all", "" } })).Result;
                 Assert.Equal(new byte[] { 0x50, 0x4b }, export.Content.ReadAsByteArrayAsync().Result.Take(2));
+                // a card of the warehouse's customer, imported from the filled template, is in Turkish lira
                 var template = client.PostAsync("/CustomerRateCard/List", new FormUrlEncodedContent(new Dictionary<string, string> { { "exportExcelTemplate", "" } })).Result.Content.ReadAsByteArrayAsync().Result;
+                VehicleScreenTests.NewVehicleType(client, name);
+                using (var workbook = new ExcelPackage(new MemoryStream(template)))
+                {
+                    var row = new[] { "2031-01-01", "2031-12-31", name + "W", "", "", "", name, "", "1700", "", "" };
+                    for (var i = 0; i < row.Length; i++)
+                        workbook.Workbook.Worksheets[1].Cells[2, i + 1].Value = row[i];
+                    template = workbook.GetAsByteArray();
+                }
                 Assert.Contains("\"result\":true", AdminScreen.Post(client, "/CustomerRateCard/InsertFromTemplate", "documentId", UploadWorkbook(client, template)));
+                var warehouseCustomer = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Customer/CustomerList", "SearchCustomerName", name + "W"), "\"CustomerName\":\"" + name + "W\"");
+                Assert.Contains("\"CurrencyName\":\"TRY\"", AdminScreen.Post(client, "/CustomerRateCard/CustomerRateCardList", "SearchCustomerId", warehouseCustomer));
 
                 AdminScreen.Post(client, "/CustomerRateCard/DeleteItem", "id", id);
                 Assert.DoesNotContain("\"CustomerId\":" + customer, AdminScreen.Post(client, "/CustomerRateCard/CustomerRateCardList", "SearchCustomerId", customer));
@@ -76,14 +89,17 @@ namespace CaldeTec.Web.Tests
             using (var client = AdminScreen.SignedIn())
             {
                 Assert.Contains("id=\"customerclearance-grid\"", AdminScreen.Get(client, "/CustomerClearance/List"));
-                var create = AdminScreen.Get(client, "/CustomerClearance/Create");
                 var name = "Clearance" + DateTime.UtcNow.Ticks;
                 var warehouse = DestinationScreenTests.NewDestination(client, name, true, false);
+                var create = AdminScreen.Get(client, "/CustomerClearance/Create");
+                Assert.Contains("<option value=\"" + warehouse + "\">", create);
                 var customer = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Customer/CustomerList", "SearchCustomerName", name), "\"CustomerName\":\"" + name + "\"");
                 Assert.Contains(Saved, AdminScreen.Post(client, "/CustomerClearance/Create", "CompanyId", FirstOption(create, "CompanyId"), "CustomerId", customer, "WarehouseId", warehouse,
                     "CustomerClearanceDate", "2030-02-01", "ClearanceFromDate", "2030-01-01", "ClearanceToDate", "2030-01-31", "save", ""));
                 var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/CustomerClearance/CustomerClearanceList", "SearchCustomerId", customer), "\"CustomerName\":\"" + name + "\"");
-                Assert.Contains("id=\"customerinvoice-grid\"", AdminScreen.Get(client, "/CustomerClearance/Detail/" + id));
+                var detail = AdminScreen.Get(client, "/CustomerClearance/Detail/" + id);
+                Assert.Contains("id=\"customerinvoice-grid\"", detail);
+                Assert.Contains("id=\"customerinvoiceitem-grid\"", AdminScreen.Get(client, WebUtility.HtmlDecode(Regex.Match(detail, "id=\"customerinvoice-grid\"[^>]*data-edit=\"([^\"]*)\"").Groups[1].Value) + "1"));
                 Assert.Contains("\"Total\":0", AdminScreen.Post(client, "/CustomerClearance/CustomerInvoiceList?customerClearanceId=" + id));
                 AdminScreen.Post(client, "/CustomerClearance/CustomerClearanceDelete", "id", id);
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/CustomerClearance/CustomerClearanceList", "SearchCustomerId", customer));
@@ -121,6 +137,16 @@ namespace CaldeTec.Web.Tests
             var value = Regex.Matches(list.Groups[1].Value, "<option[^>]*value=\"([^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value).FirstOrDefault(v => v != "0");
             Assert.True(value != null, "no " + select + " to choose");
             return value;
+        }
+
+        /// <summary>
+        /// The value of the drop-down's selected option, or of its option at the index among those with a value
+        /// </summary>
+        internal static string Selected(string html, string select, int? index = null)
+        {
+            var list = Regex.Match(html, "<select[^>]*name=\"" + select + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value;
+            var options = Regex.Matches(list, "<option([^>]*)value=\"([^\"]*)\"").Cast<Match>().Where(m => index == null ? m.Groups[1].Value.Contains("selected") : m.Groups[2].Value != "" && m.Groups[2].Value != "0");
+            return options.Select(m => m.Groups[2].Value).ElementAtOrDefault(index ?? 0);
         }
     }
 }

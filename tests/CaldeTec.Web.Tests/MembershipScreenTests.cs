@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace CaldeTec.Web.Tests
@@ -24,7 +26,10 @@ namespace CaldeTec.Web.Tests
                 var id = NewPackage(client, name);
                 Assert.Matches("\"PackageName\":\"" + name + "\"[^{]*\"IsRecommended\":true", AdminScreen.Post(client, "/Membership/MembershipPackageList", "SearchPackageName", name));
                 Assert.Contains(name, AdminScreen.Get(client, "/Membership/PackageDetail/" + id));
-                var fields = AdminScreen.FormOf(AdminScreen.Get(client, "/Membership/EditPackage/" + id), "membership-form");
+                var edit = AdminScreen.Get(client, "/Membership/EditPackage/" + id);
+                Assert.Contains("value=\"" + name + " EN\"", edit);
+                Assert.Contains("field-validation-error", AdminScreen.Post(client, "/Membership/CreatePackage", "PackageName", "", "PackageDescription", "20 kontör", "PackagePrice", "100", "CreditsCount", "20", "save", ""));
+                var fields = AdminScreen.FormOf(edit, "membership-form");
                 AdminScreen.Set(fields, "CreditsCount", "25");
                 AdminScreen.Set(fields, "save", "");
                 Assert.Contains(Saved, client.PostAsync("/Membership/EditPackage", new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
@@ -53,6 +58,9 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains("id=\"accounting-grid\"", AdminScreen.Get(client, "/Accounting/Invoices"));
                 var invoices = AdminScreen.Post(client, "/Accounting/AccountingInvoiceList", "SearchIsPaymentReceived", "-1", "size", "1000");
                 var invoice = AdminScreen.IdOfRow(invoices, "\"MembershipPackageName\":\"" + name + "\"");
+                Assert.Contains(name, AdminScreen.Post(client, "/Accounting/AccountingInvoiceList", "SearchIsPaymentReceived", "-1", "SearchPaymentTypeId", "1", "SearchBillStatusId", "2", "size", "1000"));
+                Assert.DoesNotContain(name, AdminScreen.Post(client, "/Accounting/AccountingInvoiceList", "SearchIsPaymentReceived", "-1", "SearchPaymentTypeId", "2", "size", "1000"));
+                Assert.NotNull(CompanyScreenTests.SentMail(client, AdminProgram.AdminEmail, name));
                 Assert.Contains("UpdateInvoice", AdminScreen.Post(client, "/Accounting/AccountingInvoiceDetail", "invoiceId", invoice));
                 Assert.Contains("\"modelSaveSuccess\":true", AdminScreen.Post(client, "/Accounting/UpdateInvoice", UpdatedInvoice(client, invoice)));
                 Assert.Contains("\"modelSaveSuccess\":true", AdminScreen.Post(client, "/Accounting/CancelPayment", "invoiceId", invoice));
@@ -73,6 +81,7 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains(name + "E", AdminScreen.Post(client, "/PromotionType/AllPromotionTypes", "label", ""));
                 AdminScreen.Post(client, "/PromotionType/PromotionTypeDelete", "id", id);
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/PromotionType/AllPromotionTypes", "label", ""));
+                Assert.DoesNotContain(name, AdminScreen.Post(client, "/PromotionType/PromotionTypeDataList", "NameForSearch", name));
             }
         }
 
@@ -105,11 +114,27 @@ namespace CaldeTec.Web.Tests
             }
         }
 
+        [Fact]
+        public void PromotionGetsADestinationFromTheFeedOfItsForm()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var name = "Promo" + DateTime.UtcNow.Ticks;
+                var destination = DestinationScreenTests.NewDestination(client, name, true, false);
+                var select = Regex.Match(AdminScreen.Get(client, "/Promotion/Create"), "<select[^>]*name=\"TransportDestinationId\"[^>]*>").Value;
+                var feed = WebUtility.HtmlDecode(Regex.Match(select, "data-feed=\"([^\"]*)\"").Groups[1].Value);
+                Assert.Contains("\"v1\":\"" + destination + "\"", AdminScreen.Post(client, feed, "label", "", "selectedId", "0"));
+                Assert.Contains(Saved, AdminScreen.Post(client, "/Promotion/Create", "PromotionTypeId", NewPromotionType(client, name), "TransportDestinationId", destination, "ValidityFromDate", "2030-01-01",
+                    "ValidityToDate", "2030-12-31", "PromotionAmount", "150", "PromotionLowerBound", "3", "PromotionGivenCount", "1", "save", ""));
+                Assert.Contains("\"PromotionTypeName\":\"" + name + "\"", AdminScreen.Post(client, "/Promotion/PromotionDataList", "LoadingDestinationIdForSearch", destination));
+            }
+        }
+
         private static string NewPackage(HttpClient client, string name)
         {
             var currency = CustomerScreenTests.FirstOption(AdminScreen.Get(client, "/Membership/CreatePackage"), "PriceCurrencyId");
             Assert.Contains(Saved, AdminScreen.Post(client, "/Membership/CreatePackage", "PackageName", name, "PackageDescription", "20 kontör", "PackagePrice", "100", "PriceCurrencyId", currency,
-                "CreditsCount", "20", "IsActive", "true", "IsRecommended", "true", "save", ""));
+                "CreditsCount", "20", "IsActive", "true", "IsRecommended", "true", "Locales[0].LanguageId", "2", "Locales[0].PackageName", name + " EN", "save", ""));
             return AdminScreen.IdOfRow(AdminScreen.Post(client, "/Membership/MembershipPackageList", "SearchPackageName", name), "\"PackageName\":\"" + name + "\"");
         }
 

@@ -1,9 +1,10 @@
 -- Seed rows of a new CaldeTec database (run once by CaldeTec.Data.MariaDbDataProvider.InitDatabase
 -- after the schema and the procedures). The settings the code loads that need a value other than the default,
--- the addresses of the local stand-ins, and the e-mail account (the local SMTP sink on port 2525).
+-- the addresses of the local stand-ins, the administration mail address (the seeded administrator's) and the
+-- e-mail account (the local SMTP sink on port 2525).
 INSERT INTO Setting (Name, Value) VALUES
-('currencysettings.primarystorecurrencyid', '1'),
-('currencysettings.primaryexchangeratecurrencyid', '1'),
+('currencysettings.primarystorecurrencyid', '2'),
+('currencysettings.primaryexchangeratecurrencyid', '2'),
 ('currencysettings.autoupdateenabled', 'False'),
 ('securitysettings.encryptionkey', '7b31c6e2a94d50f8'),
 ('securitysettings.forcesslforallpages', 'False'),
@@ -17,6 +18,7 @@ INSERT INTO Setting (Name, Value) VALUES
 ('seosettings.wwwrequirement', 'NoMatter'),
 ('seosettings.defaulttitle', 'CaldeTec'),
 ('seosettings.pagetitleseparator', ' - '),
+('commonsettings.administrationmailaddresses', 'admin@caldetec.local'),
 ('emailaccountsettings.defaultemailaccountid', '1'),
 ('mediasettings.defaultfiledirectorypath', '~/App_Data/Documents'),
 ('mediasettings.defaultfoldernumber', '100'),

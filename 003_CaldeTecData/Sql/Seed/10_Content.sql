@@ -3,7 +3,7 @@
 INSERT INTO TopicTemplate (Id, Name, ViewPath) VALUES (1, 'Simple topic template', 'TopicDetails');
 GO
 INSERT INTO MessageTemplate (Name, BccEmailAddresses, Subject, Body, IsActive, EmailAccountId) VALUES
-('Accounting.CreditsPurchased', NULL, '%Store.Name%: Kredi satın alındı', '<p>%AccountingInvoice.User% %AccountingInvoice.CreditsCount% kredi satın aldı (%AccountingInvoice.Price%).</p>', 1, 1),
+('Accounting.CreditsPurchased', NULL, '%Store.Name%: Kredi satın alındı', '<p>%AccountingInvoice.User% %AccountingInvoice.MembershipPackageName% paketiyle %AccountingInvoice.CreditsCount% kredi satın aldı (%AccountingInvoice.Price%).</p>', 1, 1),
 ('Company.Approved', NULL, '%Store.Name%: Firmanız onaylandı', '<p>%Company.Name% firması onaylandı.</p>', 1, 1),
 ('Company.Invite.Existing', NULL, '%Store.Name%: Davet', '<p>%Company.Name% sizi davet ediyor: %Company.InviteURL%</p>', 1, 1),
 ('Company.Invite.New', NULL, '%Store.Name%: Davet', '<p>%Company.Name% sizi davet ediyor: %Company.InviteURL%</p>', 1, 1),
@@ -11,7 +11,7 @@ INSERT INTO MessageTemplate (Name, BccEmailAddresses, Subject, Body, IsActive, E
 ('Company.Rejected', NULL, '%Store.Name%: Firmanız reddedildi', '<p>%Company.Name%: %Company.RejectMessage%</p>', 1, 1),
 ('Company.Upload.Approved', NULL, '%Store.Name%: Belge onaylandı', '<p>%TransportationLicense.Info% onaylandı.</p>', 1, 1),
 ('Company.Upload.Rejected', NULL, '%Store.Name%: Belge reddedildi', '<p>%TransportationLicense.Info%: %TransportationLicense.RejectMessage%</p>', 1, 1),
-('Company.WelcomeMessage', NULL, '%Store.Name%: Hoş geldiniz', '<p>%Company.Name% firması %Store.Name% sistemine kaydedildi.</p>', 1, 1),
+('Company.WelcomeMessage', NULL, '%Store.Name%: Hoş geldiniz', '<p>%User.FullName%, firmanız %Store.Name% sistemine kaydedildi. E-posta: %User.Email%, şifre: %User.RawPassword%</p>', 1, 1),
 ('TransportOrder.Cancel.Info', NULL, '%Store.Name%: Taşıma emri iptal edildi', '<p>%TransportOrder.TransportOrderNumber% numaralı taşıma emri iptal edildi.</p>', 1, 1),
 ('TransportOrder.New', NULL, '%Store.Name%: Yeni taşıma emri', '<p>%TransportOrder.TransportOrderNumber% numaralı taşıma emri açıldı (%TransportOrder.TransportOrderDate%).</p>', 1, 1),
 ('TransportOrders.Attachment.Approved', NULL, '%Store.Name%: Evrak onaylandı', '<p>%TransportOrder.TransportOrderNumber%: %TransportOrder.Attachments.Type% onaylandı.</p>', 1, 1),

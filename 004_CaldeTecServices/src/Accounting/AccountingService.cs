@@ -339,7 +339,7 @@ namespace CaldeTec.Services.Accounting
                 query = query.Where(x => x.InvoiceStatusId == invoiceStatusId.Value);
 
             if (paymentType != null)
-                query = query.Where(x => x.PaymentType == paymentType.Value);
+                query = query.Where(x => x.PaymentTypeId == (int)paymentType.Value);
 
             if (bankAccountId != null && bankAccountId > 0)
                 query = query.Where(x => x.BankAccountId == bankAccountId);
@@ -365,7 +365,7 @@ namespace CaldeTec.Services.Accounting
                 query = query.Where(x => x.InvoicePaymentDueDate <= invoicePaymentDueDateTo.Value);
 
             if (billStatus != null)
-                query = query.Where(x => x.BillStatus == billStatus.Value);
+                query = query.Where(x => x.BillStatusId == (int)billStatus.Value);
 
             if (billedDateFrom != null)
                 query = query.Where(x => x.BilledDate >= billedDateFrom.Value);

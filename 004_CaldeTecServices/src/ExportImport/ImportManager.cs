@@ -2133,9 +2133,11 @@ namespace CaldeTec.Services.ExportImport
                         var _odemeTutar = ConvertColumnToString(worksheet.Cells[iRow, GetColumnIndex(properties, properties[10])].Value).ToLower();
 
                         // The route destination is found by lowercased name, and the first result
-                        // is used.
-                        var _transportDestination = _transportDestinationService.GetAllTransportDestinations(null, null, null, _guzergah,
-                            null, null, null, null, null, null, null, null, null, false, false, 0, int.MaxValue, null, null).FirstOrDefault();
+                        // is used. The template writes it as "code - name" (the name alone when it
+                        // has no code), so a code before " - " is matched as the location code.
+                        var _guzergahKodu = _guzergah.Contains(" - ") ? _guzergah.Substring(0, _guzergah.IndexOf(" - ")) : null;
+                        var _transportDestination = _transportDestinationService.GetAllTransportDestinations(null, null, null, _guzergahKodu != null ? _guzergah.Substring(_guzergahKodu.Length + 3) : _guzergah,
+                            null, null, null, null, null, null, null, null, null, false, false, 0, int.MaxValue, _guzergahKodu, null).FirstOrDefault();
                         if (_transportDestination == null)
                         {
                             iRow++;

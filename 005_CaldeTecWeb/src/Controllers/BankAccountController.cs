@@ -125,7 +125,7 @@ namespace CaldeTec.Web.Controllers
             if (!_permissionService.Authorize(StandardPermissionProvider.ManageBanks))
                 return AccessDeniedView();
 
-            if (_bankAccountService.GetAllBanks(null, null, false, false, 0, int.MaxValue).FirstOrDefault(x => x.BankName.ToLower() == model.BankName.ToLower()) != null)
+            if (_bankAccountService.GetAllBanks(null, null, false, false, 0, int.MaxValue).FirstOrDefault(x => x.BankName.ToLower() == model.BankName?.ToLower()) != null)
                 ModelState.AddModelError("", _localizationService.GetResource("Web.Banks.Fields.BankName.Exists"));
 
             if (ModelState.IsValid)
@@ -197,7 +197,7 @@ namespace CaldeTec.Web.Controllers
                 return RedirectToAction("Banks");
             }
 
-            if (_bankAccountService.GetAllBanks(null, null, false, false, 0, int.MaxValue).FirstOrDefault(x => x.Id != model.Id && x.BankName.ToLower() == model.BankName.ToLower()) != null)
+            if (_bankAccountService.GetAllBanks(null, null, false, false, 0, int.MaxValue).FirstOrDefault(x => x.Id != model.Id && x.BankName.ToLower() == model.BankName?.ToLower()) != null)
                 ModelState.AddModelError("", _localizationService.GetResource("Web.Banks.Fields.BankName.Exists"));
 
             if (ModelState.IsValid)

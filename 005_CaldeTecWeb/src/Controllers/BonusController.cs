@@ -185,6 +185,7 @@ namespace CaldeTec.Web.Controllers
                 {
                     BonusId=bonus.Id,
                     BonusTypeId=model.BonusTypeId,
+                    TransferTypeId=model.TransferTypeId,
                     TransportVehicleTypeId=model.TransportVehicleTypeId,
                     TransportVehicleCategoryId= model.TransportVehicleCategoryId,
                     Description= transportDestination.DestinationName+", "+transferType.TransferTypeName+", "+ transportVehicleType.VehicleTypeDescription,

@@ -203,6 +203,7 @@ namespace CaldeTec.Web.Controllers
             {
                 data.BonusId = model.BonusId;
                 data.BonusTypeId = model.BonusTypeId;
+                data.TransferTypeId = model.TransferTypeId;
                 data.TransportVehicleTypeId = model.TransportVehicleTypeId;
                 data.TransportVehicleCategoryId = model.TransportVehicleCategoryId;
             }

@@ -188,7 +188,7 @@ namespace CaldeTec.Web.Controllers
 
             // A name that matches an existing one in any letter case adds a model error. That
             // error makes ModelState invalid, so nothing is saved and the form is shown again.
-            if (_companyService.GetAllCompanyCategories(null, true).FirstOrDefault(x => x.CategoryName.ToLower() == model.CategoryName.ToLower()) != null)
+            if (_companyService.GetAllCompanyCategories(null, true).FirstOrDefault(x => x.CategoryName.ToLower() == model.CategoryName?.ToLower()) != null)
                 ModelState.AddModelError("", _localizationService.GetResource("Web.Companies.CompanyCategory.Fields.CategoryName.Exists"));
 
             if (ModelState.IsValid)
@@ -209,6 +209,15 @@ namespace CaldeTec.Web.Controllers
                         UserRoleId = userRoleId
                     };
                     _companyService.InsertCompanyCategoryRoles(companyCategoryRoles);
+                }
+
+                for (var i = 0; i < model.TransportationLicenseIds.Length; i++)
+                {
+                    _companyService.InsertCompanyCategoryTransportationLicense(new CompanyCategoryTransportationLicense
+                    {
+                        CompanyCategoryId = companyCategory.Id,
+                        TransportationLicenseId = model.TransportationLicenseIds[i]
+                    });
                 }
 
                 _userActivityService.InsertActivity(SystemActivityLogTypes.CompanyCategoryInsert.SystemKeyword, _localizationService.GetResource("ActivityLog.CompanyCategories.Insert"), companyCategory.CategoryName);
@@ -264,7 +273,7 @@ namespace CaldeTec.Web.Controllers
             // Duplicate names are checked case-insensitively against every category the service
             // returns for these arguments, skipping the category being edited so that saving it
             // with its own name does not count as a clash.
-            if (_companyService.GetAllCompanyCategories(null, true).FirstOrDefault(x => x.Id != model.Id && x.CategoryName.ToLower() == model.CategoryName.ToLower()) != null)
+            if (_companyService.GetAllCompanyCategories(null, true).FirstOrDefault(x => x.Id != model.Id && x.CategoryName.ToLower() == model.CategoryName?.ToLower()) != null)
                 ModelState.AddModelError("", _localizationService.GetResource("Web.Companies.CompanyCategory.Fields.CategoryName.Exists"));
 
             if (ModelState.IsValid)

@@ -946,7 +946,7 @@ namespace CaldeTec.Web.Controllers
                     .TextInfo;
 
             _company.CompanyName = model.CompanyName.ToUpper();
-            _company.Address = textInfo.ToTitleCase(model.Address.ToLower());
+            _company.Address = model.Address == null ? null : textInfo.ToTitleCase(model.Address.ToLower());
             _company.Phone = model.Phone;
             _company.Fax = model.Fax;
             _company.CountryId = model.CountryId;
@@ -1002,7 +1002,7 @@ namespace CaldeTec.Web.Controllers
                     .TextInfo;
 
             _company.CompanyName = model.CompanyName.ToUpper();
-            _company.Address = textInfo.ToTitleCase(model.CompanyAddress.ToLower());
+            _company.Address = model.CompanyAddress == null ? null : textInfo.ToTitleCase(model.CompanyAddress.ToLower());
             _company.Phone = model.CompanyPhone;
             _company.Fax = model.CompanyFax;
             _company.CountryId = model.CompanyCountryId;

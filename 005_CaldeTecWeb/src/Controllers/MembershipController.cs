@@ -144,7 +144,7 @@ namespace CaldeTec.Web.Controllers
 			if (!_permissionService.Authorize(StandardPermissionProvider.ManageMembershipPackages))
 				return AccessDeniedView();
 
-			if(_membershipService.GetAllMembershipPackages().FirstOrDefault(x => x.PackageName.ToLower() == model.PackageName.ToLower()) != null)
+			if(_membershipService.GetAllMembershipPackages().FirstOrDefault(x => x.PackageName.ToLower() == model.PackageName?.ToLower()) != null)
 			{
 				ModelState.AddModelError("", _localizationService.GetResource("Web.Membership.Packes.Fields.PackageName.Exists"));
 			}
@@ -211,7 +211,7 @@ namespace CaldeTec.Web.Controllers
 			if (package == null)
 				return RedirectToAction("Packages");
 
-			if(_membershipService.GetAllMembershipPackages().FirstOrDefault(x => x.Id != model.Id && x.PackageName.ToLower() == model.PackageName.ToLower()) != null)
+			if(_membershipService.GetAllMembershipPackages().FirstOrDefault(x => x.Id != model.Id && x.PackageName.ToLower() == model.PackageName?.ToLower()) != null)
 			{
 				ModelState.AddModelError("", _localizationService.GetResource("Web.Membership.Packes.Fields.PackageName.Exists"));
 			}

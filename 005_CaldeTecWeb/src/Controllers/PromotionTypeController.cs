@@ -62,7 +62,7 @@ namespace CaldeTec.Web.Controllers
             if (!_permissionService.Authorize(StandardPermissionProvider.ManagePromotion))
                 return Content(string.Format(_localizationService.GetResource("Web.Common.NoAccess"),
                     "ManagePromotion"));
-            var detail = _promotionTypeService.Get();
+            var detail = _promotionTypeService.Get(x => !x.IsDeleted);
 
             //--Filter Data
             if (!string.IsNullOrWhiteSpace(model.NameForSearch))

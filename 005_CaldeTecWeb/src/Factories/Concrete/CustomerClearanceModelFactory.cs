@@ -145,7 +145,7 @@ namespace CaldeTec.Web.Factories.Concrete
         }
 
         /// <summary>
-        /// Fills the company and customer lists for a single clearance record. The placeholder here
+        /// Fills the company, customer and warehouse lists for a single clearance record. The placeholder here
         /// is "Choose" rather than "All", because a value has to be picked.
         /// </summary>
         public void PrepareCustomerClearanceModel(CustomerClearanceModel model)
@@ -193,6 +193,21 @@ namespace CaldeTec.Web.Factories.Concrete
             model.AvailableCustomers.Insert(0, new SelectListItem()
             {
                 Selected = !model.CustomerId.HasValue,
+                Text = _localizationService.GetResource("Web.Common.Choose"),
+                Value = string.Empty
+            });
+
+            // The warehouses are the same scoped loading destinations, shown as on the list screen.
+            model.AvailableWarehouses = _destinations
+                .Select(x => new SelectListItem()
+                {
+                    Selected = model.WarehouseId == x.Id,
+                    Text = (!string.IsNullOrWhiteSpace(x.CustomerLocationCode) ? x.CustomerLocationCode + " - " : string.Empty) + x.DestinationName,
+                    Value = x.Id.ToString()
+                }).ToList();
+            model.AvailableWarehouses.Insert(0, new SelectListItem()
+            {
+                Selected = !model.WarehouseId.HasValue,
                 Text = _localizationService.GetResource("Web.Common.Choose"),
                 Value = string.Empty
             });

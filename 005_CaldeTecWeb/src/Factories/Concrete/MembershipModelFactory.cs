@@ -170,13 +170,17 @@ namespace CaldeTec.Web.Factories.Concrete
         }
 
         /// <summary>
-        /// Writes one localized package description for each locale in the model, keyed by that
-        /// locale's language id.
+        /// Writes one localized package name and description for each locale in the model, keyed
+        /// by that locale's language id.
         /// </summary>
         public void UpdateMembershipPackageLocales(MembershipPackage membershipPackage, MembershipPackageModel model)
         {
             foreach (var locale in model.Locales)
             {
+                _localizedEntityService.SaveLocalizedValue(membershipPackage,
+                    x => x.PackageName,
+                    locale.PackageName,
+                    locale.LanguageId);
                 _localizedEntityService.SaveLocalizedValue(membershipPackage,
                     x => x.PackageDescription,
                     locale.PackageDescription,

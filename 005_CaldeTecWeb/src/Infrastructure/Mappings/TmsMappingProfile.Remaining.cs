@@ -5,6 +5,8 @@ using CaldeTec.Core.Domain.Customers;
 using CaldeTec.Core.Domain.TransportRequests;
 using CaldeTec.Core.Domain.TransportVehicles;
 using CaldeTec.Core.Domain.UETDS;
+using CaldeTec.Core.Infrastructure;
+using CaldeTec.Services.Directory;
 using CaldeTec.Services.Users;
 using CaldeTec.Web.Models.Accounting;
 using CaldeTec.Web.Models.Customers;
@@ -19,16 +21,26 @@ namespace CaldeTec.Web.Infrastructure.Mappings
         /// <summary>
         /// Current account (cari) maps. The model's gender id is the id of the stored gender name;
         /// the controller sets the name, the status on create, and the audit fields, so the
-        /// reverse map leaves them, the balance and the navigations untouched.
+        /// reverse map leaves them, the balance and the navigations untouched. The entity keeps the
+        /// names of its cities and towns, the form their ids (City1Code, Town1Code ...); a model with
+        /// no id keeps the name it carries.
         /// </summary>
         protected virtual void CreateCurrentAccountMaps()
         {
             CreateMap<CurrentAccount, CurrentAccountModel>()
+                .ForMember(dest => dest.City1Code, mo => mo.MapFrom((src, dest) => CityIdOf(src.City1Name)))
+                .ForMember(dest => dest.Town1Code, mo => mo.MapFrom((src, dest) => TownIdOf(src.Town1Name, src.City1Name)))
+                .ForMember(dest => dest.City2Code, mo => mo.MapFrom((src, dest) => CityIdOf(src.City2Name)))
+                .ForMember(dest => dest.Town2Code, mo => mo.MapFrom((src, dest) => TownIdOf(src.Town2Name, src.City2Name)))
                 .ForMember(dest => dest.GenderId, mo => mo.MapFrom((src, dest) => CurrentAccountGenderType.ALL.Where(x => x.Name == src.Gender).Select(x => (int?)x.Id).FirstOrDefault()))
                 .ForMember(dest => dest.CreatedUserFullName, mo => mo.MapFrom(x => x.CreatedUser != null ? x.CreatedUser.GetFullName() : string.Empty))
                 .ForMember(dest => dest.LastUpdatedByUserFullName, mo => mo.MapFrom(x => x.LastUpdatedByUser != null ? x.LastUpdatedByUser.GetFullName() : string.Empty));
 
             CreateMap<CurrentAccountModel, CurrentAccount>()
+                .ForMember(dest => dest.City1Name, mo => mo.MapFrom((src, dest) => src.City1Code.HasValue ? CityTownService.GetCityById(src.City1Code.Value)?.CityName : src.City1Name))
+                .ForMember(dest => dest.Town1Name, mo => mo.MapFrom((src, dest) => src.Town1Code.HasValue ? CityTownService.GetTownById(src.Town1Code.Value)?.TownName : src.Town1Name))
+                .ForMember(dest => dest.City2Name, mo => mo.MapFrom((src, dest) => src.City2Code.HasValue ? CityTownService.GetCityById(src.City2Code.Value)?.CityName : src.City2Name))
+                .ForMember(dest => dest.Town2Name, mo => mo.MapFrom((src, dest) => src.Town2Code.HasValue ? CityTownService.GetTownById(src.Town2Code.Value)?.TownName : src.Town2Name))
                 .ForMember(dest => dest.Gender, mo => mo.Ignore())
                 .ForMember(dest => dest.TotalAmount, mo => mo.Ignore())
                 .ForMember(dest => dest.IsDeleted, mo => mo.Ignore())
@@ -42,6 +54,20 @@ namespace CaldeTec.Web.Infrastructure.Mappings
                 .ForMember(dest => dest.CurrentAccountBankAccounts, mo => mo.Ignore())
                 .ForMember(dest => dest.CurrentAccountTransportVehicles, mo => mo.Ignore());
         }
+
+        private static ICityTownService CityTownService => EngineContext.Current.Resolve<ICityTownService>();
+
+        /// <summary>
+        /// The id of the city of this name (null for none)
+        /// </summary>
+        private static int? CityIdOf(string cityName) =>
+            cityName == null ? null : CityTownService.GetAllCities(cityName: cityName).FirstOrDefault(x => x.CityName == cityName)?.Id;
+
+        /// <summary>
+        /// The id of the town of this name in the city of that name (null for none)
+        /// </summary>
+        private static int? TownIdOf(string townName, string cityName) =>
+            townName == null ? null : CityTownService.GetAllTowns(CityIdOf(cityName), townName).FirstOrDefault(x => x.TownName == townName)?.Id;
 
         /// <summary>
         /// Current account status maps, by name; the creating user is not mapped.

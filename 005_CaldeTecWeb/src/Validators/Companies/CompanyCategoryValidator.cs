@@ -29,13 +29,13 @@ namespace CaldeTec.Web.Validators.Companies
             RuleFor(x => x.UserRoleIds)
                 .NotEmpty()
                 .WithMessage(localizationService.GetResource("Web.Companies.CompanyCatories.Fields.UserRoles.Required"))
-                .Must((model, userRoleIds) => userRoleIds.Length > 0 && userRoleIds[0] > 0)
+                .Must((model, userRoleIds) => userRoleIds?.Length > 0 && userRoleIds[0] > 0)
                 .WithMessage(localizationService.GetResource("Web.Companies.CompanyCatories.Fields.UserRoles.Required"));
 
             RuleFor(x => x.TransportationLicenseIds)
                 .NotEmpty()
                 .WithMessage(localizationService.GetResource("Web.Companies.CompanyCatories.Fields.TransportationLicenses.Required"))
-                .Must((model, transportationLicenseIds) => transportationLicenseIds.Length > 0 && transportationLicenseIds[0] > 0)
+                .Must((model, transportationLicenseIds) => transportationLicenseIds?.Length > 0 && transportationLicenseIds[0] > 0)
                 .WithMessage(localizationService.GetResource("Web.Companies.CompanyCatories.Fields.TransportationLicenses.Required"));
         }
     }
