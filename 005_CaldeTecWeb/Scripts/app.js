@@ -10,6 +10,25 @@
         for (var i = 0; i < names.length; i++) if (item[names[i]] !== undefined) return item[names[i]];
     }
 
+    // A feed item as [value, text, selected]; { Id, Value } items (the company feeds) carry the text in Value
+    function entry(item) {
+        var named = ['Text', 'text', 'name', 'Name', 'v2'].some(function (name) { return item[name] !== undefined; });
+        return [String(first(item, named ? ['Value', 'id', 'Id', 'v1'] : ['Id', 'id'])), first(item, named ? ['Text', 'text', 'name', 'Name', 'v2'] : ['Value']),
+            first(item, ['Selected', 'selected', 'isSelected', 'IsSelected'])];
+    }
+
+    // The select's options replaced by the feed's answer, and its change passed on to the selects that follow it
+    function refill(select, url, body) {
+        return post(url, body).then(function (answer) {
+            select.options.length = 0;
+            (Array.isArray(answer) ? answer : (answer.Data || answer.data || [])).forEach(function (item) {
+                var e = entry(item);
+                select.add(new Option(e[1], e[0], false, e[2]));
+            });
+            select.dispatchEvent(new Event('change'));
+        });
+    }
+
     // <select data-feed="url" data-selected="id" data-label="placeholder">: options from the feed's
     // [{ Value, Text, Selected }], [{ id, text|name, selected }], [{ Id, Name }] or [{ v1, v2 }], bare or in Data/data
     document.querySelectorAll('select[data-feed]').forEach(function (select) {
@@ -17,10 +36,43 @@
         post(select.dataset.feed, body).then(function (answer) {
             var items = Array.isArray(answer) ? answer : (answer.Data || answer.data || []);
             items.forEach(function (item) {
-                var value = String(first(item, ['Value', 'id', 'Id', 'v1']));
-                var text = first(item, ['Text', 'text', 'name', 'Name', 'v2']);
-                var selected = first(item, ['Selected', 'selected', 'isSelected', 'IsSelected']);
-                select.add(new Option(text, value, false, selected || value === select.dataset.selected));
+                var e = entry(item);
+                select.add(new Option(e[1], e[0], false, e[2] || e[0] === select.dataset.selected));
+            });
+        });
+    });
+
+    // <select data-parent="parentId" data-parent-feed="url?...&parentParam=">: a dependent drop-down (country -> city -> town);
+    // when the parent changes, its options are asked again from the feed with the parent's value appended (an empty
+    // parent leaves only the select's first, empty option)
+    document.querySelectorAll('select[data-parent]').forEach(function (select) {
+        var parent = document.getElementById(select.dataset.parent), empty = select.options[0] && !select.options[0].value ? select.options[0] : new Option('', '');
+        parent.addEventListener('change', function () {
+            if (parent.value) return refill(select, select.dataset.parentFeed + encodeURIComponent(parent.value));
+            select.options.length = 0;
+            select.add(empty);
+            select.dispatchEvent(new Event('change'));
+        });
+    });
+
+    // <form data-quick-create="targetId" data-refeed="url"> posts by fetch to a quick-create action ({ result, title, id })
+    // and shows its title in the form's <output>; on success the target select gets the entries of the refeed it lacks
+    // and the new id chosen, or the target filter form is submitted again (its grid reloads)
+    document.querySelectorAll('form[data-quick-create]').forEach(function (form) {
+        form.addEventListener('submit', function (e) {
+            e.preventDefault();
+            post(form.action, new URLSearchParams(new FormData(form))).then(function (answer) {
+                var target = document.getElementById(form.dataset.quickCreate);
+                form.querySelector('output').textContent = answer.title || '';
+                if (!answer.result) return;
+                form.reset();
+                if (target.tagName !== 'SELECT') return target.dispatchEvent(new Event('submit'));
+                post(form.dataset.refeed, new URLSearchParams({ selectedId: answer.id })).then(function (feed) {
+                    (Array.isArray(feed) ? feed : (feed.Data || feed.data || [])).map(entry).forEach(function (e) {
+                        if (!Array.prototype.some.call(target.options, function (o) { return o.value === e[0]; })) target.add(new Option(e[1], e[0]));
+                    });
+                    target.value = String(answer.id);
+                });
             });
         });
     });

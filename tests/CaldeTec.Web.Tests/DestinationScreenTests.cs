@@ -73,6 +73,36 @@ namespace CaldeTec.Web.Tests
         }
 
         [Fact]
+        public void UnchangedEditKeepsTheParentTheDestinationIsFoundFrom()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var name = "Child" + DateTime.UtcNow.Ticks;
+                var parent = NewDestination(client, name + "W", true, false);
+                var id = NewDestination(client, name, false, true, parent);
+                var fields = AdminScreen.FormOf(AdminScreen.Get(client, "/TransportDestination/Edit/" + id), "transportdestination-form");
+                fields.Add(new KeyValuePair<string, string>("save", ""));
+                Assert.Contains(Saved, client.PostAsync("/TransportDestination/Edit", new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
+                Assert.Contains(name, AdminScreen.Post(client, "/TransportDestination/GetSearchUnloadingLoadingDestinations", "selectedLoadingDestination", parent));
+            }
+        }
+
+        [Fact]
+        public void DestinationFormsWithoutANameShowTheirMessage()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var id = NewDestination(client, "Unnamed" + DateTime.UtcNow.Ticks, true, false);
+                var fields = AdminScreen.FormOf(AdminScreen.Get(client, "/TransportDestination/Edit/" + id), "transportdestination-form");
+                AdminScreen.Set(fields, "DestinationName", "");
+                fields.Add(new KeyValuePair<string, string>("save", ""));
+                Assert.Contains("Web.TransportDestinations.Fields.DestinationName.Required", client.PostAsync("/TransportDestination/Edit", new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
+                AdminScreen.Set(fields, "Id", "0");
+                Assert.Contains("Web.TransportDestinations.Fields.DestinationName.Required", client.PostAsync("/TransportDestination/Create", new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
+            }
+        }
+
+        [Fact]
         public void DistanceBetweenTwoDestinationsIsCreatedShownEditedAndDeleted()
         {
             using (var client = AdminScreen.SignedIn())
@@ -110,13 +140,14 @@ namespace CaldeTec.Web.Tests
                 var to = NewDestination(client, name + "B", false, true);
                 Assert.Contains("id=\"transportdestinationpaidroad-grid\"", AdminScreen.Get(client, "/TransportDestinationPaidRoad/List"));
                 AdminScreen.Get(client, "/TransportDestinationPaidRoad/Create");
-                var road = new[] { "FromTransportDestinationId", from, "FromPaidRoadStationName", name, "ToTransportDestinationId", to, "ToPaidRoadStationName", "Gişe", "PaidAmount", "75", "save", "" };
+                var road = new[] { "FromTransportDestinationId", from, "FromPaidRoadStationName", name, "ToTransportDestinationId", to, "ToPaidRoadStationName", "Gişe", "PaidAmount", "75", "IsSameRoadUsedForReturn", "true", "save", "" };
                 Assert.Contains(Saved, AdminScreen.Post(client, "/TransportDestinationPaidRoad/Create", road));
                 Assert.Contains("validation-summary-errors", AdminScreen.Post(client, "/TransportDestinationPaidRoad/Create", road));
-                var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportDestinationPaidRoad/TransportDestinationPaidRoadDataList", "SearchFromTransportDestinationId", from), "\"FromPaidRoadStationName\":\"" + name + "\"");
-                AdminScreen.Get(client, "/TransportDestinationPaidRoad/Edit/" + id);
-                Assert.Contains(Saved, AdminScreen.Post(client, "/TransportDestinationPaidRoad/Edit", "Id", id, "FromTransportDestinationId", from, "FromPaidRoadStationName", name, "ToTransportDestinationId", to, "ToPaidRoadStationName", "Gişe", "PaidAmount", "80", "save", ""));
-                Assert.Contains("\"PaidAmount\":80", AdminScreen.Post(client, "/TransportDestinationPaidRoad/TransportDestinationPaidRoadDataList", "SearchFromTransportDestinationId", from));
+                var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportDestinationPaidRoad/TransportDestinationPaidRoadDataList", "SearchFromTransportDestinationId", from, "IsSameRoadUsedForReturn", "true"), "\"FromPaidRoadStationName\":\"" + name + "\"");
+                Assert.DoesNotContain(name, AdminScreen.Post(client, "/TransportDestinationPaidRoad/TransportDestinationPaidRoadDataList", "SearchFromTransportDestinationId", from));
+                Assert.Contains("checked", AdminScreen.Get(client, "/TransportDestinationPaidRoad/Edit/" + id));
+                Assert.Contains(Saved, AdminScreen.Post(client, "/TransportDestinationPaidRoad/Edit", "Id", id, "FromTransportDestinationId", from, "FromPaidRoadStationName", name, "ToTransportDestinationId", to, "ToPaidRoadStationName", "Gişe", "PaidAmount", "80", "IsSameRoadUsedForReturn", "true", "save", ""));
+                Assert.Contains("\"PaidAmount\":80", AdminScreen.Post(client, "/TransportDestinationPaidRoad/TransportDestinationPaidRoadDataList", "SearchFromTransportDestinationId", from, "IsSameRoadUsedForReturn", "true"));
             }
         }
 
@@ -147,8 +178,11 @@ namespace CaldeTec.Web.Tests
                 var name = "CityPrice" + DateTime.UtcNow.Ticks;
                 var town = DirectoryScreenTests.NewTown(client);
                 var from = NewDestination(client, name, true, false);
-                Assert.Contains("data-gridedit=\"transportdestination-grid\"", AdminScreen.Get(client, "/TransportDestination/CityPrices"));
+                Assert.Contains("name=\"CityId\" data-feed=\"/Country/AllCities\"", AdminScreen.Get(client, "/TransportDestination/CityPrices"));
+                Assert.Contains("Web.TransportDestinationCityPrice.Fields.City.Required", AdminScreen.Post(client, "/TransportDestination/TransportDestinationCityPriceInsert", "TransportDestinationId", from, "CityId", "", "Price", "500", "Kilometers", "90"));
                 AdminScreen.Post(client, "/TransportDestination/TransportDestinationCityPriceInsert", "TransportDestinationId", from, "CityId", town[1], "Price", "500", "Kilometers", "90");
+                Assert.Contains("/TransportDestination/CityPrices", AdminScreen.Get(client, "/TransportDestination/Edit/" + from));
+                Assert.Contains("\"Price\":500", AdminScreen.Post(client, "/TransportDestination/TransportDestinationCityPriceListByLoadingDestination?transportDestinationId=" + from));
                 var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportDestination/TransportDestinationCityPriceList", "SearchTransportDestinationId", from), "\"CityId\":" + town[1]);
                 AdminScreen.Post(client, "/TransportDestination/TransportDestinationCityPriceUpdate", "Id", id, "TransportDestinationId", from, "CityId", town[1], "Price", "550", "Kilometers", "90");
                 Assert.Contains("\"Price\":550", AdminScreen.Post(client, "/TransportDestination/TransportDestinationCityPriceList", "SearchTransportDestinationId", from));

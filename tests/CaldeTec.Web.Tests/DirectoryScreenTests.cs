@@ -1,5 +1,6 @@
 using System;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace CaldeTec.Web.Tests
@@ -61,6 +62,8 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains("name=\"save\"", AdminScreen.Get(client, "/Region/Create"));
                 var name = "Region" + DateTime.UtcNow.Ticks;
                 var town = NewTown(client);
+                var feed = Regex.Match(AdminScreen.Get(client, "/Region/Create"), "data-parent=\"CityId\" data-parent-feed=\"([^\"]+)\"").Groups[1].Value;
+                Assert.Contains("\"id\":\"" + town[2] + "\"", AdminScreen.Post(client, feed.Replace("&amp;", "&") + town[1]));
                 Assert.Contains(Saved, AdminScreen.Post(client, "/Region/Create", "Name", name, "Address", "Adres 1", "CountryId", town[0], "CityId", town[1], "TownId", town[2], "Latitude", "41.0", "Longitude", "29.0", "save", ""));
                 var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Region/RegionList", "SearchName", name), "\"Name\":\"" + name + "\"");
                 Assert.Contains(name, AdminScreen.Get(client, "/Region/Detail/" + id));

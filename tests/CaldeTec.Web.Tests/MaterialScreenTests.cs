@@ -1,5 +1,6 @@
 using System;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace CaldeTec.Web.Tests
@@ -49,6 +50,23 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains(name + "E", AdminScreen.Post(client, "/Material/AllMaterials", "label", "", "groupId", group));
                 Assert.Contains("\"result\":true", AdminScreen.Post(client, "/Material/DeleteItem", "id", id));
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/Material/MaterialDataList", "SearchMaterialNumber", name));
+            }
+        }
+
+        [Fact]
+        public void GroupIsQuickCreatedFromTheMaterialFormAndMaterialFromTheList()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var name = "Q" + DateTime.UtcNow.Ticks % 10000000000;
+                Assert.Contains("action=\"/Material/InsertMaterialGroup\"", AdminScreen.Get(client, "/Material/Create"));
+                var group = Regex.Match(AdminScreen.Post(client, "/Material/InsertMaterialGroup", "MaterialGroupCode", name, "MaterialGroupDescription", name), "\"result\":true,\"title\":\"\",\"id\":(\\d+)").Groups[1].Value;
+                Assert.Contains("\"Id\":\"" + group + "\",\"Text\":\"" + name + " (" + name + ")\",\"Selected\":true", AdminScreen.Post(client, "/Material/AllMaterialGroups", "label", "-", "selectedId", group));
+                Assert.Contains("\"result\":false", AdminScreen.Post(client, "/Material/InsertMaterialGroup", "MaterialGroupCode", name, "MaterialGroupDescription", name + "2"));
+
+                Assert.Contains("action=\"/Material/InsertMaterial\"", AdminScreen.Get(client, "/Material/List"));
+                Assert.Contains("\"result\":true", AdminScreen.Post(client, "/Material/InsertMaterial", "MaterialGroupId", group, "MaterialNumber", name, "MaterialDescription", name));
+                Assert.Contains("\"MaterialGroupName\":\"" + name, AdminScreen.Post(client, "/Material/MaterialDataList", "SearchMaterialNumber", name));
             }
         }
 

@@ -205,7 +205,7 @@ namespace CaldeTec.Web.Controllers
                 return AccessDeniedView();
             }
 
-            if (_transportDestinationService.GetAllTransportDestinations(companyId: _workContext.CurrentUser.CompanyId).FirstOrDefault(x => x.DestinationName.ToLower() == model.DestinationName.ToLower()) != null)
+            if (_transportDestinationService.GetAllTransportDestinations(companyId: _workContext.CurrentUser.CompanyId).FirstOrDefault(x => x.DestinationName.ToLower() == model.DestinationName?.ToLower()) != null)
             {
                 ModelState.AddModelError("", _localizationService.GetResource("Web.TransportDestinations.Fields.DestinationName.Exists"));
             }
@@ -331,7 +331,7 @@ namespace CaldeTec.Web.Controllers
             var _transportDestination = _transportDestinationService.GetTransportDestinationById(model.Id);
             if (_transportDestination == null || _transportDestination.IsDeleted) return RedirectToAction("List");
 
-            if (_transportDestinationService.GetAllTransportDestinations(companyId: _workContext.CurrentUser.CompanyId).FirstOrDefault(x => x.Id != model.Id && x.DestinationName.ToLower() == model.DestinationName.ToLower()) != null)
+            if (_transportDestinationService.GetAllTransportDestinations(companyId: _workContext.CurrentUser.CompanyId).FirstOrDefault(x => x.Id != model.Id && x.DestinationName.ToLower() == model.DestinationName?.ToLower()) != null)
             {
                 ModelState.AddModelError("", _localizationService.GetResource("Web.TransportDestinations.Fields.DestinationName.Exists"));
             }
@@ -662,10 +662,12 @@ namespace CaldeTec.Web.Controllers
             if (!_permissionService.Authorize("ManageTransportDestinationPrices"))
                 return Content(string.Format(_localizationService.GetResource("Web.Common.NoAccess"), "ManageTransportDestinationCityPrices"));
 
+            if (!ModelState.IsValid)
+                return Content(ModelState.Values.SelectMany(x => x.Errors).First().ErrorMessage);
 
             var transportDestinationCityPrice = _transportDestinationService.GetAllTransportDestinationCityPrices(
                     transportDestinationId: model.TransportDestinationId,
-                    cityId: model.CityId ?? model.CityId.Value,
+                    cityId: model.CityId,
                     carrierId: model.CarrierId).FirstOrDefault();
 
             if (transportDestinationCityPrice == null)

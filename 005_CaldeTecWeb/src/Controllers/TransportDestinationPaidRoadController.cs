@@ -138,6 +138,7 @@ namespace CaldeTec.Web.Controllers
             rode.FromTransportDestinationId = model.FromTransportDestinationId;
             rode.ToTransportDestinationId = model.ToTransportDestinationId;
             rode.PaidAmount = model.PaidAmount;
+            rode.IsSameRoadUsedForReturn = model.IsSameRoadUsedForReturn;
             rode.CreatedByUserId = _workContext.CurrentUser.Id;
             // Local server time, not UTC.
             rode.CreatedOn = DateTime.Now;
@@ -220,6 +221,7 @@ namespace CaldeTec.Web.Controllers
                 rode.ToPaidRoadStationName = model.ToPaidRoadStationName.Trim();
 
             rode.PaidAmount = model.PaidAmount;
+            rode.IsSameRoadUsedForReturn = model.IsSameRoadUsedForReturn;
             rode.LastUpdatedByUserId = _workContext.CurrentUser.Id;
             rode.UpdatedOn = DateTime.Now;
             _transportDestinationPaidRoadService.UpdateTransportDestinationPaidRoad(rode);
