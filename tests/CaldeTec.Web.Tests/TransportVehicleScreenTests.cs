@@ -20,7 +20,7 @@ namespace CaldeTec.Web.Tests
             using (var client = AdminScreen.SignedIn())
             {
                 Assert.Contains("name=\"exportExcelTemplate\"", AdminScreen.Get(client, "/TransportVehicle/List"));
-                Assert.Contains("data-depends=\"VehicleBrandId\"", AdminScreen.Get(client, "/TransportVehicle/Create"));
+                Assert.Contains("data-parent=\"VehicleBrandId\"", AdminScreen.Get(client, "/TransportVehicle/Create"));
                 var plate = "34V" + DateTime.UtcNow.Ticks % 100000;
                 var brand = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Vehicle/VehicleBrandInsert", "BrandName", plate, "page", "1", "size", "1000"), "\"BrandName\":\"" + plate + "\"");
                 var model = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Vehicle/VehicleBrandModelInsert?vehicleBrandId=" + brand, "ModelName", plate + "M", "MaxLoadingCapacity", "20"), plate + "M");
@@ -154,7 +154,7 @@ namespace CaldeTec.Web.Tests
             {
                 var create = AdminScreen.Get(client, "/Trailer/Create");
                 Assert.Contains("name=\"save-new\"", create);
-                Assert.Contains("data-depends=\"BrandId\"", create);
+                Assert.Contains("data-parent=\"BrandId\"", create);
                 var plate = "34T" + DateTime.UtcNow.Ticks % 100000;
                 var brand = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Vehicle/VehicleBrandInsert", "BrandName", plate, "page", "1", "size", "1000"), "\"BrandName\":\"" + plate + "\"");
                 var model = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Vehicle/VehicleBrandModelInsert?vehicleBrandId=" + brand, "ModelName", plate + "M", "MaxLoadingCapacity", "20"), plate + "M");
