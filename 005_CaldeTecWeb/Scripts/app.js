@@ -55,6 +55,16 @@
         });
     });
 
+    // <div data-parent="parentId" data-parent-html="url?...&parentParam=">: when the parent changes, the HTML the feed
+    // answers for the parent's value in its Message (the sub-loading drop-downs of a loading type)
+    document.querySelectorAll('[data-parent-html]').forEach(function (part) {
+        var parent = document.getElementById(part.dataset.parent);
+        parent.addEventListener('change', function () {
+            part.innerHTML = '';
+            if (parent.value) post(part.dataset.parentHtml + encodeURIComponent(parent.value)).then(function (answer) { if (answer.Success) part.innerHTML = answer.Message; });
+        });
+    });
+
     // <form data-quick-create="targetId" data-refeed="url"> posts by fetch to a quick-create action ({ result, title, id })
     // and shows its title in the form's <output>; on success the target select gets the entries of the refeed it lacks
     // and the new id chosen, or the target filter form is submitted again (its grid reloads)

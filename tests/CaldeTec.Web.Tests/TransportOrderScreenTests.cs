@@ -27,7 +27,10 @@ namespace CaldeTec.Web.Tests
             {
                 var name = "Order" + DateTime.UtcNow.Ticks;
                 var order = NewOrder(client, name, SeededTown);
-                Assert.Contains("action=\"/TransportOrder/InsertTransportOrderVehicle\"", AdminScreen.Get(client, "/TransportOrder/Detail/" + order));
+                var detail = AdminScreen.Get(client, "/TransportOrder/Detail/" + order);
+                Assert.Contains("action=\"/TransportOrder/InsertTransportOrderVehicle\"", detail);
+                Assert.Contains("data-grid=\"/UETDSTransportNotification/TransportOrderUETDSTransportNotificationList?transportOrderId=" + order + "\"", detail);
+                Assert.Contains("data-update=\"/TransportOrder/ProcessTransportOrderAttachmentUpload\"", detail);
                 var plate = "34O" + DateTime.UtcNow.Ticks % 100000;
                 AssignNewVehicle(client, order, plate, name);
                 Assert.Contains("\"TransportVehiclePlateNumber\":\"" + plate + "\"", AdminScreen.Post(client, "/TransportOrder/TransportOrderVehicleList", "transportOrderId", order));
@@ -43,6 +46,9 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains("\"success\":true", AdminScreen.Post(client, "/TransportOrder/InsertTransportOrderAttachment", "TransportOrderId", order, "TransportOrderAttachmentTypeId", "10", "TransportOrderVehicleRouteId", CustomerScreenTests.FirstOption(AdminScreen.Get(client, "/TransportOrder/Detail/" + order), "TransportOrderVehicleRouteId"),
                     "DocumentId", document, "Description", name).ToLowerInvariant());
                 var attachment = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportOrder/TransportOrderAttachmentList", "transportOrderId", order), "\"Description\":\"" + name + "\"");
+                Assert.Contains("\"success\":true", AdminScreen.Post(client, "/TransportOrder/ProcessTransportOrderAttachmentUpload", "Id", attachment, "approving", "true", "rejectMessage", ""));
+                Assert.Matches("\"TransportOrderAttachmentStatusName\":\"Onaylandı\"[^}]*\"Description\":\"" + name + "\"|\"Description\":\"" + name + "\"[^}]*\"TransportOrderAttachmentStatusName\":\"Onaylandı\"",
+                    AdminScreen.Post(client, "/TransportOrder/TransportOrderAttachmentList", "transportOrderId", order));
                 AdminScreen.Post(client, "/TransportOrder/TransportOrderAttachmentDelete", "id", attachment, "transportOrderId", order);
                 Assert.DoesNotContain("\"Description\":\"" + name + "\"", AdminScreen.Post(client, "/TransportOrder/TransportOrderAttachmentList", "transportOrderId", order));
 
@@ -65,6 +71,7 @@ namespace CaldeTec.Web.Tests
             {
                 var name = "Edit" + DateTime.UtcNow.Ticks;
                 var order = NewOrder(client, name);
+                Assert.Contains(name + "L", AdminScreen.Get(client, "/TransportOrder/DisplayWaybill/" + order));
                 var page = AdminScreen.Get(client, "/TransportOrder/Edit/" + order);
                 var form = AdminScreen.FormOf(page, "transportorder-edit");
                 foreach (Match feed in Regex.Matches(page, "<select name=\"([^\"]+)\" data-feed=\"[^\"]*\" data-selected=\"(\\d+)\""))
@@ -128,6 +135,7 @@ namespace CaldeTec.Web.Tests
                 var fields = new[] { "ParentTransportDestinationId", loading, "TransportDestinationId", unloading, "TransportVehicleTypeId", type, "TransportVehicleCategoryId", "1",
                     "ExpenseTypeId", NewExpenseType(client, name), "ExpenseAmount", "300", "ValidityStart", DateTime.Today.ToString("yyyy-MM-dd"), "ValidityEnd", DateTime.Today.AddYears(1).ToString("yyyy-MM-dd"), "save", "" };
                 Assert.Contains("name=\"ExpenseTypeId\"", create);
+                Assert.Matches("(?s)name=\"ExpenseTypeId\"((?!</select>).)*</select> <span class=\"field-validation-error\">", AdminScreen.Post(client, "/TransportOrder/CreateStandartExpense", DestinationScreenTests.Join(new[] { "ExpenseTypeId", "" }, fields)));
                 Assert.Contains(Saved, AdminScreen.Post(client, "/TransportOrder/CreateStandartExpense", fields));
                 Assert.Contains("Web.TransportOrderStandartExpense.Exists", AdminScreen.Post(client, "/TransportOrder/CreateStandartExpense", fields));
                 var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportOrder/TransportOrderStandartExpenseList", "SearchTransportVehicleTypeId", type), "\"TransportVehicleTypeName\":\"" + name + "\"");

@@ -38,6 +38,18 @@ namespace CaldeTec.Web.Tests
             }
         }
 
+        [Theory]
+        [InlineData("/TransportStatus/TransportStatus", "TransportStatusDescription")]
+        [InlineData("/TransportRequestBidding/TransportRequestBiddingStatus", "BiddingStatusDescription")]
+        public void StatusLeftWithoutADescriptionIsRefusedWithTheValidatorsMessage(string grid, string name)
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                foreach (var action in new[] { "Insert", "Update" })
+                    Assert.Matches("\"ModelState\":\\{\"" + name + "\":\\[\"[^\"]*" + name + ".Required\"", AdminScreen.Post(client, grid + action, "Id", "1", name, "", "IsActive", "true"));
+            }
+        }
+
         [Fact]
         public void SpotRequestIsCreatedWithItsDestinationsAndMaterialsShownAskedAboutInvitedToAndCancelled()
         {
@@ -48,7 +60,22 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains("\"TransportRequestName\":\"" + name + "\"", AdminScreen.Post(client, "/TransportRequest/TransportRequestMyRequestsList", "size", "1000"));
                 var detail = AdminScreen.Get(client, "/TransportRequest/Detail/" + request);
                 Assert.Contains("data-grid=\"/TransportRequestBidding/TransportRequestBiddingList?transportRequestId=" + request + "\"", detail);
-                Assert.Contains("\"Total\":2", AdminScreen.Post(client, "/TransportRequest/TransportRequestDestinationList", "transportRequestId", request));
+                var destinations = AdminScreen.Post(client, "/TransportRequest/TransportRequestDestinationList", "transportRequestId", request);
+                Assert.Contains("\"Total\":2", destinations);
+
+                Assert.Contains("action=\"/FreightPrice/GetStandardPrice?requestId=" + request + "\"", detail);
+                var type = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicle/TransportVehicleTypeInsert", "VehicleTypeDescription", name + "F", "CapacityVolumeM3", "90",
+                    "CapacityWeightTon", "1000", "IsActive", "true", "page", "1", "size", "1000"), name + "F");
+                try
+                {
+                    Assert.Contains(Saved, AdminScreen.Post(client, "/FreightPrice/Create", "TransportVehicleTypeId", type, "TransportDestinationId", Regex.Match(destinations, "\"TransportDestinationId\":(\\d+)[^{}]*\"TransportRequestDestinationTypeId\":2").Groups[1].Value,
+                        "CurrencyId", CustomerScreenTests.FirstOption(AdminScreen.Get(client, "/FreightPrice/Create"), "CurrencyId"), "EffectiveDate", DateTime.Today.ToString("yyyy-MM-dd"), "Price", "4321", "save", ""));
+                    Assert.StartsWith("4321", AdminScreen.Post(client, "/FreightPrice/GetStandardPrice?requestId=" + request, "weight", "999"));
+                }
+                finally
+                {
+                    AdminScreen.Post(client, "/TransportVehicle/TransportVehicleTypeUpdate", "Id", type, "VehicleTypeDescription", name + "F", "CapacityVolumeM3", "90", "CapacityWeightTon", "1000", "IsActive", "false");
+                }
 
                 Assert.Contains("\"Result\":true", AdminScreen.Post(client, "/TransportRequest/InsertTransportRequestFaqQuestion", "TransportRequestId", request, "Question", name + "?"));
                 var question = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportRequest/TransportRequestFaqList", "transportRequestId", request), name + "?");
@@ -64,6 +91,66 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains("\"Result\":true", AdminScreen.Post(client, "/TransportRequest/TransportRequestCancel", "id", request));
                 Assert.Contains("\"TransportRequestStatusName\":\"İptal Edildi\"", AdminScreen.Post(client, "/TransportRequest/TransportRequestMyRequestsList", "SearchTransportRequestNumber",
                     Regex.Match(detail, "TransportRequestNumber\">[^<]*</label> <span>([^<]*)").Groups[1].Value));
+            }
+        }
+
+        [Fact]
+        public void ExpiredRequestSavedUnchangedFromItsEditFormKeepsWhatItShows()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var name = "Expired" + DateTime.UtcNow.Ticks;
+                var request = NewSpotRequest(client, name, DateTime.Now.ToString("yyyy-MM-ddTHH:mm"));
+                var detail = "<div class=\"detail\">.*?\n</div>";
+                var before = Regex.Match(AdminScreen.Get(client, "/TransportRequest/Detail/" + request), detail, RegexOptions.Singleline).Value;
+                var form = AdminScreen.FormOf(AdminScreen.Get(client, "/TransportRequest/Edit/" + request), "transportrequest-edit");
+                form.Add(TransportVehicleScreenTests.Pair("save", ""));
+                var saved = client.PostAsync("/TransportRequest/Edit", new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
+                Assert.True(saved.Contains(Saved), string.Join(" ", Regex.Matches(saved, "Exception\\]: [^<]*|<li>[^<]+").Cast<Match>().Select(m => m.Value)));
+                Assert.Contains(name, before);
+                Assert.Equal(before, Regex.Match(AdminScreen.Get(client, "/TransportRequest/Detail/" + request), detail, RegexOptions.Singleline).Value);
+            }
+        }
+
+        [Fact]
+        public void RequestMaterialIsWeighedUpdatedPricedAndUnloadedOnTheDestinationsPart()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var name = "Weigh" + DateTime.UtcNow.Ticks;
+                var request = NewSpotRequest(client, name, DateTime.Now.ToString("yyyy-MM-ddTHH:mm"));
+                var destinations = AdminScreen.Post(client, "/TransportRequest/TransportRequestDestinationList", "transportRequestId", request);
+                var loading = AdminScreen.IdOfRow(destinations, "\"TransportRequestDestinationTypeId\":2");
+                var unloading = AdminScreen.IdOfRow(destinations, "\"TransportRequestDestinationTypeId\":3");
+                var page = AdminScreen.Get(client, "/TransportRequest/Edit/" + request);
+                Assert.Contains("data-parent-feed=\"/TransportVehicle/AllTransportVehicleBoxTypes?", page);
+                Assert.Contains("data-parent-html=\"/TransportRequestDestination/GetSubLoadingTypes?loadingTypeId=\"", page);
+                Assert.Contains("data-parent-feed=\"/TransportRequestDestination/GetUnloadingDestinationsByTransportRequestDestination?", page);
+                Assert.Contains("data-update=\"/TransportRequestDestination/TransportRequestDestinationMaterialUpdate?transportRequestDestinationId=" + loading + "\"", page);
+                Assert.Contains("data-grid=\"/TransportRequestDestination/TransportRequestDestinationMaterialLoadingList?transportRequestDestinationId=" + unloading + "\"", page);
+                Assert.Contains("Euro palet", AdminScreen.Post(client, "/TransportRequestDestination/GetSubLoadingTypes", "LoadingTypeId", "1"));
+                Assert.Contains(name + "U", AdminScreen.Post(client, "/TransportRequestDestination/GetUnloadingDestinationsByTransportRequestDestination", "TransportRequestDestinationId", loading, "label", " "));
+
+                var total = "/TransportRequestDestination/GetTotalLoadingMaterialWeight?transportRequestId=" + request;
+                Assert.Contains("action=\"" + total + "\"", page);
+                Assert.Contains("\"TotalWeight\":12", AdminScreen.Post(client, total));
+                var materials = AdminScreen.Post(client, "/TransportRequestDestination/TransportRequestDestinationMaterialList", "transportRequestDestinationId", loading);
+                var field = new Func<string, string>(key => Regex.Match(materials, "\"" + key + "\":(\\d+)").Groups[1].Value);
+                AdminScreen.Post(client, "/TransportRequestDestination/TransportRequestDestinationMaterialUpdate?transportRequestDestinationId=" + loading, "Id", field("Id"), "MaterialId", field("MaterialId"),
+                    "OrderWeight", "15", "StandardPalletWeightKg", "20", "StandardPrice", "100");
+                Assert.Contains("\"TotalWeight\":15", AdminScreen.Post(client, total));
+                Assert.Contains("\"OrderWeight\":15", AdminScreen.Post(client, "/TransportRequestDestination/TransportRequestDestinationMaterialList", "transportRequestDestinationId", unloading));
+
+                AdminScreen.Post(client, "/TransportDestination/TransportDestinationCityPriceInsert", "TransportDestinationId", Regex.Match(destinations, "\"TransportDestinationId\":(\\d+)[^{}]*\"TransportRequestDestinationTypeId\":2").Groups[1].Value,
+                    "CityId", Regex.Match(destinations, "\"TransportDestinationCityId\":(\\d+)[^{}]*\"TransportRequestDestinationTypeId\":3").Groups[1].Value, "CarrierId", "1", "Price", "400", "Kilometers", "90");
+                Assert.Matches("^6(\\.0*)?$", AdminScreen.Post(client, "/TransportRequestDestination/TransportRequestDestinationMaterialsCost?transportRequestId=" + request, "carrierId", "1"));
+
+                Assert.Contains("\"Success\":true", AdminScreen.Post(client, "/TransportRequestDestination/InsertTransportRequestDestinationMaterial", "TransportRequestDestinationId", loading, "MaterialGroupId", field("MaterialGroupId"),
+                    "MaterialProductGroupId", field("MaterialProductGroupId"), "MaterialId", field("MaterialId"), "TransportTypeId", "1", "LoadingTypeId", "1", "PalletCount", "5", "OrderWeight", "3"));
+                var waiting = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportRequestDestination/TransportRequestDestinationMaterialLoadingList", "transportRequestDestinationId", unloading), "\"OrderWeight\":3");
+                Assert.Contains("\"Success\":true", AdminScreen.Post(client, "/TransportRequestDestination/InsertUnloadingTransportRequestDestinationMaterial", "transportRequestDestinationId", unloading, "destinationMaterialIds", waiting));
+                Assert.Contains("\"Total\":0", AdminScreen.Post(client, "/TransportRequestDestination/TransportRequestDestinationMaterialLoadingList", "transportRequestDestinationId", unloading));
+                Assert.Contains("\"Total\":2", AdminScreen.Post(client, "/TransportRequestDestination/TransportRequestDestinationMaterialList", "transportRequestDestinationId", unloading));
             }
         }
 
@@ -164,24 +251,25 @@ namespace CaldeTec.Web.Tests
         }
 
         /// <summary>
-        /// A new published spot request with a loading and an unloading destination and one material, made through
-        /// the spot request form; returns its id
+        /// A new published spot request with a loading and an unloading destination under it and one material, made
+        /// through the spot request form, open until the given time (tomorrow evening), so that an expired one can be
+        /// edited; returns its id
         /// </summary>
-        internal static string NewSpotRequest(HttpClient client, string name)
+        internal static string NewSpotRequest(HttpClient client, string name, string expire = null)
         {
             var created = client.GetAsync("/TransportRequest/CreateTemporarySpot").Result;
             var request = Regex.Match(created.Headers.Location.OriginalString, "/CreateSpot/(\\d+)").Groups[1].Value;
             Assert.Contains("id=\"transportrequestdestination-grid\"", AdminScreen.Get(client, "/TransportRequest/CreateSpot/" + request));
             var loading = DestinationScreenTests.NewDestination(client, name + "L", true, false);
-            var unloading = DestinationScreenTests.NewDestination(client, name + "U", false, true);
+            var unloading = DestinationScreenTests.NewDestination(client, name + "U", false, true, loading);
             var destination = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportRequest/TransportRequestDestinationInsert?transportRequestId=" + request,
                 "TransportRequestDestinationTypeId", "2", "TransportDestinationId", loading, "TransportationRouteSequence", "0"), "\"TransportDestinationId\":" + loading);
             NewMaterial(client, name, destination, unloading);
             var type = VehicleScreenTests.NewVehicleType(client, name);
             var box = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicle/TransportVehicleBoxTypeInsert?transportVehicleTypeId=" + type, "BoxType", name, "IsActive", "true"), name);
             var saved = AdminScreen.Post(client, "/TransportRequest/CreateSpot", "Id", request, "TransportRequestName", name, "PlannedLoadingDateTime", DateTime.Today.AddDays(2).ToString("yyyy-MM-ddT09:00"),
-                "PlannedUnloadingDateTime", DateTime.Today.AddDays(3).ToString("yyyy-MM-ddT09:00"), "TransportRequestExpireDate", DateTime.Today.AddDays(1).ToString("yyyy-MM-ddT18:00"),
-                "TransportVehicleTypeId", type, "TransportVehicleBoxTypeId", box, "TransportRequestBiddingTypeId", "1", "TransportRequestPaymentTypeId", "1", "AvailabilityId", "-2", "save", "");
+                "PlannedUnloadingDateTime", DateTime.Today.AddDays(3).ToString("yyyy-MM-ddT09:00"), "TransportRequestExpireDate", expire ?? DateTime.Today.AddDays(1).ToString("yyyy-MM-ddT18:00"),
+                "TransportVehicleTypeId", type, "TransportVehicleBoxTypeId", box, "TransportRequestBiddingTypeId", "10", "TransportRequestPaymentTypeId", "10", "AvailabilityId", "-2", "save", "");
             Assert.True(saved.Contains(Saved), Regex.Match(saved, "validation-summary.{0,1500}", RegexOptions.Singleline).Value);
             return request;
         }

@@ -275,9 +275,9 @@ namespace CaldeTec.Web.Controllers
             {
                 return new JsonResult { Data = 0, JsonRequestBehavior = JsonRequestBehavior.AllowGet };
             }
-            // A null weight is passed through as is; the type filter then depends only on how the
-            // service treats weightMore when it is null.
-            var types = _transportVehicleTypeService.GetAllTransportVehicleTypes();
+            // A null weight is passed through as is; the service then puts no lower bound on the
+            // capacity.
+            var types = _transportVehicleTypeService.GetAllTransportVehicleTypes(capacityWeightFrom: weight);
             if (types.FirstOrDefault() == null)
             {
                 return new JsonResult { Data = 0, JsonRequestBehavior = JsonRequestBehavior.AllowGet };

@@ -260,7 +260,7 @@ namespace CaldeTec.Web.Controllers
                     TransportDestinationId = model.TransportDestinationId,
                     TransportVehicleTypeId = model.TransportVehicleTypeId,
                     TransportVehicleCategoryId = model.TransportVehicleCategoryId,
-                    ExpenseTypeId = model.ExpenseTypeId.Value,
+                    ExpenseTypeId = model.ExpenseTypeId,
                     ExpenseAmount = model.ExpenseAmount,
                     ValidityStart = model.ValidityStart,
                     ValidityEnd = model.ValidityEnd,
@@ -325,7 +325,7 @@ namespace CaldeTec.Web.Controllers
                 standartExpense.TransportDestinationId = model.TransportDestinationId;
                 standartExpense.TransportVehicleTypeId = model.TransportVehicleTypeId;
                 standartExpense.TransportVehicleCategoryId = model.TransportVehicleCategoryId;
-                standartExpense.ExpenseTypeId = model.ExpenseTypeId.Value;
+                standartExpense.ExpenseTypeId = model.ExpenseTypeId;
                 standartExpense.ExpenseAmount = model.ExpenseAmount;
                 standartExpense.ValidityStart = model.ValidityStart;
                 standartExpense.ValidityEnd = model.ValidityEnd;

@@ -201,7 +201,7 @@ namespace CaldeTec.Web.Controllers
 
                 if (transportOrderAttachment != null)
                 {
-                    var transportOrderAttachmentStatus = _transportOrderAttachmentStatusService.GetAllTransportOrderAttachmentStatus(isApprovedStatus: false).FirstOrDefault();
+                    var transportOrderAttachmentStatus = _transportOrderAttachmentStatusService.GetAllTransportOrderAttachmentStatus(isApprovedStatus: approving, isRejectedStatus: !approving).FirstOrDefault();
 
                     if (transportOrderAttachmentStatus != null)
                     {

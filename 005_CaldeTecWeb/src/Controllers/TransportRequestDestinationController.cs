@@ -842,7 +842,7 @@ namespace CaldeTec.Web.Controllers
             {
                 var loadingMaterial = loadingMaterials[i];
 
-                var unloadingMaterial = loadingMaterial;
+                var unloadingMaterial = _ghTransportRequestDestinationMaterial.GetProxiedEntity(loadingMaterial);
                 unloadingMaterial.TransportRequestDestinationId = transportRequestDestinationId;
                 unloadingMaterial.AddedByUserId = _workContext.CurrentUser.Id;
                 unloadingMaterial.LoadingTransportRequestDestinationMaterialId = loadingMaterial.Id;

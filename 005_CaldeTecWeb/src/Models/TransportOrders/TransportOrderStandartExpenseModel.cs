@@ -81,7 +81,8 @@ namespace CaldeTec.Web.Models.TransportOrders
         public int TransportDestinationId { get; set; }
 
         /// <summary>
-        /// Vehicle type, category and expense type are nullable, so each may be left unselected.
+        /// Vehicle type and category are nullable, so each may be left unselected; the expense type
+        /// is required, as the destination ids are.
         /// </summary>
         [AppResourceDisplayName("Web.TransportOrders.StandartExpense.Fields.TransportVehicleType")]
         public int? TransportVehicleTypeId { get; set; }
@@ -90,7 +91,7 @@ namespace CaldeTec.Web.Models.TransportOrders
         public int? TransportVehicleCategoryId { get; set; }
 
         [AppResourceDisplayName("Web.TransportOrders.StandartExpense.Fields.ExpenseType")]
-        public int? ExpenseTypeId { get; set; }
+        public int ExpenseTypeId { get; set; }
 
         [AppResourceDisplayName("Web.TransportOrders.StandartExpense.Fields.ExpenseAmount")]
         public decimal ExpenseAmount { get; set; }
