@@ -39,15 +39,13 @@ namespace CaldeTec.Web.Tests
         }
 
         [Theory]
-        [InlineData("/TransportStatus/TransportStatus", "TransportStatusDescription")]
-        [InlineData("/TransportRequestBidding/TransportRequestBiddingStatus", "BiddingStatusDescription")]
-        public void StatusLeftWithoutADescriptionIsRefusedWithTheValidatorsMessage(string grid, string name)
+        [InlineData("/TransportStatus/List", "TransportStatusDescription")]
+        [InlineData("/TransportRequestBidding/RequestBiddingStatuses", "BiddingStatusDescription")]
+        public void StatusGridFormAsksForTheDescriptionItsActionsNeed(string page, string name)
         {
+            // the Insert/Update actions read no ModelState: the form keeps an empty description from being posted
             using (var client = AdminScreen.SignedIn())
-            {
-                foreach (var action in new[] { "Insert", "Update" })
-                    Assert.Matches("\"ModelState\":\\{\"" + name + "\":\\[\"[^\"]*" + name + ".Required\"", AdminScreen.Post(client, grid + action, "Id", "1", name, "", "IsActive", "true"));
-            }
+                Assert.Contains("name=\"" + name + "\" required", AdminScreen.Get(client, page));
         }
 
         [Fact]

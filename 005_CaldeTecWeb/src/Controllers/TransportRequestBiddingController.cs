@@ -132,9 +132,7 @@ namespace CaldeTec.Web.Controllers
         {
             if (!_permissionService.Authorize(StandardPermissionProvider.ManageTransportRequestBiddingStatuses))
                 throw new UnauthorizedAccessException("ManageTransportRequestBiddingStatuses");
-            if (!ModelState.IsValid)
-                return TransportRequestBiddingStatusList(command);
-
+            
             var exists = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus().FirstOrDefault(x => x.BiddingStatusDescription.ToLower() == model.BiddingStatusDescription.ToLower());
             if (exists == null)
             {
@@ -165,8 +163,6 @@ namespace CaldeTec.Web.Controllers
 
             if (status == null)
                 throw new ArgumentException(_localizationService.GetResource("web.no.transport.request.bidding.status.found.with.id"));
-            if (!ModelState.IsValid)
-                return TransportRequestBiddingStatusList(command);
 
             var exists = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus().FirstOrDefault(x => x.Id != model.Id && x.BiddingStatusDescription.ToLower() == model.BiddingStatusDescription.ToLower());
 

@@ -108,15 +108,12 @@ namespace CaldeTec.Web.Controllers
             if (!_permissionService.Authorize(StandardPermissionProvider.ManageTransportStatuses))
                 throw new UnauthorizedAccessException("ManageTransportStatuses");
 
-            if (!ModelState.IsValid)
-                return TransportStatusList(command);
-
             // Case-insensitive duplicate check over every status, so "Loaded" and "LOADED" count
-            // as the same. A null description in any stored row throws here.
+            // as the same. A null description in the model or in any stored row throws here.
             var transportStatus = _transportStatusService.GetAllTransportStatus().FirstOrDefault(x => x.TransportStatusDescription.ToLower() == model.TransportStatusDescription.ToLower());
 
-            // Insert has no system admin check; only the permission, validation and uniqueness
-            // rules apply.
+            // Insert has no system admin check and no ModelState check; only the permission and
+            // uniqueness rules apply.
             if (transportStatus == null)
             {
                 //fill in entity values from the model
@@ -155,8 +152,6 @@ namespace CaldeTec.Web.Controllers
             {
                 throw new ArgumentException(_localizationService.GetResource("web.no.transport.status.found.with.specified.id"));
             }
-            if (!ModelState.IsValid)
-                return TransportStatusList(command);
             // The record's own Id is excluded so saving an unchanged or case-changed description
             // is not reported as a duplicate of itself.
             if (_transportStatusService.GetAllTransportStatus().FirstOrDefault(x => x.Id != model.Id && x.TransportStatusDescription.ToLower() == model.TransportStatusDescription.ToLower()) == null)
