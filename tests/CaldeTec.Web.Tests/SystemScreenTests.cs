@@ -41,7 +41,9 @@ namespace CaldeTec.Web.Tests
                 Assert.Equal("/ScheduleTask/List", run.Headers.Location.OriginalString);
                 var tasks = AdminScreen.Post(client, "/ScheduleTask/TaskList", "page", "1", "size", "50");
                 Assert.Matches("\"Name\":\"Clear cache\"[^}]*\"LastStart\":\"\\\\/Date\\(\\d+\\)", tasks);
-                AdminScreen.Post(client, "/ScheduleTask/TaskUpdate", "Id", id, "Name", "Clear cache", "Seconds", "600", "Enabled", "true");
+                // the grid's form posts no run times, and an edit keeps them
+                var restored = AdminScreen.Post(client, "/ScheduleTask/TaskUpdate", "Id", id, "Name", "Clear cache", "Seconds", "600", "Enabled", "true");
+                Assert.Matches("\"Name\":\"Clear cache\"[^}]*\"LastStart\":\"\\\\/Date\\(\\d+\\)\\\\/\",\"LastEnd\":\"\\\\/Date", restored);
             }
         }
 
@@ -52,6 +54,9 @@ namespace CaldeTec.Web.Tests
             {
                 var html = AdminScreen.Get(client, "/Setting/List");
                 var form = AdminScreen.FormOf(html, "settings-form");
+                Assert.Contains("<label for=\"FullTextSettings_Supported\">", html);
+                AdminScreen.Post(client, "/UnitOfMeasure/UnitOfMeasureInsert", "MeasureName", "Ton" + DateTime.Now.Ticks % 100000, "MeasureCode", "T", "IsWeight", "true", "IsActive", "true");
+                AdminScreen.Set(form, "TransportSettings.DefaultUnitOfMeasureId", "0");
                 var key = form.First(f => f.Key == "SecuritySettings.EncryptionKey").Value;
                 var phone = "0212 " + DateTime.Now.Ticks % 10000000;
                 AdminScreen.Set(form, "CommonSettings.SupportPhoneNumber", phone);
@@ -62,6 +67,11 @@ namespace CaldeTec.Web.Tests
                 var again = AdminScreen.FormOf(AdminScreen.Get(client, "/Setting/List"), "settings-form");
                 Assert.Equal(phone, again.First(f => f.Key == "CommonSettings.SupportPhoneNumber").Value);
                 Assert.Equal(key, again.First(f => f.Key == "SecuritySettings.EncryptionKey").Value);
+
+                // saved again unchanged, no default unit of measure stays none
+                again.Add(new KeyValuePair<string, string>("save", ""));
+                client.PostAsync("/Setting/List", new FormUrlEncodedContent(again)).Wait();
+                Assert.Equal("0", AdminScreen.FormOf(AdminScreen.Get(client, "/Setting/List"), "settings-form").First(f => f.Key == "TransportSettings.DefaultUnitOfMeasureId").Value);
             }
         }
 

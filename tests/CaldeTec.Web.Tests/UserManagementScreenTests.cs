@@ -19,6 +19,8 @@ namespace CaldeTec.Web.Tests
                 var html = AdminScreen.Get(client, "/UserManagement/Create");
                 var form = AdminScreen.FormOf(html, "user-form");
                 AdminScreen.Set(form, "SelectedUserRoleIds", Regex.Match(html, "<option value=\"(\\d+)\">Operational").Groups[1].Value);
+                var company = Regex.Match(Regex.Match(html, "name=\"CompanyId\".*?</select>", RegexOptions.Singleline).Value, "<option value=\"(\\d+)\">([^<]+)");
+                AdminScreen.Set(form, "CompanyId", company.Groups[1].Value);
                 AdminScreen.Set(form, "Email", email);
                 AdminScreen.Set(form, "FirstName", "deniz");
                 AdminScreen.Set(form, "LastName", "yılmaz");
@@ -29,8 +31,10 @@ namespace CaldeTec.Web.Tests
                 var created = client.PostAsync("/UserManagement/Create", new FormUrlEncodedContent(form)).Result;
                 Assert.True(created.Headers.Location != null, created.Content.ReadAsStringAsync().Result);
                 Assert.Equal("/UserManagement/List", created.Headers.Location.OriginalString);
-                var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/UserManagement/UserList", "page", "1", "size", "10", "SearchEmail", email), email);
-                Assert.Contains("\"FullName\":\"Deniz Yılmaz\"", AdminScreen.Post(client, "/UserManagement/UserList", "page", "1", "size", "10", "SearchEmail", email));
+                var list = AdminScreen.Post(client, "/UserManagement/UserList", "page", "1", "size", "10", "SearchEmail", email);
+                var id = AdminScreen.IdOfRow(list, email);
+                Assert.Contains("\"CompanyName\":\"" + System.Net.WebUtility.HtmlDecode(company.Groups[2].Value) + "\"", list);
+                Assert.Contains("\"FullName\":\"Deniz Yılmaz\"", list);
 
                 var edit = AdminScreen.FormOf(AdminScreen.Get(client, "/UserManagement/Edit/" + id), "user-form");
                 AdminScreen.Set(edit, "Phone2", "2121234567");
@@ -41,6 +45,7 @@ namespace CaldeTec.Web.Tests
                 AdminScreen.Set(edit, "Password", "Changed123");
                 edit.RemoveAll(f => f.Key == "save");
                 AdminScreen.Set(edit, "changepassword", "");
+                AdminScreen.Set(edit, "DriverUserModel.IDNumber", "");  // what the driver's field set posts once the Driver role is ticked
                 client.PostAsync("/UserManagement/Edit", new FormUrlEncodedContent(edit)).Wait();
                 using (var user = AdminScreen.SignedIn(email, "Changed123"))
                     Assert.Contains(email, AdminScreen.Get(user, "/"));
@@ -50,6 +55,26 @@ namespace CaldeTec.Web.Tests
 
                 AdminScreen.Post(client, "/UserManagement/Delete", "id", id, "page", "1", "size", "10");
                 Assert.DoesNotContain(email, AdminScreen.Post(client, "/UserManagement/UserList", "page", "1", "size", "10", "SearchEmail", email));
+            }
+        }
+
+        [Fact]
+        public void DriverUserIsAddedOnTheVehicleScreenAndItsDetailsRead()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                Assert.Contains("data-insert=\"/UserManagement/InsertDriverUser\"", AdminScreen.Get(client, "/TransportVehicle/Create"));
+                var idNumber = (DateTime.Now.Ticks % 100000000000).ToString("00000000000");
+                var inserted = AdminScreen.Post(client, "/UserManagement/InsertDriverUser", "IDNumber", idNumber, "FirstName", "kemal", "LastName", "sürücü",
+                    "MobilePhone", "5329998877", "GenderId", "1", "LicenceNumber", "L-" + idNumber);
+                var userId = Regex.Match(inserted, "\"success\":true,\"message\":\"\",\"userId\":(\\d+)").Groups[1].Value;
+                Assert.True(userId != "", inserted);
+                Assert.Contains("{\"id\":" + userId + ",\"text\":\"Kemal Sürücü\",\"selected\":true}", AdminScreen.Post(client, "/UserManagement/AllDriverUsers", "label", "", "selectedId", userId));
+                Assert.Contains("\"LicenceNumber\":\"L-" + idNumber + "\"", AdminScreen.Post(client, "/UserManagement/GetDriverInfo", "userid", userId));
+
+                // the same id number again is refused, and a user without a driver record has no driver details
+                Assert.Contains("\"success\":false", AdminScreen.Post(client, "/UserManagement/InsertDriverUser", "IDNumber", idNumber, "FirstName", "kemal", "LastName", "sürücü"));
+                Assert.Contains("\"success\":false", AdminScreen.Post(client, "/UserManagement/GetDriverInfo", "userid", "1"));
             }
         }
 

@@ -134,6 +134,7 @@ namespace CaldeTec.Web.Controllers
                 CustomerCompanyName = customerCompany.CompanyName,
                 DateFrom = from,
                 DateTo = to,
+                Carrier = carrier,
             };
 
             return View(model);

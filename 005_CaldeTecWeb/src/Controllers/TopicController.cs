@@ -55,7 +55,7 @@ namespace CaldeTec.Web.Controllers
             var availableTopics = _topicService.GetAllTopics()
                 .Where(x => x.IncludeInDetailsPageList)
                 .OrderBy(x => x.DisplayOrder)
-                .Select(x => new TopicModel.AvailableTopicItem { Id = x.Id, Name = x.Title, Url = "" })
+                .Select(x => new TopicModel.AvailableTopicItem { Id = x.Id, Name = x.Title, Url = Url.Action("TopicDetails", "Topic", new { topicId = x.Id }) })
                 .ToList();
 
             var model = new TopicModel

@@ -604,6 +604,10 @@ namespace CaldeTec.Web.Controllers
                 }
             }
 
+            //the driver's fields the edit form posts are not changed here, so their errors are removed as on Create and Edit
+            foreach (var driverError in ModelState.Keys.Where(k => k.StartsWith("DriverUserModel")).ToList())
+                ModelState.Remove(driverError);
+
             if (ModelState.IsValid)
             {
                 var changePasswordRequest = new ChangePasswordRequest(user.Email,

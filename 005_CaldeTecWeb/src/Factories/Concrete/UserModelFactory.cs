@@ -244,6 +244,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 Id = user.Id,
                 UserGuid = user.UserGuid,
                 Email = user.Email,
+                CompanyName = user.CompanyId != null ? user.Company.CompanyName : "",
                 FullName = user.GetFullName(),
                 MobilePhone = user.MobilePhone,
                 UserRoleNames = user.UserRoles.Count > 0 ? GetUserRolesNames(user.UserRoles.ToList(), ",")

@@ -36,9 +36,11 @@ namespace CaldeTec.Web.Infrastructure.Mappings
         {
             CreateMap<ScheduleTask, ScheduleTaskModel>();
 
-            // Type is never overwritten from the model.
+            // Type and the run times are never overwritten from the model.
             CreateMap<ScheduleTaskModel, ScheduleTask>()
-                .ForMember(dest => dest.Type, mo => mo.Ignore());
+                .ForMember(dest => dest.Type, mo => mo.Ignore())
+                .ForMember(dest => dest.LastStart, mo => mo.Ignore())
+                .ForMember(dest => dest.LastEnd, mo => mo.Ignore());
         }
 
         /// <summary>
