@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace CaldeTec.Web.Tests
@@ -53,6 +54,31 @@ namespace CaldeTec.Web.Tests
                 var html = AdminScreen.Get(client, "/Report/" + page);
                 Assert.Contains("data-grid=\"/Report/" + grid + "\"", html);
                 Assert.Contains("class=\"notification error\"", html);
+            }
+        }
+
+        [Fact]
+        public void NewOrderShowsInTheTransportOrderReportAndOnlyInItsContractorsCarrierDetail()
+        {
+            using (var client = AdminScreen.SignedIn())
+            {
+                var name = "Tor" + System.DateTime.Now.Ticks % 100000000;
+                var order = TransportOrderScreenTests.NewOrder(client, name);
+                var number = TransportOrderScreenTests.Number(client, order);
+                var list = AdminScreen.Post(client, "/Report/TransportOrderReportList", "page", "1", "size", "1000", "SearchOrderDateFrom", System.DateTime.Today.ToString("yyyy-MM-dd"));
+                Assert.Matches("\"TransportOrderNumber\":\"" + number + "\"[^}]*\"CarrierCompanyName\":\"[^\"]+\"", list);
+                var detail = AdminScreen.Get(client, "/Report/TransportOrderReportDetail/" + order);
+                Assert.Contains("<td>" + name + "L</td>", detail);
+                Assert.Contains("<td>" + name + "U</td>", detail);
+                Assert.Matches("<table id=\"materials\">.*<tr><td>[^<]+</td>", detail.Replace("\n", " "));
+                Assert.Matches("<span id=\"creator\">[^<]+<br/>", detail);
+
+                // the carrier detail of a customer that opened no order lists none, the other direction lists this one
+                var carrier = AdminScreen.Get(client, "/Report/CR_CustomerReportDetail?customerCompanyId=2&carrier=1");
+                var grid = System.Net.WebUtility.HtmlDecode(Regex.Match(carrier, "data-grid=\"([^\"]+)\"").Groups[1].Value);
+                Assert.Contains("carrier=1", grid);
+                Assert.Contains("\"Total\":0", AdminScreen.Post(client, grid, "page", "1", "size", "10"));
+                Assert.Contains(number, AdminScreen.Post(client, "/Report/CustomerReportDetailList?customerCompanyId=2", "page", "1", "size", "1000"));
             }
         }
 
