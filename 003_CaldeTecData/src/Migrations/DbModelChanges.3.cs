@@ -3,7 +3,6 @@ namespace CaldeTec.Data.Migrations
     using System;
     using System.Data.Entity.Migrations;
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("EntityFramework.Migrations", "6.4.0")]
     public sealed partial class DbModelChanges : DbMigration
     {
         public override void Up()
