@@ -10,6 +10,11 @@
         for (var i = 0; i < names.length; i++) if (item[names[i]] !== undefined) return item[names[i]];
     }
 
+    // A feed's items, bare or in Data/data
+    function itemsOf(answer) {
+        return Array.isArray(answer) ? answer : (answer.Data || answer.data || []);
+    }
+
     // A feed item as [value, text, selected]; { Id, Value } items (the company feeds) carry the text in Value
     function entry(item) {
         var named = ['Text', 'text', 'name', 'Name', 'v2'].some(function (name) { return item[name] !== undefined; });
@@ -21,7 +26,7 @@
     function refill(select, url, body) {
         return post(url, body).then(function (answer) {
             select.options.length = 0;
-            (Array.isArray(answer) ? answer : (answer.Data || answer.data || [])).forEach(function (item) {
+            itemsOf(answer).forEach(function (item) {
                 var e = entry(item);
                 select.add(new Option(e[1], e[0], false, e[2]));
             });
@@ -34,8 +39,7 @@
     document.querySelectorAll('select[data-feed]').forEach(function (select) {
         var body = new URLSearchParams({ label: select.dataset.label || '', selectedId: select.dataset.selected || '0' });
         post(select.dataset.feed, body).then(function (answer) {
-            var items = Array.isArray(answer) ? answer : (answer.Data || answer.data || []);
-            items.forEach(function (item) {
+            itemsOf(answer).forEach(function (item) {
                 var e = entry(item);
                 select.add(new Option(e[1], e[0], false, e[2] || e[0] === select.dataset.selected));
             });
@@ -78,7 +82,7 @@
                 form.reset();
                 if (target.tagName !== 'SELECT') return target.dispatchEvent(new Event('submit'));
                 post(form.dataset.refeed, new URLSearchParams({ selectedId: answer.id })).then(function (feed) {
-                    (Array.isArray(feed) ? feed : (feed.Data || feed.data || [])).map(entry).forEach(function (e) {
+                    itemsOf(feed).map(entry).forEach(function (e) {
                         if (!Array.prototype.some.call(target.options, function (o) { return o.value === e[0]; })) target.add(new Option(e[1], e[0]));
                     });
                     target.value = String(answer.id);
@@ -194,5 +198,60 @@
             }
             if (series.length) figure.appendChild(table);
         });
+    });
+
+    // The layout's header: the company's credit (UserManagement/GetCurrentCredit), the unread-message count
+    // (GetCurrentNotificationCount), and the lists of new messages and of notifications (UserMessage/GetUserMessages,
+    // GetUserNotifications) with their hide buttons (HideNotification, HideAllNotification); a hide reloads all four.
+    var credit = document.getElementById('header-credit');
+    if (credit) (function () {
+        var count = document.getElementById('header-count');
+        var lists = [document.getElementById('header-messages'), document.getElementById('header-notifications')];
+
+        function load() {
+            post(credit.dataset.url).then(function (answer) { credit.querySelector('b').textContent = answer.currentAmount; });
+            post(count.dataset.url).then(function (answer) { count.querySelector('b').textContent = answer.count; });
+            lists.forEach(function (list) {
+                post(list.dataset.url).then(function (answer) { list.innerHTML = answer.Count > 0 ? answer.PartialView : ''; });
+            });
+        }
+
+        lists.forEach(function (list) {
+            list.addEventListener('click', function (e) {
+                var one = e.target.closest('button[data-hide]'), all = e.target.closest('button[data-hide-all]');
+                if (one) post(list.dataset.hide, new URLSearchParams({ id: one.dataset.hide })).then(load);
+                if (all) post(list.dataset.hideAll).then(load);
+            });
+        });
+        load();
+    })();
+
+    // <div class="driver-user" data-select="selectId" data-info data-insert data-feed> (UserManagement/_DriverUser): the chosen
+    // driver's details (GetDriverInfo), and a new driver user (InsertDriverUser) that the drop-down then gets from the feed
+    document.querySelectorAll('div.driver-user').forEach(function (box) {
+        var select = document.getElementById(box.dataset.select);
+        function info() {
+            var output = box.querySelector('.driver-info');
+            output.textContent = '';
+            if (!select.value || select.value === '0') return;
+            post(box.dataset.info, new URLSearchParams({ userid: select.value })).then(function (answer) {
+                var d = answer.driverModel;
+                output.textContent = answer.success ? [d.FirstName + ' ' + d.LastName, d.IDNumber, d.MobilePhone, d.LicenceNumber, d.LicenceType, d.SRCType].filter(Boolean).join(' · ') : answer.message;
+            });
+        }
+        select.addEventListener('change', info);
+        box.querySelector('.driver-insert').addEventListener('click', function () {
+            var body = new URLSearchParams();
+            box.querySelectorAll('[data-name]').forEach(function (input) { body.append(input.dataset.name, input.value); });
+            post(box.dataset.insert, body).then(function (answer) {
+                box.querySelector('.driver-message').textContent = answer.message;
+                if (!answer.success) return;
+                return post(box.dataset.feed, new URLSearchParams({ label: '', selectedId: answer.userId })).then(function (drivers) {
+                    drivers.filter(function (d) { return d.selected; }).forEach(function (d) { select.add(new Option(d.text, d.id, false, true)); });
+                    info();
+                });
+            });
+        });
+        info();
     });
 })();
