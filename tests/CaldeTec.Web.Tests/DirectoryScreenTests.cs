@@ -111,7 +111,7 @@ namespace CaldeTec.Web.Tests
         internal static string IsoCode()
         {
             lock (Random)
-                return new string(new[] { (char)Random.Next(0x100, 0x180), (char)Random.Next(0x100, 0x180) });
+                return new string(new[] { (char)Random.Next(0x4E00, 0xA000), (char)Random.Next(0x4E00, 0xA000) });
         }
 
         private static readonly Random Random = new Random();
