@@ -2,11 +2,13 @@
 // <form data-gridedit="tableId" data-insert="url" data-update="url"> holds a hidden Id and inputs named as the
 // table's <th data-field> columns; the table's data-edit="#" row links fill the form from their row. The form posts
 // to the update endpoint when Id is set, else to the insert one, then the page reloads with the grid and its notices;
-// the ModelState errors that GridAction puts into the grid JSON are shown beside their fields instead (an answer
-// other than the grid JSON, e.g. the controller's "already exists" text, is shown as it is).
+// the ModelState errors that GridAction puts into the grid JSON are shown beside their fields instead, and the message
+// of a JSON answer { Success: false, Message } in the form (an answer other than JSON, e.g. the controller's
+// "already exists" text, is shown as it is).
 // A <button data-post> in a grid's filter form (e.g. name="exportexcel-all") posts that form for real.
-// A <form data-json> posts by fetch (with the button pressed) to a JSON action and shows the answer in its <output>
-// (a partial view's HTML that the answer carries is shown as HTML); so does a <button data-json formaction="url"> of any form.
+// A <form data-json> posts by fetch (with the button pressed) to a JSON action and shows the answer in its <output>,
+// or in the <output form="id"> outside it where the answer holds a form of its own (a partial view's HTML that the
+// answer carries is shown as HTML); so does a <button data-json formaction="url"> of any form.
 // An <input type="hidden" data-copy-of="Name"> takes the value of its form's field Name when the form is submitted.
 (function () {
     document.addEventListener('submit', function (e) {
@@ -39,6 +41,7 @@
                         return r.text().then(function (text) { alert(r.ok ? text : r.status + ' ' + r.statusText); });
                     return r.json().then(function (model) {
                         var errors = model.ModelState || {};
+                        if (model.Success === false || model.success === false) errors = { '': [model.Message || model.message] };
                         form.querySelectorAll('.field-validation-error').forEach(function (span) { span.remove(); });
                         if (!Object.keys(errors).length) return location.reload();
                         Object.keys(errors).forEach(function (key) {
@@ -59,7 +62,7 @@
         fetch(button && button.hasAttribute('formaction') ? button.formAction : form.action, { method: 'POST', body: new URLSearchParams(new FormData(form, e.submitter)), credentials: 'same-origin', headers: { 'X-Requested-With': 'XMLHttpRequest' } })
             .then(function (r) { return r.text(); })
             .then(function (text) {
-                var output = form.querySelector('output');
+                var output = form.querySelector('output') || document.querySelector('output[form="' + form.id + '"]');
                 output.textContent = text;
                 try {
                     var data = JSON.parse(text);

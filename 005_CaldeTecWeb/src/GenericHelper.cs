@@ -32,13 +32,17 @@ namespace CaldeTec.Web
         /// <summary>
         /// Returns a proxy instance of the entity type created by the data context, holding the
         /// entity's scalar values (value types and strings). Navigation properties are not copied;
-        /// the proxy loads them from their foreign keys.
+        /// the proxy loads them from their foreign keys. An entity the context already tracks is
+        /// returned as it is.
         /// </summary>
-        /// <param name="entity">Entity that is not yet attached to the context</param>
+        /// <param name="entity">Entity</param>
         public virtual T GetProxiedEntity(T entity)
         {
             if (entity == null)
                 throw new ArgumentNullException(nameof(entity));
+
+            if (_dbContext.Set<T>().Local.Contains(entity))
+                return entity;
 
             var proxy = _dbContext.Set<T>().Create();
             var properties = typeof(T).GetProperties()

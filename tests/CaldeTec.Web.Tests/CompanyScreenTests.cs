@@ -67,6 +67,9 @@ namespace CaldeTec.Web.Tests
 
                 var edit = AdminScreen.Get(client, "/Company/Edit/" + id);
                 Assert.Contains("action=\"/Company/ProcessCompanyAccount\"", edit);
+                // a registered company has no tax office yet: its forms ask for it before they post
+                Assert.Matches("name=\"TaxOffice\"[^>]*required", edit);
+                Assert.Matches("name=\"TaxOffice\"[^>]*required", AdminScreen.Get(client, "/Company/CompanyInfo/" + id));
                 var fields = AdminScreen.FormOf(edit, "company-form");
                 AdminScreen.Set(fields, "Address", "");
                 AdminScreen.Set(fields, "TaxOffice", "beşiktaş");
@@ -76,7 +79,9 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains("class=\"notification success\"", client.PostAsync("/Company/CompanyInfo", new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
                 Assert.Contains("Yeni Adres", AdminScreen.Get(client, "/Company/CompanyInfo/" + id));
 
-                fields = AdminScreen.FormOf(AdminScreen.Get(client, "/Company/CompanyEdit/" + id), "company-form");
+                var companyEdit = AdminScreen.Get(client, "/Company/CompanyEdit/" + id);
+                Assert.Matches("name=\"TaxOffice\"[^>]*required", companyEdit);
+                fields = AdminScreen.FormOf(companyEdit, "company-form");
                 AdminScreen.Set(fields, "CompanyName", name + "E");
                 AdminScreen.Set(fields, "save", "");
                 Assert.Contains(Saved, client.PostAsync("/Company/CompanyEdit", new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);

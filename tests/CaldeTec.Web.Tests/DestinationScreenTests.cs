@@ -73,17 +73,23 @@ namespace CaldeTec.Web.Tests
         }
 
         [Fact]
-        public void UnchangedEditKeepsTheParentTheDestinationIsFoundFrom()
+        public void EditKeepsAnUnchangedParentAndStoresAChosenOneTheDestinationIsFoundFrom()
         {
             using (var client = AdminScreen.SignedIn())
             {
                 var name = "Child" + DateTime.UtcNow.Ticks;
                 var parent = NewDestination(client, name + "W", true, false);
+                var other = NewDestination(client, name + "V", true, false);
                 var id = NewDestination(client, name, false, true, parent);
-                var fields = AdminScreen.FormOf(AdminScreen.Get(client, "/TransportDestination/Edit/" + id), "transportdestination-form");
-                fields.Add(new KeyValuePair<string, string>("save", ""));
-                Assert.Contains(Saved, client.PostAsync("/TransportDestination/Edit", new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
-                Assert.Contains(name, AdminScreen.Post(client, "/TransportDestination/GetSearchUnloadingLoadingDestinations", "selectedLoadingDestination", parent));
+                foreach (var chosen in new[] { null, other })
+                {
+                    var fields = AdminScreen.FormOf(AdminScreen.Get(client, "/TransportDestination/Edit/" + id), "transportdestination-form");
+                    if (chosen != null)
+                        AdminScreen.Set(fields, "ParentTransportDestinationIds", chosen);
+                    fields.Add(new KeyValuePair<string, string>("save", ""));
+                    Assert.Contains(Saved, client.PostAsync("/TransportDestination/Edit", new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
+                    Assert.Contains(name, AdminScreen.Post(client, "/TransportDestination/GetSearchUnloadingLoadingDestinations", "selectedLoadingDestination", chosen ?? parent));
+                }
             }
         }
 

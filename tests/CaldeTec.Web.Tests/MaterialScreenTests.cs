@@ -60,6 +60,7 @@ namespace CaldeTec.Web.Tests
             {
                 var name = "Q" + DateTime.UtcNow.Ticks % 10000000000;
                 Assert.Contains("action=\"/Material/InsertMaterialGroup\"", AdminScreen.Get(client, "/Material/Create"));
+                Assert.Contains("\"result\":true", AdminScreen.Post(client, "/Material/InsertMaterialGroup", "MaterialGroupCode", "", "MaterialGroupDescription", name + "N"));
                 var group = Regex.Match(AdminScreen.Post(client, "/Material/InsertMaterialGroup", "MaterialGroupCode", name, "MaterialGroupDescription", name), "\"result\":true,\"title\":\"\",\"id\":(\\d+)").Groups[1].Value;
                 Assert.Contains("\"Id\":\"" + group + "\",\"Text\":\"" + name + " (" + name + ")\",\"Selected\":true", AdminScreen.Post(client, "/Material/AllMaterialGroups", "label", "-", "selectedId", group));
                 Assert.Contains("\"result\":false", AdminScreen.Post(client, "/Material/InsertMaterialGroup", "MaterialGroupCode", name, "MaterialGroupDescription", name + "2"));

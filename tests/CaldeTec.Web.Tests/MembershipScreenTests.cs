@@ -55,7 +55,10 @@ namespace CaldeTec.Web.Tests
                 AdminProgram.KeepCookies(client, bought);
                 Assert.Contains("id=\"purchase-result\"", AdminScreen.Get(client, "/Membership/PurchaseResult"));
 
-                Assert.Contains("id=\"accounting-grid\"", AdminScreen.Get(client, "/Accounting/Invoices"));
+                var page = AdminScreen.Get(client, "/Accounting/Invoices");
+                Assert.Contains("id=\"accounting-grid\"", page);
+                // the detail (which holds the update form) is shown after the detail form, not nested in it
+                Assert.Matches("id=\"invoicedetail-form\"(?:(?!<output)[\\s\\S])*</form>\\s*<output form=\"invoicedetail-form\">", page);
                 var invoices = AdminScreen.Post(client, "/Accounting/AccountingInvoiceList", "SearchIsPaymentReceived", "-1", "size", "1000");
                 var invoice = AdminScreen.IdOfRow(invoices, "\"MembershipPackageName\":\"" + name + "\"");
                 Assert.Contains(name, AdminScreen.Post(client, "/Accounting/AccountingInvoiceList", "SearchIsPaymentReceived", "-1", "SearchPaymentTypeId", "1", "SearchBillStatusId", "2", "size", "1000"));
@@ -63,6 +66,7 @@ namespace CaldeTec.Web.Tests
                 Assert.NotNull(CompanyScreenTests.SentMail(client, AdminProgram.AdminEmail, name));
                 Assert.Contains("UpdateInvoice", AdminScreen.Post(client, "/Accounting/AccountingInvoiceDetail", "invoiceId", invoice));
                 Assert.Contains("\"modelSaveSuccess\":true", AdminScreen.Post(client, "/Accounting/UpdateInvoice", UpdatedInvoice(client, invoice)));
+                Assert.Contains(name, AdminScreen.Post(client, "/Accounting/AccountingInvoiceList", "SearchIsPaymentReceived", "-1", "SearchBillStatusId", "1", "size", "1000"));
                 Assert.Contains("\"modelSaveSuccess\":true", AdminScreen.Post(client, "/Accounting/CancelPayment", "invoiceId", invoice));
                 Assert.DoesNotContain("\"MembershipPackageName\":\"" + name + "\"", AdminScreen.Post(client, "/Accounting/AccountingInvoiceList", "SearchIsPaymentReceived", "-1", "size", "1000"));
             }
@@ -82,6 +86,7 @@ namespace CaldeTec.Web.Tests
                 AdminScreen.Post(client, "/PromotionType/PromotionTypeDelete", "id", id);
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/PromotionType/AllPromotionTypes", "label", ""));
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/PromotionType/PromotionTypeDataList", "NameForSearch", name));
+                Assert.DoesNotContain(name, AdminScreen.Get(client, "/Promotion/Create"));
             }
         }
 
@@ -154,6 +159,7 @@ namespace CaldeTec.Web.Tests
             var html = (string)System.Text.RegularExpressions.Regex.Unescape(System.Text.RegularExpressions.Regex.Match(detail, "\"modelSaveErrorMessage\":\"(.*)\"}").Groups[1].Value);
             var form = AdminScreen.FormOf(html.Replace("data-json=\"true\"", "data-json=\"true\" id=\"invoice-form\""), "invoice-form");
             AdminScreen.Set(form, "InvoicingNote", "Kontrol edildi");
+            AdminScreen.Set(form, "BillStatusId", "1");
             return form.SelectMany(f => new[] { f.Key, f.Value }).ToArray();
         }
     }

@@ -43,9 +43,13 @@ namespace CaldeTec.Web.Tests
                 var upload = new MultipartFormDataContent();
                 upload.Add(new ByteArrayContent(new byte[] { 0x25, 0x50, 0x44, 0x46, 0x0a }), "file", "waybill.pdf");
                 var document = Regex.Match(client.PostAsync("/Document/AsyncUpload", upload).Result.Content.ReadAsStringAsync().Result, "\"documentId\":(\\d+)").Groups[1].Value;
-                Assert.Contains("\"success\":true", AdminScreen.Post(client, "/TransportOrder/InsertTransportOrderAttachment", "TransportOrderId", order, "TransportOrderAttachmentTypeId", "10", "TransportOrderVehicleRouteId", CustomerScreenTests.FirstOption(AdminScreen.Get(client, "/TransportOrder/Detail/" + order), "TransportOrderVehicleRouteId"),
-                    "DocumentId", document, "Description", name).ToLowerInvariant());
-                var attachment = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportOrder/TransportOrderAttachmentList", "transportOrderId", order), "\"Description\":\"" + name + "\"");
+                var route = CustomerScreenTests.FirstOption(AdminScreen.Get(client, "/TransportOrder/Detail/" + order), "TransportOrderVehicleRouteId");
+                foreach (var description in new[] { name + "A", name }) // a second upload for the route and type replaces the first
+                    Assert.Contains("\"success\":true", AdminScreen.Post(client, "/TransportOrder/InsertTransportOrderAttachment", "TransportOrderId", order, "TransportOrderAttachmentTypeId", "10", "TransportOrderVehicleRouteId", route,
+                        "DocumentId", document, "Description", description).ToLowerInvariant());
+                var attachments = AdminScreen.Post(client, "/TransportOrder/TransportOrderAttachmentList", "transportOrderId", order);
+                Assert.Contains("\"Total\":1", attachments);
+                var attachment = AdminScreen.IdOfRow(attachments, "\"Description\":\"" + name + "\"");
                 Assert.Contains("\"success\":true", AdminScreen.Post(client, "/TransportOrder/ProcessTransportOrderAttachmentUpload", "Id", attachment, "approving", "true", "rejectMessage", ""));
                 Assert.Matches("\"TransportOrderAttachmentStatusName\":\"Onaylandı\"[^}]*\"Description\":\"" + name + "\"|\"Description\":\"" + name + "\"[^}]*\"TransportOrderAttachmentStatusName\":\"Onaylandı\"",
                     AdminScreen.Post(client, "/TransportOrder/TransportOrderAttachmentList", "transportOrderId", order));

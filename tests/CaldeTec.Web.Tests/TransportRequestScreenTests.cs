@@ -125,6 +125,8 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains("data-parent-html=\"/TransportRequestDestination/GetSubLoadingTypes?loadingTypeId=\"", page);
                 Assert.Contains("data-parent-feed=\"/TransportRequestDestination/GetUnloadingDestinationsByTransportRequestDestination?", page);
                 Assert.Contains("data-update=\"/TransportRequestDestination/TransportRequestDestinationMaterialUpdate?transportRequestDestinationId=" + loading + "\"", page);
+                foreach (var key in new[] { "StandardPalletWeightKg", "StandardPrice" }) // the update reads both; the material was added without them
+                    Assert.Contains("name=\"" + key + "\" required", page);
                 Assert.Contains("data-grid=\"/TransportRequestDestination/TransportRequestDestinationMaterialLoadingList?transportRequestDestinationId=" + unloading + "\"", page);
                 Assert.Contains("Euro palet", AdminScreen.Post(client, "/TransportRequestDestination/GetSubLoadingTypes", "LoadingTypeId", "1"));
                 Assert.Contains(name + "U", AdminScreen.Post(client, "/TransportRequestDestination/GetUnloadingDestinationsByTransportRequestDestination", "TransportRequestDestinationId", loading, "label", " "));
@@ -145,6 +147,8 @@ namespace CaldeTec.Web.Tests
 
                 Assert.Contains("\"Success\":true", AdminScreen.Post(client, "/TransportRequestDestination/InsertTransportRequestDestinationMaterial", "TransportRequestDestinationId", loading, "MaterialGroupId", field("MaterialGroupId"),
                     "MaterialProductGroupId", field("MaterialProductGroupId"), "MaterialId", field("MaterialId"), "TransportTypeId", "1", "LoadingTypeId", "1", "PalletCount", "5", "OrderWeight", "3"));
+                Assert.Matches("\"Success\":false,\"Message\":\"[^\"]+\"", AdminScreen.Post(client, "/TransportRequestDestination/InsertUnloadingTransportRequestDestinationMaterial?transportRequestDestinationId=" + unloading,
+                    "Id", "0", "destinationMaterialIds", "0")); // the loading-list form with no row chosen: the failure it shows
                 var waiting = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportRequestDestination/TransportRequestDestinationMaterialLoadingList", "transportRequestDestinationId", unloading), "\"OrderWeight\":3");
                 Assert.Contains("\"Success\":true", AdminScreen.Post(client, "/TransportRequestDestination/InsertUnloadingTransportRequestDestinationMaterial", "transportRequestDestinationId", unloading, "destinationMaterialIds", waiting));
                 Assert.Contains("\"Total\":0", AdminScreen.Post(client, "/TransportRequestDestination/TransportRequestDestinationMaterialLoadingList", "transportRequestDestinationId", unloading));

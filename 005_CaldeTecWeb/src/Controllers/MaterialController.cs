@@ -568,7 +568,7 @@ namespace CaldeTec.Web.Controllers
                     // Group duplicates are checked by code first, then by description. Both checks
                     // are case-insensitive and limited to the user's company.
                     existMaterialGroup = _materialService.GetAllMaterialGroups(_workContext.CurrentUser.CompanyId)
-                        .FirstOrDefault(x => x.MaterialGroupCode.ToLower() == model.MaterialGroupCode.ToLower());
+                        .FirstOrDefault(x => x.MaterialGroupCode?.ToLower() == model.MaterialGroupCode.ToLower());
                 }
 
                 if (existMaterialGroup == null)

@@ -359,6 +359,8 @@ namespace CaldeTec.Web.Controllers
                 }
 
 
+                _transportDestination = model.ToEntity(_transportDestination);
+
                 var parentList = _transportDestinationParentService.Get(x => x.TransportDestinationId == model.Id && x.IsDeleted == false).ToList();
 
                 var itemsForInsertList = new List<Core.Domain.TransportDestinations.TransportDestinationParent>();
@@ -386,7 +388,7 @@ namespace CaldeTec.Web.Controllers
 
                     if (exceptionalIds.Count > 0)
                     {
-                        _transportDestination.ParentTransportDestinationId = exceptionalIds.FirstOrDefault();
+                        _transportDestination.ParentTransportDestinationId = model.ParentTransportDestinationIds.FirstOrDefault();
                     }
 
                     foreach (var _exceptionalId in exceptionalIds)
@@ -419,7 +421,6 @@ namespace CaldeTec.Web.Controllers
                     _transportDestinationParentService.RemoveTransportDestinationParent(itemsForRemoveList);
                 }
 
-                _transportDestination = model.ToEntity(_transportDestination);
                 _transportDestinationService.UpdateTransportDestination(_transportDestination);
 
                 _userActivityService.InsertActivity(Core.Domain.Logging.SystemActivityLogTypes.TransportDestinationUpdate.SystemKeyword,

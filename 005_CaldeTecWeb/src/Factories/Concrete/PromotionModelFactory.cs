@@ -198,7 +198,7 @@ namespace CaldeTec.Web.Factories.Concrete
         private IList<SelectListItem> GetAllPromotionTypes()
         {
             // Promotion types use their name as the text and "0" for the "Choose" entry.
-            var items = _promotionTypeService.GetAllPromotionTypes().Select(x => new SelectListItem
+            var items = _promotionTypeService.GetAllPromotionTypes(x => !x.IsDeleted).Select(x => new SelectListItem
             {
                 Text = x.Name,
                 Value = x.Id.ToString()
