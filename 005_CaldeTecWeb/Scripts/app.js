@@ -102,6 +102,14 @@
         });
     });
 
+    // A grid cell's text: MVC's JsonResult writes a DateTime as "/Date(milliseconds)/", shown as dd.MM.yyyy HH:mm
+    function cellText(value) {
+        var date = /^\/Date\((-?\d+)\)\/$/.exec(value);
+        if (!date) return value == null ? '' : value;
+        var d = new Date(parseInt(date[1], 10)), two = function (n) { return ('0' + n).slice(-2); };
+        return two(d.getDate()) + '.' + two(d.getMonth() + 1) + '.' + d.getFullYear() + ' ' + two(d.getHours()) + ':' + two(d.getMinutes());
+    }
+
     // <table data-grid="url" data-filter="formId" data-size="10"> with <th data-field="Member"> columns and
     // optional data-edit="url prefix" / data-delete="url" for the row links
     document.querySelectorAll('table[data-grid]').forEach(function (table) {
@@ -123,7 +131,7 @@
             body.innerHTML = '';
             (model.Data || []).forEach(function (row) {
                 var tr = body.insertRow();
-                fields.forEach(function (field) { tr.insertCell().textContent = row[field] == null ? '' : row[field]; });
+                fields.forEach(function (field) { tr.insertCell().textContent = cellText(row[field]); });
                 if (table.dataset.edit || table.dataset.delete) {
                     var cell = tr.insertCell();
                     if (table.dataset.edit) {
