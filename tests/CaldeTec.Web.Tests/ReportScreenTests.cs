@@ -62,7 +62,7 @@ namespace CaldeTec.Web.Tests
         {
             using (var client = AdminScreen.SignedIn())
             {
-                var name = "Tor" + System.DateTime.Now.Ticks % 100000000;
+                var name = "Tor" + (System.DateTime.Now.Ticks % 100000000).ToString("00000000");
                 var order = TransportOrderScreenTests.NewOrder(client, name);
                 var number = TransportOrderScreenTests.Number(client, order);
                 var list = AdminScreen.Post(client, "/Report/TransportOrderReportList", "page", "1", "size", "1000", "SearchOrderDateFrom", System.DateTime.Today.ToString("yyyy-MM-dd"));
