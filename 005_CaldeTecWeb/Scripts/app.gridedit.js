@@ -7,8 +7,8 @@
 // "already exists" text, is shown as it is).
 // A <button data-post> in a grid's filter form (e.g. name="exportexcel-all") posts that form for real.
 // A <form data-json> posts by fetch (with the button pressed) to a JSON action and shows the answer in its <output>,
-// or in the <output form="id"> outside it where the answer holds a form of its own (a partial view's HTML that the
-// answer carries is shown as HTML); so does a <button data-json formaction="url"> of any form.
+// or in the <output form="id"> outside it where the answer holds a form of its own (the message of a JSON answer, and
+// a partial view's HTML that the answer carries, are shown as HTML); so does a <button data-json formaction="url"> of any form.
 // An <input type="hidden" data-copy-of="Name"> takes the value of its form's field Name when the form is submitted.
 (function () {
     document.addEventListener('submit', function (e) {
@@ -65,7 +65,8 @@
                 var output = form.querySelector('output') || document.querySelector('output[form="' + form.id + '"]');
                 output.textContent = text;
                 try {
-                    var data = JSON.parse(text);
+                    var data = JSON.parse(text), message = data.Message || data.message || data.errorMessage || data.Error || data.info;
+                    if (message && typeof message === 'string') output.innerHTML = message;
                     Object.keys(data).forEach(function (key) { if (typeof data[key] === 'string' && data[key].trim().charAt(0) === '<') output.innerHTML = data[key]; });
                 } catch (x) { }
             });

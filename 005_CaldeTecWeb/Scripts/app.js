@@ -110,11 +110,11 @@
         return two(d.getDate()) + '.' + two(d.getMonth() + 1) + '.' + d.getFullYear() + ' ' + two(d.getHours()) + ':' + two(d.getMinutes());
     }
 
-    // <table data-grid="url" data-filter="formId" data-size="10"> with <th data-field="Member"> columns and
-    // optional data-edit="url prefix" / data-delete="url" for the row links
+    // <table data-grid="url" data-filter="formId" data-size="10"> with <th data-field="Member"> columns (written as
+    // text, or as HTML where the th has data-html) and optional data-edit="url prefix" / data-delete="url" for the row links
     document.querySelectorAll('table[data-grid]').forEach(function (table) {
         var state = { page: 1, size: parseInt(table.dataset.size || '10', 10), orderBy: '' };
-        var fields = Array.prototype.map.call(table.querySelectorAll('th[data-field]'), function (th) { return th.dataset.field; });
+        var columns = Array.prototype.slice.call(table.querySelectorAll('th[data-field]'));
         var body = table.tBodies[0] || table.createTBody();
         var pager = document.createElement('div');
         pager.className = 'pager';
@@ -131,7 +131,7 @@
             body.innerHTML = '';
             (model.Data || []).forEach(function (row) {
                 var tr = body.insertRow();
-                fields.forEach(function (field) { tr.insertCell().textContent = cellText(row[field]); });
+                columns.forEach(function (th) { tr.insertCell()[th.hasAttribute('data-html') ? 'innerHTML' : 'textContent'] = cellText(row[th.dataset.field]); });
                 if (table.dataset.edit || table.dataset.delete) {
                     var cell = tr.insertCell();
                     if (table.dataset.edit) {

@@ -56,7 +56,8 @@ namespace CaldeTec.Web.Tests
                 AdminScreen.Post(client, "/TransportOrder/TransportOrderAttachmentDelete", "id", attachment, "transportOrderId", order);
                 Assert.DoesNotContain("\"Description\":\"" + name + "\"", AdminScreen.Post(client, "/TransportOrder/TransportOrderAttachmentList", "transportOrderId", order));
 
-                Assert.Contains(plate, AdminScreen.Get(client, "/TransportOrder/PrintTransportOrder/" + order));
+                // the vehicle the server builds as markup is written as markup, not encoded
+                Assert.Contains("<span style='color:#4dae51'>" + plate + "</span><br />", AdminScreen.Get(client, "/TransportOrder/PrintTransportOrder/" + order));
                 Assert.Contains(name, AdminScreen.Get(client, "/TransportOrder/PrintTransportOrderForDriver/" + order));
                 Assert.Contains(plate, AdminScreen.Get(client, "/TransportOrder/DisplayWaybill/" + order));
                 Assert.Contains("name=\"TransportVehicleId\"", AdminScreen.Get(client, "/TransportOrder/UpdateAssignedTransportOrderVehicle?transportOrderNumber=" + Number(client, order)));
