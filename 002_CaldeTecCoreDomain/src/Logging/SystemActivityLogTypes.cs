@@ -1731,13 +1731,13 @@ namespace CaldeTec.Core.Domain.Logging
 
         public static readonly ActivityLogType TransportOrderStandartExpenseInsert = new ActivityLogType()
         {
-            SystemKeyword = "FuelPriceFromCustomer.Insert",
+            SystemKeyword = "TransportOrderStandartExpense.Insert",
             Name = "Müşteri Standart Harcama Kalemi Bilgisi Eklendi",
             Enabled = true
         };
         public static readonly ActivityLogType TransportOrderStandartExpenseUpdate = new ActivityLogType()
         {
-            SystemKeyword = "FuelPriceFromCustomer.Update",
+            SystemKeyword = "TransportOrderStandartExpense.Update",
             Name = "Müşteri Standart Harcama Kalemi Bilgisi Güncellendi",
             Enabled = true
         };
