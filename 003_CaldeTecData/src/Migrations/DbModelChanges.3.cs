@@ -70,7 +70,7 @@ namespace CaldeTec.Data.Migrations
                         IsActive = c.Boolean(nullable: false),
                         Featured = c.Boolean(nullable: false),
                         CreateDate = c.DateTime(nullable: false, precision: 0),
-                        Name = c.String(nullable: false, storeType: "varchar"),
+                        Name = c.String(nullable: false, maxLength: 300, storeType: "varchar"),
                         EnabledFrom = c.DateTime(),
                         EnabledUntil = c.DateTime(),
                         AlternativeText = c.String(maxLength: 150, storeType: "nvarchar"),
