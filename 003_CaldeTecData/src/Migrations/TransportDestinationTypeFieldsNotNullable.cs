@@ -17,7 +17,6 @@ namespace CaldeTec.Data.Migrations
             // Rollback reverses Up's order, making both flags nullable again.
             AlterColumn("dbo.TransportDestinationType", "IsStore", c => c.Boolean());
             AlterColumn("dbo.TransportDestinationType", "IsWarehouse", c => c.Boolean());
-            DropColumn("dbo.TransportDestination", "IsForSourceTransportation");
         }
     }
 }
