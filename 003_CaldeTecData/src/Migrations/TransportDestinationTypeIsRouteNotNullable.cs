@@ -7,8 +7,9 @@ namespace CaldeTec.Data.Migrations
     {
         public override void Up()
         {
-            // Fails while any destination type row still holds a null IsRoute, since no default is
-            // given.
+            // Destination type rows still holding a null IsRoute are set to false first, since no
+            // default is given.
+            Sql("UPDATE dbo.TransportDestinationType SET IsRoute = 0 WHERE IsRoute IS NULL");
             AlterColumn("dbo.TransportDestinationType", "IsRoute", c => c.Boolean(nullable: false));
         }
         
