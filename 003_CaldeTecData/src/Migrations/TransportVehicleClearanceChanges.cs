@@ -23,7 +23,7 @@ namespace CaldeTec.Data.Migrations
             DropIndex("dbo.TransportVehicleClearance", new[] { "TransportVehicleId" });
             AlterColumn("dbo.TransportVehicleClearance", "ClearanceToDate", c => c.DateTime());
             AlterColumn("dbo.TransportVehicleClearance", "ClearanceFromDate", c => c.DateTime());
-            AlterColumn("dbo.TransportVehicleClearance", "TransportVehicleId", c => c.Int(nullable: false));
+            AlterColumn("dbo.TransportVehicleClearance", "TransportVehicleId", c => c.Int());
             CreateIndex("dbo.TransportVehicleClearance", "TransportVehicleId");
         }
     }
