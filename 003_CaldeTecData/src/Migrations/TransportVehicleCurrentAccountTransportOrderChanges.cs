@@ -52,7 +52,7 @@ namespace CaldeTec.Data.Migrations
                         TransportVehicleId = c.Int(nullable: false),
                         AssignedTime = c.DateTime(nullable: false),
                         AssignedUserId = c.Int(nullable: false),
-                        DisassignedDate = c.DateTime(nullable: false),
+                        DisassignedDate = c.DateTime(),
                     })
                 .PrimaryKey(t => t.Id)
                 .ForeignKey("dbo.User", t => t.AssignedUserId)
