@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace CaldeTec.Services.Accounting
 {
-    public interface ICurrentAccountStatusService
+    public partial interface ICurrentAccountStatusService
     {
         void InsertCurrentAccountStatus(CurrentAccountStatus currentAccountStatus);
 
