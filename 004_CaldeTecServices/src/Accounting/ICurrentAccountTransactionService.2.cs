@@ -4,7 +4,7 @@ using CaldeTec.Core.Domain.Accounting;
 
 namespace CaldeTec.Services.Accounting
 {
-    public interface ICurrentAccountTransactionService
+    public partial interface ICurrentAccountTransactionService
     {
         void InsertCurrentAccountTransaction(CurrentAccountTransaction currentAccountTransaction);
 
