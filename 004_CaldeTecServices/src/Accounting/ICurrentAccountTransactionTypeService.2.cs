@@ -4,7 +4,7 @@ using CaldeTec.Core.Domain.Accounting;
 
 namespace CaldeTec.Services.Accounting
 {
-    public interface ICurrentAccountTransactionTypeService
+    public partial interface ICurrentAccountTransactionTypeService
     {
         void InsertCurrentAccountTransactionType(CurrentAccountTransactionType currentAccountTransactionType);
 
