@@ -360,7 +360,8 @@ namespace CaldeTec.Services.BankAccounts
             // Deleted accounts are always left out here, and there is no active-only filter.
             query = query.Where(x => !x.IsDeleted);
             // Only accounts whose id is in the supplied list are returned.
-            query = query.Where(x => bankAccountIdList.Contains(x.Id));
+            if (bankAccountIdList != null)
+                query = query.Where(x => bankAccountIdList.Contains(x.Id));
 
             // Both sides are lowercased and the search term trimmed, so " ABC " matches "xabcx"
             // whatever the database collation.
