@@ -244,6 +244,7 @@ namespace CaldeTec.Services.Common
                 cell.HorizontalAlignment = Element.ALIGN_LEFT;
                 cell.Border = Rectangle.NO_BORDER;
                 headerTable.AddCell(cell);
+                headerTable.CompleteRow();
 
                 if (logoExists)
                 {
