@@ -391,7 +391,7 @@ namespace CaldeTec.Services.Directory
                 // The city is resolved by its code, and the first city with that code supplies the
                 // Id used to filter towns.
                 var _city = GetCityById(cityId.Value);
-                var _existCity = _cityRepository.Table.FirstOrDefault(x => x.CityCode == _city.CityCode);
+                var _existCity = _city == null ? null : _cityRepository.Table.FirstOrDefault(x => x.CityCode == _city.CityCode);
                 // When no city is found for the code, no city filter is applied and towns from all
                 // cities are returned.
                 if (_existCity != null)
