@@ -43,7 +43,7 @@ namespace CaldeTec.Services.ExportImport
                             OrderCount = g.Count(),
                             TotalKm = g.Sum(c => c.ActualDistance),
                             TotalVehiclePrice = g.Sum(c => c.VehiclePrice),
-                            TotalTollFee = g.Sum(c => c.RoadTicket + c.BridgeTicket + c.FerryTicket + c.UnloadingTransportDestinationCount),
+                            TotalTollFee = g.Sum(c => c.RoadTicket + c.BridgeTicket + c.FerryTicket),
                             TotalPenalty = g.Sum(c => c.TrafficTicket),
                             StationBonus = g.Sum(c => c.WaybillStationBonus),
                             TotalSumAmount = g.Sum(c => c.TotalAmount),
