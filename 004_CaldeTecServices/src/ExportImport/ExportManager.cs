@@ -324,6 +324,12 @@ namespace CaldeTec.Services.ExportImport
                         worksheet.Cells[worksheet.Dimension.Address].AutoFitColumns();
 
                     }
+                    if (retVal.Workbook.Worksheets.Count == 0)
+                    {
+                        var emptySheet = retVal.Workbook.Worksheets.Add("CustomerRateCard");
+                        for (int j = 0; j < header.Length; j++)
+                            emptySheet.Cells[1, j + 1].Value = header[j];
+                    }
                     // Save must run before the memory stream is read. Without it the stream holds
                     // no workbook bytes.
                     retVal.Save();
