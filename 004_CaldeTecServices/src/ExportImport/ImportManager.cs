@@ -1196,17 +1196,18 @@ namespace CaldeTec.Services.ExportImport
                                 if (!string.IsNullOrEmpty(MagazaKodu))
                                 {
                                     TransportDestination location;
-                                    // The store cache is keyed by code alone. The first lookup
+                                    // The store cache is keyed by customer and code. The first lookup
                                     // result, including a null one, is reused for every later row
-                                    // with the same code.
-                                    if (customerLocationDictionary.ContainsKey(MagazaKodu))
+                                    // with the same customer and code.
+                                    string locationKey = customerId + "|" + MagazaKodu;
+                                    if (customerLocationDictionary.ContainsKey(locationKey))
                                     {
-                                        location = customerLocationDictionary[MagazaKodu];
+                                        location = customerLocationDictionary[locationKey];
                                     }
                                     else
                                     {
                                         location = _transportDestinationService.GetTransportDestinations(d => !d.IsDeleted && d.CustomerLocationCode == MagazaKodu && d.CustomerId == customerId).FirstOrDefault();
-                                        customerLocationDictionary.Add(MagazaKodu, location);
+                                        customerLocationDictionary.Add(locationKey, location);
                                     }
                                     if (location == null)
                                     {
@@ -1509,17 +1510,18 @@ namespace CaldeTec.Services.ExportImport
 
                             int transportDestinationId;
                             TransportDestination transportDestination;
-                            if (!string.IsNullOrEmpty(MagazaKodu) && customerLocationDictionary.ContainsKey(MagazaKodu))
+                            string locationKey = customerId + "|" + MagazaKodu;
+                            if (!string.IsNullOrEmpty(MagazaKodu) && customerLocationDictionary.ContainsKey(locationKey))
                             {
-                                transportDestination = customerLocationDictionary[MagazaKodu];
+                                transportDestination = customerLocationDictionary[locationKey];
                             }
                             else
                             {
                                 transportDestination = _transportDestinationService.GetTransportDestinations(d => !d.IsDeleted && d.CustomerLocationCode == MagazaKodu && d.CustomerId == customerId).FirstOrDefault();
-                                // The store cache is keyed by code only. Whatever the first lookup
-                                // returned, including null, is reused for later rows with the same
-                                // code, even under a different customer.
-                                customerLocationDictionary.Add(MagazaKodu, transportDestination);
+                                // The store cache is keyed by customer and code. Whatever the first
+                                // lookup returned, including null, is reused for later rows with the
+                                // same customer and code.
+                                customerLocationDictionary.Add(locationKey, transportDestination);
                             }
                             if (transportDestination == null)
                             {
@@ -1901,7 +1903,7 @@ namespace CaldeTec.Services.ExportImport
                         }
 
                         City city = null;
-                        if (!string.IsNullOrWhiteSpace(_sehirAdi))
+                        if (!string.IsNullOrWhiteSpace(_sehirAdi) && country != null)
                         {
                             city = _cityTownService.GetAllCities(countryId: country.Id, cityName: _sehirAdi).FirstOrDefault();
                         }
@@ -1914,7 +1916,7 @@ namespace CaldeTec.Services.ExportImport
                         }
 
                         Town town = null;
-                        if (!string.IsNullOrWhiteSpace(_ilceAdi))
+                        if (!string.IsNullOrWhiteSpace(_ilceAdi) && city != null)
                         {
                             town = _cityTownService.GetAllTowns(cityId: city.Id, townName: _ilceAdi).FirstOrDefault();
                         }
