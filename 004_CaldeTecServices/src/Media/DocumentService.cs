@@ -252,8 +252,8 @@ namespace CaldeTec.Services.Media
         }
 
         /// <summary>
-        /// Returns null for id 0 or an unknown id, and changes only the record, never a file on
-        /// disk.
+        /// Returns null for id 0 or an unknown id; when files are used, the new contents are also
+        /// written to disk.
         /// </summary>
         public virtual Document UpdateDocument(int documentId, byte[] documentBinary, string mimeType, string displayName, string fileName, bool isNew = true)
         {
@@ -277,6 +277,11 @@ namespace CaldeTec.Services.Media
             document.FileName = fileName;
             document.FileExtension = MimeTypeMap.GetExtension(mimeType);
             document.IsNew = isNew;
+
+            if (!this.StoreInDb)
+            {
+                document.FileName = this.SaveDocumentInFile(document.Id, documentBinary, mimeType);
+            }
 
             this._documentRepository.Update(document);
 
