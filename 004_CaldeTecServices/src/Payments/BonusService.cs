@@ -93,8 +93,8 @@ namespace CaldeTec.Services.Payments
             // out.
             var query = _bonusRepository.Table;
 
-            // Soft-deleted rows are hidden by default, and showDeleted lifts that condition.
-            if (!showDeleted)
+            // Soft-deleted rows are hidden by default, and showDeleted or isDeleted lifts that condition.
+            if (!showDeleted && !isDeleted)
             {
                 query = query.Where(x => !x.IsDeleted);
             }
