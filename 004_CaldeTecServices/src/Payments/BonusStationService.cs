@@ -200,6 +200,21 @@ namespace CaldeTec.Services.Payments
                 records = records.Where(x => x.EndDate <= endDateValidity.Value);
             }
 
+            if (createdUserId != null && createdUserId.Value > 0)
+            {
+                records = records.Where(x => x.CreatedUserId == createdUserId.Value);
+            }
+
+            if (createdDateFrom != null && createdDateFrom > DateTime.MinValue)
+            {
+                records = records.Where(x => x.CreatedOn >= createdDateFrom.Value);
+            }
+
+            if (createdDateTo != null && createdDateTo > DateTime.MinValue)
+            {
+                records = records.Where(x => x.CreatedOn <= createdDateTo.Value);
+            }
+
             // Highest id first. The default pageSize of int.MaxValue puts every match on page 0.
             var results = new PagedList<BonusStation>(records.OrderByDescending(x => x.Id), pageIndex, pageSize);
             return results;
