@@ -172,7 +172,7 @@ namespace CaldeTec.Services.Shell
 
             var branchNode = soapEnvelopeXml.CreateElement(CustomerSalesTransactionNodeNames.Prefix, CustomerSalesTransactionNodeNames.BRANCHCODE,
                                                         CustomerSalesTransactionNodeAttributes.XMLNS);
-            branchNode.InnerText = queryData.CustomerCode;
+            branchNode.InnerText = queryData.BranchCode;
             transactionNode.AppendChild(branchNode);
 
             // Dates are sent only as a pair. If just one is set, neither is sent. Format "s" gives
