@@ -332,7 +332,7 @@ namespace CaldeTec.Services.TransportDestinations.Concrete
                 _eventPublisher.EntityDeleted(transportDestinationPrice);
 
                 //cache
-                _cacheManager.RemoveByPattern(TD_PATTERN_KEY);
+                _cacheManager.RemoveByPattern(TDP_PATTERN_KEY);
             }
         }
 
@@ -458,7 +458,7 @@ namespace CaldeTec.Services.TransportDestinations.Concrete
                 _eventPublisher.EntityDeleted(transportDestinationCityPrice);
 
                 //cache
-                _cacheManager.RemoveByPattern(TD_PATTERN_KEY);
+                _cacheManager.RemoveByPattern(TDP_PATTERN_KEY);
             }
         }
 
