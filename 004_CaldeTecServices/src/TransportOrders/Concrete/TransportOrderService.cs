@@ -465,7 +465,7 @@ namespace CaldeTec.Services.TransportOrders.Concrete
 			}
 			catch (Exception e)
 			{
-
+				throw;
 			}
 		}
 
@@ -478,7 +478,7 @@ namespace CaldeTec.Services.TransportOrders.Concrete
 			}
 			catch (Exception e)
 			{
-
+				throw;
 			}
 		}
 
@@ -510,8 +510,8 @@ namespace CaldeTec.Services.TransportOrders.Concrete
 			}
 			catch (Exception e)
 			{
-				// Any failure is reported as 0, the same as the procedure returning 0 or no row.
-				return 0;
+				// Any failure is passed on to the caller rather than read as 0.
+				throw;
 			}
 		}
 
