@@ -8,6 +8,7 @@ using CaldeTec.Services.Events;
 using CaldeTec.Services.TransportOrders.Abstract;
 using CaldeTec.Core.Domain.Transport;
 using CaldeTec.Services.Configuration;
+using CaldeTec.Data;
 
 namespace CaldeTec.Services.TransportOrders.Concrete
 {
@@ -40,8 +41,12 @@ namespace CaldeTec.Services.TransportOrders.Concrete
         private readonly ICacheManager _cacheManager;
         private readonly IEventPublisher _eventPublisher;
         private readonly ISettingService _settingService;
+        private readonly IDbContext _dbContext;
+        private readonly IDataProvider _dataProvider;
 
         private readonly TransportSettings _transportSettings;
+
+        private static readonly object _deliveryNumberLock = new object();
 
         #endregion
 
@@ -53,12 +58,14 @@ namespace CaldeTec.Services.TransportOrders.Concrete
         public TransportOrderVehicleRouteService(
             IRepository<TransportOrderVehicleRoute> transportOrderVehicleRouteRepository,
             ICacheManager cacheManager,
-            IEventPublisher eventPublisher, ISettingService settingService, TransportSettings transportSettings)
+            IEventPublisher eventPublisher, ISettingService settingService, IDbContext dbContext, IDataProvider dataProvider, TransportSettings transportSettings)
         {
             this._transportOrderVehicleRouteRepository = transportOrderVehicleRouteRepository;
             this._cacheManager = cacheManager;
             this._eventPublisher = eventPublisher;
             this._settingService = settingService;
+            this._dbContext = dbContext;
+            this._dataProvider = dataProvider;
             this._transportSettings = transportSettings;
         }
 
@@ -134,7 +141,15 @@ namespace CaldeTec.Services.TransportOrders.Concrete
         /// </summary>
         public string GetCurrentDeliveryNumber()
         {
-            int currentNumber = _transportSettings.DeliveryNumber;
+            lock (_deliveryNumberLock)
+            {
+            // The counter is read again from the database inside the lock: the settings of this
+            // request were loaded when it began, and another request may have issued numbers since.
+            var nameParameter = _dataProvider.GetParameter();
+            nameParameter.ParameterName = "name";
+            nameParameter.Value = "transportsettings.deliverynumber";
+            var storedNumber = _dbContext.SqlQuery<string>("SELECT Value FROM Setting WHERE Name = @name", nameParameter).FirstOrDefault();
+            int currentNumber = storedNumber != null ? Convert.ToInt32(storedNumber) : _transportSettings.DeliveryNumber;
             // Builds e.g. "TN" + two-digit year + two-digit month + the counter padded to four
             // digits: counter 42 on 2024-03-05 gives "TN2403" + "0042". Counters above 9999 print
             // all their digits, so the string grows longer.
@@ -146,6 +161,7 @@ namespace CaldeTec.Services.TransportOrders.Concrete
             // never reset here when the month changes.
             _settingService.SaveSetting(_transportSettings);
             return formattedDeliveryNumber;
+            }
         }
 
         #endregion
