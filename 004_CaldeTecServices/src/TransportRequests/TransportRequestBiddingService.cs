@@ -368,6 +368,8 @@ namespace CaldeTec.Services.TransportRequests
 
             //execute stored procedure
             _dbContext.ExecuteSqlCommand("EXEC [SP_AcceptTransportRequestBidding] @acceptedBiddingId, @transportRequestId, @acceptedStatusId, @deniedStatusId, @cancelledStatusId", false, null, sqlParamAcceptedBiddingId, sqlParamTransportRequestId, sqlParamAcceptedBiddingStatusId, sqlParamDeniedBiddingStatusId, sqlParamCancelledBiddingStatusId);
+
+            _cacheManager.RemoveByPattern(TRB_PATTERN_KEY);
         }
 
         /// <summary>
