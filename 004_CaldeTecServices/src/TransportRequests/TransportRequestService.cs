@@ -313,7 +313,7 @@ namespace CaldeTec.Services.TransportRequests
             // passes.
             if (currentUser != null)
             {
-                if (currentUser.CompanyId != null && !ownerCompanyId.HasValue)
+                if (currentUser.CompanyId != null && (!ownerCompanyId.HasValue || ownerCompanyId.Value <= 0))
                 {
                     query = query.Where(x => x.ProjectStartDate == null || x.ProjectStartDate <= DateTime.Now);
                 }
@@ -437,7 +437,7 @@ namespace CaldeTec.Services.TransportRequests
 
             // The block below applies only to marketplace-style searches, where no owner company
             // is given. Owners listing their own requests skip the visibility rules.
-            if (!ownerCompanyId.HasValue)
+            if (!ownerCompanyId.HasValue || ownerCompanyId.Value <= 0)
             {
                 // Unless a specific status is requested, only requests whose status is default or
                 // published are shown. They must also have no expiry or an expiry still in the
