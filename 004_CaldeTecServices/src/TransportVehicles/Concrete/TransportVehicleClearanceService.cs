@@ -103,6 +103,7 @@ namespace CaldeTec.Services.TransportVehicles.Concrete
             if (isHardDelete)
             {
                 _transportVehicleClearanceRepository.Delete(transportVehicleClearance);
+                _cacheManager.RemoveByPattern(TVCL_PATTERN_KEY);
                 _eventPublisher.EntityDeleted(transportVehicleClearance);
             }
             else
