@@ -106,6 +106,7 @@ namespace CaldeTec.Services.TransportVehicles.Concrete
             {
                 transportVehicleWage.IsDeleted = true;
                 _transportVehicleWageRepository.Update(transportVehicleWage);
+                _cacheManager.RemoveByPattern(TVW_PATTERN_KEY);
             }
             else
             {
@@ -128,7 +129,7 @@ namespace CaldeTec.Services.TransportVehicles.Concrete
                 return null;
 
             // The cache key holds the id, e.g. id 42 gives "TMS.TransportVehicleWage.id-42", which
-            // starts with the prefix cleared on insert, update and hard delete.
+            // starts with the prefix cleared on insert, update and delete.
             string key = string.Format(TVW_BY_ID_KEY, transportVehicleWageId);
             // On a cache miss the repository is read and the result is stored under this key.
             return _cacheManager.Get(key, () => { return _transportVehicleWageRepository.GetById(transportVehicleWageId); });
