@@ -106,7 +106,7 @@ namespace CaldeTec.Services.TransportVehicles
                     _transportVehicleClearanceService.ReRun(transportVehicleClearance.Id, null);
 
                     // Setting status 1 and saving before the vehicle loop acts as the lock seen by
-                    // the check above; a run that throws mid-loop leaves the batch at 1.
+                    // the check above; a run that throws mid-loop marks the batch -1.
                     transportVehicleClearance.ClearanceStatus = 1;
                     transportVehicleClearance.CalculationDate = DateTime.Now;
                     // Counts every attempt, including ones that later end in failure.
@@ -115,26 +115,36 @@ namespace CaldeTec.Services.TransportVehicles
 
                     bool result = true;
 
-                    foreach (var transportVehicleId in _transportVehicleClearanceService.GetVehicles(transportVehicleClearance.Id))
+                    try
                     {
-                        var resultString = _transportVehicleClearanceService.CalculateVehicleClearance(transportVehicleClearance.Id, transportVehicleId);
-
-                        // Any text other than exactly "OK" counts as failure; the message is
-                        // logged and the remaining vehicles are not calculated.
-                        if (resultString != "OK")
+                        foreach (var transportVehicleId in _transportVehicleClearanceService.GetVehicles(transportVehicleClearance.Id))
                         {
-                            _logger.Information($"Clearance: {transportVehicleClearance.Id} - Vehicle: {transportVehicleId} - Message: {resultString}");
+                            var resultString = _transportVehicleClearanceService.CalculateVehicleClearance(transportVehicleClearance.Id, transportVehicleId);
 
-                            result = false;
-                            break;
+                            // Any text other than exactly "OK" counts as failure; the message is
+                            // logged and the remaining vehicles are not calculated.
+                            if (resultString != "OK")
+                            {
+                                _logger.Information($"Clearance: {transportVehicleClearance.Id} - Vehicle: {transportVehicleId} - Message: {resultString}");
+
+                                result = false;
+                                break;
+                            }
                         }
                     }
-
-                    // 2 means every vehicle returned "OK", -1 means one failed. A batch with no
-                    // vehicles ends at 2.
-                    transportVehicleClearance.ClearanceStatus = result == true ? 2 : -1;
-                    transportVehicleClearance.UpdatedOn = DateTime.Now;
-                    _transportVehicleClearanceService.UpdateTransportVehicleClearance(transportVehicleClearance);
+                    catch
+                    {
+                        result = false;
+                        throw;
+                    }
+                    finally
+                    {
+                        // 2 means every vehicle returned "OK", -1 means one failed. A batch with no
+                        // vehicles ends at 2.
+                        transportVehicleClearance.ClearanceStatus = result == true ? 2 : -1;
+                        transportVehicleClearance.UpdatedOn = DateTime.Now;
+                        _transportVehicleClearanceService.UpdateTransportVehicleClearance(transportVehicleClearance);
+                    }
                 }
             }
         }
