@@ -228,6 +228,9 @@ namespace CaldeTec.Web.Controllers
 
         [HttpPost]
         public ActionResult AccountingInvoicesDashboard(int chartType) {
+            if (!_permissionService.Authorize(StandardPermissionProvider.ManageInvoice))
+                return Content(string.Format(_localizationService.GetResource("Web.Common.NoAccess"), "ManageInvoice"));
+
             var invoiceStatus = _accountingService.GetAllInvoiceStatus();
             var graphLabels = new List<string>();
             var invoiceSeries = new List<InvoiceDashboardChartType>();
