@@ -418,6 +418,9 @@ namespace CaldeTec.Web.Controllers
         [HttpPost, GridAction(EnableCustomBinding = true)]
         public ActionResult BankAccountsByCurrentAccountList(GridCommand command, int currentAccountId)
         {
+            if (!_permissionService.Authorize(StandardPermissionProvider.ManageBankAccounts))
+                return Content(string.Format(_localizationService.GetResource("Web.Common.NoAccess"), "ManageBankAccounts"));
+
             var gridModel = new GridModel<BankAccountModel>();
 
             var currentAccount = _currentAccountService.GetCurrentAccountById(currentAccountId);
