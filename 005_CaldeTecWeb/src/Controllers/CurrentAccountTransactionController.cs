@@ -34,7 +34,7 @@ namespace CaldeTec.Web.Controllers
         [GridAction(EnableCustomBinding = true)]
         public ActionResult CurrentAccountTransactionDataList(GridCommand command, int currentAccountId, CurrentAccountTransactionListModel model)
         {
-            if (!_permissionService.Authorize(StandardPermissionProvider.ManageBonus))
+            if (!_permissionService.Authorize(StandardPermissionProvider.ManageCurrentAccounts))
             {
                 // The reply is plain text rather than grid JSON, and the localized text gets the
                 // name filled into its placeholder.
