@@ -113,7 +113,7 @@ namespace CaldeTec.Web.Controllers
             bool? autoDelete = null;
             if (model.SearchTransportDestinationId == null)
             {
-                if (!_workContext.CurrentUser.IsSystemAdmin() || !_workContext.CurrentUser.IsMainRegionManager())
+                if (!(_workContext.CurrentUser.IsSystemAdmin() || _workContext.CurrentUser.IsMainRegionManager()))
                 {
                     if (_workContext.CurrentUser.IsWarehouseManager() || _workContext.CurrentUser.IsRegionManager())
                     {
