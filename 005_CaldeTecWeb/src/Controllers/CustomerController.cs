@@ -249,6 +249,15 @@ namespace CaldeTec.Web.Controllers
 
         public ActionResult AllCustomers(string label, int selectedId)
         {
+            // The customer drop-down of the transport request and order forms also reads this list.
+            if (!_permissionService.Authorize(StandardPermissionProvider.ManageCustomers)
+                && !_permissionService.Authorize(StandardPermissionProvider.CreateSpotTransportRequest)
+                && !_permissionService.Authorize(StandardPermissionProvider.CreateProjectTransportRequest)
+                && !_permissionService.Authorize(StandardPermissionProvider.ManageMyTransportRequests)
+                && !_permissionService.Authorize(StandardPermissionProvider.CreateTransportOrder)
+                && !_permissionService.Authorize(StandardPermissionProvider.TransportOrderEdit))
+                throw new UnauthorizedAccessException("ManageCustomers");
+
             var customers = _customerService.GetAllCustomers(null, null, null, null, null, null, true, null, null, false, 0, int.MaxValue);
 
             if (!string.IsNullOrWhiteSpace(label))
