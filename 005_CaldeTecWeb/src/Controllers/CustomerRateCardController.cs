@@ -299,6 +299,19 @@ namespace CaldeTec.Web.Controllers
                     || (model.ValidityEndDate != null && customerRateCard.ValidityEndDate.ToString("dd.MM.yyyy") != model.ValidityEndDate.Value.ToString("dd.MM.yyyy")))
                 {
                     //iki tarih farklı kayıt update istenirse yeni kayıt eklenecek.
+                    // A new start inside the existing entry's period closes that entry there, so
+                    // the two versions don't overlap; a period elsewhere leaves it as it is.
+                    if (model.ValidityStartDate?.Date > customerRateCard.ValidityStartDate.Date
+                        && model.ValidityStartDate?.Date <= customerRateCard.ValidityEndDate.Date)
+                    {
+                        customerRateCard.ValidityEndDate = model.ValidityStartDate.Value;
+                        customerRateCard.LastUpdatedByUserId = _workContext.CurrentUser.Id;
+                        _customerRateCardService.UpdateCustomerRateCard(customerRateCard);
+
+                        _userActivityService.InsertActivity(SystemActivityLogTypes.CustomerRateCardUpdate.SystemKeyword,
+                            _localizationService.GetResource("ActivityLog.CustomerRateCard.Update"), customerRateCard.Id);
+                    }
+
                     var entity = model.ToEntity();
                     entity.Id = 0;
                     entity.CreatedByUserId = _workContext.CurrentUser.Id;
