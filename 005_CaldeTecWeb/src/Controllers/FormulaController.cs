@@ -268,6 +268,8 @@ namespace CaldeTec.Web.Controllers
             }
 
             _formulaModelFactory.PrepareFormulaModel(model);
+            ViewBag.ExpenseTypes = _expenseTypeService.GetExpenseTypes(null, false, null, null, null, null, null, 0, int.MaxValue);
+            ViewBag.PromotionTypes = _promotionTypeService.GetAllPromotionTypes(x => !x.IsDeleted, 0, int.MaxValue);
             return View(model);
         }
 
