@@ -128,7 +128,7 @@ namespace CaldeTec.Web.Controllers
 
             _consumptionRateService.DeleteConsumptionRate(item);
             //activity log	
-            _userActivityService.InsertActivity(SystemActivityLogTypes.TransportDestinationDelete.SystemKeyword,
+            _userActivityService.InsertActivity(SystemActivityLogTypes.FuelConsumptionRateDelete.SystemKeyword,
                 _localizationService.GetResource("ActivityLog.FuelConsumptionRate.Delete"), detail);
             SuccessNotification(_localizationService.GetResource("Web.FuelConsumptionRates.Delete.Success"));
 
@@ -280,7 +280,7 @@ namespace CaldeTec.Web.Controllers
                         msg = string.Empty;
 
                         //activity log	
-                        _userActivityService.InsertActivity(SystemActivityLogTypes.TransportDestinationDelete.SystemKeyword,
+                        _userActivityService.InsertActivity(SystemActivityLogTypes.FuelConsumptionRateDelete.SystemKeyword,
                             _localizationService.GetResource("ActivityLog.FuelConsumptionRate.Delete"), detail);
                     }
                     catch (Exception e)
