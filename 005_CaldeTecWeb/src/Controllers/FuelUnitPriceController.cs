@@ -194,7 +194,7 @@ namespace CaldeTec.Web.Controllers
 
             var newModel = fuelUnitPrice.ToModel<FuelUnitPrice, FuelUnitPriceModel>();
             _fuelUnitPriceModelFactory.PrepareFuelUnitPriceModel(newModel);
-            return View(model);
+            return View(newModel);
         }
 
 
@@ -248,11 +248,10 @@ namespace CaldeTec.Web.Controllers
 			}
 
 			// Only one live price is allowed per destination, provider and month. The month and
-			// year compared here come from the server clock at the time of the request, not from
-			// model.PriceDate.
+			// year compared here come from model.PriceDate.
 			FuelUnitPrice fuelUnitPrice = _fuelUnitPriceService.Get(x => x.TransportDestinationId == model.TransportDestinationId
-													&& x.FuelProviderId == model.FuelProviderId && x.PriceDate.Month == DateTime.Now.Month
-													&& x.PriceDate.Year == DateTime.Now.Year).FirstOrDefault();
+													&& x.FuelProviderId == model.FuelProviderId && x.PriceDate.Month == model.PriceDate.Month
+													&& x.PriceDate.Year == model.PriceDate.Year).FirstOrDefault();
 
 			// A match that is flagged deleted does not block a new row, so a deleted month can be
 			// entered again.
