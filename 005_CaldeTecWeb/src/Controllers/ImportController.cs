@@ -151,16 +151,25 @@ public class ImportController : BaseSystemController
                     }
                     else
                     {
-                        // This fallback town is inserted without a lookup by geonameId, unlike the
+                        // This fallback town is matched on the city's geonameId, like the
                         // town branch above.
-                        Town townFromDb = new()
+                        Town townFromDb = _cityTownService.GetTownByGeonameId(city.geonameId);
+                        if (townFromDb is null)
                         {
-                            CityId = cityFromDb.Id,
-                            TownName = cityName,
-                            geonameid = city.geonameId
-                        };
-                        _cityTownService.InsertTown(townFromDb);
-                        townIndex++;
+                            townFromDb = new()
+                            {
+                                CityId = cityFromDb.Id,
+                                TownName = cityName,
+                                geonameid = city.geonameId
+                            };
+                            _cityTownService.InsertTown(townFromDb);
+                            townIndex++;
+                        }
+                        else
+                        {
+                            townFromDb.TownName = cityName;
+                            _cityTownService.UpdateTown(townFromDb);
+                        }
                     }
                 }
             }
