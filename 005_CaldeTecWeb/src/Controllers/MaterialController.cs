@@ -300,6 +300,7 @@ namespace CaldeTec.Web.Controllers
             }
 
             var includeMaterial = _materialService.GetMaterials(a =>
+                a.Id != model.Id &&
                 a.MaterialDescription.ToUpper() == model.MaterialDescription.ToUpper() &&
                 a.MaterialNumber.ToUpper() == model.MaterialNumber.ToUpper() &&
                 a.IsActive == model.IsActive &&
