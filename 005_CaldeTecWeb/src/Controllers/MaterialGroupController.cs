@@ -156,10 +156,10 @@ namespace CaldeTec.Web.Controllers
             if (!_permissionService.Authorize(StandardPermissionProvider.ManageMaterialGroups))
                 return AccessDeniedView();
 
-            // A duplicate means the same description and code, ignoring case, with the same
+            // A duplicate means a group that is not deleted with the same description and code, ignoring case, with the same
             // IsActive flag; a group with matching text but a different active state is allowed.
             var MaterialGroup = _materialService
-                .GetMaterialGroups(a => a.MaterialGroupDescription.ToUpper() == model.MaterialGroupDescription.ToUpper() && a.MaterialGroupCode.ToUpper() == model.MaterialGroupCode.ToUpper() && a.IsActive == model.IsActive)
+                .GetMaterialGroups(a => a.IsDeleted == false && a.MaterialGroupDescription.ToUpper() == model.MaterialGroupDescription.ToUpper() && a.MaterialGroupCode.ToUpper() == model.MaterialGroupCode.ToUpper() && a.IsActive == model.IsActive)
                 .FirstOrDefault();
 
             if (MaterialGroup != null)
