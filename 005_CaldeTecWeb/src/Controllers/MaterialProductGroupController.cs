@@ -154,7 +154,7 @@ namespace CaldeTec.Web.Controllers
 
             // A duplicate must match on all six fields. The name comparison ignores case, so two
             // names differing only in letter case count as the same.
-            var loadCategory = _materialProductGroupService.Get(a => a.MaterialGroupId == model.MaterialGroupId &&
+            var loadCategory = _materialProductGroupService.Get(a => !a.IsDeleted && a.MaterialGroupId == model.MaterialGroupId &&
                                                             a.ProductGroupName.ToUpper() == model.ProductGroupName.ToUpper() &&
                                                             a.UETDSLoadTypeId == model.UETDSLoadTypeId &&
                                                             a.UETDSTransportType == model.UETDSTransportType &&
@@ -223,7 +223,7 @@ namespace CaldeTec.Web.Controllers
 
             // The row being edited is excluded, so saving it with unchanged values is not reported
             // as a duplicate.
-            var loadCategory = _materialProductGroupService.Get(a => a.Id != model.Id &&
+            var loadCategory = _materialProductGroupService.Get(a => a.Id != model.Id && !a.IsDeleted &&
                                                             a.MaterialGroupId == model.MaterialGroupId &&
                                                             a.ProductGroupName.ToUpper() == model.ProductGroupName.ToUpper() &&
                                                             a.UETDSLoadTypeId == model.UETDSLoadTypeId &&
