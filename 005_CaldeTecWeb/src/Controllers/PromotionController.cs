@@ -405,6 +405,7 @@ namespace CaldeTec.Web.Controllers
             }
             else
             {
+                _source.TransportVehicleId = null;
                 _source.RegionId = this._regionId;
                 _source.TransportDestinationId = this._transportDestinationId;
                 _source.TransportVehicleTypeId = this._transportVehicleTypeId;
