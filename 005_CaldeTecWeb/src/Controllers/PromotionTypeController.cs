@@ -104,6 +104,8 @@ namespace CaldeTec.Web.Controllers
         {
             if (!_permissionService.Authorize(StandardPermissionProvider.ManagePromotion))
                 return AccessDeniedView();
+            if (!ModelState.IsValid)
+                return View(model);
             // Duplicate names are matched after trimming and lowercasing, so " Bus " collides with
             // "bus".
             var rs = _promotionTypeService.Get(x => x.Name.Trim().ToLower() == model.Name.Trim().ToLower())
