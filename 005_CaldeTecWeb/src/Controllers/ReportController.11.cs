@@ -204,8 +204,8 @@ namespace CaldeTec.Web.Controllers
                 )
                 .Select(x => x.TransportRequest)
                 .Where(x =>
-                        x.TransportRequestCreateDate >= model.SearchDateFrom &&
-                        x.TransportRequestCreateDate <= model.SearchDateTo);
+                        (!model.SearchDateFrom.HasValue || x.TransportRequestCreateDate >= model.SearchDateFrom) &&
+                        (!model.SearchDateTo.HasValue || x.TransportRequestCreateDate <= model.SearchDateTo));
 
             var transportOrders = _transportOrderService.GetAllTransportOrders(
                  contractorCompanyId: _workContext.CurrentUser.CompanyId,
