@@ -187,6 +187,9 @@ namespace CaldeTec.Web.Controllers
         [GridAction(EnableCustomBinding = true)]
         public ActionResult ListActivityLogReport(GridCommand command, ActivityLogReportListModel model)
         {
+            if (!_permissionService.Authorize(StandardPermissionProvider.ManageActivityLog))
+                return Content(string.Format(_localizationService.GetResource("Web.Common.NoAccess"), nameof(StandardPermissionProvider.ManageActivityLog)));
+
             var allLogs = _userActivityService.GetAllActivities(
                                                 model.SearchDateFrom,
                                                 model.SearchDateTo,
