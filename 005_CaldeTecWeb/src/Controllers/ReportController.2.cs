@@ -51,7 +51,7 @@
 
                 // The grid's Page starts at 1 and the service's page index starts at 0, hence the
                 // minus one.
-                var _transportOrders = _reportService.GetAllVehicleAssignedTransportOrders(model.SearchCompanyCategoryId, model.SearchCompanyId, model.SearchDateFrom, model.SearchDateTo, null, command.Page - 1, command.PageSize).ToList();
+                var _transportOrders = _reportService.GetAllVehicleAssignedTransportOrders(model.SearchCompanyCategoryId, model.SearchCompanyId, model.SearchDateFrom, model.SearchDateTo, null, command.Page - 1, command.PageSize);
                 // The projection is deferred and runs again each time data is enumerated,
                 // including during sorting and JSON serialisation.
                 var data = _transportOrders.Select(x =>
@@ -117,7 +117,7 @@
                 var gridModel = new GridModel<AssignedVehiclesReportModel>
                 {
                     Data = data,
-                    Total = _transportOrders.Count
+                    Total = _transportOrders.TotalCount
                 };
 
                 return Json(gridModel);
