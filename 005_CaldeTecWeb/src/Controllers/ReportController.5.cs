@@ -156,12 +156,11 @@ namespace CaldeTec.Web.Controllers
 
                 // An order matches only when the first active loading stop, ordered by route
                 // sequence, is the chosen loading point. An order with no active loading stop
-                // makes FirstOrDefault return null, so reading TransportDestinationId from it
-                // throws.
-                _transportOrders = _transportOrders.Where(x => x.TransportRequest.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination == true).OrderBy(y => y.TransportationRouteSequence).FirstOrDefault().TransportDestinationId == model.SearchLoadingDestinationId);
+                // makes FirstOrDefault return null, so it has no loading point to compare.
+                _transportOrders = _transportOrders.Where(x => x.TransportRequest.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination == true).OrderBy(y => y.TransportationRouteSequence).FirstOrDefault()?.TransportDestinationId == model.SearchLoadingDestinationId);
                 // The unloading side takes the last active unloading stop (highest route
                 // sequence). It has the same null case as the loading filter.
-                _transportOrders = _transportOrders.Where(x => x.TransportRequest.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination == true).OrderByDescending(y => y.TransportationRouteSequence).FirstOrDefault().TransportDestinationId == model.SearchUnloadingDestinationId);
+                _transportOrders = _transportOrders.Where(x => x.TransportRequest.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination == true).OrderByDescending(y => y.TransportationRouteSequence).FirstOrDefault()?.TransportDestinationId == model.SearchUnloadingDestinationId);
 
                 var totalTonnage = 0m;
                 // Tonnage counts every active loading stop of each matching order, not only the
