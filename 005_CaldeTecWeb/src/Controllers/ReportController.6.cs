@@ -48,7 +48,8 @@ namespace CaldeTec.Web.Controllers
                 .GetAllTransportOrders(companyId: _workContext.CurrentUser.CompanyId, transportOrderDateFrom: dateFrom, transportOrderDateTo: dateTo)
                 .Where(x => x.TransportRequest.TransportRequestDestinations.FirstOrDefault(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination).TransportDestinationId == loadingDestinationId)
                 .Where(x => x.TransportRequest.TransportRequestDestinations.LastOrDefault(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination).TransportDestinationId == unloadingDestinationId)
-                .Select(x => x.TransportRequest);
+                .Select(x => x.TransportRequest)
+                .Distinct();
             var transportRequestDestinationMaterials = new List<TransportRequestDestinationMaterial>();
             foreach (var transportRequest in query.Select(x => x))
             {
@@ -59,8 +60,8 @@ namespace CaldeTec.Web.Controllers
                 {
                     //aggtegated by materialgroup
                     var materialGroup = destination.TransportRequestDestinationMaterials.Where(x => !x.IsDeleted);
-                    // The list can hold duplicates if one request is reached by several orders,
-                    // and that duplicated tonnage is summed again below.
+                    // Each request is taken once, even if several orders reach it, so its
+                    // tonnage is summed once below.
                     transportRequestDestinationMaterials.AddRange(materialGroup);
                 }
             }
