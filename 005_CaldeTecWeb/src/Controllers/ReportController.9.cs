@@ -98,7 +98,7 @@ namespace CaldeTec.Web.Controllers
                 // Id on that null throws before any grid data is built.
                 var transportRequestBiddingStatus = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(isBiddingAccepted: true).FirstOrDefault();
                 transportRequests = new PagedList<TransportRequest>(_transportRequestBiddingService.GetAllTransportRequestBiddings(biddingCompanyId: _workContext.CurrentUser.CompanyId, transportRequestBiddingStatusId: transportRequestBiddingStatus.Id)
-                    .Select(x => x.TransportRequest).Where(x => x.TransportRequestCreateDate >= from && x.TransportRequestCreateDate <= to).ToList(), command.Page - 1, command.PageSize);
+                    .Select(x => x.TransportRequest).Where(x => (!from.HasValue || x.TransportRequestCreateDate >= from) && (!to.HasValue || x.TransportRequestCreateDate <= to)).ToList(), command.Page - 1, command.PageSize);
 
             }
             var gridModel = new GridModel<TransportRequestModel>
