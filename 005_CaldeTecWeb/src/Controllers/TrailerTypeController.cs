@@ -71,7 +71,7 @@ namespace CaldeTec.Web.Controllers
             var gridModel = new GridModel<TrailerTypeModel>
             {
                 Data = trailerType.Select(x => x.ToModel<TrailerType, TrailerTypeModel>()),
-                Total = trailerType.Count
+                Total = trailerType.TotalCount
             };
 
             return Json(gridModel);
