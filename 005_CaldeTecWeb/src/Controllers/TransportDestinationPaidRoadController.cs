@@ -189,6 +189,13 @@ namespace CaldeTec.Web.Controllers
                 return AccessDeniedView();
 
 
+            if (!ModelState.IsValid)
+            {
+                _transportDestinationPaidRoadFactory.PrepareTransportDestinationPaidRoadModel(model);
+                //if we got this far, something failed, redisplay form
+                return View(model);
+            }
+
             var rode = _transportDestinationPaidRoadService.Get(x => x.Id == model.Id).FirstOrDefault();
 
             // Unlike the GET edit, a record flagged as deleted is refused here as well.
