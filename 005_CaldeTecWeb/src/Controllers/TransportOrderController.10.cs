@@ -125,7 +125,7 @@ namespace CaldeTec.Web.Controllers
             transportOrderVehicleRoute = model.ToEntity(transportOrderVehicleRoute);
             _transportOrderVehicleRouteService.UpdateTransportOrderVehicleRoute(transportOrderVehicleRoute);
 
-            if (currentTransportStatusId != model.TransportStatusId)
+            if (model.TransportStatusId.HasValue && currentTransportStatusId != model.TransportStatusId)
             {
                 var transportOrderVehicleRouteHistory = new TransportOrderVehicleRouteHistory
                 {
@@ -195,7 +195,7 @@ namespace CaldeTec.Web.Controllers
                 _localizationService.GetResource("ActivityLog.TransportOrderVehicleRoute.Update"), 
                 transportOrderVehicleRoute.TransportOrder.TransportOrderNumber,
                 transportOrderVehicleRoute.TransportOrderVehicle.TransportVehicle.VehiclePlateNumber,
-                transportOrderVehicleRoute.TransportStatus.TransportStatusDescription);
+                transportOrderVehicleRoute.TransportStatus?.TransportStatusDescription);
 
             return TransportOrderVehicleRouteList(command, transportOrderVehicleId);
         }
