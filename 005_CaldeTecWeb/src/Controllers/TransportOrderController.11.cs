@@ -57,6 +57,7 @@ namespace CaldeTec.Web.Controllers
                     else
                     {
                         transportRequestModels = availableTransportRequests.Where(x =>
+                        x.TransportRequestDestinations.Any(y => !y.IsDeleted && y.TransportRequestDestinationTypeId == _loadingType.Id) &&
                         x.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationTypeId == _loadingType.Id).OrderBy(y => y.TransportationRouteSequence).FirstOrDefault().TransportDestination.CityId == lastUnloadingDestination.CityId)
                         .Select(x =>
                         {
