@@ -26,7 +26,9 @@ namespace CaldeTec.Web.Controllers
         public ActionResult GetTemplateInfo(int transportRequestId, string templateName)
         {
             // şablon içeriğini almadan önce, istekte bulunanın talebindeki bütün hedefleri siliyoruz
-            if (transportRequestId > 0)
+            if (transportRequestId > 0
+                && _transportRequestService.GetTransportRequestById(transportRequestId) != null
+                && _transportOrderService.GetAllTransportOrders(companyId: _workContext.CurrentUser.CompanyId, templateNameFullSearch: templateName).Any())
             {
                 var requestDestinations = _transportRequestDestinationService
                     .GetAllTransportRequestDestinations(transportRequestId).ToList();
