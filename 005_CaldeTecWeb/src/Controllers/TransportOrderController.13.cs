@@ -137,6 +137,9 @@ namespace CaldeTec.Web.Controllers
             var message = string.Format(_localizationService.GetResource("Web.Common.NoAccess"), StandardPermissionProvider.ManageCustomerRateCard.SystemName);
 
             var transportOrder = _transportOrderService.GetTransportOrderById(TransportOrderId);
+            if (transportOrder != null && transportOrder.ContractorCompanyId != _workContext.CurrentUser.CompanyId && !_permissionService.Authorize(StandardPermissionProvider.ManageExpenseTypes))
+                return Json(new { success = result, message = message });
+
             if (transportOrder != null)
             {
                 var tr = transportOrder.TransportRequest.TransportRequestDestinations;
@@ -148,7 +151,9 @@ namespace CaldeTec.Web.Controllers
                         var unlds = tr.Where(x => !x.IsDeleted && x.TransportationRouteSequence != 0);
                         if (unlds.Count() > 0)
                         {
-                            var veh = transportOrder.TransportOrderVehicles.FirstOrDefault().TransportVehicle;
+                            var veh = transportOrder.TransportOrderVehicles.FirstOrDefault()?.TransportVehicle;
+                            if (veh == null)
+                                return Json(new { success = false, message = _localizationService.GetResource("Web.TransportOrders.Vehicles.NotFound") });
                             Dictionary<int, decimal> eps = new Dictionary<int, decimal>();
                             foreach (var unldid in unlds.Select(x => x.TransportDestinationId).ToArray())
                             {
