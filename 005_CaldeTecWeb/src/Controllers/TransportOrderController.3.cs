@@ -297,7 +297,7 @@ namespace CaldeTec.Web.Controllers
                        x => model.TransportOrderDate >= x.ValidityStartDate && model.TransportOrderDate <= x.ValidityEndDate && x.TransportDestinationId.Value == furthestDestinationId && x.ParentTransportDestinationId.Value == LoadingTransportDestinationId && x.IsDeleted == false).ToList();
             }
 
-            if (_CustomerRateCards == null)
+            if (_CustomerRateCards == null || _CustomerRateCards.Count == 0)
             {
                 _CustomerRateCards = _customerRateCardService.Get(
                     x => model.TransportOrderDate >= x.ValidityStartDate && model.TransportOrderDate <= x.ValidityEndDate && _unloadingDestinationIds.Contains((int)x.TransportDestinationId)
