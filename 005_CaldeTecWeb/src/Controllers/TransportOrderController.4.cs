@@ -152,7 +152,7 @@ namespace CaldeTec.Web.Controllers
                 return View(model);
             }
 
-            TransportRequest request = _transportRequestService.GetTransportRequestById(model.TransportRequestId);
+            TransportRequest request = _transportRequestService.GetTransportRequestById(entity.TransportRequestId);
 
             if (request == null || request.IsDeleted)
             {
@@ -277,12 +277,14 @@ namespace CaldeTec.Web.Controllers
                             }
 
                             // When both readings are set, leave must be below return: leave 1500
-                            // with return 1500 is rejected. The error added here does not stop the
-                            // save below, which goes on without rechecking ModelState.
+                            // with return 1500 is rejected. The error added here returns the form
+                            // without saving.
                             if (model.TransportOrderWaybillVehicleLeaveKM >= model.TransportOrderWaybillVehicleReturnKM &&
                                 model.TransportOrderWaybillVehicleLeaveKM != null && model.TransportOrderWaybillVehicleReturnKM != null)
                             {
                                 ModelState.AddModelError("", _localizationService.GetResource("Web.TransportOrders.Errors.VehicleReturnKMMustBeGreaterThanVehicleLeaveKM"));
+                                _transportOrderModelFactory.PrepareTransportOrderModel(model, entity, entity.TransportRequest);
+                                return View(model);
                             }
                             else
                             {
