@@ -224,10 +224,13 @@ namespace CaldeTec.Web.Controllers
             _transportOrderModelFactory.PrepareTransportOrderModel(transportOrderModel, transportOrder, transportOrder.TransportRequest);
             //add waybill no and price
 
-            var transportOrderWaybill = transportOrder.TransportOrderWaybills
+            var lastTransportOrderWaybill = transportOrder.TransportOrderWaybills
                 .Where(x => !x.IsDeleted)
                 .OrderByDescending(x => x.CreatedOn)
-                .FirstOrDefault().ToModel<TransportOrderWaybill, TransportOrderWaybillModel>();
+                .FirstOrDefault();
+            var transportOrderWaybill = lastTransportOrderWaybill != null
+                ? lastTransportOrderWaybill.ToModel<TransportOrderWaybill, TransportOrderWaybillModel>()
+                : null;
 
             ICollection<TransportRequestDestination> trds = transportOrder.TransportRequest.TransportRequestDestinations
                 .Where(x => !x.IsDeleted)
@@ -249,7 +252,7 @@ namespace CaldeTec.Web.Controllers
                         FreightPrice fp = _freightPriceService.GetAllFreightPrices(
                                 vehicleTypeId: tov.TransportVehicle.TransportVehicleType.Id).FirstOrDefault();
 
-                        if (fp != null)
+                        if (fp != null && transportOrderWaybill != null)
                         {
                             transportOrderWaybill.FreightPrice = fp.Price;
                         }
@@ -257,7 +260,8 @@ namespace CaldeTec.Web.Controllers
                 }
             }
 
-            transportOrderModel.TransportOrderWaybillModels.Add(transportOrderWaybill);
+            if (transportOrderWaybill != null)
+                transportOrderModel.TransportOrderWaybillModels.Add(transportOrderWaybill);
 
             return View(transportOrderModel);
         }
@@ -307,7 +311,9 @@ namespace CaldeTec.Web.Controllers
             _eventPublisher.Publish(new TransportOrderClosedEvent(_transportOrder, transportOrderStatus));
 
             //event notification
-            _eventPublisher.Publish(new TransportOrderVehicleSuitableEvent(_transportOrder.TransportOrderVehicles.FirstOrDefault().TransportVehicle));
+            var closedTransportOrderVehicle = _transportOrder.TransportOrderVehicles.FirstOrDefault(x => !x.IsDeleted);
+            if (closedTransportOrderVehicle != null)
+                _eventPublisher.Publish(new TransportOrderVehicleSuitableEvent(closedTransportOrderVehicle.TransportVehicle));
 
             _transportOrderService.UpdateVehicleAssignedSameLeaveKmTransportOrders(_transportOrder);
 
