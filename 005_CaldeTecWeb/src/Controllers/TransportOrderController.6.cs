@@ -171,6 +171,9 @@ namespace CaldeTec.Web.Controllers
             bool success = false;
             string message = _localizationService.GetResource("Web.TransportOrders.NotFound");
 
+            if (!_permissionService.Authorize(StandardPermissionProvider.ManageTransportOrderAttachments))
+                return Json(new { success, message = string.Format(_localizationService.GetResource("Web.Common.NoAccess"), "ManageTransportOrderAttachments") });
+
             var transportOrder = _transportOrderService.GetTransportOrderById(transportOrderId);
 
             if (transportOrder != null)
