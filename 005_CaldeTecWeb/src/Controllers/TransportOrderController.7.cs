@@ -58,9 +58,16 @@ namespace CaldeTec.Web.Controllers
                 }
                 else
                 {
-                    var _latest = _waybillList.OrderByDescending(a => a.CreatedOn).First(a => a.VehicleLeaveKM.HasValue);
-                    _willStayTransportOrderVehicleId = _latest.TransportOrderVehicleId;
-                    _willStayWaybillId = _latest.Id;
+                    var _latest = _waybillList.OrderByDescending(a => a.CreatedOn).FirstOrDefault(a => a.VehicleLeaveKM.HasValue);
+                    if (_latest != null)
+                    {
+                        _willStayTransportOrderVehicleId = _latest.TransportOrderVehicleId;
+                        _willStayWaybillId = _latest.Id;
+                    }
+                    else
+                    {
+                        _willStayTransportOrderVehicleId = _transportOrderVehicles.OrderByDescending(a => a.VehicleAssignedDate).First().Id;
+                    }
                 }
 
                 var _willRemoveTransportOrderVehicleIds = _transportOrderVehicles.Select(a => a.Id).ToList();
@@ -75,7 +82,7 @@ namespace CaldeTec.Web.Controllers
                 {
                     if (_willStayTransportOrderVehicleId != 0 && _willStayWaybillId != 0)
                     {
-                        var _soleOrderWaybillList = _transportOrderWaybillService.Get(a => a.TransportOrderId == transportOrderId && a.IsDeleted == false).ToList();
+                        var _soleOrderWaybillList = _transportOrderWaybillService.Get(a => a.TransportOrderId == transportOrderId).ToList();
                         if (_soleOrderWaybillList != null && _soleOrderWaybillList.Count > 0 && _soleOrderWaybillList.FirstOrDefault(a => a.TransportOrderId == transportOrderId && a.TransportOrderVehicleId == _willStayTransportOrderVehicleId && a.IsDeleted == true) != null)
                         {
                             foreach (var _soleWaybill in _soleOrderWaybillList)
@@ -126,7 +133,9 @@ namespace CaldeTec.Web.Controllers
             }
 
             var transportOrder = _transportOrderService.GetTransportOrderById(transportOrderId);
-            if (transportOrder != null)
+            if (transportOrder != null &&
+                (transportOrder.ContractorCompanyId == _workContext.CurrentUser.CompanyId ||
+                 transportOrder.CarrierCompanyId == _workContext.CurrentUser.CompanyId))
             {
                 var transportOrderVehicle = transportOrder.TransportOrderVehicles.FirstOrDefault(x => x.IsDeleted == false);
                 if (transportOrderVehicle != null && RemoveAssignedTransportOrderVehicle(transportOrder.Id, transportOrderVehicle.Id).Item1)
@@ -296,6 +305,11 @@ namespace CaldeTec.Web.Controllers
             if (transportOrder == null)
                 return this.RedirectToRoute("HomePage");
 
+            if (!_workContext.CurrentUser.IsSystemAdmin() && !_workContext.CurrentUser.IsOperational() &&
+                transportOrder.ContractorCompanyId != _workContext.CurrentUser.CompanyId &&
+                transportOrder.CarrierCompanyId != _workContext.CurrentUser.CompanyId)
+                return this.RedirectToRoute("HomePage");
+
             var myTransportOrderVehicles = transportOrder.TransportOrderVehicles;
             if (myTransportOrderVehicles.Count <= 0)
                 return this.RedirectToRoute("HomePage");
@@ -320,7 +334,8 @@ namespace CaldeTec.Web.Controllers
             var myWaybill = transportOrder.TransportOrderWaybills.FirstOrDefault(x => x.IsDeleted == false && x.TransportOrderVehicle.IsDeleted == false);
             if (myWaybill != null)
             {
-                model.LeaveKm = myWaybill.VehicleLeaveKM.Value;
+                if (myWaybill.VehicleLeaveKM.HasValue)
+                    model.LeaveKm = myWaybill.VehicleLeaveKM.Value;
                 model.TransportOrderWaybillNumber = myWaybill.WaybillNumber;
                 model.TransportDestinationWaybillSeries = transportOrder.TransportRequest.TransportRequestDestinations.Where(x => x.TransportDestination.IsLoadingDestination).FirstOrDefault().TransportDestination.WaybillSeries;
                 model.WaybillTypeId = myWaybill.WaybillTypeId;
