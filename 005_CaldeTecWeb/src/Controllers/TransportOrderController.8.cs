@@ -95,6 +95,22 @@ namespace CaldeTec.Web.Controllers {
                 if (transportVehicleNew == null || transportVehicleNew.IsDeleted) {
                     return Content(_localizationService.GetResource("Web.TransportVehicle.Errors.TransportVehicleNotFound"));
                 }
+                List<TransportRequestDestination> transportRequestDestinations = transportOrder.TransportRequest.TransportRequestDestinations.Where(x => !x.IsDeleted).ToList();
+                // The loading point is the non-deleted request destination whose destination is a
+                // loading one and whose route sequence is 0. Any other loading stops do not count.
+                TransportDestination loadingDestination = transportRequestDestinations.FirstOrDefault(x => x.TransportDestination.IsLoadingDestination && x.TransportationRouteSequence == 0)?.TransportDestination;
+                if (loadingDestination == null) {
+                    return Content(_localizationService.GetResource("Web.TransportDestionations.Errors.TransportDestinationNotFound"));
+                }
+                if (String.IsNullOrWhiteSpace(loadingDestination.WaybillSeries)) {
+                    return Content(_localizationService.GetResource("Web.TransportDestinations.Warnings.WaybillSeriesIsNullOrEmpty"));
+                }
+                int waybillNumberValue;
+                if (!Int32.TryParse(Regex.Match(model.TransportOrderWaybillNumber, "\\d+").Value, out waybillNumberValue)) {
+                    ModelState.AddModelError("TransportOrderWaybillNumber", _localizationService.GetResource("Web.TransportOrders.Errors.TransportOrderWaybillNumberMustContainDigits"));
+                    LoadAvailableEntitiesForTransportOrderVehicleUpdateModel(model, transportOrder);
+                    return View(model);
+                }
                 // The departure kilometres become the new vehicle's reading. In the same-vehicle
                 // branch, the current vehicle's reading is overwritten instead.
                 transportVehicleNew.VehicleKm = model.LeaveKm;
@@ -126,17 +142,6 @@ namespace CaldeTec.Web.Controllers {
                 // routes.
                 var transportStatus = _transportStatusService.GetAllTransportStatus(null, true).FirstOrDefault();
                 var transportOrderStatus = _transportOrderStatusService.GetAllTransportOrderStatus(null, true).FirstOrDefault();
-
-                List<TransportRequestDestination> transportRequestDestinations = transportOrder.TransportRequest.TransportRequestDestinations.Where(x => !x.IsDeleted).ToList();
-                // The loading point is the non-deleted request destination whose destination is a
-                // loading one and whose route sequence is 0. Any other loading stops do not count.
-                TransportDestination loadingDestination = transportRequestDestinations.FirstOrDefault(x => x.TransportDestination.IsLoadingDestination && x.TransportationRouteSequence == 0)?.TransportDestination;
-                if (loadingDestination == null) {
-                    return Content(_localizationService.GetResource("Web.TransportDestionations.Errors.TransportDestinationNotFound"));
-                }
-                if (String.IsNullOrWhiteSpace(loadingDestination.WaybillSeries)) {
-                    return Content(_localizationService.GetResource("Web.TransportDestinations.Warnings.WaybillSeriesIsNullOrEmpty"));
-                }
 
                 // Every non-deleted request destination gets one new route and one history row.
                 // Its non-deleted materials are copied onto the new assignment.
@@ -204,7 +209,7 @@ namespace CaldeTec.Web.Controllers {
 
                 // Only the first run of digits in the waybill number is stored on the loading
                 // destination. For example, "AB0042C7" stores 42, and the leading zeros are lost.
-                loadingDestination.WaybillNumber = Convert.ToInt32(Regex.Match(model.TransportOrderWaybillNumber, "\\d+").Value);
+                loadingDestination.WaybillNumber = waybillNumberValue;
                 _transportDestinationService.UpdateTransportDestination(loadingDestination);
             }
 
