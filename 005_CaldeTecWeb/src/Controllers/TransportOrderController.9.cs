@@ -88,11 +88,12 @@ namespace CaldeTec.Web.Controllers
             }
 
             List<TransportVehicleDailyOutOfService> transportVehicleDailyOutOfServices;
-            // First throws if the vehicle has no registered warehouse or the request has no
+            // First throws if the request has no
             // sequence-0 loading destination. Nothing here catches that. The out-of-service check
-            // below runs only when the vehicle's registered warehouse is the request's first
-            // loading point.
-            if (transportVehicle.TransportVehicleDestinations.First(a => a.IsRegisteredWarehouse).TransportDestinationId == transportOrder.TransportRequest.TransportRequestDestinations.First(a => a.TransportationRouteSequence == 0 && a.TransportDestination.IsLoadingDestination).TransportDestinationId)
+            // below runs only when the vehicle has a registered warehouse and it is the request's
+            // first loading point.
+            var registeredWarehouse = transportVehicle.TransportVehicleDestinations.FirstOrDefault(a => a.IsRegisteredWarehouse);
+            if (registeredWarehouse != null && registeredWarehouse.TransportDestinationId == transportOrder.TransportRequest.TransportRequestDestinations.First(a => a.TransportationRouteSequence == 0 && a.TransportDestination.IsLoadingDestination).TransportDestinationId)
             {
                 // Start and end are the same day with the time dropped. For example, an order at
                 // 14:30 on a given day searches only that calendar day, from midnight.
@@ -130,6 +131,20 @@ namespace CaldeTec.Web.Controllers
             }
 
             //00133 End
+            var transportRequestDestinations = transportOrder.TransportRequest.TransportRequestDestinations.Where(x => !x.IsDeleted).ToList();
+            var transportDestination = transportRequestDestinations.FirstOrDefault(x => x.TransportDestination.IsLoadingDestination)?.TransportDestination;
+
+            if (transportDestination == null)
+            {
+                errorMessage = _localizationService.GetResource("Web.TransportDestionations.Errors.TransportDestinationNotFound");
+                return Json(new { error, errorMessage, transportOrderVehicleId, lastTransportOrderStatusDescription, lastTransportOrderStatusId });
+            }
+            else if (String.IsNullOrWhiteSpace(transportDestination.WaybillSeries))
+            {
+                errorMessage = _localizationService.GetResource("Web.TransportDestinations.Warnings.WaybillSeriesIsNullOrEmpty"); ;
+                return Json(new { error, errorMessage, transportOrderVehicleId, lastTransportOrderStatusDescription, lastTransportOrderStatusId });
+            }
+
             transportOrderVehicleEntity.PlannedLoadingDate = transportOrder.TransportRequest.PlannedLoadingDateTime ?? DateTime.Now;
             transportOrderVehicleEntity.VehicleAssignedByUserId = _workContext.CurrentUser.Id;
             transportOrderVehicleEntity.VehicleAssignedDate = DateTime.Now;
@@ -258,9 +273,6 @@ namespace CaldeTec.Web.Controllers
                 }
             }
 
-            var transportRequestDestinations = transportOrder.TransportRequest.TransportRequestDestinations.Where(x => !x.IsDeleted).ToList();
-            var transportDestination = transportRequestDestinations.FirstOrDefault(x => x.TransportDestination.IsLoadingDestination).TransportDestination;
-
             // Any failure while setting the vehicle status is swallowed, and assignment carries on
             // with the vehicle status unchanged.
             try
@@ -282,16 +294,6 @@ namespace CaldeTec.Web.Controllers
             {
             }
 
-            if (transportDestination == null)
-            {
-                errorMessage = _localizationService.GetResource("Web.TransportDestionations.Errors.TransportDestinationNotFound");
-                return Json(new { error, errorMessage, transportOrderVehicleId, lastTransportOrderStatusDescription, lastTransportOrderStatusId });
-            }
-            else if (String.IsNullOrWhiteSpace(transportDestination.WaybillSeries))
-            {
-                errorMessage = _localizationService.GetResource("Web.TransportDestinations.Warnings.WaybillSeriesIsNullOrEmpty"); ;
-                return Json(new { error, errorMessage, transportOrderVehicleId, lastTransportOrderStatusDescription, lastTransportOrderStatusId });
-            }
             #region Transport Order Vehicle Routes with single vehicle
 
             // One route is created for every non-deleted request destination, in list order. Every
