@@ -471,7 +471,7 @@ namespace CaldeTec.Web.Controllers
                 return AccessDeniedView();
 
             var transportRequestBidding = _transportRequestBiddingService.GetTransportRequestBiddingById(model.Id);
-            if (transportRequestBidding == null)
+            if (transportRequestBidding == null || transportRequestBidding.BiddingCompanyId != _workContext.CurrentUser.CompanyId)
             {
                 ErrorNotification(_localizationService.GetResource("Web.TransportRequests.Biddings.NotFound"));
                 return RedirectToAction("Detail", "TransportRequest", new { id = model.TransportRequestId });
@@ -583,7 +583,7 @@ namespace CaldeTec.Web.Controllers
             {
                 var transportRequestBidding = _transportRequestBiddingService.GetTransportRequestBiddingById(id);
 
-                if (transportRequestBidding == null)
+                if (transportRequestBidding == null || transportRequestBidding.BiddingCompanyId != _workContext.CurrentUser.CompanyId)
                     message = _localizationService.GetResource("Web.TransportRequests.Biddings.NotFound");
                 else
                 {
@@ -642,7 +642,7 @@ namespace CaldeTec.Web.Controllers
             {
                 var transportRequestBidding = _transportRequestBiddingService.GetTransportRequestBiddingById(biddingId);
 
-                if (transportRequestBidding != null)
+                if (transportRequestBidding != null && transportRequestBidding.TransportRequest.CompanyId == _workContext.CurrentUser.CompanyId)
                 {
                     TransportRequestBiddingStatus _biddingStatus = null;
                     bool isMessageSend = false;
