@@ -54,18 +54,18 @@ namespace CaldeTec.Web.Controllers
             if (list != null && list.Count > 0)
             {
                 // Cleanup runs only if an undeleted unloading-type place appears more than once.
-                // When it runs, it goes through every undeleted place, of any type, whose
+                // When it runs, it goes through every undeleted unloading-type place whose
                 // destination appears more than once. Duplicates are seen only within the page
                 // loaded above.
                 if (list.Where(a=>!a.IsDeleted && a.TransportRequestDestinationTypeId == _unloadingDestinationType.Id).GroupBy(a => a.TransportDestinationId)
                     .Select(a => new { a.Key, count = a.Count() }).Any(a => a.count > 1))
                 {
-                    foreach (var _transportDestination in list.Where(a=>!a.IsDeleted).GroupBy(a => a.TransportDestinationId)
+                    foreach (var _transportDestination in list.Where(a=>!a.IsDeleted && a.TransportRequestDestinationTypeId == _unloadingDestinationType.Id).GroupBy(a => a.TransportDestinationId)
                                  .Select(a => new { a.Key, count = a.Count() }).Where(a => a.count > 1).ToList())
                     {
                         bool status = true;
                         foreach (var sms in list
-                                     .Where(a => a.TransportDestinationId == _transportDestination.Key).ToList())
+                                     .Where(a => !a.IsDeleted && a.TransportRequestDestinationTypeId == _unloadingDestinationType.Id && a.TransportDestinationId == _transportDestination.Key).ToList())
                         {
                             if (status)
                             {
@@ -312,10 +312,11 @@ namespace CaldeTec.Web.Controllers
                 var transportRequestDestinationMaterials = transportRequestDestination.TransportRequestDestinationMaterials.Where(x=>!x.IsDeleted).ToList();
                 var salesOrderNumbers = transportRequestDestinationMaterials.Select(x => x.SalesOrderNumber).ToList();
                 
-                // This also gathers goods lines on other places that point back to a loading line
-                // and share a sales order number with this place's lines. Removing an unloading
-                // place this way also removes the lines tied to the same sales orders.
-                var transportRequestDestinationMaterials2 = _transportRequestDestinationService.GetTransportRequestDestinationMaterials(x => x.LoadingTransportRequestDestinationMaterialId != null && salesOrderNumbers.Contains(x.SalesOrderNumber));
+                // This also gathers undeleted goods lines on other places of this request that
+                // point back to a loading line and share a sales order number with this place's
+                // lines. Removing an unloading place this way also removes the lines tied to the
+                // same sales orders.
+                var transportRequestDestinationMaterials2 = _transportRequestDestinationService.GetTransportRequestDestinationMaterials(x => !x.IsDeleted && x.LoadingTransportRequestDestinationMaterialId != null && salesOrderNumbers.Contains(x.SalesOrderNumber) && x.TransportRequestDestination.TransportRequestId == transportRequestDestination.TransportRequestId);
                 transportRequestDestinationMaterials.AddRange(transportRequestDestinationMaterials2);
                 // Distinct compares by reference. A line returned both from this place's
                 // collection and from the query is kept once only if both are the same tracked
