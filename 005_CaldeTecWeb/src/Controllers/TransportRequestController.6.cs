@@ -149,7 +149,7 @@ namespace CaldeTec.Web.Controllers
             }
 
             var watchlist = _transportRequestService.GetTransportRequestWatchListById(id);
-            if (watchlist != null)
+            if (watchlist != null && watchlist.CompanyId == _workContext.CurrentUser.CompanyId)
             {
                 _transportRequestService.DeleteTransportRequestWatchList(watchlist, false);
 
@@ -257,7 +257,7 @@ namespace CaldeTec.Web.Controllers
             }
 
             var watchlist = _transportRequestService.GetTransportRequestWatchListById(model.Id);
-            if (watchlist == null || watchlist.IsDeleted)
+            if (watchlist == null || watchlist.IsDeleted || watchlist.CompanyId != _workContext.CurrentUser.CompanyId)
             {
                 ErrorNotification(_localizationService.GetResource("Web.TransportRequests.WatchLists.NotFound"), true);
                 return RedirectToAction("WatchList");
