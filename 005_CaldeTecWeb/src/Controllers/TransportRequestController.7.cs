@@ -38,6 +38,9 @@ namespace CaldeTec.Web.Controllers
             if (transportRequestFaq == null)
                 return Content(_localizationService.GetResource("Web.TransportRequestFaq.NotFound"));
 
+            if (!_permissionService.Authorize(StandardPermissionProvider.ManageTransportRequests) && transportRequestFaq.TransportRequest.CompanyId != _workContext.CurrentUser.CompanyId)
+                return Content(string.Format(_localizationService.GetResource("Web.Common.NoAccess"), "ManageTransportRequests"));
+
             transportRequestFaq.Answer = null;
             transportRequestFaq.AnsweredByUserId = null;
             transportRequestFaq.AnsweredDate = null;
@@ -230,7 +233,7 @@ namespace CaldeTec.Web.Controllers
                 {
                     var firstLoadingPoint = x.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationTypeId == loadingType.Id).OrderBy(y => y.TransportationRouteSequence).FirstOrDefault();
                     if (lastUnloadingDestination != null)
-                        return firstLoadingPoint.TransportDestination.CityId == lastUnloadingDestination.TransportDestination.CityId;
+                        return firstLoadingPoint != null && firstLoadingPoint.TransportDestination.CityId == lastUnloadingDestination.TransportDestination.CityId;
                     return true;
                 }).Select(x =>
                 {
