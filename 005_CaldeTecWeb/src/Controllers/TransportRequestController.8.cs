@@ -23,6 +23,11 @@ namespace CaldeTec.Web.Controllers
 
             if (_permissionService.Authorize(StandardPermissionProvider.CreateProjectTransportRequest))
             {
+                var transportRequest = _transportRequestService.GetTransportRequestById(model.TransportRequestId);
+                if (transportRequest != null && transportRequest.CompanyId != _workContext.CurrentUser.CompanyId)
+                {
+                    return Json(new { Result = result, Message = _localizationService.GetResource("Web.TransportRequests.Company.NotEqual") });
+                }
                 var transportRequestFileType = _transportRequestService.GetTransportRequestFileTypeById(model.TransportRequestFileTypeId.Value);
                 if (transportRequestFileType != null && transportRequestFileType.IsOfferTemplate)
                 {
@@ -109,8 +114,12 @@ namespace CaldeTec.Web.Controllers
                 var transportRequest = _transportRequestService.GetTransportRequestById(model.TransportRequestId);
                 if (transportRequest != null)
                 {
+                    if (transportRequest.CompanyId != _workContext.CurrentUser.CompanyId)
+                    {
+                        return Json(new { Result = result, Message = _localizationService.GetResource("Web.TransportRequests.Company.NotEqual") });
+                    }
                     var transportRequestFaq = _transportRequestService.GetTransportRequestFaqById(model.Id);
-                    if (transportRequestFaq != null)
+                    if (transportRequestFaq != null && transportRequestFaq.TransportRequestId == transportRequest.Id)
                     {
                         transportRequestFaq.Answer = model.Answer;
                         transportRequestFaq.AnsweredByUserId = _workContext.CurrentUser.Id;
