@@ -246,6 +246,9 @@ namespace CaldeTec.Web.Controllers
         [HttpPost]
         public JsonResult NonWorkedVehicles(int UserId, int dayCount)
         {
+            if (UserId != _workContext.CurrentUser.Id && !_workContext.CurrentUser.IsSystemAdmin())
+                return Json(new List<NonWorkedVehicleModel>());
+
             List<NonWorkedVehicleModel> NonWorkedVehicles = _dbContext.SqlQuery<NonWorkedVehicleModel>("EXEC SP_CheckNonWorkedVehicles @UserId, @dayCount",
                new SqlParameter("@UserId", UserId),
                new SqlParameter("@dayCount", dayCount)).ToList();
@@ -416,7 +419,7 @@ namespace CaldeTec.Web.Controllers
         [ValidateInput(false)]
         public ActionResult CreateTillType(TransportVehicleTillTypeModel model, FormCollection form, bool continueNew)
         {
-            if (!_permissionService.Authorize(StandardPermissionProvider.ManageMaterialGroups))
+            if (!_permissionService.Authorize(StandardPermissionProvider.TransportVehicleTillTypes))
                 return AccessDeniedView();
 
             var existingTillType = _transportVehicleService.GetTransportVehicleTillTypes(a => a.TillType.ToUpper() == model.TillType.ToUpper() && a.IsActive == model.IsActive).FirstOrDefault();
