@@ -42,7 +42,7 @@ namespace CaldeTec.Web.Controllers
             // The duplicate rule compares names ignoring case, and only among entries with the
             // same IsActive value. So "Box" active and "BOX" inactive can both exist, while a
             // second active "box" is rejected.
-            if (_transportVehicleService.GetTransportVehicleTillTypes(a => a.TillType.ToUpper() == model.TillType.ToUpper() && a.IsActive == model.IsActive).FirstOrDefault() != null)
+            if (_transportVehicleService.GetTransportVehicleTillTypes(a => a.TillType.ToUpper() == model.TillType.ToUpper() && a.IsActive == model.IsActive && a.Id != model.Id).FirstOrDefault() != null)
             {
                 ModelState.AddModelError("", _localizationService.GetResource("Web.TransportVehicleTillType.Fields.Data.Exists"));
             }
@@ -265,7 +265,7 @@ namespace CaldeTec.Web.Controllers
 
             // This uses the same duplicate rule as on create: the name ignoring case, together
             // with the IsActive value.
-            var climateValueExists = _transportVehicleService.GetTransportVehicleClimateTypes(a => a.ClimateType.ToUpper() == model.ClimateType.ToUpper() && a.IsActive == model.IsActive).FirstOrDefault();
+            var climateValueExists = _transportVehicleService.GetTransportVehicleClimateTypes(a => a.ClimateType.ToUpper() == model.ClimateType.ToUpper() && a.IsActive == model.IsActive && a.Id != model.Id).FirstOrDefault();
             if (climateValueExists != null)
             {
                 ModelState.AddModelError("", _localizationService.GetResource("Web.TransportVehicleClimateType.Fields.Data.Exists"));
@@ -481,7 +481,7 @@ namespace CaldeTec.Web.Controllers
                 return RedirectToAction("LiftTypeList");
 
             // The duplicate check compares the name ignoring case and the IsActive value.
-            var liftValueExists = _transportVehicleService.GetTransportVehicleLiftTypes(a => a.LiftType.ToUpper() == model.LiftType.ToUpper() && a.IsActive == model.IsActive).FirstOrDefault();
+            var liftValueExists = _transportVehicleService.GetTransportVehicleLiftTypes(a => a.LiftType.ToUpper() == model.LiftType.ToUpper() && a.IsActive == model.IsActive && a.Id != model.Id).FirstOrDefault();
             if (liftValueExists != null)
             {
                 ModelState.AddModelError("", _localizationService.GetResource("Web.TransportVehicleLiftType.Fields.Data.Exists"));
