@@ -57,6 +57,9 @@ namespace CaldeTec.Web.Controllers
         [HttpPost, GridAction(EnableCustomBinding = true)]
         public ActionResult TrailerExpenseList(GridCommand command, int trailerId, bool isAnnualFee)
         {
+            if (!_permissionService.Authorize(StandardPermissionProvider.ManageTransportVehicleExpenses))
+                throw new UnauthorizedAccessException(StandardPermissionProvider.ManageTransportVehicleExpenses.SystemName);
+
             var transportVehicleExpenses = this._transportVehicleExpenseService.GetTransportVehicleExpenses(trailerId: trailerId, isAnnualFee: isAnnualFee,
                             expenseDateFrom: isAnnualFee ? new DateTime(DateTime.Today.Year, 1, 1) : (DateTime?) null,
                             pageIndex: command.Page - 1, pageSize: command.PageSize);
