@@ -357,6 +357,7 @@ namespace CaldeTec.Web.Controllers
                 model.DisablePasswordChanging = true;
                 model.ResultText = _localizationService.GetResource("Account.PasswordRecovery.WrongToken");
                 model.Result = false;
+                return View(model);
             }
 
             //validate token expiration date
