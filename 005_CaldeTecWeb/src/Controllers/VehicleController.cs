@@ -225,9 +225,9 @@ namespace CaldeTec.Web.Controllers
                 Data = vehicleBrandModels.Select(x =>
                 {
                     var model = x.ToModel<VehicleBrandModelModel>();
-                    // Unlike the update and delete actions, IsEditable here ignores IsStandart, so
-                    // non-admins see every model as read-only.
-                    if (_workContext.CurrentUser.IsSystemAdmin())
+                    // As in the update and delete actions, non-admins may edit only models that
+                    // are not marked IsStandart.
+                    if (_workContext.CurrentUser.IsSystemAdmin() || !x.IsStandart)
                     {
                         model.IsEditable = true;
                     }
