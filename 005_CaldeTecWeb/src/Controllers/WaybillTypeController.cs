@@ -184,6 +184,9 @@ namespace CaldeTec.Web.Controllers
             if (!_permissionService.Authorize(StandardPermissionProvider.ManageWaybillTypes))
                 return AccessDeniedView();
 
+            if (!ModelState.IsValid)
+                return View(model);
+
             var waybillType = _waybillTypeService.Get(x => x.Id == model.Id)
                 .FirstOrDefault();
 
