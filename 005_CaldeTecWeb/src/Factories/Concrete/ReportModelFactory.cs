@@ -306,7 +306,7 @@ namespace CaldeTec.Web.Factories.Concrete
 
             #endregion TransportDestination
 
-            model.AvailableTransportDestinations = allTransportDestinations.Select(x =>
+            model.AvailableUnloadingDestinations = allTransportDestinations.Select(x =>
             {
                 return new System.Web.Mvc.SelectListItem()
                 {
@@ -315,7 +315,7 @@ namespace CaldeTec.Web.Factories.Concrete
                     Value = x.Id.ToString()
                 };
             }).ToList();
-            model.AvailableTransportDestinations.Insert(0, new System.Web.Mvc.SelectListItem()
+            model.AvailableUnloadingDestinations.Insert(0, new System.Web.Mvc.SelectListItem()
             {
                 Selected = !model.SearchUnloadingDestinationId.HasValue,
                 Text = _localizationService.GetResource("Web.Common.Choose"),

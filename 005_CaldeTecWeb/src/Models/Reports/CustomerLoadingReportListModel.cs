@@ -61,6 +61,7 @@ namespace CaldeTec.Web.Models.Reports
         public IList<SelectListItem> AvailableCountries { get; set; }
         public IList<SelectListItem> AvailableCities { get; set; }
         public IList<SelectListItem> AvailableTransportDestinations { get; set; }
+        public IList<SelectListItem> AvailableUnloadingDestinations { get; set; }
         public IList<SelectListItem> AvailableCompanies { get; set; }
     }
 }
