@@ -269,10 +269,10 @@ namespace CaldeTec.Web.Factories.Concrete
                 !userIsAdministrator)
             {
                 // Only the first region of each authorized destination counts. For example, a
-                // destination in regions 3 and 7 adds only 3. This line also throws if any
-                // destination after the first has an empty Regions collection.
+                // destination in regions 3 and 7 adds only 3. Destinations with no regions are
+                // skipped.
                 regionsDistinct =
-                    transportDestinations.Select(a => a.Regions.First().Id).Distinct().ToList();
+                    transportDestinations.Where(a => a.Regions != null && a.Regions.Count > 0).Select(a => a.Regions.First().Id).Distinct().ToList();
             }
 
             if (!userIsAdministrator)
@@ -535,7 +535,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 transportDestinations.First().Regions.Count > 0)
             {
                 regionsDistinct =
-                    transportDestinations.Select(a => a.Regions.First().Id).Distinct().ToList();
+                    transportDestinations.Where(a => a.Regions != null && a.Regions.Count > 0).Select(a => a.Regions.First().Id).Distinct().ToList();
             }
 
             var regions = _regionService.GetAllRegions().ToList();
