@@ -213,11 +213,12 @@ namespace CaldeTec.Web.Factories.Concrete
 
             bool IsSystemAdmin = _workContext.CurrentUser.IsSystemAdmin();
 
-            // The requesting company's name is masked only when all four hold: the viewer is not a
+            // The requesting company's name is masked only when a request is given and all four hold: the viewer is not a
             // system admin, the viewer's company differs from the request's company, the bid is
             // not yet accepted, and the request model asks for the name to be hidden. Once a bid
             // is accepted, the bidder sees the real name.
             if (!IsSystemAdmin &&
+                transportRequest != null &&
                 transportRequest.CompanyId != _workContext.CurrentUser.CompanyId &&
                 !model.TransportRequestBiddingStatusModel.IsBiddingAccepted &&
                 model.TransportRequestModel.HideCompanyName)
