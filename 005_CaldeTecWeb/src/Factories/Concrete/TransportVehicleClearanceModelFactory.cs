@@ -112,11 +112,11 @@ namespace CaldeTec.Web.Factories.Concrete
                    .GetAllTransportDestinations(regionIds: model.SearchRegionId == null ? null : new int[] { model.SearchRegionId.Value })
                         .ToList();
             }
-            // Region ids come from the first region of each destination, and the emptiness check
-            // looks only at the first destination, so a destination with an empty Regions
-            // collection would make First() throw. When the user sees all destinations, or when no
+            // Region ids come from the first region of each destination that has regions, and the
+            // emptiness check looks only at the first destination; destinations with an empty Regions
+            // collection are skipped. When the user sees all destinations, or when no
             // destinations are found, the list stays null and every region is offered.
-            var regionsDistinct = (transports != null && transports.Any() && transports.First().Regions != null && transports.First().Regions.Count > 0) && !isAllRegions ? transports.Select(a => a.Regions.First().Id).Distinct().ToList() : null;
+            var regionsDistinct = (transports != null && transports.Any() && transports.First().Regions != null && transports.First().Regions.Count > 0) && !isAllRegions ? transports.Where(a => a.Regions != null && a.Regions.Count > 0).Select(a => a.Regions.First().Id).Distinct().ToList() : null;
             var warehouses = _regionService.GetAllRegions()
                 .ToList();
             if (regionsDistinct != null)
@@ -247,7 +247,7 @@ namespace CaldeTec.Web.Factories.Concrete
 
             // Same rule as the list screen: the first region of each authorized destination limits
             // the region dropdown for managers, and a null result leaves the full region list.
-            var regionsDistinct = (transports != null && transports.Any() && transports.First().Regions != null && transports.First().Regions.Count > 0 ) && !isAllRegions ? transports.Select(a => a.Regions.First().Id).Distinct().ToList() : null;
+            var regionsDistinct = (transports != null && transports.Any() && transports.First().Regions != null && transports.First().Regions.Count > 0 ) && !isAllRegions ? transports.Where(a => a.Regions != null && a.Regions.Count > 0).Select(a => a.Regions.First().Id).Distinct().ToList() : null;
             var warehouses = _regionService.GetAllRegions()
                 .ToList();
             if (regionsDistinct != null)
