@@ -192,10 +192,12 @@ namespace CaldeTec.Web.Factories.Concrete
             {
                 model.SelectedPackageId = defaultMembershipPackage.Id;
             }
-            model.AvailableMembershipPackages = new List<MembershipPackageModel>
-            {
-                defaultMembershipPackage.ToModel<MembershipPackage,MembershipPackageModel>()
-            };
+            model.AvailableMembershipPackages = defaultMembershipPackage != null
+                ? new List<MembershipPackageModel>
+                {
+                    defaultMembershipPackage.ToModel<MembershipPackage,MembershipPackageModel>()
+                }
+                : new List<MembershipPackageModel>();
         }
 
         //user list (management)
