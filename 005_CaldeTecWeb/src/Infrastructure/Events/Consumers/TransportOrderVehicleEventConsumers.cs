@@ -13,6 +13,7 @@ namespace CaldeTec.Web.Infrastructure.Events.Consumers
 {
     public class TransportOrderVehicleEventConsumers :
         IConsumer<EntityInserted<TransportOrderVehicle>>,
+        IConsumer<EntityUpdated<TransportOrderVehicle>>,
         IConsumer<EntityDeleted<TransportOrderVehicle>>
     {
         private readonly ITransportVehicleService _transportVehicleService;
