@@ -17,9 +17,8 @@ namespace CaldeTec.Web.Infrastructure.Mappings
         {
             var _formulaParameterService = EngineContext.Current.Resolve<IFormulaParameterService>();
             
-            // An empty selection leaves existing mappings as they are, so this path cannot clear
-            // every parameter.
-            if (source.FormulaParameterIds.Count > 0)
+            // An empty selection removes every existing mapping.
+            if (source.FormulaParameterIds != null)
             {
                 foreach (var formulaParameter in _formulaParameterService.GetFormulaParameters())
                 {
