@@ -52,8 +52,8 @@ namespace CaldeTec.Web.Infrastructure.Mappings
             // TransportRequestBiddingModel rather than null, so views can read its members without
             // a null check. Missing users or route give empty strings.
             CreateMap<TransportOrder, TransportOrderModel>()
-                .ForMember(x => x.CreatedByName, mo => mo.MapFrom(x => x.LastUpdatedByUser != null
-                    ? x.LastUpdatedByUser.GetFullName()
+                .ForMember(x => x.CreatedByName, mo => mo.MapFrom(x => x.CreatedByUser != null
+                    ? x.CreatedByUser.GetFullName()
                     : string.Empty))
                 .ForMember(x => x.DeletedByName, mo => mo.MapFrom(x => x.DeletedByUser != null
                     ? x.DeletedByUser.GetFullName()
