@@ -128,11 +128,8 @@ namespace CaldeTec.Web.Infrastructure.Mappings
                 .ForMember(mo => mo.Shipper, opt => opt.MapFrom(x => x.TransportOrderShipper.Shipper))
                 .ForMember(mo => mo.TransportRequestNumber, opt => opt.MapFrom(x => x.TransportRequest.TransportRequestNumber))
                 .ForMember(mo => mo.LoadingDestinationName, opt => opt.MapFrom(x => x.LoadingDestination.City.Name + ", " + x.LoadingDestination.Country.Name))
-                .ForMember(mo => mo.UnloadingDestinationName, opt => opt.MapFrom(x => x.UnloadingDestination.City.Name + ", " + x.UnloadingDestination.Country.Name));
-
-            // This is a second map for the same pair of types. It adds StatusName from the order
-            // status name.
-            CreateMap<TransportOrder, TransportOrderModel>()
+                .ForMember(mo => mo.UnloadingDestinationName, opt => opt.MapFrom(x => x.UnloadingDestination.City.Name + ", " + x.UnloadingDestination.Country.Name))
+                // StatusName comes from the order status name.
                 .ForMember(mo => mo.StatusName, opt => opt.MapFrom(x => x.TransportOrderStatus.TransportOrderStatusName));
 
             // TrailerName is empty when there is no trailer. GetedHistory always starts as false
