@@ -40,11 +40,11 @@ namespace CaldeTec.Web.Infrastructure.Mappings
 
             if (source.TransportDestinationId != null)
             {
-                // Relies on the destination having at least one region, since FirstOrDefault on an
-                // empty list returns null and reading Id then throws.
-                destination.RegionId = source.TransportDestination.Regions
-                    .FirstOrDefault()
-                    .Id;
+                // The region id stays at its mapped default when the destination has no regions.
+                if (source.TransportDestination.Regions.Any())
+                    destination.RegionId = source.TransportDestination.Regions
+                        .FirstOrDefault()
+                        .Id;
 
                 destination.RegionName = string.Join(", ",
                     source.TransportDestination.Regions.Select(x => x.Name));
