@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Net;
 using AutoMapper;
 using CaldeTec.Core.Domain.TransportVehicles;
 using CaldeTec.Core.Infrastructure;
@@ -87,7 +88,7 @@ namespace CaldeTec.Web.Infrastructure.Mappings
                 // asterisk. The names are HTML, so the view must render them unencoded.
                 var selectedTransportDestinationNames = source.TransportVehicleDestinations.OrderByDescending(x => x.IsRegisteredWarehouse)
                     .Select(w =>
-                        registeredWarehouse != null && registeredWarehouse.TransportDestinationId == w.TransportDestinationId ? $"<b>*{w.TransportDestination.DestinationName}</b>" : w.TransportDestination.DestinationName).ToArray();
+                        registeredWarehouse != null && registeredWarehouse.TransportDestinationId == w.TransportDestinationId ? $"<b>*{WebUtility.HtmlEncode(w.TransportDestination.DestinationName)}</b>" : WebUtility.HtmlEncode(w.TransportDestination.DestinationName)).ToArray();
 
                 // Removes repeated names, for example when two destinations share a name and
                 // neither is the marked one.
