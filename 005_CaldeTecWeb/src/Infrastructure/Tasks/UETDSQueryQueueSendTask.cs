@@ -82,10 +82,12 @@ namespace CaldeTec.Web.Infrastructure.Tasks
                         {
                             // An Insert row that has already left NotNotified is not sent again;
                             // spending one retry makes it drop out of the queue once RetryNumber
-                            // reaches RetryCount.
+                            // reaches RetryCount. An expedition kept from an earlier failed
+                            // attempt is withdrawn before the order is declared again.
                             if (uetdsQueue.TransportNotificationStatusId == (int)UETDSTransportNotificationStatusEnum.NotNotified)
                             {
-                                DeclareNewFreight(uetdsQueue);
+                                if (uetdsQueue.SystemExpeditionId == 0 || RejectUETDSExpetion(uetdsQueue, false))
+                                    DeclareNewFreight(uetdsQueue);
                             }
                             else
                             {
@@ -96,15 +98,14 @@ namespace CaldeTec.Web.Infrastructure.Tasks
                         }
                         else if (uetdProcessType == UETDProcessType.Update)
                         {
-                            // A zero SystemExpeditionId means no expedition was ever accepted for
+                            // A zero SystemExpeditionId means no expedition is currently held for
                             // this row, so there is nothing to withdraw and the order is declared
                             // as new.
                             if (uetdsQueue.SystemExpeditionId != 0 && uetdsQueue.TransportNotificationStatusId != (int)UETDSTransportNotificationStatusEnum.AlreadySentDeleted)
                             {
                                 // An Update first withdraws the previously accepted expedition and
-                                // only resubmits when the withdrawal call itself returned without
-                                // throwing; a rejected withdrawal with a non-zero code still
-                                // returns true and leads to a resubmission.
+                                // only resubmits when the service accepted the withdrawal with
+                                // code 0.
                                 if (RejectUETDSExpetion(uetdsQueue, false))
                                 {
                                     DeclareNewFreight(uetdsQueue);
@@ -156,6 +157,8 @@ namespace CaldeTec.Web.Infrastructure.Tasks
                     //*** Yeni Sefer Servisi - Her Yük Taşımacılığı Servisi Öncesi Çalıştırmalı
                     AddNewExpeditionResult expeditionResult = SendExpeditionToUETDS(uetdsQueue, forLive);
                     long systemExpeditionId = expeditionResult.ExpeditionId;
+                    if (systemExpeditionId > 0)
+                        uetdsQueue.SystemExpeditionId = systemExpeditionId;
 
                     UETDSTransportNotification uetdsTransportNotification = CreateUETDSTransportNotificationEntityForNewNotification(uetdsQueue, expeditionResult);
                     if (uetdsTransportNotification != null)
@@ -207,8 +210,8 @@ namespace CaldeTec.Web.Infrastructure.Tasks
                     else
                     {
                         uetdsQueue.TransportNotificationStatusId = (int)UETDSTransportNotificationStatusEnum.AlreadySuccessSent;
-                        // The expedition id is stored only on success, and later Update and Cancel
-                        // runs withdraw that id.
+                        // The expedition id is also kept when a later step fails, and later Update
+                        // and Cancel runs withdraw that id.
                         uetdsQueue.SystemExpeditionId = systemExpeditionId;
                     }
 
@@ -246,8 +249,9 @@ namespace CaldeTec.Web.Infrastructure.Tasks
         }
 
         /// <summary>
-        /// Withdraws the stored expedition at the service. Returns false only when something throws
-        /// outside the logging step; a refusal from the service still returns true.
+        /// Withdraws the stored expedition at the service. Returns true only when the service
+        /// accepted the withdrawal with code 0; a refusal or a throw outside the logging step
+        /// returns false.
         /// </summary>
         public bool RejectUETDSExpetion(UETDSQueryQueue uetdsQueue, bool isCanceled)
         {
@@ -261,6 +265,7 @@ namespace CaldeTec.Web.Infrastructure.Tasks
 
                 RejectExpeditionResult uetdsRejectResult = SendExpeditionRejectionRequestToUETDS(uetdsQueue, liveCancelCode, forLive);
                 RejectUETDSExpetionResultLogs(uetdsQueue, uetdsRejectResult, isCanceled);
+                return uetdsRejectResult.ResultCode.HasValue && uetdsRejectResult.ResultCode.Value == 0;
             }
             catch (Exception e)
             {
@@ -279,15 +284,13 @@ namespace CaldeTec.Web.Infrastructure.Tasks
 
                 return false;
             }
-
-            return true;
         }
 
         /// <summary>
-        /// Records the withdrawal response and spends one retry. On code 0 the row is marked
-        /// withdrawn, which keeps it out of later runs; it is soft-deleted only for a real
-        /// cancellation, so an Update row stays visible after withdrawal. Exceptions here are
-        /// swallowed, so the queue row may end up not updated.
+        /// Records the withdrawal response and spends one retry. On code 0 a cancellation is marked
+        /// withdrawn and soft-deleted, which keeps it out of later runs; any other row is reset to
+        /// not notified with no expedition id, so it stays queued until declared again. Exceptions
+        /// here are swallowed, so the queue row may end up not updated.
         /// </summary>
         private void RejectUETDSExpetionResultLogs(UETDSQueryQueue uetdsQueue, RejectExpeditionResult _result, bool isCanceled)
         {
@@ -302,7 +305,9 @@ namespace CaldeTec.Web.Infrastructure.Tasks
                 if (_result.ResultCode.HasValue && _result.ResultCode.Value == 0)
                 {
                     uetdsQueue.IsDeleted = isCanceled;
-                    uetdsQueue.TransportNotificationStatusId = (int)UETDSTransportNotificationStatusEnum.AlreadySentDeleted;
+                    uetdsQueue.TransportNotificationStatusId = isCanceled ? (int)UETDSTransportNotificationStatusEnum.AlreadySentDeleted : (int)UETDSTransportNotificationStatusEnum.NotNotified;
+                    if (!isCanceled)
+                        uetdsQueue.SystemExpeditionId = 0;
                     uetdsQueue.LastQueryRunDate = DateTime.Now;
                 }
 
@@ -404,11 +409,12 @@ namespace CaldeTec.Web.Infrastructure.Tasks
                 transportOrderRequestDestinationMaterials.AddRange(destinationMaterialList);
             }
 
-            // One vehicle-material row is looked up for the whole order, so every load line gets
-            // the same TransportOrderVehicleMaterialId. If none matches, the loop below throws on
-            // its Id and the throw reaches DeclareNewFreight's catch after the expedition has
-            // already been stored.
-            TransportOrderVehicleMaterial transportOrderVehicleMaterial = _transportOrderVehicleMaterialService.GetAllTransportOrderVehicleMaterials(transportOrderId: uetdsQueue.TransportOrder.Id).FirstOrDefault(x => x.TransportRequestDestinationMaterial.TransportRequestDestination.TransportRequestDestinationType.IsUnloadingDestination == true && x.IsDeleted == false);
+            // Each load line takes the vehicle-material row of its own destination material, or
+            // the first unloading row of the order when none matches. If there is none at all, the
+            // loop below throws on its Id and the throw reaches DeclareNewFreight's catch after
+            // the expedition has already been stored.
+            List<TransportOrderVehicleMaterial> transportOrderVehicleMaterials = _transportOrderVehicleMaterialService.GetAllTransportOrderVehicleMaterials(transportOrderId: uetdsQueue.TransportOrder.Id).Where(x => x.TransportRequestDestinationMaterial.TransportRequestDestination.TransportRequestDestinationType.IsUnloadingDestination == true && x.IsDeleted == false).ToList();
+            TransportOrderVehicleMaterial transportOrderVehicleMaterial = transportOrderVehicleMaterials.FirstOrDefault();
 
             for (int i = 0; i < _expeditionFreightResult.UETDSFreightResults.Count; i++)
             {
@@ -420,7 +426,7 @@ namespace CaldeTec.Web.Infrastructure.Tasks
                 // throws.
                 UETDSFreight freight = _freights[i];
                 int transportRequestDestinationMaterialId = transportOrderRequestDestinationMaterials[i].Id;
-                int transportOrderVehicleMaterialId = transportOrderVehicleMaterial.Id;
+                int transportOrderVehicleMaterialId = (transportOrderVehicleMaterials.FirstOrDefault(x => x.TransportRequestDestinationMaterial.Id == transportRequestDestinationMaterialId) ?? transportOrderVehicleMaterial).Id;
                 int statusCode = _expeditionFreightResult.UETDSFreightResults[i].ResultCode.HasValue ? _expeditionFreightResult.UETDSFreightResults[i].ResultCode.Value : -1;
                 string responseMessage = _expeditionFreightResult.UETDSFreightResults[i].ResultMessage;
                 long referenceNumber = _expeditionFreightResult.UETDSFreightResults[i].FreightId;
@@ -609,10 +615,10 @@ namespace CaldeTec.Web.Infrastructure.Tasks
                         UnloadingCountryCode = transportOrderUnloadingDestination.TransportDestination.Country.TwoLetterIsoCode,
                         UnloadingCityCode = transportOrderUnloadingDestination.TransportDestination.City.CityCode != null ? Convert.ToInt32(transportOrderUnloadingDestination.TransportDestination.City.CityCode) : transportOrderUnloadingDestination.TransportDestination.CityId,
                         UnloadingDistrictCode = Convert.ToInt32(transportOrderUnloadingDestination.TransportDestination.Town.TownCode),
-                        LoadingDate = transportRequest.PlannedLoadingDateTime.Value.CustomDateConverter(),
-                        LoadingTime = transportRequest.PlannedLoadingDateTime.Value.CustomTimeConverter(),
-                        UnloadingDate = transportRequest.PlannedUnloadingDateTime.Value.CustomDateConverter(),
-                        UnloadingTime = transportRequest.PlannedUnloadingDateTime.Value.CustomTimeConverter(),
+                        LoadingDate = (transportRequest.PlannedLoadingDateTime ?? DateTime.Now).CustomDateConverter(),
+                        LoadingTime = (transportRequest.PlannedLoadingDateTime ?? DateTime.Now).CustomTimeConverter(),
+                        UnloadingDate = (transportRequest.PlannedUnloadingDateTime ?? DateTime.Now).CustomDateConverter(),
+                        UnloadingTime = (transportRequest.PlannedUnloadingDateTime ?? DateTime.Now).CustomTimeConverter(),
                         FreightType = (FreightType)Convert.ToInt32(unloadDestinationMaterial.MaterialProductGroup.MaterialGroup.MaterialGroupCode),
                         FreightTypeOtherDescription = unloadDestinationMaterial.Description,
                         FreightQuantityUnit = FreightQuantityUnit.Kg,
