@@ -94,7 +94,7 @@ namespace CaldeTec.Web.Infrastructure.Mappings
                 .ForMember(dest => dest.TransportDestinationName, mo => mo.MapFrom(x => x.TransportDestination != null ? x.TransportDestination.DestinationName : ""))
                 .ForMember(dest => dest.ParentTransportDestinationName, mo => mo.MapFrom(x => x.ParentTransportDestination != null ? x.ParentTransportDestination.DestinationName : ""))
                 .ForMember(dest => dest.MaterialName, mo => mo.MapFrom(x => x.Material != null ? x.Material.MaterialDescription : ""))
-                .ForMember(dest => dest.MaterialGroupName, mo => mo.Ignore())
+                .ForMember(dest => dest.MaterialGroupName, mo => mo.MapFrom(x => x.MaterialGroup != null ? x.MaterialGroup.MaterialGroupDescription : ""))
                 .ForMember(dest => dest.MaterialProductGroupName, mo => mo.MapFrom(x => x.MaterialProductGroup != null ? x.MaterialProductGroup.ProductGroupName : ""))
                 .ForMember(dest => dest.TransportVehicleTypeName, mo => mo.MapFrom(x => x.TransportVehicleType != null ? x.TransportVehicleType.VehicleTypeDescription : ""))
                 .ForMember(dest => dest.TransportVehicleCategoryName, mo => mo.MapFrom(x => x.TransportVehicleCategory != null ? string.Format("{0} ({1})", x.TransportVehicleCategory.CategoryCode, x.TransportVehicleCategory.CategoryDescription) : ""))

@@ -66,11 +66,11 @@ namespace CaldeTec.Web.Models.Customers
         public int? MaterialGroupId { get; set; }
 
         /// <summary>
-        /// Unlike the other name fields this one is an int?, so it cannot carry a text name;
-        /// mapping a string group name onto it fails.
+        /// Like the other name fields this one is a string, so it carries the text name of the
+        /// material group.
         /// </summary>
         [AppResourceDisplayName("Web.Materials.Fields.MaterialGroup")]
-        public int? MaterialGroupName { get; set; }
+        public string MaterialGroupName { get; set; }
 
         /// <summary>
         /// This resource key is lower case while the others are mixed case; whether it resolves
