@@ -24,7 +24,7 @@ namespace CaldeTec.Web.Validators.Directory
                 // check.
                 var mmtCities = cityTownService.GetAllCities(null, null, 0, int.MaxValue);
                 // Matching is case-sensitive and exact, so different casing counts as a new code.
-                var existingCity = mmtCities.FirstOrDefault(x => x.CityCode == cityCode);
+                var existingCity = mmtCities.FirstOrDefault(x => x.CityCode == cityCode && x.Id != model.Id);
                 
                 return existingCity == null;
             }).WithMessage(localizationService.GetResource("Web.Countries.Cities.Fields.CityCode.Exists"));
