@@ -27,7 +27,7 @@ namespace CaldeTec.Web.Validators.Directory
                 var mmtTowns = cityTownService.GetAllTowns(null, null, 0, int.MaxValue);
                 // String == is an exact, case-sensitive match, so codes differing only in case or
                 // spacing both pass.
-                var existingTown = mmtTowns.FirstOrDefault(x => x.TownCode == townCode);
+                var existingTown = mmtTowns.FirstOrDefault(x => x.TownCode == townCode && x.Id != model.Id);
                 
                 return existingTown == null;
             }).WithMessage(localizationService.GetResource("Web.Countries.Cities.Towns.Fields.TownCode.Exists"));
