@@ -26,7 +26,7 @@ namespace CaldeTec.Web.Validators.Directory
                 var unitOfMeasures = unitOfMeasureService.GetAllUnitOfMeasures(null, true, null, null, false, 0, int.MaxValue);
                 // A differently cased code is not treated as a duplicate, because == compares
                 // strings by exact characters.
-                var existingUnitOfMeasure = unitOfMeasures.FirstOrDefault(x => x.MeasureCode == measureCode);
+                var existingUnitOfMeasure = unitOfMeasures.FirstOrDefault(x => x.MeasureCode == measureCode && x.Id != model.Id);
                 
                 return existingUnitOfMeasure == null;
             }).WithMessage(localizationService.GetResource("Web.UnitOfMeasures.Fields.MeasureCode.Exists"));
