@@ -43,15 +43,15 @@ public class PromotionValidator : BaseAppValidator<PromotionModel>
         }).WithMessage(localizationService.GetResource(
             "Web.Promotion.Errors.ValidityToDate.CannotBeNullOrOlderThanTodayAndValidityEndDate"));
 
-        // NotEmpty rejects a zero amount. The second check only tests that the value's text parses
-        // as a decimal, so with a decimal amount it passes whenever the first check did.
+        // NotEmpty rejects a zero amount. The second check requires the value's text to parse
+        // as a decimal greater than zero, so negative amounts are refused as well.
         RuleFor(x => x.PromotionAmount).NotEmpty()
             .WithMessage(localizationService.GetResource("Web.Promotion.Errors.PromotionAmountRequired")).Must(
                 (model, promotionAmount) =>
                 {
                     decimal promotionAmount2;
                     var childCanConvert = decimal.TryParse(promotionAmount.ToString(), out promotionAmount2);
-                    return childCanConvert;
+                    return childCanConvert && promotionAmount2 > 0;
                 }).WithMessage(localizationService.GetResource(
                 "Web.Promotions.Errors.PromotionAmountCannotBeLowerThanOrEqualToZero"));
     }
