@@ -15,10 +15,10 @@ namespace CaldeTec.Web.Validators.TransportDestinationTypes
         public TransportDestinationTypeModelValidator(ILocalizationService localizationService, ITransportDestinationTypeService transportDestinationTypeService)
         {
             // Loads every type (page size int.MaxValue) and compares names exactly, so case or
-            // spacing differences count as new names. An edit that keeps its own name also fails
-            // here, since the type being edited is not left out of the match.
+            // spacing differences count as new names. The type being edited is left out of the
+            // match, so an edit may keep its own name.
             RuleFor(x => x.DestinationTypeName).NotEmpty().WithMessage(localizationService.GetResource("Web.TransportDestinationTypes.Fields.DestinationTypeName.Required"))
-            .Must((model, destinationTypeName) => transportDestinationTypeService.GetTransportDestinationTypes(true, null, null, null, null, 0, int.MaxValue).FirstOrDefault(x => x.DestinationTypeName == destinationTypeName) == null).WithMessage(localizationService.GetResource("Web.TransportDestinationTypes.Fields.DestinationTypeName.Exists"));
+            .Must((model, destinationTypeName) => transportDestinationTypeService.GetTransportDestinationTypes(true, null, null, null, null, 0, int.MaxValue).FirstOrDefault(x => x.DestinationTypeName == destinationTypeName && x.Id != model.Id) == null).WithMessage(localizationService.GetResource("Web.TransportDestinationTypes.Fields.DestinationTypeName.Exists"));
         }
     }
 }
