@@ -27,9 +27,9 @@ namespace CaldeTec.Web.Validators.TransportDestinations
                 .WithMessage(localizationService.GetResource("Web.TransportDestinationPaidRoads.Errors.PaidAmountRequired"))
                 .Must(paidAmount =>
                 {
-                    bool canParse = decimal.TryParse(paidAmount.ToString(), out _);
+                    bool canParse = decimal.TryParse(paidAmount.ToString(), out decimal parsedAmount);
 
-                    return canParse;
+                    return canParse && parsedAmount > 0;
                 })
                 .WithMessage(localizationService.GetResource("Web.TransportDestinationPaidRoads.Errors.PaidAmountCannotBeLowerThanOrEqualToZero"));
         }
