@@ -18,6 +18,7 @@ namespace CaldeTec.Web.Validators.TransportVehicles
             // being validated.
             RuleFor(x => x.OwnershipTypeName).NotEmpty().WithMessage(localizationService.GetResource("Web.TransportVehicleOwnershipType.Errors.UnprocessableEntity.OwnershipNameCannotBeNullOrEmpty")).Must((model, ownershipTypeName) =>
             {
+                if (string.IsNullOrWhiteSpace(ownershipTypeName)) return true;
                 // Names are compared trimmed and case-insensitively, so " Leased" matches
                 // "leased". Deleted records are included, so their names stay taken. The record's
                 // own Id is skipped, so saving an edit without renaming passes.
