@@ -40,8 +40,13 @@ namespace CaldeTec.Web.Validators.UETDS
 		private bool IsStatusNameExist(string statusName)
 		{
 			// The name is compared without regard to case, and the input is trimmed but the stored
-			// names are not. "Delivered " therefore matches a stored "delivered". This throws on a
-			// null name if NotEmpty does not stop the chain first.
+			// names are not. "Delivered " therefore matches a stored "delivered". A
+			// null name is left to NotEmpty to report.
+			if (statusName == null)
+			{
+				return true;
+			}
+
 			var transportNotificationStatus = _uETDSTransportNotificationStatusService.Get(x => x.StatusName.ToLower() == statusName.Trim().ToLower()).FirstOrDefault();
 
 			if (transportNotificationStatus != null)
