@@ -118,14 +118,14 @@ namespace TelneRen.Abstract
                 if (addExpeditionFreightResult == null)
                     return null;
 
-                // Enumerable.Select throws ArgumentNullException if uetdsEsyaSonuc is null, so a
-                // response without per-freight results fails here instead of returning. The
-                // per-freight results keep the order the service returned them in.
+                // If uetdsEsyaSonuc is null, UETDSFreightResults is left null and the result code
+                // and message are still returned. The per-freight results keep the order the
+                // service returned them in.
                 return new AddNewExpeditionFreightResult()
                 {
                     ResultCode = addExpeditionFreightResult.sonucKodu,
                     ResultMessage = addExpeditionFreightResult.sonucMesaji,
-                    UETDSFreightResults = addExpeditionFreightResult.uetdsEsyaSonuc.Select(x =>
+                    UETDSFreightResults = addExpeditionFreightResult.uetdsEsyaSonuc?.Select(x =>
                     {
                         return new UETDSFreightResult()
                         {
@@ -149,7 +149,7 @@ namespace TelneRen.Abstract
                 {
                     ResultCode = addExpeditionFreightResult.sonucKodu,
                     ResultMessage = addExpeditionFreightResult.sonucMesaji,
-                    UETDSFreightResults = addExpeditionFreightResult.uetdsEsyaSonuc.Select(x =>
+                    UETDSFreightResults = addExpeditionFreightResult.uetdsEsyaSonuc?.Select(x =>
                     {
                         return new UETDSFreightResult()
                         {
@@ -252,9 +252,9 @@ namespace TelneRen.Abstract
         /// </summary>
         private Test.UdhbUetdsEsyaWsService GetTestClient(UETDSCredentials credentials)
         {
-            // The instance comes from SingletonEngine and is not created per call. The Dispose
-            // methods below never dispose it.
-            Test.UdhbUetdsEsyaWsService client = SingletonEngine<Test.UdhbUetdsEsyaWsService>.Instance;
+            // A new instance is created per call, so concurrent calls do not share credentials.
+            // The Dispose methods below never dispose it.
+            Test.UdhbUetdsEsyaWsService client = new Test.UdhbUetdsEsyaWsService();
             // Credentials are reassigned on every call, not kept from an earlier one, so each
             // request carries the HTTP login of the credentials passed in. The same username and
             // password also go in the message body through CreateUETDSTestCredentialsV3.
@@ -268,7 +268,7 @@ namespace TelneRen.Abstract
 
         private Live.UdhbUetdsEsyaWsService GetLiveClient(UETDSCredentials credentials)
         {
-            Live.UdhbUetdsEsyaWsService client = SingletonEngine<Live.UdhbUetdsEsyaWsService>.Instance;
+            Live.UdhbUetdsEsyaWsService client = new Live.UdhbUetdsEsyaWsService();
             client.Credentials = new NetworkCredential()
             {
                 UserName = credentials.Username,
