@@ -23,11 +23,11 @@ namespace TelneRen.Concrete.Extensions
                 return null;
             }
             // Other undefined values or flag combinations have no field of that name, so GetField
-            // returns null and the lookup throws.
+            // returns null and the formatted text is kept.
             var attributes = (EnumFriendlyNameAttribute[])value
                    .GetType()
                    .GetField(friendlyName)
-                   .GetCustomAttributes(typeof(EnumFriendlyNameAttribute), false);
+                   ?.GetCustomAttributes(typeof(EnumFriendlyNameAttribute), false);
             if (attributes != null && attributes.Length == 1)
             {
                 friendlyName = attributes[0].FriendlyName;
