@@ -118,9 +118,8 @@ namespace TelneRen.Concrete
                 return null;
             }
 
-            // The object comes from SingletonEngine and is overwritten with the new values, not
-            // built fresh.
-            var innerCredentials = SingletonEngine<UETDSCredentials>.Instance;
+            // A fresh object is built for each call.
+            var innerCredentials = new UETDSCredentials();
 
             innerCredentials.Username = username;
             innerCredentials.Password = password;
