@@ -15,6 +15,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Claims;
+using System.Threading.Tasks;
 
 namespace ReportTMS.Controllers.Auth
 {
@@ -37,7 +38,7 @@ namespace ReportTMS.Controllers.Auth
         }
 
         [HttpPost]
-        public IActionResult Login([FromForm] string UserMail, [FromForm] string UserPassword, [FromForm] string ReturnPath)
+        public async Task<IActionResult> Login([FromForm] string UserMail, [FromForm] string UserPassword, [FromForm] string ReturnPath)
         {
             try
             {
@@ -48,7 +49,7 @@ namespace ReportTMS.Controllers.Auth
                 }
                 List<RoleModel> roles = AuthHelper.GetUserRoles(user.Id);
                 UserModel userModel = AuthHelper.GetUserInformations(user.Id);
-                this.logUserIn(user.Id.ToString(), user.Id, user.Email, roles, userModel);
+                await this.logUserIn(user.Id.ToString(), user.Id, user.Email, roles, userModel);
                 // Only a local path is followed, so a posted return address cannot send the user
                 // to another site.
                 if (!string.IsNullOrEmpty(ReturnPath) && Url.IsLocalUrl(ReturnPath))
@@ -64,11 +65,11 @@ namespace ReportTMS.Controllers.Auth
             }
         }
 
-        public IActionResult Logout()
+        public async Task<IActionResult> Logout()
         {
             try
             {
-                this.logUserOut();
+                await this.logUserOut();
                 return Redirect("/Auth/Login");
             }
             catch (Exception e)
@@ -79,11 +80,10 @@ namespace ReportTMS.Controllers.Auth
         }
 
         /// <summary>
-        /// Async void: the caller cannot await it, so the redirect is returned before the sign-in
-        /// call completes, and an exception thrown after the first await escapes the caller's try
-        /// block.
+        /// Awaited by Login, so the redirect is returned after the cookie is written, and an
+        /// exception reaches the caller's try block.
         /// </summary>
-        private async void logUserIn(string token, int userId, string email, List<RoleModel> roles, UserModel userModel)
+        private async Task logUserIn(string token, int userId, string email, List<RoleModel> roles, UserModel userModel)
         {
             // FirstName and LastName come from userModel, so the user information lookup must
             // return a model for the user id.
@@ -117,10 +117,9 @@ namespace ReportTMS.Controllers.Auth
                 });
         }
         /// <summary>
-        /// Async void like the sign-in method, so Logout redirects without waiting for the cookie
-        /// to be cleared.
+        /// Awaited like the sign-in method, so Logout redirects after the cookie is cleared.
         /// </summary>
-        private async void logUserOut()
+        private async Task logUserOut()
         {
             await HttpContext.SignOutAsync(
                 "Cookies");
