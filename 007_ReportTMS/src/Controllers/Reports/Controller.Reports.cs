@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using OfficeOpenXml;
 using OfficeOpenXml.Table;
@@ -389,6 +390,14 @@ namespace ReportTMS.Controllers.Reports
         [HttpPost]
         public JsonResult ExpenseData(ExpensesFilterModel filters, int PageSize, int PageNumber)
         {
+            #region Authorize
+
+            if (!AuthHelper.AuthorizeReport("TransportOrderExpensesReport", User))
+            {
+                return new JsonResult(null) { StatusCode = StatusCodes.Status403Forbidden };
+            }
+
+            #endregion
 
             filters.UpdateFilters(AuthHelper.GetCurrentUserId(HttpContext.User));
 
