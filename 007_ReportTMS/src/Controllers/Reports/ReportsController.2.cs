@@ -22,6 +22,8 @@ namespace ReportTMS.Controllers.Reports
         public JsonResult GetSettlementChartData(SettlementFilterModel filters)
         {
             SettlementReportModel report = new SettlementReportModel();
+            if (!Helpers.AuthHelper.AuthorizeReport("Settlement", HttpContext.User))
+                return Json(new { success = false });
             try
             {
                 filters.StartDate = filters.StartDate == DateTime.MinValue ? DateTime.Now.AddDays(-7).Date : filters.StartDate.Date;
@@ -100,6 +102,8 @@ namespace ReportTMS.Controllers.Reports
         [HttpPost]
         public JsonResult SettlementData(SettlementFilterModel filters, int PageSize, int PageNumber)
         {
+            if (!Helpers.AuthHelper.AuthorizeReport("Settlement", HttpContext.User))
+                return Json(new List<SettlementListModel>());
             SettlementReportModel report = new SettlementReportModel();
             filters.StartDate = filters.StartDate == DateTime.MinValue ? DateTime.Now.AddMonths(-1).Date : filters.StartDate.Date;
             filters.EndDate = filters.EndDate == DateTime.MinValue ? DateTime.Now.Date.AddDays(1).AddSeconds(-1) : filters.EndDate.Date.AddDays(1).AddSeconds(-1);
