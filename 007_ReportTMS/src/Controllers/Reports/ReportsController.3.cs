@@ -120,6 +120,12 @@ namespace ReportTMS.Controllers.Reports
         [HttpPost]
         public JsonResult WaybillData(WaybillFilterModel filters, int PageSize, int PageNumber)
         {
+            if (!AuthHelper.AuthorizeReport("Waybill", HttpContext.User)) // this is a report name for authorization as it require a certain name
+            {
+                Response.StatusCode = 403;
+                return Json(new WaybillListModel[0]);
+            }
+
             filters.UpdateFilters(AuthHelper.GetCurrentUserId(HttpContext.User));
             WaybillReportModel model = new WaybillReportModel();
             filters.StartDate = (filters.StartDate == default ? filters.StartDate = DateTime.Now.AddDays(-1).Date : filters.StartDate.Date);
