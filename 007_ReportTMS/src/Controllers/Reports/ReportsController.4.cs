@@ -23,6 +23,9 @@ namespace ReportTMS.Controllers.Reports
             TransportVehicleClearanceFilterModel filters, int PageSize, int PageNumber,
             string TableOpts = "default", bool OnChangeFilter = false)
         {
+            if (!AuthHelper.AuthorizeReport("VehicleClearance", HttpContext.User))
+                return new JsonResult(new { success = false }) { StatusCode = 403 };
+
             var model = new TransportVehicleClearanceReportModel();
             var groupList = new List<FormulaListModel>();
             filters.StartDate = filters.StartDate != default(DateTime) ? filters.StartDate.Date : DateTime.Now.AddMonths(-1).Date;
@@ -157,6 +160,7 @@ namespace ReportTMS.Controllers.Reports
                     }
                     catch (Exception)
                     {
+                        throw;
                     }
 
                     break;
