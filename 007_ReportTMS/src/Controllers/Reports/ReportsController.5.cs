@@ -171,6 +171,11 @@ namespace ReportTMS.Controllers.Reports
         [Microsoft.AspNetCore.Authorization.Authorize, HttpPost]
         public JsonResult FuelConsumptionRateData(FuelConsumptionRateFilterModel filters, int PageSize, int PageNumber)
         {
+            if (!AuthHelper.AuthorizeReport("FuelConsumptionRate", HttpContext.User))
+            {
+                HttpContext.Response.StatusCode = 403;
+                return Json(null);
+            }
             filters.UpdateFilters(AuthHelper.GetCurrentUserId(HttpContext.User));
             var model = new FuelConsumptionRateReportModel();
             filters.StartDate = filters.StartDate == new DateTime() ? DateTime.Now.AddDays(-7).Date : filters.StartDate.Date;
