@@ -33,18 +33,16 @@ namespace ReportTMS.Controllers.Reports
 
             if (model.Records != null)
             {
-                // Groups by warehouse and registered vehicle count together, so a warehouse whose
-                // vehicle count differs between rows yields more than one total. The lookup below
-                // then uses only the first of them. LastOrDefault relies on the stored procedure's
-                // row order to pick the latest worked vehicle count.
+                // Groups by warehouse, so each warehouse yields one total over all its rows, and
+                // its registered vehicle count is taken from its latest row. LastOrDefault relies
+                // on the stored procedure's row order to pick the latest counts.
                 model.TotalByWarehouse = model.Records.GroupBy(r => new
                 {
-                    r.Warehouse,
-                    r.TotalRegisteredVehicle
+                    r.Warehouse
                 }).Select(r => new TransportPerformanceDetailsModel
                 {
                     Warehouse = r.Key.Warehouse,
-                    TotalRegisteredVehicle = r.Key.TotalRegisteredVehicle,
+                    TotalRegisteredVehicle = r.LastOrDefault().TotalRegisteredVehicle,
                     CumulativeOrderCount = r.Sum(x => x.TotalOrderCount),
                     LastWorkedVehicleCount = r.LastOrDefault().WorkedVehicle,
                     SumWorkedVehicleCount = r.Sum(x => x.WorkedVehicle),
