@@ -22,6 +22,9 @@ namespace ReportTMS.Controllers.Reports
         [HttpPost]
         public IActionResult ExpenseExcelExport(ExpensesFilterModel filters)
         {
+            if (AuthHelper.AuthorizeReport("TransportOrderExpensesReport", HttpContext.User) == false)
+                return Redirect("/Auth/PermissionDenied");
+
             filters.UpdateFilters(AuthHelper.GetCurrentUserId(HttpContext.User));
             ExpensesReportModel model = new ExpensesReportModel();
             filters.TransportOrderStartDate = filters.TransportOrderStartDate != DateTime.MinValue ? filters.TransportOrderStartDate.Date : DateTime.Now.AddMonths(-1).Date;
