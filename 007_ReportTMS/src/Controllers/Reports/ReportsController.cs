@@ -147,6 +147,11 @@ namespace ReportTMS.Controllers.Reports
         [HttpPost]
         public JsonResult TransportVehicleAdvancePaymentData(TransportVehicleAdvancePaymentFilterModel filters, int PageSize, int PageNumber)
         {
+            if (!AuthHelper.AuthorizeReport("TransportVehicleAdvancePayment", this.HttpContext.User))
+            {
+                return new JsonResult(null) { StatusCode = 403 };
+            }
+
             filters.UpdateFilters(AuthHelper.GetCurrentUserId(base.HttpContext.User));
 
             TransportVehicleAdvancePaymentReportModel model = new TransportVehicleAdvancePaymentReportModel();
