@@ -210,6 +210,7 @@ __Microsoft_AspNetCore_Mvc_TagHelpers_LinkTagHelper.Href = Href("~/css/sails.css
 #line default
 #line hidden
 #nullable disable
+            __tagHelperStringValueBuffer = "stylesheet";
             __tagHelperExecutionContext.AddHtmlAttribute("rel", Html.Raw(__tagHelperStringValueBuffer), global::Microsoft.AspNetCore.Razor.TagHelpers.HtmlAttributeValueStyle.DoubleQuotes);
             await __tagHelperRunner.RunAsync(__tagHelperExecutionContext);
             // Default content is produced only when the tag helper has not already replaced it, so
