@@ -35,7 +35,7 @@ namespace Angle.Pages.Reports
     /// </summary>
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"ec59ef254c69fb0d1cfd81c6739886970ff79443", @"/Views/Reports/VehicleClearance.cshtml")]
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"eba2faf1c56875ebb0a5adf217bf33e70e6fd847", @"/Views/_ViewImports.cshtml")]
-    public class Views_Reports_VehicleClearance : CustomBaseViewPage<TransportVehicleClearanceReportModel>
+    public partial class Views_Reports_VehicleClearance : CustomBaseViewPage<TransportVehicleClearanceReportModel>
     {
         #pragma warning disable 1998
         /// <summary>
