@@ -6,8 +6,10 @@ namespace CaldeTec.Data.Migrations
     {
         public override void Up()
         {
-            // Making these flags required fails on the database if any existing row still holds
-            // NULL in either column.
+            // Rows still holding NULL in either flag are set to false first, since no default is
+            // given.
+            Sql("UPDATE dbo.TransportDestinationType SET IsWarehouse = 0 WHERE IsWarehouse IS NULL");
+            Sql("UPDATE dbo.TransportDestinationType SET IsStore = 0 WHERE IsStore IS NULL");
             AlterColumn("dbo.TransportDestinationType", "IsWarehouse", c => c.Boolean(nullable: false));
             AlterColumn("dbo.TransportDestinationType", "IsStore", c => c.Boolean(nullable: false));
         }
