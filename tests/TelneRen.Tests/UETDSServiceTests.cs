@@ -102,7 +102,9 @@ public class UETDSServiceTests
         Assert.Equal(1, _service.AddNewUETDSExpedition(wrong, Trip()).ResultCode);
 
         var credentials = _service.CreateUETDSCredentials("999999", "999999test");
+        Assert.Equal(1, _service.AddNewUETDSExpedition(_service.CreateUETDSCredentials("999999", "wrong"), Trip()).ResultCode);
         long tripId = _service.AddNewUETDSExpedition(credentials, Trip()).ExpeditionId;
+        Assert.True(tripId > 0);
 
         var loads = _service.AddNewUETDSExpeditionFreight(wrong, tripId,
             new List<UETDSFreight> { Freight("Receiver A", TransportationTypeCode.All), Freight("Receiver B", TransportationTypeCode.All) });
