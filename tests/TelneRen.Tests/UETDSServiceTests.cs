@@ -112,5 +112,9 @@ public class UETDSServiceTests
         Assert.Equal(new[] { 1, 1 }, loads.UETDSFreightResults.Select(x => x.ResultCode.Value));
         Assert.All(loads.UETDSFreightResults, x => Assert.Equal(0, x.FreightId));
         Assert.Equal(1, _service.RejectExpedition(wrong, tripId, "1").ResultCode);
+
+        var noLoads = _service.AddNewUETDSExpeditionFreight(credentials, tripId, new List<UETDSFreight>());
+        Assert.Equal(2, noLoads.ResultCode);
+        Assert.Equal("No loads were sent.", noLoads.ResultMessage);
     }
 }
