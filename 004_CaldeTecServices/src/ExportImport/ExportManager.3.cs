@@ -50,7 +50,6 @@ namespace CaldeTec.Services.ExportImport
                     var rowCount = 1;
                     // Distinct gives each warehouse name exactly one sheet. The name is also used
                     // as the sheet name, and a workbook cannot hold two sheets with the same name.
-                    // If the list is empty, no sheet is added.
                     var warehouses = standartExpenses.Select(x => x.ParentTransportDestination.DestinationName).Distinct().ToArray();
 
                     for (int i = 0; i < warehouses.Length; i++)
@@ -103,6 +102,12 @@ namespace CaldeTec.Services.ExportImport
                         // The header row is always written, so Dimension covers at least row 1.
                         // Auto-fit then sizes the columns to both the captions and the data.
                         worksheet.Cells[worksheet.Dimension.Address].AutoFitColumns();
+                    }
+                    if (package.Workbook.Worksheets.Count == 0)
+                    {
+                        var emptySheet = package.Workbook.Worksheets.Add("TransportOrderStandartExpense");
+                        for (int index = 0; index < properties.Length; index++)
+                            emptySheet.Cells[1, index + 1].Value = properties[index];
                     }
 
                     package.Save();
