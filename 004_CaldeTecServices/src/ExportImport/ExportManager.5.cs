@@ -54,9 +54,8 @@ namespace CaldeTec.Services.ExportImport
                 {
                     // Each distinct office name becomes one sheet, so this list fixes both how
                     // many sheets there are and their order. Distinct matters because adding a
-                    // worksheet whose name already exists makes EPPlus throw. An empty trailer
-                    // list adds no sheets. Every trailer must have a TransportDestination, or this
-                    // line throws.
+                    // worksheet whose name already exists makes EPPlus throw. Every trailer must
+                    // have a TransportDestination, or this line throws.
                     var destinations = trailers.Select(x => x.TransportDestination.DestinationName).Distinct().ToArray();
 
                     for (int d = 0; d < destinations.Length; d++)
@@ -105,6 +104,12 @@ namespace CaldeTec.Services.ExportImport
                         // Row 1 always holds headers, so Dimension is never null here even when an
                         // office has no trailers.
                         sheet.Cells[sheet.Dimension.Address].AutoFitColumns();
+                    }
+                    if (excelPackage.Workbook.Worksheets.Count == 0)
+                    {
+                        var emptySheet = excelPackage.Workbook.Worksheets.Add("Trailers");
+                        for (int i = 0; i < headers.Length; i++)
+                            emptySheet.Cells[1, i + 1].Value = headers[i];
                     }
                     excelPackage.Save();
                 }
