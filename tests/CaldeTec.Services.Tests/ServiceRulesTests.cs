@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using CaldeTec.Core;
 using CaldeTec.Core.Caching;
 using CaldeTec.Core.Domain.Common;
 using CaldeTec.Core.Domain.Configuration;
+using CaldeTec.Core.Domain.Customers;
 using CaldeTec.Core.Domain.Directory;
 using CaldeTec.Core.Domain.Localization;
 using CaldeTec.Core.Domain.Logging;
@@ -15,12 +17,14 @@ using CaldeTec.Core.Data;
 using CaldeTec.Core.Infrastructure;
 using CaldeTec.Services.Configuration;
 using CaldeTec.Services.Directory;
+using CaldeTec.Services.ExportImport;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.Messages;
 using CaldeTec.Services.Security;
 using CaldeTec.Services.Tasks;
 using CaldeTec.Services.TransportOrders.Abstract;
 using CaldeTec.Services.Users;
+using OfficeOpenXml;
 using Xunit;
 
 namespace CaldeTec.Services.Tests
@@ -151,6 +155,18 @@ namespace CaldeTec.Services.Tests
             var sent = Resolve<IQueuedEmailService>().GetQueuedEmailById(email.Id);
             Assert.NotNull(sent.SentOn);
             Assert.Equal(1, sent.SentTries);
+        }
+
+        [Fact]
+        public void ExportsGiveAWorkbookForNoRowsAndTollsWithoutTheStationCount()
+        {
+            var exports = Resolve<IExportManager>();
+            using (var rateCards = new ExcelPackage(new MemoryStream(exports.ExportCustomerRateCardsToXlsx(new List<CustomerRateCard>()))))
+                Assert.Equal(1, rateCards.Workbook.Worksheets.Count);
+
+            var detail = new CustomerClearanceDetails { VehiclePlateNumber = "34ABC123", PriceTypeName = "Km", ActualDistance = 100, SettlementAmount = 500, RoadTicket = 40, BridgeTicket = 10, UnloadingTransportDestinationCount = 2 };
+            using (var clearance = new ExcelPackage(new MemoryStream(exports.ExportEVECustomerClearanceDetailsToXlsx(new[] { detail }))))
+                Assert.Equal(50m, Convert.ToDecimal(clearance.Workbook.Worksheets[1].Cells[2, 7].Value));
         }
 
         [Fact]
