@@ -236,9 +236,8 @@ namespace CaldeTec.Services.TransportRequests
         /// <returns></returns>
         public int GetFurthestDestinationIdByTransportRequestIdandOrderDate(int Id, DateTime transportOrderDate)
         {
-            // Stays 0 when the procedure returns no rows or when any exception is thrown, because
-            // the catch below discards it. Callers must read 0 as "no furthest stop found" and
-            // cannot tell an empty result from a failure.
+            // Stays 0 when the procedure returns no rows, which callers read as "no furthest stop
+            // found"; a failure is passed on to the caller rather than read as 0.
             int furthestDesId = 0;
             try
             {
@@ -250,7 +249,7 @@ namespace CaldeTec.Services.TransportRequests
                     new SqlParameter("@TransportRequestId", Id),
                     new SqlParameter("@TransportOrderDate", transportOrderDate.ToString("yyyy.MM.dd"))).FirstOrDefault();
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return furthestDesId;
         }
         #endregion
