@@ -155,6 +155,8 @@ namespace CaldeTec.Web.Controllers
         {
             if (!_permissionService.Authorize(StandardPermissionProvider.ManagePromotion))
                 return AccessDeniedView();
+            if (!ModelState.IsValid)
+                return View(model);
             var detail = _promotionTypeService.Get(x => x.Id == model.Id).FirstOrDefault();
             if (detail == null || detail.IsDeleted)
             {
