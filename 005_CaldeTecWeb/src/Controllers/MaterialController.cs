@@ -212,10 +212,11 @@ namespace CaldeTec.Web.Controllers
                 return AccessDeniedView();
             }
 
-            // A record counts as a duplicate only when all six fields match. Description and
-            // number are compared without regard to case. A material with the same number but a
-            // different group, unit, company or active flag is accepted.
+            // A record counts as a duplicate only when all six fields match a material that is not
+            // deleted. Description and number are compared without regard to case. A material with
+            // the same number but a different group, unit, company or active flag is accepted.
             var material = _materialService.GetMaterials(a =>
+                a.IsDeleted == false &&
                 a.MaterialDescription.ToUpper() == model.MaterialDescription.ToUpper() &&
                 a.MaterialNumber.ToUpper() == model.MaterialNumber.ToUpper() &&
                 a.IsActive == model.IsActive &&
@@ -300,7 +301,7 @@ namespace CaldeTec.Web.Controllers
             }
 
             var includeMaterial = _materialService.GetMaterials(a =>
-                a.Id != model.Id &&
+                a.Id != model.Id && a.IsDeleted == false &&
                 a.MaterialDescription.ToUpper() == model.MaterialDescription.ToUpper() &&
                 a.MaterialNumber.ToUpper() == model.MaterialNumber.ToUpper() &&
                 a.IsActive == model.IsActive &&
