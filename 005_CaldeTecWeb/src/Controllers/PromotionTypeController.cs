@@ -108,7 +108,7 @@ namespace CaldeTec.Web.Controllers
                 return View(model);
             // Duplicate names are matched after trimming and lowercasing, so " Bus " collides with
             // "bus".
-            var rs = _promotionTypeService.Get(x => x.Name.Trim().ToLower() == model.Name.Trim().ToLower())
+            var rs = _promotionTypeService.Get(x => !x.IsDeleted && x.Name.Trim().ToLower() == model.Name.Trim().ToLower())
                 .FirstOrDefault();
             if (rs != null)
             {
