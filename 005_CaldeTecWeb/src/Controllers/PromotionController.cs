@@ -397,11 +397,15 @@ namespace CaldeTec.Web.Controllers
                 return View(model);
             }
 
-            // Same precedence as in Create: with a vehicle id the existing region, destination,
-            // type and group values on the entity are kept as they were, not cleared.
+            // Same precedence as in Create: with a vehicle id the promotion is bound to the vehicle
+            // alone, so the region, destination, type and group it had are cleared.
             if (this._transportVehicleId != null)
             {
                 _source.TransportVehicleId = this._transportVehicleId;
+                _source.RegionId = null;
+                _source.TransportDestinationId = null;
+                _source.TransportVehicleTypeId = null;
+                _source.MaterialProductGroupId = null;
             }
             else
             {
