@@ -234,7 +234,7 @@ namespace CaldeTec.Web.Controllers
             _transportDestinationPaidRoadService.UpdateTransportDestinationPaidRoad(rode);
 
             //activity log
-            _userActivityService.InsertActivity(SystemActivityLogTypes.PromotionInsert.SystemKeyword,
+            _userActivityService.InsertActivity(SystemActivityLogTypes.TransportDestinationPaidRoadUpdate.SystemKeyword,
                 _localizationService.GetResource("ActivityLog.TransportDestinationPaidRoads.Update"), rode.Id
                 );
 
