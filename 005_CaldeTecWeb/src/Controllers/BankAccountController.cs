@@ -207,7 +207,7 @@ namespace CaldeTec.Web.Controllers
                 bank.LastUpdatedByUserId = _workContext.CurrentUser.Id;
                 _bankAccountService.UpdateBank(bank);
 
-                _userActivityService.InsertActivity(SystemActivityLogTypes.BankInsert.SystemKeyword,
+                _userActivityService.InsertActivity(SystemActivityLogTypes.BankUpdate.SystemKeyword,
                     _localizationService.GetResource("ActivityLog.Bank.Update"),
                     model.BankName);
 
