@@ -433,8 +433,7 @@ namespace CaldeTec.Web.Controllers
             _source.UpdatedOn = DateTime.Now;
 
             this._promotionService.UpdatePromotion(_source);
-            // The update is logged under the insert activity type with an update message.
-            _userActivityService.InsertActivity(SystemActivityLogTypes.PromotionInsert.SystemKeyword,
+            _userActivityService.InsertActivity(SystemActivityLogTypes.PromotionUpdate.SystemKeyword,
             this._localizationService.GetResource("ActivityLog.Promotion.Update"), _source.Id);
             SuccessNotification(this._localizationService.GetResource("Web.Promotion.Update"), true);
 
