@@ -46,8 +46,8 @@ namespace CaldeTec.Web.Controllers
             // to GetAllTransportOrders.
             var query = _transportOrderService
                 .GetAllTransportOrders(companyId: _workContext.CurrentUser.CompanyId, transportOrderDateFrom: dateFrom, transportOrderDateTo: dateTo)
-                .Where(x => x.TransportRequest.TransportRequestDestinations.FirstOrDefault(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination).TransportDestinationId == loadingDestinationId)
-                .Where(x => x.TransportRequest.TransportRequestDestinations.LastOrDefault(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination).TransportDestinationId == unloadingDestinationId)
+                .Where(x => x.TransportRequest.TransportRequestDestinations.FirstOrDefault(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination)?.TransportDestinationId == loadingDestinationId)
+                .Where(x => x.TransportRequest.TransportRequestDestinations.LastOrDefault(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination)?.TransportDestinationId == unloadingDestinationId)
                 .Select(x => x.TransportRequest)
                 .Distinct();
             var transportRequestDestinationMaterials = new List<TransportRequestDestinationMaterial>();
@@ -128,10 +128,10 @@ namespace CaldeTec.Web.Controllers
                 // set whenever IsSearching is true.
                 transportOrders = transportOrders.Where(x =>
                     x.TransportRequest.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination)
-                        .OrderBy(y => y.TransportationRouteSequence).FirstOrDefault().TransportDestinationId == model.SearchLoadingDestinationId);
+                        .OrderBy(y => y.TransportationRouteSequence).FirstOrDefault()?.TransportDestinationId == model.SearchLoadingDestinationId);
                 transportOrders = transportOrders.Where(x =>
                     x.TransportRequest.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination)
-                        .OrderByDescending(y => y.TransportationRouteSequence).FirstOrDefault().TransportDestinationId == model.SearchUnloadingDestinationId);
+                        .OrderByDescending(y => y.TransportationRouteSequence).FirstOrDefault()?.TransportDestinationId == model.SearchUnloadingDestinationId);
 
                 var destinationQuery = new List<TransportOrder>();
                 if (model.SearchDateFrom != null && model.SearchDateTo != null)
