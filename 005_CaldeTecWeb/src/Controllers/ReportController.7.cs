@@ -117,7 +117,7 @@ namespace CaldeTec.Web.Controllers
                                                                 transportOrderDateTo: model.SearchDateTo,
                                                                 pageIndex: 0,
                                                                 pageSize: int.MaxValue
-                                                                ).Where(x => x.TransportRequest.TransportRequestDestinations.OrderBy(y => y.TransportationRouteSequence).Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination).FirstOrDefault().TransportDestination.CityId == model.SearchCityId);
+                                                                ).Where(x => x.TransportRequest.TransportRequestDestinations.OrderBy(y => y.TransportationRouteSequence).Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination).FirstOrDefault()?.TransportDestination.CityId == model.SearchCityId);
                 }
 
                 if (model.IsSearchingByLoading)
@@ -129,7 +129,7 @@ namespace CaldeTec.Web.Controllers
                                                                 transportOrderDateTo: model.SearchDateTo,
                                                                 pageIndex: 0,
                                                                 pageSize: int.MaxValue
-                                                                ).Where(x => x.TransportRequest.TransportRequestDestinations.OrderBy(y => y.TransportationRouteSequence).Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination).FirstOrDefault().TransportDestinationId == model.SearchLoadingDestinationId);
+                                                                ).Where(x => x.TransportRequest.TransportRequestDestinations.OrderBy(y => y.TransportationRouteSequence).Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination).FirstOrDefault()?.TransportDestinationId == model.SearchLoadingDestinationId);
                 }
 
                 if (model.IsSearchingByUnloading)
