@@ -223,11 +223,11 @@ namespace CaldeTec.Web.Controllers
             // requested loading point, so intermediate loading stops on the same request never
             // count.
             transportOrders = transportOrders.Where(x =>
-                x.TransportRequest.TransportRequestDestinations.FirstOrDefault(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination).TransportDestinationId == loadingId);
+                x.TransportRequest.TransportRequestDestinations.FirstOrDefault(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination)?.TransportDestinationId == loadingId);
             // The unloading side takes the last unloading destination that is not deleted, so the
             // route pair is first loading point to final drop-off.
             transportOrders = transportOrders.Where(x =>
-                x.TransportRequest.TransportRequestDestinations.LastOrDefault(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination).TransportDestinationId == unloadingId);
+                x.TransportRequest.TransportRequestDestinations.LastOrDefault(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination)?.TransportDestinationId == unloadingId);
 
             // Route filtering happens in memory after the fetch, so all matching orders are
             // loaded, then sorted newest first and paged locally. Page 1 from the grid becomes
@@ -309,9 +309,9 @@ namespace CaldeTec.Web.Controllers
             // attached.
             transportOrders = transportOrders.Where(x => x.TransportRequestBiddingId.HasValue).ToList();
             transportOrders = transportOrders.Where(x =>
-                x.TransportRequest.TransportRequestDestinations.FirstOrDefault(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination).TransportDestinationId == loadingId).ToList();
+                x.TransportRequest.TransportRequestDestinations.FirstOrDefault(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination)?.TransportDestinationId == loadingId).ToList();
             transportOrders = transportOrders.Where(x =>
-                x.TransportRequest.TransportRequestDestinations.LastOrDefault(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination).TransportDestinationId == unloadingId).ToList();
+                x.TransportRequest.TransportRequestDestinations.LastOrDefault(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination)?.TransportDestinationId == unloadingId).ToList();
 
             // As with the destination list, sorting newest first and paging both happen after the
             // in-memory filters.
