@@ -131,14 +131,14 @@ namespace CaldeTec.Web.Controllers
                 list = list.Where(x =>
                     x.TransportRequest.TransportRequestDestinations
                         .Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination)
-                        .OrderBy(y => y.TransportationRouteSequence).FirstOrDefault().TransportDestinationId ==
+                        .OrderBy(y => y.TransportationRouteSequence).FirstOrDefault()?.TransportDestinationId ==
                     model.SearchLoadingDestinationId);
                 // The unloading point is the last non-deleted unloading stop, meaning the one with
                 // the highest route sequence. It must equal the searched unloading destination.
                 list = list.Where(x =>
                     x.TransportRequest.TransportRequestDestinations
                         .Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination)
-                        .OrderByDescending(y => y.TransportationRouteSequence).FirstOrDefault().TransportDestinationId ==
+                        .OrderByDescending(y => y.TransportationRouteSequence).FirstOrDefault()?.TransportDestinationId ==
                     model.SearchUnloadingDestinationId);
 
                 var tonnage = 0m;
