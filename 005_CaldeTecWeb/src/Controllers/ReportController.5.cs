@@ -163,9 +163,10 @@ namespace CaldeTec.Web.Controllers
                 _transportOrders = _transportOrders.Where(x => x.TransportRequest.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination == true).OrderByDescending(y => y.TransportationRouteSequence).FirstOrDefault()?.TransportDestinationId == model.SearchUnloadingDestinationId);
 
                 var totalTonnage = 0m;
-                // Tonnage counts every active loading stop of each matching order, not only the
-                // first one. For example, two loading stops carrying 10 and 15 give 25.
-                foreach (var transportRequest in _transportOrders.Select(x => x.TransportRequest))
+                // Tonnage counts every active loading stop of each matching order's request, once per
+                // request, not only the first one. For example, two loading stops carrying 10 and 15
+                // give 25.
+                foreach (var transportRequest in _transportOrders.Select(x => x.TransportRequest).Distinct())
                 {
                     foreach (var transportRequestDestination in transportRequest.TransportRequestDestinations.Where(x => !x.IsDeleted && x.TransportRequestDestinationType.IsLoadingDestination == true))
                     {
