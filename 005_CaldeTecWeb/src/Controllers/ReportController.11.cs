@@ -145,7 +145,7 @@ namespace CaldeTec.Web.Controllers
                 // Tonnage adds the non-deleted material weights at every non-deleted loading stop
                 // of each matching request. For example, two loading stops carrying 10 and 5 give
                 // 15.
-                foreach (var detail in list.Select(x => x.TransportRequest))
+                foreach (var detail in list.Select(x => x.TransportRequest).Distinct())
                     foreach (var dest in detail.TransportRequestDestinations.Where(x => !x.IsDeleted && x.TransportRequestDestinationType.IsLoadingDestination))
                     {
                         var mats = dest.TransportRequestDestinationMaterials.Where(x => !x.IsDeleted);
