@@ -26,6 +26,8 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains("\"MaterialGroupDescription\":\"" + name + "E\"", AdminScreen.Post(client, "/MaterialGroup/MaterialGroupDataList", "SearchMaterialGroupCode", name));
                 Assert.Contains("\"success\":true", AdminScreen.Post(client, "/MaterialGroup/DeleteItem", "id", id));
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/MaterialGroup/MaterialGroupDataList", "SearchMaterialGroupCode", name));
+                // the deleted group is no duplicate of a new one
+                Assert.Contains(Saved, AdminScreen.Post(client, "/MaterialGroup/Create", "MaterialGroupCode", name, "MaterialGroupDescription", name + "E", "IsActive", "true", "save", ""));
             }
         }
 
