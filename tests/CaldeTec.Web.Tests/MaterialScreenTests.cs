@@ -49,6 +49,9 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains(Saved, AdminScreen.Post(client, "/Material/Edit", "Id", id, "CompanyId", company, "MaterialGroupId", group, "MaterialNumber", name, "MaterialDescription", name + "E",
                     "MaterialWeight", "30", "UnitOfMeasureId", unit, "IsActive", "true", "save", ""));
                 Assert.Contains("\"MaterialDescription\":\"" + name + "E\"", AdminScreen.Post(client, "/Material/MaterialDataList", "SearchMaterialNumber", name));
+                // an edit that leaves the six compared fields as they are is no duplicate of the material itself
+                Assert.Contains(Saved, AdminScreen.Post(client, "/Material/Edit", "Id", id, "CompanyId", company, "MaterialGroupId", group, "MaterialNumber", name, "MaterialDescription", name + "E",
+                    "MaterialWeight", "35", "UnitOfMeasureId", unit, "IsActive", "true", "save", ""));
                 Assert.Contains(name + "E", AdminScreen.Post(client, "/Material/AllMaterials", "label", "", "groupId", group));
                 Assert.Contains("\"result\":true", AdminScreen.Post(client, "/Material/DeleteItem", "id", id));
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/Material/MaterialDataList", "SearchMaterialNumber", name));
