@@ -70,6 +70,9 @@ namespace CaldeTec.Web.Tests
                 var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/FuelUnitPrice/FuelUnitPriceList", "TransportDestinationId", destination), "\"UnitPrice\":41");
                 Assert.Contains(Saved, AdminScreen.Post(client, "/FuelUnitPrice/Edit", DestinationScreenTests.Join(new[] { "Id", id, "UnitPrice", "43" }, fields)));
                 Assert.Contains("\"UnitPrice\":43", AdminScreen.Post(client, "/FuelUnitPrice/FuelUnitPriceList", "TransportDestinationId", destination));
+                var again = AdminScreen.Post(client, "/FuelUnitPrice/Edit", DestinationScreenTests.Join(new[] { "Id", id, "UnitPrice", "x" }, fields));
+                Assert.Contains("field-validation-error", again);
+                Assert.Matches("<option[^>]*value=\"" + provider + "\"", again);
                 Assert.Equal(Excel, Export(client, "/FuelUnitPrice/List", "TransportDestinationId", destination));
                 AdminScreen.Post(client, "/FuelUnitPrice/DeleteFuelUnitPrice", "id", id);
                 Assert.Contains("\"Total\":0", AdminScreen.Post(client, "/FuelUnitPrice/FuelUnitPriceList", "TransportDestinationId", destination));
