@@ -72,6 +72,9 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains("id=\"recovery-result\"", sent);
                 var link = LinkInMail(email, "sifremi-unuttum/onay");
                 Assert.Contains("id=\"recovery-form\"", AdminScreen.Get(anonymous, link));
+                // a link with a wrong token changes no password
+                AdminScreen.Post(anonymous, Regex.Replace(link, "token=[^&]*", "token=wrong"), "NewPassword", "Wrong1234", "ConfirmNewPassword", "Wrong1234", "set-password", "");
+                Assert.Contains("id=\"recovery-form\"", AdminScreen.Get(anonymous, link));
                 var set = AdminScreen.Post(anonymous, link, "NewPassword", "Recovered1", "ConfirmNewPassword", "Recovered1", "set-password", "");
                 Assert.DoesNotContain("id=\"recovery-form\"", set);
             }
