@@ -192,6 +192,12 @@ namespace CaldeTec.Web.Controllers
                 return Content(string.Format(_localizationService.GetResource("Web.Common.NoAccess"), "ManageTransportOrderVehicles"));
             }
 
+            var transportOrderVehicle = _transportOrderVehicleService.GetTransportOrderVehicleById(id);
+            if (transportOrderVehicle != null && !_workContext.CurrentUser.IsSystemAdmin() && !_workContext.CurrentUser.IsOperational() &&
+                transportOrderVehicle.TransportOrder.ContractorCompanyId != _workContext.CurrentUser.CompanyId &&
+                transportOrderVehicle.TransportOrder.CarrierCompanyId != _workContext.CurrentUser.CompanyId)
+                return Content(_localizationService.GetResource("Web.TransportOrders.NotFound"));
+
             var removedResult = RemoveAssignedTransportOrderVehicle(transportOrderId, id);
             if (!removedResult.Item1)
             {
