@@ -9,6 +9,7 @@ using CaldeTec.Core.Domain.TransportOrders;
 using CaldeTec.Core.Domain.TransportRequests;
 using CaldeTec.Core.Domain.Users;
 using CaldeTec.Services.Security;
+using CaldeTec.Services.Users;
 using CaldeTec.Web.Models.TransportOrders;
 
 namespace CaldeTec.Web.Controllers {
@@ -24,7 +25,10 @@ namespace CaldeTec.Web.Controllers {
             }
 
             var transportOrder = _transportOrderService.GetTransportOrderByNumber(model.TransportOrderNumber);
-            if (transportOrder == null || transportOrder.IsDeleted) {
+            if (transportOrder == null || transportOrder.IsDeleted ||
+                (!_workContext.CurrentUser.IsSystemAdmin() && !_workContext.CurrentUser.IsOperational() &&
+                 transportOrder.ContractorCompanyId != _workContext.CurrentUser.CompanyId &&
+                 transportOrder.CarrierCompanyId != _workContext.CurrentUser.CompanyId)) {
                 return Content(_localizationService.GetResource("Web.TransportOrders.NotFound"));
             }
 
