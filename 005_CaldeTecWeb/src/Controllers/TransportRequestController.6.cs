@@ -318,7 +318,7 @@ namespace CaldeTec.Web.Controllers
             }
 
             var file = _transportRequestService.GetTransportRequestFileById(id);
-            if (file == null)
+            if (file == null || file.TransportRequest.CompanyId != _workContext.CurrentUser.CompanyId)
             {
                 return Content(_localizationService.GetResource("Web.TransportRequests.Files.NotFound"));
             }
