@@ -407,6 +407,11 @@ namespace CaldeTec.Web.Controllers
                 return Content(_localizationService.GetResource("Web.TransportRequestFaq.NotFound"));
             }
 
+            if (!_permissionService.Authorize(StandardPermissionProvider.ManageTransportRequests) && faq.TransportRequest.CompanyId != _workContext.CurrentUser.CompanyId && faq.AskedByUserId != _workContext.CurrentUser.Id)
+            {
+                return Content(string.Format(_localizationService.GetResource("Web.Common.NoAccess"), "ManageTransportRequests"));
+            }
+
             var requestNumber = faq.TransportRequest.TransportRequestNumber;
 
             _transportRequestService.DeleteTransportRequestFaq(faq, false);
