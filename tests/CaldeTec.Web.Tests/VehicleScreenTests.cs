@@ -128,6 +128,8 @@ namespace CaldeTec.Web.Tests
                 var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicle/" + grid, "page", "1", "size", "1000"), name);
                 Assert.Contains("name=\"" + field + "\"", AdminScreen.Get(client, "/TransportVehicle/" + edit + "/" + id));
                 Assert.Contains(Saved, AdminScreen.Post(client, "/TransportVehicle/" + edit, "Id", id, field, name + "E", "IsActive", "true", "save", ""));
+                // saved again unchanged, the row is not its own duplicate
+                Assert.Contains(Saved, AdminScreen.Post(client, "/TransportVehicle/" + edit, "Id", id, field, name + "E", "IsActive", "true", "save", ""));
                 Assert.Contains(name + "E", AdminScreen.Post(client, "/TransportVehicle/" + grid, "page", "1", "size", "1000"));
                 AdminScreen.Post(client, "/TransportVehicle/" + delete, "id", id);
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/TransportVehicle/" + grid, "page", "1", "size", "1000"));
