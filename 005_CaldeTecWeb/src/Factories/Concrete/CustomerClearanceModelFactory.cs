@@ -124,7 +124,7 @@ namespace CaldeTec.Web.Factories.Concrete
 
             if (_destinations != null && _destinations.Any() && _destinations.First().Regions != null && _destinations.First().Regions.Count > 0 && !userIsAdmin)
             {
-                var _myDestinationsRegionIds = _destinations.Select(a => a.Regions.First().Id).Distinct().ToList();
+                var _myDestinationsRegionIds = _destinations.Where(a => a.Regions != null && a.Regions.Count > 0).Select(a => a.Regions.First().Id).Distinct().ToList();
             }
 
             // The display text prefixes the customer location code when one is set. For example,
