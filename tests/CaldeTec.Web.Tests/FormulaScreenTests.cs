@@ -52,6 +52,15 @@ namespace CaldeTec.Web.Tests
                 AdminScreen.Set(fields, "save", "");
                 Assert.Contains(Saved, client.PostAsync("/Formula/Edit", new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
                 Assert.Contains("\"FormulaName\":\"" + name + "E\"", AdminScreen.Post(client, "/Formula/FormulaList", "SearchFormulaName", name));
+
+                // the edit keeps the chosen parameter; clearing every parameter removes it
+                var chosen = new System.Collections.Generic.KeyValuePair<string, string>("FormulaParameterIds", parameter);
+                fields = AdminScreen.FormOf(AdminScreen.Get(client, "/Formula/Edit/" + id), "formula-form");
+                Assert.Contains(chosen, fields);
+                fields.Remove(chosen);
+                AdminScreen.Set(fields, "save", "");
+                Assert.Contains(Saved, client.PostAsync("/Formula/Edit", new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
+                Assert.DoesNotContain(chosen, AdminScreen.FormOf(AdminScreen.Get(client, "/Formula/Edit/" + id), "formula-form"));
                 AdminScreen.Post(client, "/Formula/FormulaDelete", "id", id);
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/Formula/FormulaList", "SearchFormulaName", name));
             }
