@@ -25,6 +25,9 @@ namespace CaldeTec.Web.Tests
                 var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportDestinationType/TransportDestinationTypeList", "SearchDestinationTypeName", name), "\"DestinationTypeName\":\"" + name + "\"");
                 AdminScreen.Post(client, "/TransportDestinationType/TransportDestinationTypeUpdate", "Id", id, "DestinationTypeName", name + "E", "IsStore", "true");
                 Assert.Contains("\"DestinationTypeName\":\"" + name + "E\"", AdminScreen.Post(client, "/TransportDestinationType/TransportDestinationTypeList", "SearchDestinationTypeName", name));
+                // an update that keeps the type's own name is saved
+                AdminScreen.Post(client, "/TransportDestinationType/TransportDestinationTypeUpdate", "Id", id, "DestinationTypeName", name + "E", "IsRoute", "true");
+                Assert.Matches("\"DestinationTypeName\":\"" + name + "E\"[^}]*\"IsRoute\":true", AdminScreen.Post(client, "/TransportDestinationType/TransportDestinationTypeList", "SearchDestinationTypeName", name));
                 AdminScreen.Post(client, "/TransportDestinationType/TransportDestinationTypeDelete", "id", id);
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/TransportDestinationType/TransportDestinationTypeList", "SearchDestinationTypeName", name));
             }
