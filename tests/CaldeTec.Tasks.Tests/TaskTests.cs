@@ -55,6 +55,16 @@ namespace CaldeTec.Tasks.Tests
         }
 
         [Fact]
+        public void UpdateWhoseWithdrawalUetdsRefusesDeclaresNoNewTrip()
+        {
+            // order 101 was notified; the trip its update row holds is unknown to UETDS, which refuses to cancel it
+            TaskEngine.Execute("INSERT INTO UETDSQueryQueue (CompanyId, TransportOrderId, UETDSProcessTypeId, TransportNotificationStatusId, SystemExpeditionId, CreatedOn, RetryNumber, RetryCount, IsDeleted) VALUES (2, 101, 2, 1, 999999999, NOW(), 0, 3, 0)");
+            TaskEngine.RunNow("CaldeTec.Web.Infrastructure.Tasks.UETDSQueryQueueSendTask");
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM UETDSQueryQueue WHERE TransportOrderId = 101 AND UETDSProcessTypeId = 2 AND TransportNotificationStatusId = 1 AND SystemExpeditionId = 999999999 AND RetryNumber = 1"));
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM UETDSTransportNotification WHERE TransportOrderId = 101 AND Id <> 100 AND UETDSNotificationResultCode = 0"));
+        }
+
+        [Fact]
         public void CancelledOrderThatWasNotifiedIsQueuedForUetdsThroughTheObserver()
         {
             // Global.asax registers the observer while the program's first request is served; that request then ends
