@@ -25,6 +25,10 @@ namespace ReportTMS.Controllers.Reports
         [HttpPost]
         public IActionResult FuelConsumptionRateExcelExport(FuelConsumptionRateFilterModel filters)
         {
+            if (!AuthHelper.AuthorizeReport("FuelConsumptionRate", User))
+            {
+                return Redirect("/Auth/PermissionDenied");
+            }
 
             // Applies the current user's filter adjustments before the dates are touched and the
             // parameters are built.
@@ -131,6 +135,11 @@ namespace ReportTMS.Controllers.Reports
         [HttpPost]
         public IActionResult TransportVehicleAdvancePaymentExcelExport(TransportVehicleAdvancePaymentFilterModel filters)
         {
+            if (!AuthHelper.AuthorizeReport("TransportVehicleAdvancePayment", User))
+            {
+                return Redirect("/Auth/PermissionDenied");
+            }
+
             filters.UpdateFilters(AuthHelper.GetCurrentUserId(HttpContext.User));
             TransportVehicleAdvancePaymentReportModel model = new TransportVehicleAdvancePaymentReportModel();
 
@@ -223,6 +232,10 @@ namespace ReportTMS.Controllers.Reports
         [HttpPost]
         public IActionResult CleranceResultExcelExport(ClearanceResultFilterModel filters)
         {
+            if (!AuthHelper.AuthorizeReport("ClearanceResult", User))
+            {
+                return Redirect("/Auth/PermissionDenied");
+            }
 
             filters.UpdateFilters(AuthHelper.GetCurrentUserId(HttpContext.User));
             ClearanceResultReportModel model = new ClearanceResultReportModel();
