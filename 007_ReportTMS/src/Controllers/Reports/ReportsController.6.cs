@@ -114,6 +114,9 @@ namespace ReportTMS.Controllers.Reports
         [Authorize, HttpPost]
         public IActionResult WaybillExcelExport(WaybillFilterModel filters)
         {
+            if (!AuthHelper.AuthorizeReport("Waybill", HttpContext.User))
+                return Redirect("/Auth/PermissionDenied");
+
             filters.UpdateFilters(AuthHelper.GetCurrentUserId(HttpContext.User));
 
             var model = new WaybillReportModel();
@@ -202,6 +205,9 @@ namespace ReportTMS.Controllers.Reports
         [Authorize, HttpPost]
         public IActionResult SettlementExcelExport(SettlementFilterModel filters)
         {
+            if (!AuthHelper.AuthorizeReport("Settlement", HttpContext.User))
+                return Redirect("/Auth/PermissionDenied");
+
             filters.UpdateFilters(AuthHelper.GetCurrentUserId(HttpContext.User));
 
             var model = new SettlementReportModel();
