@@ -21,6 +21,9 @@ namespace ReportTMS.Controllers.Reports
         [Authorize, HttpPost]
         public IActionResult VehicleClearanceExcelExport(TransportVehicleClearanceFilterModel filters)
         {
+            if (!AuthHelper.AuthorizeReport("VehicleClearance", this.HttpContext.User))
+                return Redirect("/Auth/PermissionDenied");
+
             filters.UpdateFilters(AuthHelper.GetCurrentUserId(this.HttpContext.User));
             TransportVehicleClearanceReportModel model = new TransportVehicleClearanceReportModel();
 
