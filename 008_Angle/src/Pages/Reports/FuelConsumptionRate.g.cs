@@ -4,7 +4,7 @@ namespace Angle.Pages.Reports
 
     [Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"b45c722f421742ff133c24b53d9ca8d5aaae86b1", @"/Views/Reports/FuelConsumptionRate.cshtml")]
     [Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"eba2faf1c56875ebb0a5adf217bf33e70e6fd847", @"/Views/_ViewImports.cshtml")]
-    public class Views_Reports_FuelConsumptionRate : ReportTMS.Helpers.CustomBaseViewPage<ReportTMS.Models.Reports.FuelConsumptionRateReportModel>
+    public partial class Views_Reports_FuelConsumptionRate : ReportTMS.Helpers.CustomBaseViewPage<ReportTMS.Models.Reports.FuelConsumptionRateReportModel>
     {
         #pragma warning disable 1998
         public async override global::System.Threading.Tasks.Task ExecuteAsync()
