@@ -97,7 +97,7 @@ using ReportTMS.ViewModel;
 #nullable disable
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"ac19c0b0f772754fc9f765b88dd21e26e036c50e", @"/Views/Reports/VehicleEntryLeave.cshtml")]
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorSourceChecksumAttribute(@"SHA1", @"eba2faf1c56875ebb0a5adf217bf33e70e6fd847", @"/Views/_ViewImports.cshtml")]
-    public class Views_Reports_VehicleEntryLeave : global::ReportTMS.Helpers.CustomBaseViewPage<ReportTMS.Models.Reports.VehicleEntryLeaveReportModel>
+    public partial class Views_Reports_VehicleEntryLeave : global::ReportTMS.Helpers.CustomBaseViewPage<ReportTMS.Models.Reports.VehicleEntryLeaveReportModel>
     {
         #pragma warning disable 1998
         public async override global::System.Threading.Tasks.Task ExecuteAsync()
