@@ -66,6 +66,8 @@ namespace ReportTMS.Tests
             await SignIn(reader, "reader@caldetec.test", "report123");
             Assert.Equal("/Auth/AccessDenied", (await reader.GetAsync("/ReportManagement/Acl")).Headers.Location.AbsolutePath);
             Assert.Equal("/Auth/PermissionDenied", (await reader.GetAsync("/Reports/TransportOrderComparison")).Headers.Location.OriginalString);
+            Assert.DoesNotContain("W-002", await (await reader.PostAsync("/Reports/ExpenseData", new FormUrlEncodedContent(new Dictionary<string, string> { { "PageSize", "10" }, { "PageNumber", "1" } }))).Content.ReadAsStringAsync());
+            Assert.Equal("/Auth/PermissionDenied", (await reader.PostAsync("/Reports/ExpenseExcelExport", new FormUrlEncodedContent(new Dictionary<string, string>()))).Headers.Location.OriginalString);
 
             var save = await admin.PostAsync("/ReportManagement/Acl", new FormUrlEncodedContent(new Dictionary<string, string> { { field, "true" } }));
             Assert.Equal(HttpStatusCode.Redirect, save.StatusCode);
