@@ -143,7 +143,7 @@ namespace CaldeTec.Web.Tests
             {
                 Assert.Contains("data-gridedit=\"trailertype-grid\"", AdminScreen.Get(client, "/TrailerType/List"));
                 var name = "Trailer" + DateTime.UtcNow.Ticks;
-                var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TrailerType/TrailerTypeInsert", "TrailerTypeName", name, "Description", "Tenteli"), name);
+                var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TrailerType/TrailerTypeInsert", "TrailerTypeName", name, "Description", "Tenteli", "page", "1", "size", "1000"), name);
                 AdminScreen.Post(client, "/TrailerType/TrailerTypeUpdate", "Id", id, "TrailerTypeName", name + "E", "Description", "Frigo");
                 Assert.Contains(name + "E", AdminScreen.Post(client, "/TrailerType/AllTrailerTypes", "label", "", "selectedId", "0"));
                 AdminScreen.Post(client, "/TrailerType/TrailerTypeDelete", "id", id);
