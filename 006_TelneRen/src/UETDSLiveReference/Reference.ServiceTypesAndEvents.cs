@@ -1,6 +1,6 @@
 // Piece of the generated proxy, written in its form (not generated): the data types, the
 // *CompletedEventHandler delegates and the *CompletedEventArgs classes that
-// UdhbUetdsEsyaWsService.cs names and Reference.cs / Reference.2.cs don't hold. Only the members
+// UdhbUetdsEsyaWsService.cs names and Reference.cs / Reference.ExpeditionResults.cs don't hold. Only the members
 // the code reads or writes are declared (uetdsYtsUser's login, the results' sonucKodu/sonucMesaji);
 // the other elements of a response are skipped by XmlSerializer.
 #pragma warning disable 1591
