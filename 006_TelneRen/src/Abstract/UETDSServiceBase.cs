@@ -1,5 +1,4 @@
 using TelneRen.Concrete;
-using TelneRen.Concrete.Core;
 using TelneRen.Concrete.Extensions;
 using Live = TelneRen.UETDSLiveReference;
 using Test = TelneRen.UETDSTestReference;
