@@ -73,7 +73,7 @@ namespace CaldeTec.Services.ExportImport
                     // Each distinct price type becomes one block on the summary sheet, in order of
                     // first appearance. A null price type forms its own block, because the Where
                     // below compares with ==.
-                    var dateGroups = _customerClearanceDetails.Select(g => g.PriceTypeName).Distinct().ToList();
+                    var priceTypeNames = _customerClearanceDetails.Select(g => g.PriceTypeName).Distinct().ToList();
 
                     // The row position carries across the blocks of the summary sheet, so each
                     // block is written below the previous one. colIndex is reset at the start of
@@ -92,7 +92,7 @@ namespace CaldeTec.Services.ExportImport
                     decimal GrandTotalStationBonus = decimal.Zero;
                     int GrandTotalStationCount = 0;
 
-                    foreach (var dateGroup in dateGroups)
+                    foreach (var priceTypeName in priceTypeNames)
                     {
                         // The header row is repeated at the top of each price-type block, not
                         // written only once for the sheet.
@@ -119,7 +119,7 @@ namespace CaldeTec.Services.ExportImport
                         // The Where filter runs the grouping query again for every block, because
                         // the grouping is not materialised. The output stays the same; only the
                         // work is repeated.
-                        foreach (var groupItem in _customerClearanceDetails.Where(c => c.PriceTypeName == dateGroup))
+                        foreach (var groupItem in _customerClearanceDetails.Where(c => c.PriceTypeName == priceTypeName))
                         {
                             colIndex = 1;
                             // Rows whose price type is exactly "Sefer Fiyatı" get their unit price
@@ -133,7 +133,7 @@ namespace CaldeTec.Services.ExportImport
                             // price, and only when a vehicle price exists. Example: settlement
                             // 1200 and vehicle price 1000 give 200, while a vehicle price of 0
                             // gives 0 rather than 1200.
-                            var platePrice = groupItem.TotalVehiclePrice > decimal.Zero ? groupItem.TotalSettlementAmount - groupItem.TotalVehiclePrice : decimal.Zero;
+                            var plateDifference = groupItem.TotalVehiclePrice > decimal.Zero ? groupItem.TotalSettlementAmount - groupItem.TotalVehiclePrice : decimal.Zero;
 
                             worksheet.Cells[rowIndex, colIndex++].Value = groupItem.VehiclePlate;
                             worksheet.Cells[rowIndex, colIndex++].Value = groupItem.VehicleType;
@@ -151,7 +151,7 @@ namespace CaldeTec.Services.ExportImport
                             // rows above them.
                             worksheet.Cells[rowIndex, colIndex++].Value = groupItem.TotalSettlementAmount + groupItem.StationBonus;
                             worksheet.Cells[rowIndex, colIndex++].Value = groupItem.TotalVehiclePrice;
-                            worksheet.Cells[rowIndex, colIndex++].Value = platePrice;
+                            worksheet.Cells[rowIndex, colIndex++].Value = plateDifference;
                             worksheet.Cells[rowIndex, colIndex++].Value = groupItem.TotalSumAmount + groupItem.StationBonus;
 
                             _TotalOrderCount += groupItem.OrderCount;
@@ -166,7 +166,7 @@ namespace CaldeTec.Services.ExportImport
                             // its column.
                             _TotalSettlementAmount += groupItem.TotalSettlementAmount + groupItem.StationBonus;
                             _TotalPlatePrice += groupItem.TotalVehiclePrice;
-                            _TotalDiff += platePrice;
+                            _TotalDiff += plateDifference;
                             _TotalSumAmount += groupItem.TotalSumAmount + groupItem.StationBonus;
 
                             rowIndex++;
@@ -177,7 +177,7 @@ namespace CaldeTec.Services.ExportImport
                         // nulls leave plate, type, category and unit price blank, since those
                         // columns cannot be summed. Adding or reordering a header column needs the
                         // same change here and in the grand total row.
-                        var w = new object[]
+                        var subtotalRow = new object[]
                         {
                             _localizationService.GetResource("web.subtotal"),
                             null,
@@ -195,9 +195,9 @@ namespace CaldeTec.Services.ExportImport
                             _TotalSumAmount
                         };
 
-                        for (int i = 0; i < w.Length; i++)
+                        for (int i = 0; i < subtotalRow.Length; i++)
                         {
-                            worksheet.Cells[rowIndex, i + 1].Value = w[i];
+                            worksheet.Cells[rowIndex, i + 1].Value = subtotalRow[i];
                             worksheet.Cells[rowIndex, i + 1].Style.Fill.PatternType = ExcelFillStyle.Solid;
                             worksheet.Cells[rowIndex, i + 1].Style.Fill.BackgroundColor.SetColor(Color.FromArgb(184, 204, 228));
                             worksheet.Cells[rowIndex, i + 1].Style.Font.Bold = true;
@@ -222,7 +222,7 @@ namespace CaldeTec.Services.ExportImport
 
                     // The grand total row is built from the subtotals, so it uses the same column
                     // layout and the same blank columns as each subtotal row.
-                    var f = new object[]
+                    var grandTotalRow = new object[]
                     {
                             _localizationService.GetResource("web.GRAND.TOTAL"),
                             null,
@@ -241,9 +241,9 @@ namespace CaldeTec.Services.ExportImport
                     };
 
 
-                    for (int i = 0; i < f.Length; i++)
+                    for (int i = 0; i < grandTotalRow.Length; i++)
                     {
-                        worksheet.Cells[rowIndex, i + 1].Value = f[i];
+                        worksheet.Cells[rowIndex, i + 1].Value = grandTotalRow[i];
                         worksheet.Cells[rowIndex, i + 1].Style.Fill.PatternType = ExcelFillStyle.Solid;
                         worksheet.Cells[rowIndex, i + 1].Style.Fill.BackgroundColor.SetColor(Color.FromArgb(184, 204, 228));
                         worksheet.Cells[rowIndex, i + 1].Style.Font.Bold = true;
