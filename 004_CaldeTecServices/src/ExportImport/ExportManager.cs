@@ -276,12 +276,12 @@ namespace CaldeTec.Services.ExportImport
                         // This filter runs once per warehouse, so it must use the same two
                         // conditions as the name list above. Otherwise a sheet could get rows that
                         // belong to another sheet, or a card could be left out.
-                        var crackedPrices = customerRateCards.Where(x => x.ParentTransportDestinationId.HasValue && x.ParentTransportDestination.DestinationName == warehouse);
+                        var warehouseRateCards = customerRateCards.Where(x => x.ParentTransportDestinationId.HasValue && x.ParentTransportDestination.DestinationName == warehouse);
 
                         // Row numbering restarts at 2 for each sheet, below that sheet's own
                         // header row.
                         int row = 2;
-                        foreach (var crackedPrice in crackedPrices)
+                        foreach (var rateCard in warehouseRateCards)
                         {
                             // Columns are filled in order with an increasing counter. Adding,
                             // removing or moving a value here needs the same change in the header
@@ -290,31 +290,31 @@ namespace CaldeTec.Services.ExportImport
                             // Customer, ParentTransportDestination and TransferType are
                             // dereferenced without checks. Every exported card must have them
                             // loaded.
-                            worksheet.Cells[row, column++].Value = crackedPrice.Customer.CustomerName;
+                            worksheet.Cells[row, column++].Value = rateCard.Customer.CustomerName;
                             // Dates are written as fixed-format text, not as cell dates, so the
                             // sheet shows the same format under any culture. Excel will not sort
                             // these cells as dates.
-                            worksheet.Cells[row, column++].Value = crackedPrice.ValidityStartDate.ToString("dd.MM.yyyy HH:mm");
-                            worksheet.Cells[row, column++].Value = crackedPrice.ValidityEndDate.ToString("dd.MM.yyyy HH:mm");
-                            worksheet.Cells[row, column++].Value = crackedPrice.ParentTransportDestination.DestinationName;
+                            worksheet.Cells[row, column++].Value = rateCard.ValidityStartDate.ToString("dd.MM.yyyy HH:mm");
+                            worksheet.Cells[row, column++].Value = rateCard.ValidityEndDate.ToString("dd.MM.yyyy HH:mm");
+                            worksheet.Cells[row, column++].Value = rateCard.ParentTransportDestination.DestinationName;
                             // Each optional reference is read only when its foreign key has a
                             // value and is otherwise left blank. The related entity must be loaded
                             // whenever its id is set.
-                            worksheet.Cells[row, column++].Value = crackedPrice.TransportDestinationId.HasValue ? crackedPrice.TransportDestination.CustomerLocationCode : string.Empty;
-                            worksheet.Cells[row, column++].Value = crackedPrice.TransportDestinationId.HasValue ? crackedPrice.TransportDestination.DestinationName : string.Empty;
-                            worksheet.Cells[row, column++].Value = crackedPrice.TransferType.TransferTypeName;
-                            worksheet.Cells[row, column++].Value = crackedPrice.TransportVehicleTypeId.HasValue ? crackedPrice.TransportVehicleType.VehicleTypeDescription : string.Empty;
-                            worksheet.Cells[row, column++].Value = crackedPrice.TransportVehicleCategoryId.HasValue ? crackedPrice.TransportVehicleCategory.CategoryDescription : string.Empty;
-                            worksheet.Cells[row, column++].Value = crackedPrice.MaterialId.HasValue ? crackedPrice.Material.MaterialDescription : string.Empty;
-                            worksheet.Cells[row, column++].Value = crackedPrice.MaterialGroupId.HasValue ? crackedPrice.MaterialGroup.MaterialGroupDescription : string.Empty;
-                            worksheet.Cells[row, column++].Value = crackedPrice.MaterialProductGroupId.HasValue ? crackedPrice.MaterialProductGroup.ProductGroupName : string.Empty;
-                            worksheet.Cells[row, column++].Value = crackedPrice.TransferPrice;
-                            worksheet.Cells[row, column++].Value = crackedPrice.KmRangeFrom;
-                            worksheet.Cells[row, column++].Value = crackedPrice.KmRangeTo;
+                            worksheet.Cells[row, column++].Value = rateCard.TransportDestinationId.HasValue ? rateCard.TransportDestination.CustomerLocationCode : string.Empty;
+                            worksheet.Cells[row, column++].Value = rateCard.TransportDestinationId.HasValue ? rateCard.TransportDestination.DestinationName : string.Empty;
+                            worksheet.Cells[row, column++].Value = rateCard.TransferType.TransferTypeName;
+                            worksheet.Cells[row, column++].Value = rateCard.TransportVehicleTypeId.HasValue ? rateCard.TransportVehicleType.VehicleTypeDescription : string.Empty;
+                            worksheet.Cells[row, column++].Value = rateCard.TransportVehicleCategoryId.HasValue ? rateCard.TransportVehicleCategory.CategoryDescription : string.Empty;
+                            worksheet.Cells[row, column++].Value = rateCard.MaterialId.HasValue ? rateCard.Material.MaterialDescription : string.Empty;
+                            worksheet.Cells[row, column++].Value = rateCard.MaterialGroupId.HasValue ? rateCard.MaterialGroup.MaterialGroupDescription : string.Empty;
+                            worksheet.Cells[row, column++].Value = rateCard.MaterialProductGroupId.HasValue ? rateCard.MaterialProductGroup.ProductGroupName : string.Empty;
+                            worksheet.Cells[row, column++].Value = rateCard.TransferPrice;
+                            worksheet.Cells[row, column++].Value = rateCard.KmRangeFrom;
+                            worksheet.Cells[row, column++].Value = rateCard.KmRangeTo;
                             // The registration column shows the last update time when one exists
                             // and falls back to the creation time. For example, a card created
                             // 01.02.2024 09:00 and never updated shows "01.02.2024 09:00".
-                            worksheet.Cells[row, column++].Value = crackedPrice.UpdatedOn.HasValue ? crackedPrice.UpdatedOn.Value.ToString("dd.MM.yyyy HH:mm") : crackedPrice.CreatedOn.ToString("dd.MM.yyyy HH:mm");
+                            worksheet.Cells[row, column++].Value = rateCard.UpdatedOn.HasValue ? rateCard.UpdatedOn.Value.ToString("dd.MM.yyyy HH:mm") : rateCard.CreatedOn.ToString("dd.MM.yyyy HH:mm");
                             row++;
                         }
 
@@ -390,29 +390,29 @@ namespace CaldeTec.Services.ExportImport
                         // The column order must match the header array above, for the same reason
                         // as in the per-warehouse export.
                         var column = 1;
-                        var crackedPrice = customerRateCards[i];
-                        worksheet.Cells[row, column++].Value = crackedPrice.Customer.CustomerName;
-                        worksheet.Cells[row, column++].Value = crackedPrice.TransferType.TransferTypeName;
+                        var rateCard = customerRateCards[i];
+                        worksheet.Cells[row, column++].Value = rateCard.Customer.CustomerName;
+                        worksheet.Cells[row, column++].Value = rateCard.TransferType.TransferTypeName;
                         // The validity dates go in as DateTime values, not formatted text as in
                         // the per-warehouse export. How they display depends on the cell format.
-                        worksheet.Cells[row, column++].Value = crackedPrice.ValidityStartDate;
-                        worksheet.Cells[row, column++].Value = crackedPrice.ValidityEndDate;
+                        worksheet.Cells[row, column++].Value = rateCard.ValidityStartDate;
+                        worksheet.Cells[row, column++].Value = rateCard.ValidityEndDate;
                         // TransportDestination, TransportVehicleCategory, PriceType and Currency
                         // are dereferenced without checks here. Each card must have them loaded.
-                        worksheet.Cells[row, column++].Value = crackedPrice.TransportDestination.DestinationName;
-                        worksheet.Cells[row, column++].Value = crackedPrice.TransportVehicleCategory.CategoryCode;
-                        worksheet.Cells[row, column++].Value = crackedPrice.PriceType.PriceTypeName;
-                        worksheet.Cells[row, column++].Value = crackedPrice.TransferPrice;
+                        worksheet.Cells[row, column++].Value = rateCard.TransportDestination.DestinationName;
+                        worksheet.Cells[row, column++].Value = rateCard.TransportVehicleCategory.CategoryCode;
+                        worksheet.Cells[row, column++].Value = rateCard.PriceType.PriceTypeName;
+                        worksheet.Cells[row, column++].Value = rateCard.TransferPrice;
                         // Optional references here are checked on the navigation property, not on
                         // a foreign key. A reference that is set but not loaded comes out blank.
-                        worksheet.Cells[row, column++].Value = crackedPrice.TransportVehicleType != null ? crackedPrice.TransportVehicleType.VehicleTypeDescription : string.Empty;
-                        worksheet.Cells[row, column++].Value = crackedPrice.KmRangeFrom;
-                        worksheet.Cells[row, column++].Value = crackedPrice.KmRangeTo;
-                        worksheet.Cells[row, column++].Value = crackedPrice.Company != null ? crackedPrice.Company.CompanyName : string.Empty;
-                        worksheet.Cells[row, column++].Value = crackedPrice.Town != null ? crackedPrice.Town.TownName : string.Empty;
-                        worksheet.Cells[row, column++].Value = crackedPrice.City != null ? crackedPrice.City.CityName : string.Empty;
-                        worksheet.Cells[row, column++].Value = crackedPrice.Country != null ? crackedPrice.Country.CountryName : string.Empty;
-                        worksheet.Cells[row, column++].Value = crackedPrice.Currency.CurrencyCode;
+                        worksheet.Cells[row, column++].Value = rateCard.TransportVehicleType != null ? rateCard.TransportVehicleType.VehicleTypeDescription : string.Empty;
+                        worksheet.Cells[row, column++].Value = rateCard.KmRangeFrom;
+                        worksheet.Cells[row, column++].Value = rateCard.KmRangeTo;
+                        worksheet.Cells[row, column++].Value = rateCard.Company != null ? rateCard.Company.CompanyName : string.Empty;
+                        worksheet.Cells[row, column++].Value = rateCard.Town != null ? rateCard.Town.TownName : string.Empty;
+                        worksheet.Cells[row, column++].Value = rateCard.City != null ? rateCard.City.CityName : string.Empty;
+                        worksheet.Cells[row, column++].Value = rateCard.Country != null ? rateCard.Country.CountryName : string.Empty;
+                        worksheet.Cells[row, column++].Value = rateCard.Currency.CurrencyCode;
                         row++;
                     }
                     // The header row makes Dimension non-empty even when the list has no cards. An
