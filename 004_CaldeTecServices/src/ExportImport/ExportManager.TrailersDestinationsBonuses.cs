@@ -308,14 +308,14 @@ namespace CaldeTec.Services.ExportImport
                     sheetBonusLookupsTransferType.Cells[sheetBonus.Dimension.Address].AutoFitColumns();
                     // Distinct keeps each option only once, even when several records share a
                     // name.
-                    var parameterGroupCodes = _transferTypeService.GetAllTransferTypes().Select(a => a.TransferTypeName).Distinct().ToList();
-                    if (parameterGroupCodes != null && parameterGroupCodes.Count > 0)
+                    var transferTypes = _transferTypeService.GetAllTransferTypes().Select(a => a.TransferTypeName).Distinct().ToList();
+                    if (transferTypes != null && transferTypes.Count > 0)
                     {
                         // Values start at row 2, directly under the single header cell in column
                         // A.
-                        for (int i = 0; i < parameterGroupCodes.Count; i++)
+                        for (int i = 0; i < transferTypes.Count; i++)
                         {
-                            sheetBonusLookupsTransferType.Cells[i + 2, 1].Value = parameterGroupCodes[i];
+                            sheetBonusLookupsTransferType.Cells[i + 2, 1].Value = transferTypes[i];
                         }
                     }
 
@@ -358,9 +358,9 @@ namespace CaldeTec.Services.ExportImport
                             // Each option is written in the same "code - name" form used for
                             // parent warehouses, without the town and city part. A blank code
                             // gives just the name.
-                            var parameterGroup = string.Format("{0}{1}", !string.IsNullOrWhiteSpace(transportDestinations[i].CustomerLocationCode) ? transportDestinations[i].CustomerLocationCode + " - " : string.Empty
+                            var destinationOption = string.Format("{0}{1}", !string.IsNullOrWhiteSpace(transportDestinations[i].CustomerLocationCode) ? transportDestinations[i].CustomerLocationCode + " - " : string.Empty
                                 , transportDestinations[i].DestinationName);
-                            sheetBonusLookupsTransportDestination.Cells[i + 2, 1].Value = parameterGroup;
+                            sheetBonusLookupsTransportDestination.Cells[i + 2, 1].Value = destinationOption;
                         }
                     }
 
