@@ -79,8 +79,8 @@ namespace CaldeTec.Services.Shell
 
             // The job only does work strictly between midnight and 01:30 local time. Outside that
             // window only the start and end messages are logged.
-            var dateOne00Am = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 01, 30, 00);
-            if (new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 00, 00, 00) < DateTime.Now && DateTime.Now < dateOne00Am)
+            var dateOne30Am = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 01, 30, 00);
+            if (new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 00, 00, 00) < DateTime.Now && DateTime.Now < dateOne30Am)
             {
                 _logger.Information("SHELL Task Started for TransportVehicleDailyOutOfService işlem yaptı : " + DateTime.Now.ToString());
                 if (company != null)
