@@ -359,7 +359,7 @@ namespace CaldeTec.Services.BankAccounts
             
             // Deleted accounts are always left out here, and there is no active-only filter.
             query = query.Where(x => !x.IsDeleted);
-            // Only accounts whose id is in the supplied list are returned.
+            // When a list is supplied, only accounts whose id is in it are returned.
             if (bankAccountIdList != null)
                 query = query.Where(x => bankAccountIdList.Contains(x.Id));
 
