@@ -1,6 +1,0 @@
-namespace CaldeTec.Web.Controllers
-{
-    public partial class ReportController : BaseSystemController
-    {
-    }
-}
