@@ -54,7 +54,6 @@ namespace CaldeTec.Web.Controllers
                 return Json(new { error, errorMessage, transportOrderVehicleId, lastTransportOrderStatusDescription, lastTransportOrderStatusId });
             }
 
-            //00133 Begin
             /*Delivery numarası sıfırlarken hata alınır. Nedenide hiçbir yerde null kontrol edilmez. Aşağıya VehicleLeftKM kontrolü eklendi*/
             if (model.VehicleLeaveKM == null)
             {
@@ -79,7 +78,6 @@ namespace CaldeTec.Web.Controllers
 
             var transportOrderVehicleEntity = model.ToEntity();
 
-            //00083 - Begin - Begin
             var transportVehicle = _transportVehicleService.Get(x => x.Id == transportOrderVehicleEntity.TransportVehicleId).FirstOrDefault();
             if (transportVehicle == null || transportVehicle.IsDeleted)
             {
@@ -109,7 +107,6 @@ namespace CaldeTec.Web.Controllers
                     return Json(new { error, errorMessage, transportOrderVehicleId, lastTransportOrderStatusDescription, lastTransportOrderStatusId });
                 }
             }
-            //00083 - End
 
             var query_vehicle_assigned_but_not_closed_transportorder = _transportOrderService.CheckVehicleAssignedButNotClosedTransportOrders(transportVehicle);
             if (query_vehicle_assigned_but_not_closed_transportorder != null && query_vehicle_assigned_but_not_closed_transportorder.Count > 0)
@@ -130,7 +127,6 @@ namespace CaldeTec.Web.Controllers
                 return Json(new { error, errorMessage, transportOrderVehicleId, lastTransportOrderStatusDescription, lastTransportOrderStatusId });
             }
 
-            //00133 End
             var transportRequestDestinations = transportOrder.TransportRequest.TransportRequestDestinations.Where(x => !x.IsDeleted).ToList();
             var transportDestination = transportRequestDestinations.FirstOrDefault(x => x.TransportDestination.IsLoadingDestination)?.TransportDestination;
 
