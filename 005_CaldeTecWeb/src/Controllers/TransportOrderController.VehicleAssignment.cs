@@ -392,9 +392,9 @@ namespace CaldeTec.Web.Controllers
                     uetdsQueryQueue.RetryCount = 3;
                     // Insert is chosen when no notification exists yet for the order, and update
                     // once one does.
-                    uetdsQueryQueue.UETDSProcessType = uetdsNotification == null ? (UETDProcessType)UETDProcessType.InsertUETDSTransportNotification :
-                        (UETDProcessType)UETDProcessType.UpdateUETDSTransportNotification;
-                    uetdsQueryQueue.TransportNotificationStatus = (TransportNotificationStatus)TransportNotificationStatus.NotSend;
+                    uetdsQueryQueue.UETDSProcessType = uetdsNotification == null ? UETDProcessType.InsertUETDSTransportNotification :
+                        UETDProcessType.UpdateUETDSTransportNotification;
+                    uetdsQueryQueue.TransportNotificationStatus = TransportNotificationStatus.NotSend;
 
                     _uetdsQueryQueueService.UpdateUETDSQueryQueue(uetdsQueryQueue);
                 }
@@ -416,8 +416,8 @@ namespace CaldeTec.Web.Controllers
                         RetryCount = 3,
                         CreatedOn = DateTime.Now,
                         RetryNumber = 0,
-                        UETDSProcessType = uetdsNotification == null ? (UETDProcessType)UETDProcessType.InsertUETDSTransportNotification : (UETDProcessType)UETDProcessType.UpdateUETDSTransportNotification,
-                        TransportNotificationStatus = (TransportNotificationStatus)TransportNotificationStatus.NotSend
+                        UETDSProcessType = uetdsNotification == null ? UETDProcessType.InsertUETDSTransportNotification : UETDProcessType.UpdateUETDSTransportNotification,
+                        TransportNotificationStatus = TransportNotificationStatus.NotSend
                     };
 
                     _uetdsQueryQueueService.InsertUETDSQueryQueue(uetdsNewQueryQueue);
