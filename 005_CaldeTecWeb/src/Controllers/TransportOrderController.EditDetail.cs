@@ -401,7 +401,7 @@ namespace CaldeTec.Web.Controllers
             // this check.
             if (!currentUser.IsCompanyAdministrator())
             {
-                var userAuthDestinations = currentUser.AuthorizedTransportDestinations.Select(x => (int)x.Id);
+                var userAuthDestinations = currentUser.AuthorizedTransportDestinations.Select(x => x.Id);
 
                 if (userAuthDestinations != null && userAuthDestinations.Count() > 0)
                 {

@@ -79,10 +79,10 @@ namespace CaldeTec.Web.Controllers
             {
                 var prices = _transportDestinationService.GetAllTransportDestinationCityPrices(
                     transportDestinationId: destination.TransportDestinationId,
-                    cityId: (int?)cityId,
+                    cityId: cityId,
                     showDeleted: false,
                     pageIndex: 0,
-                    pageSize: int.MaxValue, carrierId: (int?)transportOrder.CarrierCompanyId, priceFrom: null, priceTo: null);
+                    pageSize: int.MaxValue, carrierId: transportOrder.CarrierCompanyId, priceFrom: null, priceTo: null);
 
                 if (prices != null && prices.Count > 0 && prices.FirstOrDefault().Price > cost)
                 {

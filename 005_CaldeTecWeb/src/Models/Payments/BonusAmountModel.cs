@@ -33,7 +33,7 @@ namespace CaldeTec.Web.Models.Payments
         /// Null when there is no expiry. ToShortDateString follows the current thread culture, so
         /// the text changes with the request culture.
         /// </summary>
-        public string ExpireDateString { get { return this.ExpireDate == null ? (string)null : this.ExpireDate.Value.ToShortDateString(); } }
+        public string ExpireDateString { get { return this.ExpireDate == null ? null : this.ExpireDate.Value.ToShortDateString(); } }
 
         public bool IsDeleted { get; set; }
 
@@ -47,7 +47,7 @@ namespace CaldeTec.Web.Models.Payments
 
         [AppResourceDisplayName("Web.CurrentAccount.Fields.UpdatedOn")]
         public DateTime? UpdatedOn { get; set; }
-        public string UpdatedOnString { get { return this.UpdatedOn == null ? (string)null : this.UpdatedOn.Value.ToShortDateString(); } }
+        public string UpdatedOnString { get { return this.UpdatedOn == null ? null : this.UpdatedOn.Value.ToShortDateString(); } }
 
         public BonusDetailModel BonusDetail { get; set; }
 
