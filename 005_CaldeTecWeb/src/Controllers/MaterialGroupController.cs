@@ -219,11 +219,11 @@ namespace CaldeTec.Web.Controllers
 
             // The record being edited is excluded by Id, so saving it unchanged does not count as
             // a duplicate of itself.
-            var MaterialGroup1 = _materialService
+            var duplicateMaterialGroup = _materialService
                  .GetMaterialGroups(a => a.Id != model.Id && a.IsDeleted == false && a.MaterialGroupDescription.ToUpper() == model.MaterialGroupDescription.ToUpper() && a.MaterialGroupCode.ToUpper() == model.MaterialGroupCode.ToUpper() && a.IsActive == model.IsActive)
                  .FirstOrDefault();
 
-            if (MaterialGroup1 != null)
+            if (duplicateMaterialGroup != null)
             {
                 ModelState.AddModelError("", _localizationService.GetResource("Web.MaterialGroup.Fields.Data.Exists"));
             }

@@ -153,20 +153,20 @@ namespace CaldeTec.Web.Controllers
                     }
 
                 // The route report always produces a single summary row.
-                var temp = new CustomerDestinationReportModel();
-                temp.TransportOrdersCount = list.Count();
-                temp.TotalTonnage = tonnage;
+                var summaryRow = new CustomerDestinationReportModel();
+                summaryRow.TransportOrdersCount = list.Count();
+                summaryRow.TotalTonnage = tonnage;
                 // Both destination ids must be set whenever IsSearching is true, because .Value is
                 // read here without a check.
-                temp.LoadingId = model.SearchLoadingDestinationId.Value;
-                temp.UnloadingId = model.SearchUnloadingDestinationId.Value;
-                temp.DateFrom = model.SearchDateFrom;
-                temp.DateFromFormatted = model.SearchDateFrom.HasValue ? model.SearchDateFrom.Value.ToString("s") : "";
-                temp.DateTo = model.SearchDateTo;
-                temp.DateToFormatted = model.SearchDateTo.HasValue ? model.SearchDateTo.Value.ToString("s") : "";
+                summaryRow.LoadingId = model.SearchLoadingDestinationId.Value;
+                summaryRow.UnloadingId = model.SearchUnloadingDestinationId.Value;
+                summaryRow.DateFrom = model.SearchDateFrom;
+                summaryRow.DateFromFormatted = model.SearchDateFrom.HasValue ? model.SearchDateFrom.Value.ToString("s") : "";
+                summaryRow.DateTo = model.SearchDateTo;
+                summaryRow.DateToFormatted = model.SearchDateTo.HasValue ? model.SearchDateTo.Value.ToString("s") : "";
 
-                temp.FormattedTotalTonnage = _priceFormatter.FormatPrice(temp.TotalTonnage, false);
-                models.Add(temp);
+                summaryRow.FormattedTotalTonnage = _priceFormatter.FormatPrice(summaryRow.TotalTonnage, false);
+                models.Add(summaryRow);
             }
 
             var gridModel = new GridModel<CustomerDestinationReportModel>
@@ -222,7 +222,7 @@ namespace CaldeTec.Web.Controllers
 
             List<CustomerCompanyReportModel> models = new List<CustomerCompanyReportModel>();
 
-            var temp = new CustomerCompanyReportModel
+            var summaryRow = new CustomerCompanyReportModel
             {
                 DateFrom = model.SearchDateFrom,
                 DateFromFormatted = model.SearchDateFrom.HasValue ? model.SearchDateFrom.Value.ToString("s") : "",
@@ -233,9 +233,9 @@ namespace CaldeTec.Web.Controllers
                 TotalPricePaid = transportOrders.Sum(x => x.TransportRequestBidding?.TotalBiddingAmount ?? decimal.Zero),
                 TotalPriceReceived = transportRequestBiddingList.Sum(x => x.TotalBiddingAmount) ?? 0,
             };
-            temp.FormattedTotalPricePaid = _priceFormatter.FormatPrice(temp.TotalPricePaid);
-            temp.FormattedTotalPriceReceived = _priceFormatter.FormatPrice(temp.TotalPriceReceived);
-            models.Add(temp);
+            summaryRow.FormattedTotalPricePaid = _priceFormatter.FormatPrice(summaryRow.TotalPricePaid);
+            summaryRow.FormattedTotalPriceReceived = _priceFormatter.FormatPrice(summaryRow.TotalPriceReceived);
+            models.Add(summaryRow);
 
             var gridModel = new GridModel<CustomerCompanyReportModel>
             {

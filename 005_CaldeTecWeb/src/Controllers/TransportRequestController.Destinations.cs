@@ -64,7 +64,7 @@ namespace CaldeTec.Web.Controllers
                                  .Select(a => new { a.Key, count = a.Count() }).Where(a => a.count > 1).ToList())
                     {
                         bool status = true;
-                        foreach (var sms in list
+                        foreach (var duplicateDestination in list
                                      .Where(a => !a.IsDeleted && a.TransportRequestDestinationTypeId == _unloadingDestinationType.Id && a.TransportDestinationId == _transportDestination.Key).ToList())
                         {
                             if (status)
@@ -78,7 +78,7 @@ namespace CaldeTec.Web.Controllers
                                 // returns its own refreshed grid. So this call ends here, and any
                                 // further duplicates are removed when the delete action calls this
                                 // list again.
-                                return TransportRequestDestinationDelete(command, sms.Id, sms.TransportRequestId);
+                                return TransportRequestDestinationDelete(command, duplicateDestination.Id, duplicateDestination.TransportRequestId);
                             }
                         }
                     }

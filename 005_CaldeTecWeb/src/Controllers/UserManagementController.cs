@@ -390,16 +390,16 @@ namespace CaldeTec.Web.Controllers
 
             if (!string.IsNullOrWhiteSpace(model.Email))
             {
-                var user2 = _userService.GetUserByEmail(model.Email);
-                if (user2 != null && !user2.IsDeleted && user2.Id != model.Id)
-                    ModelState.AddModelError("", String.Format(_localizationService.GetResource("Web.Users.Fields.Email.Exists"), user2.GetFullName()));
+                var otherUser = _userService.GetUserByEmail(model.Email);
+                if (otherUser != null && !otherUser.IsDeleted && otherUser.Id != model.Id)
+                    ModelState.AddModelError("", String.Format(_localizationService.GetResource("Web.Users.Fields.Email.Exists"), otherUser.GetFullName()));
             }
 
             if (!string.IsNullOrWhiteSpace(model.IDNumber))
             {
-                var user2 = _userService.GetAllUsers(idNumber: model.IDNumber).FirstOrDefault(x => x.Id != model.Id);
-                if (user2 != null && !user2.IsDeleted && user2.Id != model.Id)
-                    ModelState.AddModelError("", String.Format(_localizationService.GetResource("Web.Users.Fields.IDNumber.Exists"), user2.GetFullName()));
+                var otherUser = _userService.GetAllUsers(idNumber: model.IDNumber).FirstOrDefault(x => x.Id != model.Id);
+                if (otherUser != null && !otherUser.IsDeleted && otherUser.Id != model.Id)
+                    ModelState.AddModelError("", String.Format(_localizationService.GetResource("Web.Users.Fields.IDNumber.Exists"), otherUser.GetFullName()));
             }
 
             if (_companyService.GetCompanyById(model.CompanyId.Value) == null)
