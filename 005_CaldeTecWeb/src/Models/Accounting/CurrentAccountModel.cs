@@ -57,9 +57,9 @@ namespace CaldeTec.Web.Models.Accounting
         {
             get
             {
-                if (StatusId == 2)
+                if (StatusId == (int)CurrentAccountStatusTypes.CREDITOR)
                     return CurrentAccountStatusColorCodes.Creditor;
-                if (StatusId == 3)
+                if (StatusId == (int)CurrentAccountStatusTypes.DEPTOR)
                     return CurrentAccountStatusColorCodes.Deptor;
 
                 return null;
@@ -74,9 +74,9 @@ namespace CaldeTec.Web.Models.Accounting
         {
             get
             {
-                if (StatusId == 2)
+                if (StatusId == (int)CurrentAccountStatusTypes.CREDITOR)
                     return CurrentAccountStatusIcons.Creditor;
-                if (StatusId == 3)
+                if (StatusId == (int)CurrentAccountStatusTypes.DEPTOR)
                     return CurrentAccountStatusIcons.Deptor;
 
                 return null;

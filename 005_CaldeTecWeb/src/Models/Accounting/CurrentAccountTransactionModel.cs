@@ -33,9 +33,9 @@ namespace CaldeTec.Web.Models.Accounting
         {
             get
             {
-                if (TypeId == 1)
+                if (TypeId == (int)CurrentAccountTransactionTypes.Credit)
                     return CurrentAccountStatusColorCodes.Creditor;
-                if (TypeId == 2)
+                if (TypeId == (int)CurrentAccountTransactionTypes.Dept)
                     return CurrentAccountStatusColorCodes.Deptor;
 
                 return null;
@@ -48,9 +48,9 @@ namespace CaldeTec.Web.Models.Accounting
         {
             get
             {
-                if (TypeId == 1)
+                if (TypeId == (int)CurrentAccountTransactionTypes.Credit)
                     return CurrentAccountStatusIcons.Creditor;
-                if (TypeId == 2)
+                if (TypeId == (int)CurrentAccountTransactionTypes.Dept)
                     return CurrentAccountStatusIcons.Deptor;
 
                 return null;
