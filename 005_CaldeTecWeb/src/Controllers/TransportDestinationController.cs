@@ -2,6 +2,7 @@ using Melritor.Observer;
 using CaldeTec.Core;
 using CaldeTec.Core.Domain.Customers;
 using CaldeTec.Core.Domain.Users;
+using CaldeTec.Core.Domain.TransportRequests;
 using CaldeTec.Services.Companies;
 using CaldeTec.Services.ExportImport;
 using CaldeTec.Services.Localization;
@@ -772,12 +773,12 @@ namespace CaldeTec.Web.Controllers
                 destinations = this._transportDestinationService.GetTransportDestinations(x => !x.IsDeleted && x.IsLoadingDestination && _authorizedTransportDestinationIds.Contains(x.Id) && x.CustomerId == customerId.Value).ToList();
                 if (transportRequestDestinationTypeId.HasValue && transportRequestId.HasValue)
                 {
-                    if (transportRequestDestinationTypeId == 3)
+                    if (transportRequestDestinationTypeId == (int)TransportRequestDestinationTypeNames.UNLOADING)
                     {
                         var request = this._transportRequestService.GetTransportRequestById(transportRequestId.Value);
                         if (request != null && request.TransportRequestDestinations.Count > 0)
                         {
-                            var _requestDestination = request.TransportRequestDestinations.FirstOrDefault(a => a.TransportRequestDestinationTypeId == 2 && !a.IsDeleted);
+                            var _requestDestination = request.TransportRequestDestinations.FirstOrDefault(a => a.TransportRequestDestinationTypeId == (int)TransportRequestDestinationTypeNames.LOADING && !a.IsDeleted);
                             if (_requestDestination != null)
                             {
                                 transportDestinationId = transportDestinationId.HasValue ? transportDestinationId : 0;
@@ -796,12 +797,12 @@ namespace CaldeTec.Web.Controllers
                 destinations = this._transportDestinationService.GetTransportDestinations(x => !x.IsDeleted && x.IsLoadingDestination && _authorizedTransportDestinationIds.Contains(x.Id)).ToList();
                 if (transportRequestDestinationTypeId.HasValue && transportRequestId.HasValue)
                 {
-                    if (transportRequestDestinationTypeId == 3)
+                    if (transportRequestDestinationTypeId == (int)TransportRequestDestinationTypeNames.UNLOADING)
                     {
                         var request = this._transportRequestService.GetTransportRequestById(transportRequestId.Value);
                         if (request != null && request.TransportRequestDestinations.Count > 0)
                         {
-                            var _requestDestination = request.TransportRequestDestinations.FirstOrDefault(a => a.TransportRequestDestinationTypeId == 2 && !a.IsDeleted);
+                            var _requestDestination = request.TransportRequestDestinations.FirstOrDefault(a => a.TransportRequestDestinationTypeId == (int)TransportRequestDestinationTypeNames.LOADING && !a.IsDeleted);
                             if (_requestDestination != null)
                             {
                                 transportDestinationId = transportDestinationId.HasValue ? transportDestinationId : 0;
@@ -1034,7 +1035,7 @@ namespace CaldeTec.Web.Controllers
                 var request = this._transportRequestService.GetTransportRequestById(transportRequestId.Value);
                 if (request != null && request.TransportRequestDestinations.Count > 0)
                 {
-                    var _requestDestination = request.TransportRequestDestinations.FirstOrDefault(a => a.TransportRequestDestinationTypeId == 2 && !a.IsDeleted);
+                    var _requestDestination = request.TransportRequestDestinations.FirstOrDefault(a => a.TransportRequestDestinationTypeId == (int)TransportRequestDestinationTypeNames.LOADING && !a.IsDeleted);
                     if (_requestDestination != null)
                     {
                         checkIsTrue = true;

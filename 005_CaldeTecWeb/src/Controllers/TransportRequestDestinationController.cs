@@ -553,7 +553,7 @@ namespace CaldeTec.Web.Controllers
                 return null;
             }
 
-            var unloadingDestinations = transportReqeust.TransportRequestDestinations.Where(x => x.TransportRequestDestinationTypeId == 2 && !x.IsDeleted);
+            var unloadingDestinations = transportReqeust.TransportRequestDestinations.Where(x => x.TransportRequestDestinationTypeId == (int)TransportRequestDestinationTypeNames.LOADING && !x.IsDeleted);
             if (unloadingDestinations != null)
             {
                 var materials = unloadingDestinations.SelectMany(x => x.TransportRequestDestinationMaterials.Where(y => !y.LoadingTransportRequestDestinationMaterialId.HasValue && !y.IsDeleted)).ToList();
@@ -562,8 +562,8 @@ namespace CaldeTec.Web.Controllers
                     return Json(0);
                 }
 
-                var loadingDestinations = transportReqeust.TransportRequestDestinations.Where(x => x.TransportRequestDestinationTypeId == 2 && !x.IsDeleted);
-                var unLoadingDestinations = transportReqeust.TransportRequestDestinations.Where(x => x.TransportRequestDestinationTypeId == 3 && !x.IsDeleted);
+                var loadingDestinations = transportReqeust.TransportRequestDestinations.Where(x => x.TransportRequestDestinationTypeId == (int)TransportRequestDestinationTypeNames.LOADING && !x.IsDeleted);
+                var unLoadingDestinations = transportReqeust.TransportRequestDestinations.Where(x => x.TransportRequestDestinationTypeId == (int)TransportRequestDestinationTypeNames.UNLOADING && !x.IsDeleted);
                 if (loadingDestinations == null && loadingDestinations.Count() > 0
                     || unLoadingDestinations == null && unLoadingDestinations.Count() > 0)
                 {
