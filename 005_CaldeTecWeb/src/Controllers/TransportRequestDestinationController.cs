@@ -553,10 +553,10 @@ namespace CaldeTec.Web.Controllers
                 return null;
             }
 
-            var unloadingDestinations = transportReqeust.TransportRequestDestinations.Where(x => x.TransportRequestDestinationTypeId == (int)TransportRequestDestinationTypeNames.LOADING && !x.IsDeleted);
-            if (unloadingDestinations != null)
+            var loadingDestinationsForMaterials = transportReqeust.TransportRequestDestinations.Where(x => x.TransportRequestDestinationTypeId == (int)TransportRequestDestinationTypeNames.LOADING && !x.IsDeleted);
+            if (loadingDestinationsForMaterials != null)
             {
-                var materials = unloadingDestinations.SelectMany(x => x.TransportRequestDestinationMaterials.Where(y => !y.LoadingTransportRequestDestinationMaterialId.HasValue && !y.IsDeleted)).ToList();
+                var materials = loadingDestinationsForMaterials.SelectMany(x => x.TransportRequestDestinationMaterials.Where(y => !y.LoadingTransportRequestDestinationMaterialId.HasValue && !y.IsDeleted)).ToList();
                 if (materials == null)
                 {
                     return Json(0);
