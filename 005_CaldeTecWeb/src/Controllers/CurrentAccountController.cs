@@ -231,7 +231,7 @@ namespace CaldeTec.Web.Controllers
             }
 
             currentAccount.Gender = currentAccountGender.Name;
-            currentAccount.StatusId = 1;
+            currentAccount.StatusId = (int)CurrentAccountStatusTypes.OPENED;
             currentAccount.CreatedUserId = _workContext.CurrentUser.Id;
             currentAccount.CreatedOn = DateTime.Now;
 
@@ -323,7 +323,7 @@ namespace CaldeTec.Web.Controllers
 
                 var currentAccountGender = CurrentAccountGenderType.ALL.FirstOrDefault(x => x.Id == model.GenderId) ?? CurrentAccountGenderType.COMPANY;
                 parameter.Gender = currentAccountGender.Name;
-                parameter.StatusId = 1;
+                parameter.StatusId = (int)CurrentAccountStatusTypes.OPENED;
                 parameter.CreatedUserId = _workContext.CurrentUser.Id;
                 parameter.CreatedOn = DateTime.Now;
                 _currentAccountService.InsertCurrentAccount(parameter);
