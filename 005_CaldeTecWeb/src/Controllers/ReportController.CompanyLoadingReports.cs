@@ -168,9 +168,9 @@ namespace CaldeTec.Web.Controllers
                 // Tonnage is the sum of OrderWeight over non-deleted materials on every
                 // non-deleted loading stop of each order, not just the first one. For example, two
                 // loading stops carrying 10 and 15 give 25 for that order.
-                customerReport.TotalTonnage = transportOrders.Sum(t1 => t1.TransportRequest.TransportRequestDestinations
-                                                .Where(t2 => !t2.IsDeleted && t2.TransportRequestDestinationType.IsLoadingDestination)
-                                                .Select(t3 => t3.TransportRequestDestinationMaterials.Where(t4 => !t4.IsDeleted)).Sum(t5 => t5.Sum(t6 => t6.OrderWeight)));
+                customerReport.TotalTonnage = transportOrders.Sum(order => order.TransportRequest.TransportRequestDestinations
+                                                .Where(destination => !destination.IsDeleted && destination.TransportRequestDestinationType.IsLoadingDestination)
+                                                .Select(loadingStop => loadingStop.TransportRequestDestinationMaterials.Where(material => !material.IsDeleted)).Sum(stopMaterials => stopMaterials.Sum(material => material.OrderWeight)));
 
                 customerReport.FormattedTotalTonnage = _priceFormatter.FormatPrice(customerReport.TotalTonnage, false);
                 // TotalBillingTonnage, TotalKmDifference and the three price totals below are
