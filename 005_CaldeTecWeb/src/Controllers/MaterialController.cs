@@ -124,7 +124,7 @@ namespace CaldeTec.Web.Controllers
             if(model.SearchDateTo != null)
             {
                 // The upper date bound is exclusive. A date-only value such as the 10th therefore
-                // excludes records added on the 10th itself, while the lower bound on line 116 is
+                // excludes records added on the 10th itself, while the lower bound above is
                 // inclusive.
                 query = query.Where(m => m.RecordAddedDate < model.SearchDateTo);
             }
@@ -558,7 +558,7 @@ namespace CaldeTec.Web.Controllers
         public ActionResult InsertMaterialGroup(MaterialGroupModel model)
         {
             var result = false;
-            // The missing permission name is filled into the message, matching line 447.
+            // The missing permission name is filled into the message, as in InsertMaterial.
             var notificationMessage = string.Format(_localizationService.GetResource("Web.Common.NoAccess"), "CreateOrUpdateMaterialGroup");
             var materialGroupId = 0;
 

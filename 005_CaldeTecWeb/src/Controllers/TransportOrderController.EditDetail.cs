@@ -230,7 +230,7 @@ namespace CaldeTec.Web.Controllers
 
                 if (_workContext.CurrentUser.IsLogisticsCarrierAdministrator())
                 {
-                    // The vehicle type is compared before line 279 copies the new type onto the
+                    // The vehicle type is compared before a later line copies the new type onto the
                     // request, so the stored type here is still the old one. A change of type
                     // removes the first assigned vehicle that is not deleted.
                     if (entity.TransportRequest.TransportVehicleTypeId !=
