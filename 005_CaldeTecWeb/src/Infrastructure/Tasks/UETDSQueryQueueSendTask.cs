@@ -60,8 +60,9 @@ namespace CaldeTec.Web.Infrastructure.Tasks
             _logger.Information("UETDS Task --> task started.");
 
             // Culture is forced before any number or date is formatted, so the freight quantity
-            // and the date and time strings sent to the service use en-US rules; the parsing at
-            // 367-373 relies on the resulting '/' and ':' separators.
+            // and the date and time strings sent to the service use en-US rules; the parsing in
+            // CreateUETDSTransportNotificfationLoadInfoEntity relies on the resulting '/' and ':'
+            // separators.
             Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.CreateSpecificCulture("en-US");
 
             // Picks rows that still have retries left and are neither withdrawn nor already sent,
@@ -345,18 +346,18 @@ namespace CaldeTec.Web.Infrastructure.Tasks
 
         /// <summary>
         /// SortingNumber in the history starts at 0, while the load rows it copies start at 1 (the
-        /// i + 1 at 356).
+        /// i + 1 in CreateUETDSTransportNotificfationLoadInfoEntityForNewNotification).
         /// </summary>
         private List<UETDSTransportNotificationHistory> CreateUETDSTransportNotificationLoadInfoHistoryEntityForNewNotification(List<UETDSTransportNotificationLoadInfo> uetdsTransportNotificationLoadInfoList, int uetdsTransportOrderNotificationId)
         {
-            List<UETDSTransportNotificationHistory> uetdsTransportNotificationLoadInfoList2 = new List<UETDSTransportNotificationHistory>();
+            List<UETDSTransportNotificationHistory> uetdsTransportNotificationHistoryList = new List<UETDSTransportNotificationHistory>();
             for (int i = 0; i < uetdsTransportNotificationLoadInfoList.Count; i++)
             {
                 var uetdsTransportNotificationHistory = CreateUETDSTransportNotificationLoadInfoHistoryEntity(uetdsTransportNotificationLoadInfoList[i], uetdsTransportOrderNotificationId, i);
-                uetdsTransportNotificationLoadInfoList2.Add(uetdsTransportNotificationHistory);
+                uetdsTransportNotificationHistoryList.Add(uetdsTransportNotificationHistory);
             }
 
-            return uetdsTransportNotificationLoadInfoList2;
+            return uetdsTransportNotificationHistoryList;
         }
 
         private UETDSTransportNotificationHistory CreateUETDSTransportNotificationLoadInfoHistoryEntity(UETDSTransportNotificationLoadInfo uetdsTransportNotificationLoadInfo, int uetdsTransportOrderNotificationId, int index)
