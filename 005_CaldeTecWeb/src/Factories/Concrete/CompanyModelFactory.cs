@@ -191,7 +191,7 @@ namespace CaldeTec.Web.Factories.Concrete
                         _cTrLicenseM.ApprovalStatus = DocumentApprovalStatus.UploadPending;
                         // The status name is localized in the current user's working language, so
                         // the same row reads differently per user.
-                        _cTrLicenseM.ApprovalStatusName = ((DocumentApprovalStatus)_cTrLicenseM.ApprovalStatus).GetLocalizedEnum(_localizationService, _workContext.WorkingLanguage.Id);
+                        _cTrLicenseM.ApprovalStatusName = _cTrLicenseM.ApprovalStatus.GetLocalizedEnum(_localizationService, _workContext.WorkingLanguage.Id);
                     }
                     else
                     {

@@ -19,9 +19,9 @@ namespace CaldeTec.Web.Infrastructure.Mappings
             var _localizationService = EngineContext.Current.Resolve<ILocalizationService>();
             var _workContext = EngineContext.Current.Resolve<IWorkContext>();
 
-            // Priority is stored as a number and cast to QueuedEmailPriority for the localized
+            // Priority is stored as a number and read as QueuedEmailPriority for the localized
             // name.
-            destination.PriorityName = ((QueuedEmailPriority)source.Priority).GetLocalizedEnum(_localizationService, _workContext);
+            destination.PriorityName = source.Priority.GetLocalizedEnum(_localizationService, _workContext);
             // Blank subjects map to an empty string. Subjects over 30 characters are cut, trimmed
             // and given "...", so 45 characters become 30 plus "...".
             destination.SubjectShort = !string.IsNullOrWhiteSpace(source.Subject) ? source.Subject.Length > 30 ? source.Subject.Substring(0, 30).Trim() + "..." : source.Subject : string.Empty;
