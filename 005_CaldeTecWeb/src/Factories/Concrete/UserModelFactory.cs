@@ -434,8 +434,7 @@ namespace CaldeTec.Web.Factories.Concrete
                 else
                 {
                     availableUserRoles = _workContext.CurrentUser.Company.CompanyCategory.CompanyCategoryUserRoles.Select(x => x.UserRole).ToList();
-                    var bla = _workContext.CurrentUser.Company.CompanyUserRoles;
-                    availableUserRoles.AddRange(bla);
+                    availableUserRoles.AddRange(_workContext.CurrentUser.Company.CompanyUserRoles);
                 }
             }
 
