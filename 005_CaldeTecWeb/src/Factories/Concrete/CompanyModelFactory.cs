@@ -170,12 +170,12 @@ namespace CaldeTec.Web.Factories.Concrete
             // Skipped for a new company, so the license list stays as the model already holds it.
             if (company != null)
             {
-                var _mTransportationLicenses = new List<CompanyTransportationLicenseModel>();
+                var _companyTransportationLicenseModels = new List<CompanyTransportationLicenseModel>();
                 // Only licenses required by the company's category and still active are listed; an
                 // inactive license never appears here even if the company has a record for it.
                 foreach (var _companyCategoryTransportationLicense in company.CompanyCategory.CompanyCategoryTransportationLicenses.Where(x => x.TransportationLicense.IsActive))
                 {
-                    var _cTrLicenseM = new CompanyTransportationLicenseModel();
+                    var _companyTransportationLicenseModel = new CompanyTransportationLicenseModel();
 
                     // Pairs each required license with the company's own record by license id;
                     // when none exists, a placeholder row is built so the screen shows the license
@@ -183,26 +183,26 @@ namespace CaldeTec.Web.Factories.Concrete
                     var _companyTransportationLicense = company.CompanyTransportationLicenses.FirstOrDefault(x => x.TransportationLicenseId == _companyCategoryTransportationLicense.TransportationLicenseId);
                     if (_companyTransportationLicense == null)
                     {
-                        _cTrLicenseM.CompanyId = company.Id;
-                        _cTrLicenseM.CompanyName = company.CompanyName;
-                        _cTrLicenseM.TransportationLicenseId = _companyCategoryTransportationLicense.TransportationLicenseId;
-                        _cTrLicenseM.TransportationLicenseInfo = string.Format("{0} ({1})", _companyCategoryTransportationLicense.TransportationLicense.LicenseName, _companyCategoryTransportationLicense.TransportationLicense.LicenseCode);
+                        _companyTransportationLicenseModel.CompanyId = company.Id;
+                        _companyTransportationLicenseModel.CompanyName = company.CompanyName;
+                        _companyTransportationLicenseModel.TransportationLicenseId = _companyCategoryTransportationLicense.TransportationLicenseId;
+                        _companyTransportationLicenseModel.TransportationLicenseInfo = string.Format("{0} ({1})", _companyCategoryTransportationLicense.TransportationLicense.LicenseName, _companyCategoryTransportationLicense.TransportationLicense.LicenseCode);
 
-                        _cTrLicenseM.ApprovalStatus = DocumentApprovalStatus.UploadPending;
+                        _companyTransportationLicenseModel.ApprovalStatus = DocumentApprovalStatus.UploadPending;
                         // The status name is localized in the current user's working language, so
                         // the same row reads differently per user.
-                        _cTrLicenseM.ApprovalStatusName = _cTrLicenseM.ApprovalStatus.GetLocalizedEnum(_localizationService, _workContext.WorkingLanguage.Id);
+                        _companyTransportationLicenseModel.ApprovalStatusName = _companyTransportationLicenseModel.ApprovalStatus.GetLocalizedEnum(_localizationService, _workContext.WorkingLanguage.Id);
                     }
                     else
                     {
                         // An existing record replaces the placeholder wholesale, so its stored
                         // approval status and names come from the mapping, not from the fields set
                         // above.
-                        _cTrLicenseM = _companyTransportationLicense.ToModel<CompanyTransportationLicense, CompanyTransportationLicenseModel>();
+                        _companyTransportationLicenseModel = _companyTransportationLicense.ToModel<CompanyTransportationLicense, CompanyTransportationLicenseModel>();
                     }
-                    _mTransportationLicenses.Add(_cTrLicenseM);
+                    _companyTransportationLicenseModels.Add(_companyTransportationLicenseModel);
                 }
-                model.CompanyTransportationLicensesModel = _mTransportationLicenses;
+                model.CompanyTransportationLicensesModel = _companyTransportationLicenseModels;
             }
 
             #endregion

@@ -246,13 +246,13 @@ namespace CaldeTec.Web.Factories.Concrete
 
             // The city list depends on whichever country ended up selected above, whether it was
             // searched for or preselected. The first selected country is used.
-            var countryIdDef = model.AvailableCountries.FirstOrDefault(x => x.Selected);
+            var selectedCountry = model.AvailableCountries.FirstOrDefault(x => x.Selected);
 
             // Cities are loaded only when a selected country with a non-empty id exists. Otherwise
             // the list holds just a prompt asking the user to choose a country first.
-            if (countryIdDef != null && !String.IsNullOrWhiteSpace(countryIdDef.Value))
+            if (selectedCountry != null && !String.IsNullOrWhiteSpace(selectedCountry.Value))
             {
-                var cities = _cityTownService.GetAllCities(Convert.ToInt32(countryIdDef.Value)).Select(x =>
+                var cities = _cityTownService.GetAllCities(Convert.ToInt32(selectedCountry.Value)).Select(x =>
                 {
                     return new System.Web.Mvc.SelectListItem()
                     {

@@ -498,9 +498,9 @@ namespace CaldeTec.Web.Factories.Concrete
 
                 // Any bidding this company already has on the request in the queried status blocks
                 // further bids.
-                var _trBiddingAccepted = _transportRequestBiddingService.GetTransportRequestBiddingsByStatus(transportRequestId: transportRequest.Id, biddingCompanyId: _workContext.CurrentUser.CompanyId).FirstOrDefault();
+                var _companyBidding = _transportRequestBiddingService.GetTransportRequestBiddingsByStatus(transportRequestId: transportRequest.Id, biddingCompanyId: _workContext.CurrentUser.CompanyId).FirstOrDefault();
 
-                model.IsBiddable = !model.IsExpired && !model.IsEditable && _trBiddingAccepted == null;
+                model.IsBiddable = !model.IsExpired && !model.IsEditable && _companyBidding == null;
 
                 if (_transportSettings.UsersCanChooseRequiredLicenses && !string.IsNullOrWhiteSpace(transportRequest.RequiredLicenseIds))
                 {
@@ -566,10 +566,10 @@ namespace CaldeTec.Web.Factories.Concrete
                 // whose status is IsBiddingAccepted.
                 if (transportRequest.TransportRequestType == TransportRequestType.FindCargo)
                 {
-                    var tr = transportRequest.TransportRequestBiddings.FirstOrDefault(x => x.TransportRequestBiddingStatus.IsBiddingAccepted && x.BiddingCompanyId == _workContext.CurrentUser.CompanyId);
-                    model.IsAccepted = tr != null;
+                    var acceptedBidding = transportRequest.TransportRequestBiddings.FirstOrDefault(x => x.TransportRequestBiddingStatus.IsBiddingAccepted && x.BiddingCompanyId == _workContext.CurrentUser.CompanyId);
+                    model.IsAccepted = acceptedBidding != null;
 
-                    if (tr != null)
+                    if (acceptedBidding != null)
                     {
                         model.CompanyName = transportRequest.Company.CompanyName;
                     }
@@ -581,10 +581,10 @@ namespace CaldeTec.Web.Factories.Concrete
                     // viewer as accepted. The status must exist, since its Id is read directly.
                     var _trbInvitedStatus = _transportRequestBiddingService.GetAllTransportRequestBiddingStatus(null, false, true, false, false, false, false).FirstOrDefault();
 
-                    var tr = transportRequest.TransportRequestBiddings.FirstOrDefault(x => x.TransportRequestBiddingStatusId == _trbInvitedStatus.Id && x.BiddingCompanyId == _workContext.CurrentUser.CompanyId);
-                    model.IsAccepted = tr != null;
+                    var invitedBidding = transportRequest.TransportRequestBiddings.FirstOrDefault(x => x.TransportRequestBiddingStatusId == _trbInvitedStatus.Id && x.BiddingCompanyId == _workContext.CurrentUser.CompanyId);
+                    model.IsAccepted = invitedBidding != null;
 
-                    if (tr != null)
+                    if (invitedBidding != null)
                     {
                         model.CompanyName = transportRequest.Company.CompanyName;
                     }
