@@ -38,9 +38,9 @@ namespace CaldeTec.Web.Infrastructure.Mappings
                 {
                     var transportVehicleService = EngineContext.Current.Resolve<ITransportVehicleService>();
 
-                    var destinate = source.TransportVehicleDestinations.FirstOrDefault(a => a.TransportDestinationId == destination.SelectedRegisteredWarehouseId);
-                    if (destinate != null)
-                        destinate.IsRegisteredWarehouse = true;
+                    var registeredWarehouseDestination = source.TransportVehicleDestinations.FirstOrDefault(a => a.TransportDestinationId == destination.SelectedRegisteredWarehouseId);
+                    if (registeredWarehouseDestination != null)
+                        registeredWarehouseDestination.IsRegisteredWarehouse = true;
                     // Persists the newly chosen warehouse so later reads find the flag already
                     // set.
                     transportVehicleService.UpdateTransportVehicle(source);

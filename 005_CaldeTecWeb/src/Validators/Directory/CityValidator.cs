@@ -22,9 +22,9 @@ namespace CaldeTec.Web.Validators.Directory
 
                 // Page 0 with int.MaxValue as page size fetches all cities for the uniqueness
                 // check.
-                var mmtCities = cityTownService.GetAllCities(null, null, 0, int.MaxValue);
+                var allCities = cityTownService.GetAllCities(null, null, 0, int.MaxValue);
                 // Matching is case-sensitive and exact, so different casing counts as a new code.
-                var existingCity = mmtCities.FirstOrDefault(x => x.CityCode == cityCode && x.Id != model.Id);
+                var existingCity = allCities.FirstOrDefault(x => x.CityCode == cityCode && x.Id != model.Id);
                 
                 return existingCity == null;
             }).WithMessage(localizationService.GetResource("Web.Countries.Cities.Fields.CityCode.Exists"));

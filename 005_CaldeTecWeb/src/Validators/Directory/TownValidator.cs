@@ -24,10 +24,10 @@ namespace CaldeTec.Web.Validators.Directory
 
                 // Page 0 with int.MaxValue as page size loads every town, so the code is checked
                 // against the whole list.
-                var mmtTowns = cityTownService.GetAllTowns(null, null, 0, int.MaxValue);
+                var allTowns = cityTownService.GetAllTowns(null, null, 0, int.MaxValue);
                 // String == is an exact, case-sensitive match, so codes differing only in case or
                 // spacing both pass.
-                var existingTown = mmtTowns.FirstOrDefault(x => x.TownCode == townCode && x.Id != model.Id);
+                var existingTown = allTowns.FirstOrDefault(x => x.TownCode == townCode && x.Id != model.Id);
                 
                 return existingTown == null;
             }).WithMessage(localizationService.GetResource("Web.Countries.Cities.Towns.Fields.TownCode.Exists"));

@@ -49,9 +49,9 @@ public class PromotionValidator : BaseAppValidator<PromotionModel>
             .WithMessage(localizationService.GetResource("Web.Promotion.Errors.PromotionAmountRequired")).Must(
                 (model, promotionAmount) =>
                 {
-                    decimal promotionAmount2;
-                    var childCanConvert = decimal.TryParse(promotionAmount.ToString(), out promotionAmount2);
-                    return childCanConvert && promotionAmount2 > 0;
+                    decimal parsedAmount;
+                    var canParse = decimal.TryParse(promotionAmount.ToString(), out parsedAmount);
+                    return canParse && parsedAmount > 0;
                 }).WithMessage(localizationService.GetResource(
                 "Web.Promotions.Errors.PromotionAmountCannotBeLowerThanOrEqualToZero"));
     }
