@@ -1,5 +1,6 @@
 using FluentValidation;
 using CaldeTec.Core.Domain.Transport;
+using CaldeTec.Core.Domain.TransportRequests;
 using CaldeTec.Web.Framework.Validators;
 using CaldeTec.Web.Models.TransportRequests;
 using CaldeTec.Services.Localization;
@@ -68,9 +69,9 @@ namespace CaldeTec.Web.Validators.TransportRequests
                 RuleFor(x => x.TransportRequestPaymentDetail).Must((model, paymentDetail) => {
                     if (model.TransportRequestPaymentTypeId.HasValue)
                     {
-                        // Payment types above 20 require a payment detail; for lower types or no
-                        // type the detail is not checked.
-                        if (model.TransportRequestPaymentTypeId.Value > 20)
+                        // Payment types above AdvancePaymentAfterDocument (20) require a payment
+                        // detail; for lower types or no type the detail is not checked.
+                        if (model.TransportRequestPaymentTypeId.Value > (int)TransportRequestPaymentType.AdvancePaymentAfterDocument)
                             return !String.IsNullOrWhiteSpace(paymentDetail);
                     }
                     return true;
@@ -87,9 +88,9 @@ namespace CaldeTec.Web.Validators.TransportRequests
                 RuleFor(x => x.TransportRequestPaymentTypeId).NotEmpty().WithMessage(localizationService.GetResource("Web.TransportRequest.Fields.TransportRequestPaymentTypeId.Required"));
 
                 RuleFor(x => x.TransportRequestPaymentDetail2).Must((model, transportRequestPaymentDetail2) => {
-                    // Type 30 also needs the second payment detail, in addition to the first one
-                    // required for types above 20.
-                    if (model.TransportRequestPaymentTypeId == 30)
+                    // PercentAdvanceThenAfterDocument (30) also needs the second payment detail, in
+                    // addition to the first one required for types above 20.
+                    if (model.TransportRequestPaymentTypeId == (int)TransportRequestPaymentType.PercentAdvanceThenAfterDocument)
                         return !String.IsNullOrWhiteSpace(transportRequestPaymentDetail2);
                     return true;
                 }).WithMessage(localizationService.GetResource("Web.TransportRequest.Fields.TransportRequestPaymentDetail2.Required.For.PercentAdvanceThenAfterDocument"));
