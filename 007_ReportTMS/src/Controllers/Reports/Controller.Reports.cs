@@ -118,15 +118,15 @@ namespace ReportTMS.Controllers.Reports
             // "selected warehouses" label when zero or several are chosen. A one-warehouse export
             // from day d1 to day d2 is named "Name_d1 - d2_Title.xlsx", with dates in the
             // culture's order.
-            string p1 = $"{_globalService.GetResourceByResourceKey("web.report.Selected.Warehouses")}";
+            string warehousePart = $"{_globalService.GetResourceByResourceKey("web.report.Selected.Warehouses")}";
             if (filters.Warehouse.Length == 1)
             {
-                p1 = filters.Warehouse[0];
+                warehousePart = filters.Warehouse[0];
             }
-            string p2 = $"_{(IsCultureTr() ? filters.StartDate.ToString("dd.MM.yyyy") : filters.StartDate.ToString("MM.dd.yyyy"))}";
-            string p3 = $" - {(IsCultureTr() ? filters.EndDate.ToString("dd.MM.yyyy") : filters.EndDate.ToString("MM.dd.yyyy"))}_";
-            string p4 = $"{_globalService.GetResourceByResourceKey("web.report.FuelConsumptionRate")}.xlsx";
-            string fileName = $"{p1}{p2}{p3}{p4}";
+            string startDatePart = $"_{(IsCultureTr() ? filters.StartDate.ToString("dd.MM.yyyy") : filters.StartDate.ToString("MM.dd.yyyy"))}";
+            string endDatePart = $" - {(IsCultureTr() ? filters.EndDate.ToString("dd.MM.yyyy") : filters.EndDate.ToString("MM.dd.yyyy"))}_";
+            string titlePart = $"{_globalService.GetResourceByResourceKey("web.report.FuelConsumptionRate")}.xlsx";
+            string fileName = $"{warehousePart}{startDatePart}{endDatePart}{titlePart}";
             return File(memoryStream, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", fileName);
         }
 
@@ -216,15 +216,15 @@ namespace ReportTMS.Controllers.Reports
 
             memoryStream.Position = 0;
 
-            string p1 = $"{_globalService.GetResourceByResourceKey("web.report.Selected.Warehouses")}";
+            string warehousePart = $"{_globalService.GetResourceByResourceKey("web.report.Selected.Warehouses")}";
             if (filters.Warehouse.Length == 1)
             {
-                p1 = filters.Warehouse[0];
+                warehousePart = filters.Warehouse[0];
             }
-            string p2 = $"_{(IsCultureTr() ? filters.StartDate.ToString("dd.MM.yyyy") : filters.StartDate.ToString("MM.dd.yyyy"))}";
-            string p3 = $" - {(IsCultureTr() ? filters.EndDate.ToString("dd.MM.yyyy") : filters.EndDate.ToString("MM.dd.yyyy"))}_";
-            string p4 = $"{_globalService.GetResourceByResourceKey("web.report.TransportVehicleAdvancePayment")}.xlsx";
-            string fileName = $"{p1}{p2}{p3}{p4}";
+            string startDatePart = $"_{(IsCultureTr() ? filters.StartDate.ToString("dd.MM.yyyy") : filters.StartDate.ToString("MM.dd.yyyy"))}";
+            string endDatePart = $" - {(IsCultureTr() ? filters.EndDate.ToString("dd.MM.yyyy") : filters.EndDate.ToString("MM.dd.yyyy"))}_";
+            string titlePart = $"{_globalService.GetResourceByResourceKey("web.report.TransportVehicleAdvancePayment")}.xlsx";
+            string fileName = $"{warehousePart}{startDatePart}{endDatePart}{titlePart}";
             return File(memoryStream, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", fileName);
         }
 
@@ -313,15 +313,15 @@ namespace ReportTMS.Controllers.Reports
 
             memoryStream.Position = 0;
 
-            string p1 = $"{_globalService.GetResourceByResourceKey("web.report.Selected.Warehouses")}";
+            string warehousePart = $"{_globalService.GetResourceByResourceKey("web.report.Selected.Warehouses")}";
             if (filters.Warehouse.Length == 1)
             {
-                p1 = filters.Warehouse[0];
+                warehousePart = filters.Warehouse[0];
             }
-            string p2 = $"_{(IsCultureTr() ? filters.StartDate.ToString("dd.MM.yyyy") : filters.StartDate.ToString("MM.dd.yyyy"))}";
-            string p3 = $" - {(IsCultureTr() ? filters.EndDate.ToString("dd.MM.yyyy") : filters.EndDate.ToString("MM.dd.yyyy"))}_";
-            string p4 = $"{_globalService.GetResourceByResourceKey("web.report.ClearanceResult")}.xlsx";
-            string fileName = $"{p1}{p2}{p3}{p4}";
+            string startDatePart = $"_{(IsCultureTr() ? filters.StartDate.ToString("dd.MM.yyyy") : filters.StartDate.ToString("MM.dd.yyyy"))}";
+            string endDatePart = $" - {(IsCultureTr() ? filters.EndDate.ToString("dd.MM.yyyy") : filters.EndDate.ToString("MM.dd.yyyy"))}_";
+            string titlePart = $"{_globalService.GetResourceByResourceKey("web.report.ClearanceResult")}.xlsx";
+            string fileName = $"{warehousePart}{startDatePart}{endDatePart}{titlePart}";
             return File(memoryStream, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", fileName);
         }
 

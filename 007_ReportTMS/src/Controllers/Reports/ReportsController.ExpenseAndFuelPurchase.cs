@@ -94,14 +94,14 @@ namespace ReportTMS.Controllers.Reports
                 locWarehouseName = filters.Warehouse[0];
             }
 
-            var philename = locWarehouseName + "_" +
+            var fileName = locWarehouseName + "_" +
                           (!this.IsCultureTr() ? filters.TransportOrderStartDate.ToString("MM.dd.yyyy") : filters.TransportOrderStartDate.ToString("dd.MM.yyyy")) + " - " +
                           (!this.IsCultureTr() ? filters.TransportOrderEndDate.ToString("MM.dd.yyyy") : filters.TransportOrderEndDate.ToString("dd.MM.yyyy")) + "_" +
                           (!this.IsCultureTr() ? filters.ExpensesStartDate.ToString("MM.dd.yyyy") : filters.ExpensesStartDate.ToString("dd.MM.yyyy")) + " - " +
                           (!this.IsCultureTr() ? filters.ExpensesEndDate.ToString("MM.dd.yyyy") : filters.ExpensesEndDate.ToString("dd.MM.yyyy")) + "_" +
                           _globalService.GetResourceByResourceKey("web.report.Transport.Order.Costs.Report") + ".xlsx";
 
-            return File(stream, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", philename);
+            return File(stream, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", fileName);
             #endregion
         }
         
@@ -235,12 +235,12 @@ namespace ReportTMS.Controllers.Reports
                 locWarehouseName = filters.Warehouse[0];
             }
 
-            var philename = locWarehouseName + "_" +
+            var fileName = locWarehouseName + "_" +
                           (!this.IsCultureTr() ? filters.StartDate.ToString("MM.dd.yyyy") : filters.StartDate.ToString("dd.MM.yyyy")) + " - " +
                           (!this.IsCultureTr() ? filters.EndDate.ToString("MM.dd.yyyy") : filters.EndDate.ToString("dd.MM.yyyy")) + "_" +
                           _globalService.GetResourceByResourceKey("web.report.NonWorkingFuelPurchase") + ".xlsx";
 
-            return File(stream, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", philename);
+            return File(stream, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", fileName);
             #endregion
         }
     }
