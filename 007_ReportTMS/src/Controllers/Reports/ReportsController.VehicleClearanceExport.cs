@@ -27,14 +27,11 @@ namespace ReportTMS.Controllers.Reports
             filters.UpdateFilters(AuthHelper.GetCurrentUserId(this.HttpContext.User));
             TransportVehicleClearanceReportModel model = new TransportVehicleClearanceReportModel();
 
-            // filter and filters are the same object, so the EndDate change below also reaches
-            // model.Filters and the file name built at the end of the method.
-            TransportVehicleClearanceFilterModel filter = filters;
-
             // Moving EndDate to the last second of its day makes the whole end day part of the
-            // range. If EndDate arrives at midnight of day D, it becomes D 23:59:59.
-            filter.EndDate = filters.EndDate.AddDays(1);
-            filter.EndDate = filter.EndDate.AddSeconds(-1);
+            // range. If EndDate arrives at midnight of day D, it becomes D 23:59:59. The change also
+            // reaches model.Filters and the file name built at the end of the method.
+            filters.EndDate = filters.EndDate.AddDays(1);
+            filters.EndDate = filters.EndDate.AddSeconds(-1);
 
             model.Filters = filters;
 
@@ -46,12 +43,12 @@ namespace ReportTMS.Controllers.Reports
             query_params.Add("UserID", AuthHelper.GetCurrentUserId(this.HttpContext.User));
             var result = DatabaseHelper.ListFromStoredProcedure("ReportView_TransportVehicleClearanceList", query_params);
             model.Records = Converters.ConvertDataTable<TransportVehicleClearanceListModel>(result);           
-            List<FormulaListModel> fordist = new List<FormulaListModel>();
+            List<FormulaListModel> clearanceGroups = new List<FormulaListModel>();
 
             // Records are grouped per clearance and vehicle, and each group keeps all of its
             // per-parameter records in formulaList. The grouping keys are distinct, so each group
             // yields one output row.
-            fordist = model.Records.GroupBy(r => new { r.TransportVehicleClearanceId, r.TotalTransportCount, r.PlateNumber, r.ClearanceAccount, r.TransportVehicleId }).Select(r => new FormulaListModel()
+            clearanceGroups = model.Records.GroupBy(r => new { r.TransportVehicleClearanceId, r.TotalTransportCount, r.PlateNumber, r.ClearanceAccount, r.TransportVehicleId }).Select(r => new FormulaListModel()
             {
                 TransportVehicleClearanceId = r.Key.TransportVehicleClearanceId,
                 TotalTransportCount = r.Key.TotalTransportCount,
@@ -70,13 +67,13 @@ namespace ReportTMS.Controllers.Reports
             List<string> columnList = new List<string>(columns);
 
             Dictionary<string, int> columnOrderBy = new Dictionary<string, int>();                                    
-            DataTable result1 = new DataTable();
-            // With no records, result1 stays an empty table with no columns, and the sheet is
+            DataTable exportTable = new DataTable();
+            // With no records, exportTable stays an empty table with no columns, and the sheet is
             // written without headers or rows.
             if (model.Records != null && model.Records.Count > 0)
             {
-                List<List<TransportVehicleClearanceListModel>> distinctFormulaList = fordist.Select(x => x.formulaList).ToList();
-                List<TransportVehicleClearanceListModel> distinctByGuidFormulaList = new List<TransportVehicleClearanceListModel>();
+                List<List<TransportVehicleClearanceListModel>> distinctFormulaList = clearanceGroups.Select(x => x.formulaList).ToList();
+                List<TransportVehicleClearanceListModel> distinctRecords = new List<TransportVehicleClearanceListModel>();
 
                 foreach (var formulaList in distinctFormulaList)
                 {
@@ -84,14 +81,14 @@ namespace ReportTMS.Controllers.Reports
                     {
                         // Contains uses the model's own equality. It collects every record across
                         // all groups so each parameter's columns are added once.
-                        if (!distinctByGuidFormulaList.Contains(row))
+                        if (!distinctRecords.Contains(row))
                         {
-                            distinctByGuidFormulaList.Add(row);
+                            distinctRecords.Add(row);
                         }
                     }
                 }
                 Dictionary<string, Dictionary<string, string>> pivotData = new Dictionary<string, Dictionary<string, string>>();
-                foreach (var item in distinctByGuidFormulaList.Where(x => x.FormulaParameterName != null))
+                foreach (var item in distinctRecords.Where(x => x.FormulaParameterName != null))
                 {
                     // Each formula parameter gets a pair of columns: first the destination column
                     // with the localized warehouse suffix, then the value column. The export loop
@@ -108,7 +105,7 @@ namespace ReportTMS.Controllers.Reports
                 }
                 // Clone copies only the schema, including the pivot columns just added, and no
                 // rows. The rows are rebuilt per vehicle below.
-                result1 = result.Clone();
+                exportTable = result.Clone();
 
                 int transportVehicleClearanceId = 0;
                 int totalCount = 0;
@@ -116,8 +113,8 @@ namespace ReportTMS.Controllers.Reports
                 string clearanceAccount = "";
                 int transportVehicleId = 0;
 
-                List<TransportVehicleClearanceListModel> itemn = new List<TransportVehicleClearanceListModel>();
-                foreach (var item in fordist)
+                List<TransportVehicleClearanceListModel> addedRecords = new List<TransportVehicleClearanceListModel>();
+                foreach (var item in clearanceGroups)
                 {
                     // A row is only built when the key differs from the previous group's key.
                     // Since the GroupBy keys are distinct, every group passes this check.
@@ -129,7 +126,7 @@ namespace ReportTMS.Controllers.Reports
                         totalCount = item.TotalTransportCount;
                         transportVehicleId = item.TransportVehicleId;
 
-                        DataRow row = result1.NewRow();
+                        DataRow row = exportTable.NewRow();
                         // First() is used freely because a group produced by GroupBy always holds
                         // at least one record.
                         row["ApprovedName"] = item.formulaList.Select(x => x.ApprovedName).First().ToString();
@@ -163,39 +160,35 @@ namespace ReportTMS.Controllers.Reports
                         row["FuelUnitPrice"] = item.formulaList.Select(x => x.FuelUnitPrice).First().ToString();
                         row["MaxConsumptionRate"] = item.formulaList.Select(x => x.MaxConsumptionRate).First().ToString();
                         row["NonWorkingDaysCount"] = item.formulaList.Select(x => x.NonWorkingDaysCount).First().ToString();
-                        itemn.Clear();
+                        addedRecords.Clear();
 
                         // Records with IsRegisteredWarehouse false come first. When two records
                         // share a parameter name, the later one overwrites the cell, so
                         // registered-warehouse values end up in the row.
-                        foreach (TransportVehicleClearanceListModel mde in item.formulaList.OrderBy(a => a.IsRegisteredWarehouse).ToList())
+                        foreach (TransportVehicleClearanceListModel record in item.formulaList.OrderBy(a => a.IsRegisteredWarehouse).ToList())
                         {
-                            if (mde != null && mde.FormulaParameterName != null)
+                            if (record != null && record.FormulaParameterName != null)
                             {                                
-                                // itemn is reused for every group and cleared above. It skips a
+                                // addedRecords is reused for every group and cleared above. It skips a
                                 // record that appears twice within one group.
-                                if (!itemn.Contains(mde))
+                                if (!addedRecords.Contains(record))
                                 {
-                                    itemn.Add(mde);
-
-                                    string DestinationName = mde.DestinationName;
-                                    string FormulaParameterName = mde.FormulaParameterName;
-                                    decimal CalculatedValue = mde.CalculatedValue;
+                                    addedRecords.Add(record);
 
                                     // Both columns exist for every parameter found above; the
                                     // checks only guard the write.
-                                    if (result1.Columns.Contains(FormulaParameterName + " (" + _globalService.GetResourceByResourceKey("Web.TransportDestinationTypes.Fields.IsWarehouse").ToUpper() + ")"))
+                                    if (exportTable.Columns.Contains(record.FormulaParameterName + " (" + _globalService.GetResourceByResourceKey("Web.TransportDestinationTypes.Fields.IsWarehouse").ToUpper() + ")"))
                                     {
-                                        row[FormulaParameterName + " (" + _globalService.GetResourceByResourceKey("Web.TransportDestinationTypes.Fields.IsWarehouse").ToUpper() + ")"] = DestinationName.ToString();
+                                        row[record.FormulaParameterName + " (" + _globalService.GetResourceByResourceKey("Web.TransportDestinationTypes.Fields.IsWarehouse").ToUpper() + ")"] = record.DestinationName.ToString();
                                     }
-                                    if (result1.Columns.Contains(FormulaParameterName))
+                                    if (exportTable.Columns.Contains(record.FormulaParameterName))
                                     {
-                                        row[FormulaParameterName] = CalculatedValue.ToString();
+                                        row[record.FormulaParameterName] = record.CalculatedValue.ToString();
                                     }
                                 }
                             }
                         }
-                        result1.Rows.Add(row);
+                        exportTable.Rows.Add(row);
                     }
                 }                             
             }
@@ -205,15 +198,15 @@ namespace ReportTMS.Controllers.Reports
             string[] columnsDelete = { "TransportVehicleClearanceId", "IsRegisteredWarehouse", "FormulaParameterId", "FormulaParameterName", "CalculatedValue", "DestinationName" };
             foreach (var item in columnsDelete)
             {
-                if (result1.Columns.Contains(item))
+                if (exportTable.Columns.Contains(item))
                 {
-                    result1.Columns.Remove(item);
+                    exportTable.Columns.Remove(item);
                 }
             }
 
             DataSet ds = new DataSet();
 
-            ds.Tables.Add(result1);
+            ds.Tables.Add(exportTable);
 
             // The stream is not disposed here because the returned File result reads from it after
             // the action returns.
@@ -250,11 +243,11 @@ namespace ReportTMS.Controllers.Reports
                     {
                         if (column % 2 == 0 && !string.IsNullOrEmpty(ds.Tables[0].Rows[m][column].ToString()))
                         {
-                            decimal result_int;
-                            // If parsing fails, result_int stays 0 and the cell shows 0.00.
-                            decimal.TryParse(ds.Tables[0].Rows[m][column].ToString(), out result_int);
+                            decimal cellValue;
+                            // If parsing fails, cellValue stays 0 and the cell shows 0.00.
+                            decimal.TryParse(ds.Tables[0].Rows[m][column].ToString(), out cellValue);
 
-                            worksheet.Cells[i, column + 1].Value = result_int;
+                            worksheet.Cells[i, column + 1].Value = cellValue;
                             worksheet.Cells[i, column + 1].Style.Numberformat.Format = "#,##0.00";
                         }
                     }
