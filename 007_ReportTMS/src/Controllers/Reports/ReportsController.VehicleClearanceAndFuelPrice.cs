@@ -27,7 +27,6 @@ namespace ReportTMS.Controllers.Reports
                 return new JsonResult(new { success = false }) { StatusCode = 403 };
 
             var model = new TransportVehicleClearanceReportModel();
-            var groupList = new List<FormulaListModel>();
             filters.StartDate = filters.StartDate != default(DateTime) ? filters.StartDate.Date : DateTime.Now.AddMonths(-1).Date;
             filters.EndDate = filters.EndDate != default(DateTime) ? filters.EndDate.Date.AddDays(1).AddSeconds(-1) :
                 DateTime.Now.Date.AddDays(1).AddSeconds(-1);

@@ -64,9 +64,7 @@ namespace ReportTMS.Controllers.Reports
                _globalService.GetResourceByResourceKey("web.report.Fuel.Required"),_globalService.GetResourceByResourceKey("web.report.Fuel.Received.Total"),_globalService.GetResourceByResourceKey("web.report.Fuel.Difference.Taken"),_globalService.GetResourceByResourceKey("web.report.Fuel.Received.Calculated.Tank"),_globalService.GetResourceByResourceKey("web.report.Fuel.Received.Calculated.Tank.Farthest.KM"),_globalService.GetResourceByResourceKey("web.report.Clearence.Amount"),
                _globalService.GetResourceByResourceKey("web.report.expense"),_globalService.GetResourceByResourceKey("Web.TransportVehicleClearanceBalance.Fields.TotalActualKM"), _globalService.GetResourceByResourceKey("Web.TransportVehicleClearanceBalance.Fields.TotalExtraKM"),_globalService.GetResourceByResourceKey("Web.TransportVehicleClearanceBalance.Fields.FuelUnitPrice"),_globalService.GetResourceByResourceKey("Web.TransportVehicleClearanceBalance.Fields.MaxConsumptionRate"),_globalService.GetResourceByResourceKey("Web.TransportVehicleClearanceBalance.Fields.NonWorkingDaysCount")
             };
-            List<string> columnList = new List<string>(columns);
 
-            Dictionary<string, int> columnOrderBy = new Dictionary<string, int>();                                    
             DataTable exportTable = new DataTable();
             // With no records, exportTable stays an empty table with no columns, and the sheet is
             // written without headers or rows.
@@ -87,7 +85,6 @@ namespace ReportTMS.Controllers.Reports
                         }
                     }
                 }
-                Dictionary<string, Dictionary<string, string>> pivotData = new Dictionary<string, Dictionary<string, string>>();
                 foreach (var item in distinctRecords.Where(x => x.FormulaParameterName != null))
                 {
                     // Each formula parameter gets a pair of columns: first the destination column
