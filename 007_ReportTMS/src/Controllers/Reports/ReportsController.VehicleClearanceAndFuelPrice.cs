@@ -36,8 +36,8 @@ namespace ReportTMS.Controllers.Reports
             param.Add("UserID", AuthHelper.GetCurrentUserId(HttpContext.User));
 
 
-            var param_ = Converters.ConvertFilter(filters);
-            param_.Add("UserID", AuthHelper.GetCurrentUserId(HttpContext.User));
+            var infoParam = Converters.ConvertFilter(filters);
+            infoParam.Add("UserID", AuthHelper.GetCurrentUserId(HttpContext.User));
             switch (TableOpts)
             {
                 case "default":
@@ -68,21 +68,21 @@ namespace ReportTMS.Controllers.Reports
 
                             model.Records = DatabaseHelper.ListFromStoredProcedure("ReportView_TransportVehicleClearanceList", param).ConvertDataTableToArray<TransportVehicleClearanceListModel>().ToList();
 
-                            var dt_f = DatabaseHelper.ListFromStoredProcedure("ReportInfo_TransportVehicleClearanceList", param_).ConvertDataTableToArray<ReportInfoTransportVehicleClearanceListModel>().ToList();
-                            var dt = dt_f.FirstOrDefault();
+                            var infoRows = DatabaseHelper.ListFromStoredProcedure("ReportInfo_TransportVehicleClearanceList", infoParam).ConvertDataTableToArray<ReportInfoTransportVehicleClearanceListModel>().ToList();
+                            var info = infoRows.FirstOrDefault();
 
-                            dt_count = dt.Count;
-                            dt_totalSalary = dt.Salary.ToString("C2", CultureInfo.CurrentCulture);
-                            dt_totalTransportCount = dt.TotalTransportCount.ToString("N1", CultureInfo.CurrentCulture);
-                            dt_totalFuelNeed = dt.TotalFuelNeed.ToString("N1", CultureInfo.CurrentCulture);
-                            dt_totalFuelPurchased = dt.TotalFuelPurchased.ToString("N1", CultureInfo.CurrentCulture);
-                            dt_totalFuelDifference = dt.TotalFuelDifference.ToString("N1", CultureInfo.CurrentCulture);
-                            dt_selectedFuelPurchased = dt.SelectedFuelPurchased.ToString("N1", CultureInfo.CurrentCulture);
-                            dt_totalClearanceAmount = dt.TotalClearanceAmount.ToString("C3", CultureInfo.CurrentCulture);
-                            dt_totalExpenses = dt.Expenses.ToString("C3", CultureInfo.CurrentCulture);
-                            dt_totalActualKm = dt.TotalActualKM.ToString("N1", CultureInfo.CurrentCulture);
-                            dt_totalExtraKm = dt.TotalExtraKM.ToString("N1", CultureInfo.CurrentCulture);
-                            dt_totalNonWorkingDaysCount = dt.NonWorkingDaysCount.ToString("N1", CultureInfo.CurrentCulture);
+                            dt_count = info.Count;
+                            dt_totalSalary = info.Salary.ToString("C2", CultureInfo.CurrentCulture);
+                            dt_totalTransportCount = info.TotalTransportCount.ToString("N1", CultureInfo.CurrentCulture);
+                            dt_totalFuelNeed = info.TotalFuelNeed.ToString("N1", CultureInfo.CurrentCulture);
+                            dt_totalFuelPurchased = info.TotalFuelPurchased.ToString("N1", CultureInfo.CurrentCulture);
+                            dt_totalFuelDifference = info.TotalFuelDifference.ToString("N1", CultureInfo.CurrentCulture);
+                            dt_selectedFuelPurchased = info.SelectedFuelPurchased.ToString("N1", CultureInfo.CurrentCulture);
+                            dt_totalClearanceAmount = info.TotalClearanceAmount.ToString("C3", CultureInfo.CurrentCulture);
+                            dt_totalExpenses = info.Expenses.ToString("C3", CultureInfo.CurrentCulture);
+                            dt_totalActualKm = info.TotalActualKM.ToString("N1", CultureInfo.CurrentCulture);
+                            dt_totalExtraKm = info.TotalExtraKM.ToString("N1", CultureInfo.CurrentCulture);
+                            dt_totalNonWorkingDaysCount = info.NonWorkingDaysCount.ToString("N1", CultureInfo.CurrentCulture);
 
                             dtModel = new TransportVehicleClearanceDtModel
                             {
@@ -171,11 +171,11 @@ namespace ReportTMS.Controllers.Reports
                         .ListFromStoredProcedure("ReportView_TransportVehicleClearanceListGroupByRegion", param)
                         .ConvertDataTableToArray<TransportVehicleClearanceListModel>().ToList();
 
-                    var dt_amount_f = DatabaseHelper.ListFromStoredProcedure("ReportInfo_TransportVehicleClearanceListGroupByRegion", param_).ConvertDataTableToArray<ReportInfoTransportVehicleClearanceAmountModel>().ToList();
-                    var dt_amount = dt_amount_f.FirstOrDefault();
+                    var regionAmountRows = DatabaseHelper.ListFromStoredProcedure("ReportInfo_TransportVehicleClearanceListGroupByRegion", infoParam).ConvertDataTableToArray<ReportInfoTransportVehicleClearanceAmountModel>().ToList();
+                    var regionAmount = regionAmountRows.FirstOrDefault();
                     
-                    var dt_totalAmount = dt_amount.TotalClearanceAmount.ToString("C3", CultureInfo.CurrentCulture);
-                    var dt_count2 = dt_amount.Count;
+                    var dt_totalAmount = regionAmount.TotalClearanceAmount.ToString("C3", CultureInfo.CurrentCulture);
+                    var dt_count2 = regionAmount.Count;
 
                     return Json(new
                     {
@@ -192,11 +192,11 @@ namespace ReportTMS.Controllers.Reports
                         .ListFromStoredProcedure("ReportView_TransportVehicleClearanceListGroupByWarehouse", param)
                         .ConvertDataTableToArray<TransportVehicleClearanceListModel>().ToList();
 
-                    var dt_amount_f_w = DatabaseHelper.ListFromStoredProcedure("ReportInfo_TransportVehicleClearanceListGroupByWarehouse", param_).ConvertDataTableToArray<ReportInfoTransportVehicleClearanceAmountModel>().ToList();
-                    var dt_amount_w = dt_amount_f_w.FirstOrDefault();
+                    var warehouseAmountRows = DatabaseHelper.ListFromStoredProcedure("ReportInfo_TransportVehicleClearanceListGroupByWarehouse", infoParam).ConvertDataTableToArray<ReportInfoTransportVehicleClearanceAmountModel>().ToList();
+                    var warehouseAmount = warehouseAmountRows.FirstOrDefault();
 
-                    var dt_totalAmount_w = dt_amount_w.TotalClearanceAmount.ToString("C3", CultureInfo.CurrentCulture);
-                    var dt_count2_w = dt_amount_w.Count;
+                    var dt_totalAmount_w = warehouseAmount.TotalClearanceAmount.ToString("C3", CultureInfo.CurrentCulture);
+                    var dt_count2_w = warehouseAmount.Count;
 
                     return Json(new
                     {
