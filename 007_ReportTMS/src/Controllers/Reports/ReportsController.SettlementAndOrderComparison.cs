@@ -39,25 +39,25 @@ namespace ReportTMS.Controllers.Reports
                     report.AmountsByCustomer = report.Records.GroupBy(r => r.CustomerName).ToDictionary(x => x.Key, d => d.Sum(p => p.SettlementAmount));
                     report.AmountsByWarehouse = report.Records.GroupBy(r => r.Warehouse).ToDictionary(x => x.Key, d => d.Sum(p => p.SettlementAmount));
 
-                    var dateList = report.Records.GroupBy(r => r.CustomerName).Select(x => new
+                    var customerAmounts = report.Records.GroupBy(r => r.CustomerName).Select(x => new
                     {
                         labelStr = x.Key,
                         dataArry = x.Sum(d => d.SettlementAmount)
                     });
-                    var StationList = report.Records.GroupBy(r => r.Warehouse).Select(x => new
+                    var warehouseAmounts = report.Records.GroupBy(r => r.Warehouse).Select(x => new
                     {
                         labelStr = x.Key,
                         dataArry = x.Sum(d => d.SettlementAmount)
                     });
-                    var WareList = report.Records.GroupBy(x => x.Warehouse).Select(x => new
+                    var warehouseNames = report.Records.GroupBy(x => x.Warehouse).Select(x => new
                     {
                         labelStr = x.Key,
                         dataArry = x.Key.ToString()
                     }).OrderBy(x=>x.labelStr).Select(x=>x.labelStr).ToList();
-                    var orderDatesList = report.Records.GroupBy(x => x.WaybillType).Select(x => new
+                    var waybillTypeAmounts = report.Records.GroupBy(x => x.WaybillType).Select(x => new
                     {
                         labelStr = x.Key,
-                        dataArry = WareList.Select(w => new KeyValuePair<string, decimal>(
+                        dataArry = warehouseNames.Select(w => new KeyValuePair<string, decimal>(
         w, x.Where(d => d.Warehouse == w).Sum(s => s.SettlementAmount))).ToList()
                     }).ToList();
                     var totalRecords = report.Records.Sum(a => a.UnloadingTransportDestinationCount).ToString();
@@ -71,11 +71,11 @@ namespace ReportTMS.Controllers.Reports
                     return Json(new
                     {
                         success = true,
-                        stationsDataArray = orderDatesList,
-                        WareList = WareList,
+                        stationsDataArray = waybillTypeAmounts,
+                        WareList = warehouseNames,
                         waybillTypes = report,
-                        dataArray2 = dateList,
-                        dataArray3 = StationList,
+                        dataArray2 = customerAmounts,
+                        dataArray3 = warehouseAmounts,
                         totalRecords,
                         bonus,
                         distance,
