@@ -54,9 +54,9 @@ namespace Angle
             var serviceProvider = services.BuildServiceProvider();
             var service = serviceProvider.GetRequiredService<IGlobalService>();
 
-            var currencies = service.GetLanguages();
+            var languages = service.GetLanguages();
             // Every published culture string must be valid for CultureInfo, or startup throws.
-            var cultures = currencies.Select(x => new CultureInfo(x.LanguageCulture)).ToArray();
+            var cultures = languages.Select(x => new CultureInfo(x.LanguageCulture)).ToArray();
 
             services.Configure<RequestLocalizationOptions>(options =>
             {
