@@ -51,8 +51,8 @@ namespace ReportTMS.Controllers.Reports
                 model.Filters = filters;
                 var queryParams = Converters.ConvertFilter(filters);
                 queryParams.Add("UserID", AuthHelper.GetCurrentUserId(HttpContext.User));
-                var datatTable = DatabaseHelper.ListFromStoredProcedure("ReportView_VehicleEntryLeaveList", queryParams);
-                model.Records = Converters.ConvertDataTable<VehicleEntryLeaveListModel>(datatTable) ;
+                var dataTable = DatabaseHelper.ListFromStoredProcedure("ReportView_VehicleEntryLeaveList", queryParams);
+                model.Records = Converters.ConvertDataTable<VehicleEntryLeaveListModel>(dataTable) ;
             }
             catch (Exception)
             {
@@ -93,8 +93,8 @@ namespace ReportTMS.Controllers.Reports
             model.Filters = filters;
             var queryParams = Converters.ConvertFilter(filters);
             queryParams.Add("UserID", AuthHelper.GetCurrentUserId(HttpContext.User));
-            var datatTable = DatabaseHelper.ListFromStoredProcedure("ReportView_TransferOperationList", queryParams);
-            model.Records = Converters.ConvertDataTable<TransferOperationListModel>(datatTable);
+            var dataTable = DatabaseHelper.ListFromStoredProcedure("ReportView_TransferOperationList", queryParams);
+            model.Records = Converters.ConvertDataTable<TransferOperationListModel>(dataTable);
             if (model.Records != null)
             {
                 model.TransferOperationByCustomer = model.Records.GroupBy(r => new
@@ -163,8 +163,8 @@ namespace ReportTMS.Controllers.Reports
             model.Filters = filters;
             var queryParams = Converters.ConvertFilter(filters);
             queryParams.Add("UserID", AuthHelper.GetCurrentUserId(HttpContext.User));
-            var datatTable = DatabaseHelper.ListFromStoredProcedure("ReportView_FuelConsumptionRateList", queryParams);
-            model.Records = Converters.ConvertDataTableToArray<FuelConsumptionRateListModel>(datatTable);
+            var dataTable = DatabaseHelper.ListFromStoredProcedure("ReportView_FuelConsumptionRateList", queryParams);
+            model.Records = Converters.ConvertDataTableToArray<FuelConsumptionRateListModel>(dataTable);
             return model;
         }
 
@@ -185,8 +185,8 @@ namespace ReportTMS.Controllers.Reports
             queryParams.Add("PageSize", PageSize);
             queryParams.Add("PageNumber", PageNumber);
             queryParams.Add("UserID", AuthHelper.GetCurrentUserId(HttpContext.User));
-            var datatTable = DatabaseHelper.ListFromStoredProcedure("ReportView_FuelConsumptionRateList", queryParams);
-            model.Records = Converters.ConvertDataTableToArray<FuelConsumptionRateListModel>(datatTable);
+            var dataTable = DatabaseHelper.ListFromStoredProcedure("ReportView_FuelConsumptionRateList", queryParams);
+            model.Records = Converters.ConvertDataTableToArray<FuelConsumptionRateListModel>(dataTable);
             return Json(model.Records);
         }
 
@@ -225,8 +225,8 @@ namespace ReportTMS.Controllers.Reports
             model.Filters = filters;
             var queryParams = Converters.ConvertFilter(filters);
             queryParams.Add("UserID", AuthHelper.GetCurrentUserId(HttpContext.User));
-            var datatTable = DatabaseHelper.ListFromStoredProcedure("ReportView_ClearanceResultList", queryParams);
-            model.Records = Converters.ConvertDataTable<ClearanceResultListModel>(datatTable);
+            var dataTable = DatabaseHelper.ListFromStoredProcedure("ReportView_ClearanceResultList", queryParams);
+            model.Records = Converters.ConvertDataTable<ClearanceResultListModel>(dataTable);
             return model;
         }
 
