@@ -30,7 +30,7 @@ namespace ReportTMS.Services
         #region GetMethods
         public List<Language> GetLanguages()
         {
-            var cacheParameterKeyName = "ReportTMS.LanguageKey";
+            var cacheParameterKeyName = AllMemoryCacheKeys.LanguageKey;
 
             var memoryProperty = _cache.Get(cacheParameterKeyName);
 
@@ -61,7 +61,7 @@ namespace ReportTMS.Services
 
         public Dictionary<string, string> GetResourcesByCulture(string culture = "tr-TR")
         {
-            var cacheParameterKeyName = "ReportTMS.ResourceKey." + culture;
+            var cacheParameterKeyName = AllMemoryCacheKeys.ResourceKey + "." + culture;
 
             var memoryProperty = _cache.Get(cacheParameterKeyName);
 
@@ -127,7 +127,7 @@ namespace ReportTMS.Services
 
         public Store GetStore()
         {
-            var cacheParameterKeyName = "ReportTMS.StoreKey";
+            var cacheParameterKeyName = AllMemoryCacheKeys.StoreKey;
 
             var memoryProperty = _cache.Get(cacheParameterKeyName);
 
@@ -150,7 +150,7 @@ namespace ReportTMS.Services
         }
         public List<Setting> GetSettings()
         {
-            var cacheParameterKeyName = "ReportTMS.SettingKey";
+            var cacheParameterKeyName = AllMemoryCacheKeys.SettingKey;
 
             var memoryProperty = _cache.Get(cacheParameterKeyName);
 
@@ -292,7 +292,7 @@ namespace ReportTMS.Services
 
         public bool IsSupportMultilanguage()
         {
-            var cacheParameterKeyName = "ReportTMS.IsSupportMultilanguageKey";
+            var cacheParameterKeyName = AllMemoryCacheKeys.IsSupportMultilanguageKey;
 
             var memoryProperty = _cache.Get(cacheParameterKeyName);
 

@@ -139,7 +139,7 @@ namespace ReportTMS.Controllers.Auth
         {
             // One cache entry per culture string as given, so "tr-TR" and "tr-tr" are cached
             // separately even though the lookup ignores case.
-            var cacheEntry = "ReportTMS.LanguageKey_" + culture;
+            var cacheEntry = AllMemoryCacheKeys.LanguageKey + "_" + culture;
             if (_cache.Get(cacheEntry) == null)
             {
                 // The stored culture spelling is used for the resource query. A culture that
