@@ -68,15 +68,15 @@ namespace ReportTMS.Controllers.Reports
                     CumulativeOrderCount = r.Sum(x => x.TotalOrderCount)
                 }).ToList();
 
-                List<TransportPerformanceListModel> t = new List<TransportPerformanceListModel>();
+                List<TransportPerformanceListModel> lastRows = new List<TransportPerformanceListModel>();
 
                 // Keeps one row per warehouse, its last one, in order of the warehouse's first
                 // appearance. The totals above must be computed before this step, because they
                 // need every row.
                 foreach (var item in model.Records.Select(x => x.Warehouse).Distinct())
-                    t.Add(model.Records.FindLast(x => x.Warehouse == item));
+                    lastRows.Add(model.Records.FindLast(x => x.Warehouse == item));
 
-                model.Records = t;
+                model.Records = lastRows;
 
                 foreach (var rec in model.Records)
                 {
@@ -190,14 +190,14 @@ namespace ReportTMS.Controllers.Reports
             // The package wrote into the stream on Save, so the stream is rewound before it is
             // returned. Otherwise the response would start at the end and send nothing.
             stream.Position = 0;
-            var ws = _globalService.GetResourceByResourceKey("web.report.Selected.Warehouses");
+            var warehouseName = _globalService.GetResourceByResourceKey("web.report.Selected.Warehouses");
             // A single selected warehouse names the file. Otherwise a localized "selected
             // warehouses" label is used. Warehouse must not be null.
             if (filters.Warehouse.Length == 1)
             {
-                ws = filters.Warehouse[0];
+                warehouseName = filters.Warehouse[0];
             }
-            string excelName = ws + "_" + (IsCultureTr() ? filters.StartDate.ToString("dd.MM.yyyy") : filters.StartDate.ToString("MM.dd.yyyy")) + " - " + (IsCultureTr() ? filters.EndDate.ToString("dd.MM.yyyy") : filters.EndDate.ToString("MM.dd.yyyy")) + "_" + _globalService.GetResourceByResourceKey("web.report.Waybill") + ".xlsx";
+            string excelName = warehouseName + "_" + (IsCultureTr() ? filters.StartDate.ToString("dd.MM.yyyy") : filters.StartDate.ToString("MM.dd.yyyy")) + " - " + (IsCultureTr() ? filters.EndDate.ToString("dd.MM.yyyy") : filters.EndDate.ToString("MM.dd.yyyy")) + "_" + _globalService.GetResourceByResourceKey("web.report.Waybill") + ".xlsx";
 
             return File(stream, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", excelName);
         }
@@ -274,12 +274,12 @@ namespace ReportTMS.Controllers.Reports
 
             stream.Position = 0;
 
-            var ws = _globalService.GetResourceByResourceKey("web.report.Selected.Warehouses");
+            var warehouseName = _globalService.GetResourceByResourceKey("web.report.Selected.Warehouses");
             if (filters.Warehouse.Length == 1)
             {
-                ws = filters.Warehouse[0];
+                warehouseName = filters.Warehouse[0];
             }
-            string excelName = ws + "_" + (IsCultureTr() ? filters.StartDate.ToString("dd.MM.yyyy") : filters.StartDate.ToString("MM.dd.yyyy")) + " - " + (IsCultureTr() ? filters.EndDate.ToString("dd.MM.yyyy") : filters.EndDate.ToString("MM.dd.yyyy")) + "_" + _globalService.GetResourceByResourceKey("web.report.Settlement") + ".xlsx";
+            string excelName = warehouseName + "_" + (IsCultureTr() ? filters.StartDate.ToString("dd.MM.yyyy") : filters.StartDate.ToString("MM.dd.yyyy")) + " - " + (IsCultureTr() ? filters.EndDate.ToString("dd.MM.yyyy") : filters.EndDate.ToString("MM.dd.yyyy")) + "_" + _globalService.GetResourceByResourceKey("web.report.Settlement") + ".xlsx";
 
             return File(stream, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", excelName);
         }
