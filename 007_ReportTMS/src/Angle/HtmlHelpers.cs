@@ -20,7 +20,7 @@ namespace Angle
                                         System.Security.Claims.ClaimsPrincipal user = null)
         {
             string cssClass = "active";
-            string cssClass2 = string.Empty;
+            string cssInactive = string.Empty;
             string cssHidden = "hidden";
             string activeAction = (string)html.ViewContext.RouteData.Values["action"];
             string activeController = (string)html.ViewContext.RouteData.Values["controller"];
@@ -36,7 +36,7 @@ namespace Angle
                 // An entry the user has no report right for is hidden, one matching the current
                 // route is "active", any other gets an empty class. Rights are checked against the
                 // action name only, not the controller.
-                var result = AuthHelper.AuthorizeReport(action, user) ? ((controller == activeController && action == activeAction) ? cssClass : cssClass2) : cssHidden;
+                var result = AuthHelper.AuthorizeReport(action, user) ? ((controller == activeController && action == activeAction) ? cssClass : cssInactive) : cssHidden;
                 return result;
             }
             else
