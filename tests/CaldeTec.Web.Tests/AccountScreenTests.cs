@@ -7,7 +7,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The account screens over HTTP (issue 16): banks and their accounts, current accounts with their bank
+    /// The account screens over HTTP: banks and their accounts, current accounts with their bank
     /// accounts and transactions
     /// </summary>
     public class AccountScreenTests : IClassFixture<AdminProgram>

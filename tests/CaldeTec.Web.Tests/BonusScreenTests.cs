@@ -10,7 +10,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The bonus screens over HTTP (issue 16): bonuses, their details (bonus types with amount bands) and the amount
+    /// The bonus screens over HTTP: bonuses, their details (bonus types with amount bands) and the amount
     /// updates
     /// </summary>
     public class BonusScreenTests : IClassFixture<AdminProgram>

@@ -8,7 +8,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The company screens over HTTP (issue 16): company categories, companies registered by the administrator,
+    /// The company screens over HTTP: company categories, companies registered by the administrator,
     /// their approval, blocking, details and licence uploads, the company finder
     /// </summary>
     public class CompanyScreenTests : IClassFixture<AdminProgram>

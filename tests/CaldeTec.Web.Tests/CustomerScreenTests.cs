@@ -11,7 +11,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The customer screens over HTTP (issue 16): customers, their rate cards and clearances
+    /// The customer screens over HTTP: customers, their rate cards and clearances
     /// </summary>
     public class CustomerScreenTests : IClassFixture<AdminProgram>
     {

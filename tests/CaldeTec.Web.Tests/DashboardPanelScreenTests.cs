@@ -7,8 +7,8 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The dashboard panel screens over HTTP (issue 18): list, create, edit, detail, a user's panel selection, delete;
-    /// the seeded panels on the home page and the dashboard actions behind them (issue 27)
+    /// The dashboard panel screens over HTTP: list, create, edit, detail, a user's panel selection, delete;
+    /// the seeded panels on the home page and the dashboard actions behind them
     /// </summary>
     public class DashboardPanelScreenTests : IClassFixture<AdminProgram>
     {

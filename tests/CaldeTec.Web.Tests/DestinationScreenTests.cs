@@ -7,7 +7,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The transport destination screens over HTTP (issue 17): destinations and their types, distances and their
+    /// The transport destination screens over HTTP: destinations and their types, distances and their
     /// providers, paid roads, destination and city prices
     /// </summary>
     public class DestinationScreenTests : IClassFixture<AdminProgram>

@@ -6,7 +6,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The directory screens over HTTP (issue 17): countries with their cities and towns, regions, units of measure
+    /// The directory screens over HTTP: countries with their cities and towns, regions, units of measure
     /// and transportation licences
     /// </summary>
     public class DirectoryScreenTests : IClassFixture<AdminProgram>

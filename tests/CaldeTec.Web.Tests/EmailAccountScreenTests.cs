@@ -4,7 +4,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The e-mail account screens over HTTP (issue 18): the list, create, edit, a test e-mail through the SMTP sink,
+    /// The e-mail account screens over HTTP: the list, create, edit, a test e-mail through the SMTP sink,
     /// the default account and delete
     /// </summary>
     public class EmailAccountScreenTests : IClassFixture<AdminProgram>

@@ -5,7 +5,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The formula and waybill type screens over HTTP (issue 17): formulas, their operators and parameters,
+    /// The formula and waybill type screens over HTTP: formulas, their operators and parameters,
     /// parameter evaluation, waybill types
     /// </summary>
     public class FormulaScreenTests : IClassFixture<AdminProgram>
@@ -83,7 +83,7 @@ namespace CaldeTec.Web.Tests
         }
 
         /// <summary>
-        /// Grid inserts and updates that fail validation answer with their messages (issue 21): GridAction puts the
+        /// Grid inserts and updates that fail validation answer with their messages: GridAction puts the
         /// ModelState errors into the grid JSON; a controller's error notice shows on the next page
         /// </summary>
         [Fact]

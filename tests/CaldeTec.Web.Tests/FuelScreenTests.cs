@@ -5,7 +5,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The fuel and price screens over HTTP (issue 15): consumption rates, customers' fuel prices, fuel unit prices
+    /// The fuel and price screens over HTTP: consumption rates, customers' fuel prices, fuel unit prices
     /// and freight prices
     /// </summary>
     public class FuelScreenTests : IClassFixture<AdminProgram>

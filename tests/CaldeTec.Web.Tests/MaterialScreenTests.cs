@@ -6,7 +6,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The material screens over HTTP (issue 17): materials, material groups, product groups and expense types
+    /// The material screens over HTTP: materials, material groups, product groups and expense types
     /// </summary>
     public class MaterialScreenTests : IClassFixture<AdminProgram>
     {

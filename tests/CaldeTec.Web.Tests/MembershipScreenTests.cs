@@ -9,7 +9,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The membership and promotion screens over HTTP (issue 16): membership packages, buying credits and the
+    /// The membership and promotion screens over HTTP: membership packages, buying credits and the
     /// invoice it makes, promotion types and promotions
     /// </summary>
     public class MembershipScreenTests : IClassFixture<AdminProgram>

@@ -4,7 +4,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The admin program's reports over HTTP (issue 18): each report page opens with its filter form and its grid
+    /// The admin program's reports over HTTP: each report page opens with its filter form and its grid
     /// endpoint answers the grid's JSON
     /// </summary>
     public class ReportScreenTests : IClassFixture<AdminProgram>

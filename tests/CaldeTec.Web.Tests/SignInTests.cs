@@ -4,7 +4,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// Signing in to the admin program over HTTP (issue 9)
+    /// Signing in to the admin program over HTTP
     /// </summary>
     public class SignInTests : IClassFixture<AdminProgram>
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The system screens of the admin program over HTTP (issue 18): system index, schedule tasks, settings,
+    /// The system screens of the admin program over HTTP: system index, schedule tasks, settings,
     /// GeoNames import, documents and topics
     /// </summary>
     public class SystemScreenTests : IClassFixture<AdminProgram>

@@ -7,7 +7,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The transport order screens over HTTP (issue 14): orders with their destinations and materials, vehicle
+    /// The transport order screens over HTTP: orders with their destinations and materials, vehicle
     /// assignment (queued for UETDS), print pages and PDF, expenses, cancelling, standard expenses and return loads
     /// </summary>
     public class TransportOrderScreenTests : IClassFixture<AdminProgram>

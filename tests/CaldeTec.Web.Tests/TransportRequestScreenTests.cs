@@ -7,7 +7,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The transport request screens over HTTP (issue 14): request, bidding, destination type and transport
+    /// The transport request screens over HTTP: request, bidding, destination type and transport
     /// status grids, spot requests with their destinations and materials, watch lists, biddings
     /// </summary>
     public class TransportRequestScreenTests : IClassFixture<AdminProgram>

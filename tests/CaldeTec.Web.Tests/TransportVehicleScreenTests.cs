@@ -7,7 +7,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The vehicle screens over HTTP (issue 15): vehicles with their expenses and fuel purchases, daily
+    /// The vehicle screens over HTTP: vehicles with their expenses and fuel purchases, daily
     /// out-of-service, wages, trailers
     /// </summary>
     public class TransportVehicleScreenTests : IClassFixture<AdminProgram>

@@ -7,7 +7,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The UETDS screens over HTTP (issue 17): load types, cancel codes, notification statuses and the notifications
+    /// The UETDS screens over HTTP: load types, cancel codes, notification statuses and the notifications
     /// </summary>
     public class UetdsScreenTests : IClassFixture<AdminProgram>
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The user management screens over HTTP (issue 18): users, roles, access control and the Excel export
+    /// The user management screens over HTTP: users, roles, access control and the Excel export
     /// </summary>
     public class UserManagementScreenTests : IClassFixture<AdminProgram>
     {

@@ -8,7 +8,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The internal messages over HTTP (issue 18): compose, inbox, view, reply, sent messages, notifications, delete
+    /// The internal messages over HTTP: compose, inbox, view, reply, sent messages, notifications, delete
     /// </summary>
     public class UserMessageScreenTests : IClassFixture<AdminProgram>
     {

@@ -8,7 +8,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The public user screens over HTTP (issue 18): register, user and company info, account activation, password
+    /// The public user screens over HTTP: register, user and company info, account activation, password
     /// recovery and change password
     /// </summary>
     public class UserScreenTests : IClassFixture<AdminProgram>

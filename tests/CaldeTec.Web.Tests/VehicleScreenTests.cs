@@ -5,7 +5,7 @@ using Xunit;
 namespace CaldeTec.Web.Tests
 {
     /// <summary>
-    /// The vehicle and trailer screens over HTTP (issue 15): vehicle statuses, ownership types, toll types, wages,
+    /// The vehicle and trailer screens over HTTP: vehicle statuses, ownership types, toll types, wages,
     /// categories, brands and models, vehicle and box types, the vehicle lookups, trailers and their types
     /// </summary>
     public class VehicleScreenTests : IClassFixture<AdminProgram>
