@@ -156,7 +156,7 @@ namespace CaldeTec.Web.Tests
         private static string[] UpdatedInvoice(HttpClient client, string invoice)
         {
             var detail = AdminScreen.Post(client, "/Accounting/AccountingInvoiceDetail", "invoiceId", invoice);
-            var html = (string)System.Text.RegularExpressions.Regex.Unescape(System.Text.RegularExpressions.Regex.Match(detail, "\"modelSaveErrorMessage\":\"(.*)\"}").Groups[1].Value);
+            var html = System.Text.RegularExpressions.Regex.Unescape(System.Text.RegularExpressions.Regex.Match(detail, "\"modelSaveErrorMessage\":\"(.*)\"}").Groups[1].Value);
             var form = AdminScreen.FormOf(html.Replace("data-json=\"true\"", "data-json=\"true\" id=\"invoice-form\""), "invoice-form");
             AdminScreen.Set(form, "InvoicingNote", "Kontrol edildi");
             AdminScreen.Set(form, "BillStatusId", "1");
