@@ -97,7 +97,7 @@ namespace CaldeTec.Web.Tests
 
                 var name = "Trailer" + DateTime.UtcNow.Ticks;
                 AdminScreen.Post(client, "/TrailerType/TrailerTypeInsert", "TrailerTypeName", name);
-                var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TrailerType/TrailerTypeInsert", "TrailerTypeName", name + "B"), name + "B");
+                var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TrailerType/TrailerTypeInsert", "TrailerTypeName", name + "B", "page", "1", "size", "1000"), name + "B");
                 Assert.Contains("\"ModelState\":{\"TrailerTypeName\":[\"", AdminScreen.Post(client, "/TrailerType/TrailerTypeUpdate", "Id", id, "TrailerTypeName", name));
                 Assert.Contains("\"ModelState\":null", AdminScreen.Post(client, "/TrailerType/TrailerTypeUpdate", "Id", id, "TrailerTypeName", name + "C"));
 

@@ -158,7 +158,7 @@ namespace CaldeTec.Web.Tests
                 var plate = "34T" + DateTime.UtcNow.Ticks % 100000;
                 var brand = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Vehicle/VehicleBrandInsert", "BrandName", plate, "page", "1", "size", "1000"), "\"BrandName\":\"" + plate + "\"");
                 var model = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Vehicle/VehicleBrandModelInsert?vehicleBrandId=" + brand, "ModelName", plate + "M", "MaxLoadingCapacity", "20"), plate + "M");
-                var type = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TrailerType/TrailerTypeInsert", "TrailerTypeName", plate + "T", "Description", "Tenteli"), plate + "T");
+                var type = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TrailerType/TrailerTypeInsert", "TrailerTypeName", plate + "T", "Description", "Tenteli", "page", "1", "size", "1000"), plate + "T");
                 var destination = DestinationScreenTests.NewDestination(client, "Trailer" + DateTime.UtcNow.Ticks, true, false);
                 AdminScreen.Post(client, "/TransportVehicle/CreateVehicleOwnershipStatus", "VehicleOwnershipType", plate, "save", "");
                 var ownership = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicle/VehicleOwnershipStatusDataList", "page", "1", "size", "1000"), plate);
