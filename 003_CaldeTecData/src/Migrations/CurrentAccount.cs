@@ -6,8 +6,9 @@ namespace CaldeTec.Data.Migrations
     public partial class CurrentAccount : DbMigration
     {
         /// <summary>
-        /// No key here cascades, so the database refuses to delete a company, user or status that
-        /// entries still point at.
+        /// No key here cascades, so the database refuses to delete a company or user that entries
+        /// still point at. The status column and its key come with the status table, in a later
+        /// migration.
         /// </summary>
         public override void Up()
         {
@@ -20,7 +21,6 @@ namespace CaldeTec.Data.Migrations
                         Id = c.Int(nullable: false, identity: true),
                         CompanyId = c.Int(nullable: false),
                         CreatedUserId = c.Int(nullable: false),
-                        StatusId = c.Int(nullable: false),
                         Summary = c.String(nullable: false, maxLength: 200),
                         CreatedDate = c.DateTime(nullable: false),
                         UpdateDate = c.DateTime(),
@@ -28,7 +28,6 @@ namespace CaldeTec.Data.Migrations
                 .PrimaryKey(t => t.Id)
                 .ForeignKey("dbo.Company", t => t.CompanyId)
                 .ForeignKey("dbo.User", t => t.CreatedUserId)
-                .ForeignKey("dbo.CurrentAccountStatus", t => t.StatusId)
                 .Index(t => t.CompanyId)
                 .Index(t => t.CreatedUserId);
             
@@ -40,10 +39,8 @@ namespace CaldeTec.Data.Migrations
             // builds them.
             DropForeignKey("dbo.CurrentAccount", "CreatedUserId", "dbo.User");
             DropForeignKey("dbo.CurrentAccount", "CompanyId", "dbo.Company");
-            DropForeignKey("dbo.CurrentAccount", "StatusId", "dbo.CurrentAccountStatus");
             DropIndex("dbo.CurrentAccount", new[] { "CreatedUserId" });
             DropIndex("dbo.CurrentAccount", new[] { "CompanyId" });
-            DropIndex("dbo.CurrentAccount", new[] { "StatusId" });
             DropTable("dbo.CurrentAccount");
         }
     }
