@@ -24,21 +24,21 @@ namespace CaldeTec.Data.Migrations
                 .Index(t => t.CreatedUserId);
             
             // The column must exist before its index and key, and the key only after the status
-            // table.
-            AddColumn("dbo.CurrentAccount", "StatusId", c => c.Int(nullable: false));
-            CreateIndex("dbo.CurrentAccount", "StatusId");
-            AddForeignKey("dbo.CurrentAccount", "StatusId", "dbo.CurrentAccountStatus", "Id");
+            // table. The next migration renames it to StatusId.
+            AddColumn("dbo.CurrentAccount", "CurrentAccountStatusId", c => c.Int(nullable: false));
+            CreateIndex("dbo.CurrentAccount", "CurrentAccountStatusId");
+            AddForeignKey("dbo.CurrentAccount", "CurrentAccountStatusId", "dbo.CurrentAccountStatus", "Id");
         }
         
         public override void Down()
         {
             // This reference goes first; the status table is dropped last and cannot be while
             // referenced.
-            DropForeignKey("dbo.CurrentAccount", "StatusId", "dbo.CurrentAccountStatus");
+            DropForeignKey("dbo.CurrentAccount", "CurrentAccountStatusId", "dbo.CurrentAccountStatus");
             DropForeignKey("dbo.CurrentAccountStatus", "CreatedUserId", "dbo.User");
             DropIndex("dbo.CurrentAccountStatus", new[] { "CreatedUserId" });
-            DropIndex("dbo.CurrentAccount", new[] { "StatusId" });
-            DropColumn("dbo.CurrentAccount", "StatusId");
+            DropIndex("dbo.CurrentAccount", new[] { "CurrentAccountStatusId" });
+            DropColumn("dbo.CurrentAccount", "CurrentAccountStatusId");
             DropTable("dbo.CurrentAccountStatus");
         }
     }
