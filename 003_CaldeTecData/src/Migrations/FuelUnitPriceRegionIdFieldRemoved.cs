@@ -8,9 +8,8 @@ namespace CaldeTec.Data.Migrations
         {
             DropForeignKey("dbo.FuelUnitPrice", "RegionId", "dbo.Region");
             DropIndex("dbo.FuelUnitPrice", new[] { "RegionId" });
-            // Existing rows get 0 here, so the foreign key below needs an empty table or a
-            // TransportDestination with Id 0.
-            AddColumn("dbo.FuelUnitPrice", "TransportDestinationId", c => c.Int(nullable: false));
+            // Nullable: existing rows get NULL here, which the foreign key below lets through.
+            AddColumn("dbo.FuelUnitPrice", "TransportDestinationId", c => c.Int());
             CreateIndex("dbo.FuelUnitPrice", "TransportDestinationId");
             AddForeignKey("dbo.FuelUnitPrice", "TransportDestinationId", "dbo.TransportDestination", "Id");
             DropColumn("dbo.FuelUnitPrice", "RegionId");
