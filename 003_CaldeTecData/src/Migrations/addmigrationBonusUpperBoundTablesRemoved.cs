@@ -18,9 +18,30 @@ namespace CaldeTec.Data.Migrations
         
         public override void Down()
         {
-            DropForeignKey("dbo.BonusAmount", "BonusUpperBoundId", "dbo.BonusUpperBound");
-            DropIndex("dbo.BonusAmount", new[] { "BonusUpperBoundId" });
-            DropTable("dbo.BonusUpperBound");
+            // Reverses Up: the table comes back as it was created, with its own index and key;
+            // the bounds it held are not restored, so amounts lose the ids that pointed at them.
+            CreateTable(
+                "dbo.BonusUpperBound",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        UpperBound = c.Decimal(nullable: false, precision: 18, scale: 2),
+                        Name = c.String(nullable: false, maxLength: 200),
+                        Description = c.String(maxLength: 500),
+                        ExpireDate = c.DateTime(),
+                        IsActive = c.Boolean(nullable: false),
+                        CreatedUserId = c.Int(nullable: false),
+                        CreatedDate = c.DateTime(nullable: false),
+                        LastModifiedDate = c.DateTime(),
+                    })
+                .PrimaryKey(t => t.Id)
+                .ForeignKey("dbo.User", t => t.CreatedUserId)
+                .Index(t => t.CreatedUserId);
+            
+            DropColumn("dbo.BonusAmount", "PortionAmountUpperBound");
+            Sql("UPDATE dbo.BonusAmount SET BonusUpperBoundId = NULL");
+            CreateIndex("dbo.BonusAmount", "BonusUpperBoundId");
+            AddForeignKey("dbo.BonusAmount", "BonusUpperBoundId", "dbo.BonusUpperBound", "Id");
         }
     }
 }
