@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Web;
 using System.Web.Mvc;
@@ -88,6 +89,7 @@ namespace CaldeTec.Web.Controllers
             }
             var document = _documentService.InsertDocument(fileBinary, contentType,
                 descriptionfield_him, fileName, true);
+            UploadedDocumentIds(Session).Add(document.Id);
 
             string documentPath =_documentService.GetDocumentLocalPath(document, fileName);
 
@@ -113,7 +115,7 @@ namespace CaldeTec.Web.Controllers
                 throw new ArgumentException("id");
 
             var document = _documentService.GetDocumentById(id);
-            if (document == null)
+            if (document == null || !UploadedDocumentIds(Session).Contains(id))
                 throw new ArgumentException(_localizationService.GetResource("web.no.document.found.with.id"));
 
             _documentService.DeleteDocument(document);
@@ -150,6 +152,20 @@ namespace CaldeTec.Web.Controllers
 
             var contentType = MimeMapping.GetMimeMapping(document.FileName);
             return File(binary, contentType, document.FileName);
+        }
+
+        /// <summary>
+        /// Ids of the documents uploaded in this session: only their uploader may delete them as temp files or
+        /// attach them to a message
+        /// </summary>
+        /// <param name="session">Session of the request</param>
+        /// <returns>Document ids</returns>
+        public static IList<int> UploadedDocumentIds(HttpSessionStateBase session)
+        {
+            var ids = session["UploadedDocumentIds"] as List<int>;
+            if (ids == null)
+                session["UploadedDocumentIds"] = ids = new List<int>();
+            return ids;
         }
 
         #region Fields
