@@ -305,7 +305,7 @@ namespace CaldeTec.Web.Controllers
                     for (var index = 0; index < documentIds.Length; index++)
                     {
                         var document = _documentService.GetDocumentById(documentIds[index]);
-                        if (document != null)
+                        if (document != null && DocumentController.UploadedDocumentIds(Session).Contains(document.Id))
                         {
                             var messageAttachment = new UserMessageAttachment()
                             {
