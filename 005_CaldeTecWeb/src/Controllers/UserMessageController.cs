@@ -442,7 +442,7 @@ namespace CaldeTec.Web.Controllers
 
             if (documentIds != null && documentIds.Length > 0)
             {
-                var documents = _documentService.GetDocumentsByIds(documentIds);
+                var documents = _documentService.GetDocumentsByIds(documentIds.Intersect(DocumentController.UploadedDocumentIds(Session)).ToArray());
                 if (documents.Count > 0)
                 {
                     for (int i = 0; i < documents.Count; i++)
