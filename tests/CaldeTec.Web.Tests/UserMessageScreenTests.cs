@@ -90,6 +90,24 @@ namespace CaldeTec.Web.Tests
                 Assert.StartsWith("{\"Count\":0,", AdminScreen.Post(receiver, "/UserMessage/GetUserNotifications"));
                 Assert.Contains("note.txt", AdminScreen.Get(receiver, "/UserMessage/ViewMessage/" + message));
 
+                // another user's document is neither listed nor attached, to a new message or a reply
+                Assert.DoesNotContain("note.txt", AdminScreen.Post(receiver, "/UserMessage/GetUserMessageAttachmentsByDocumentIds", "documentIds", document));
+                var own = AdminScreen.FormOf(AdminScreen.Get(receiver, "/UserMessage/ComposeMessage"), "message-form");
+                AdminScreen.Set(own, "ReceiverUserIds", receiverId);
+                AdminScreen.Set(own, "MessageSubject", "Own " + subject);
+                AdminScreen.Set(own, "MessageBody", "Mine.");
+                AdminScreen.Set(own, "documentIds", document);
+                AdminScreen.Set(own, "send", "");
+                receiver.PostAsync("/UserMessage/ComposeMessage", new FormUrlEncodedContent(own)).Wait();
+                var reply = AdminScreen.FormOf(AdminScreen.Get(receiver, "/UserMessage/ReplyMessage/" + message), "message-form");
+                AdminScreen.Set(reply, "MessageBody", "Noted.");
+                AdminScreen.Set(reply, "documentIds", document);
+                AdminScreen.Set(reply, "send", "");
+                receiver.PostAsync("/UserMessage/ReplyMessage", new FormUrlEncodedContent(reply)).Wait();
+                var sent = AdminScreen.Post(receiver, "/UserMessage/SentMessagesList", "page", "1", "size", "10");
+                Assert.DoesNotContain("note.txt", AdminScreen.Get(receiver, "/UserMessage/ViewMessage/" + AdminScreen.IdOfRow(sent, "Own " + subject)));
+                Assert.DoesNotContain("note.txt", AdminScreen.Get(receiver, "/UserMessage/ViewMessage/" + AdminScreen.IdOfRow(sent, "Re: " + subject)));
+
                 var credit = int.Parse(Regex.Match(AdminScreen.Post(receiver, "/UserManagement/GetCurrentCredit"), "\"currentAmount\":(\\d+)").Groups[1].Value);
                 Assert.Contains("\"result\":true", AdminScreen.Post(admin, "/Membership/InsertUserCreditTransaction", "UserId", receiverId, "Credits", "5", "Description", "header"));
                 Assert.Equal("{\"currentAmount\":" + (credit + 5) + "}", AdminScreen.Post(receiver, "/UserManagement/GetCurrentCredit"));
