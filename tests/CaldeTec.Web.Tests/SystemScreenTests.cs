@@ -101,6 +101,11 @@ namespace CaldeTec.Web.Tests
                 Assert.Equal(HttpStatusCode.OK, download.StatusCode);
                 Assert.Equal(new byte[] { 0x25, 0x50, 0x44, 0x46, 0x0a }, download.Content.ReadAsByteArrayAsync().Result);
 
+                // a visitor who did not upload it cannot delete it
+                using (var visitor = AdminProgram.NewClient())
+                    visitor.PostAsync("/Document/DeleteTempFile", new FormUrlEncodedContent(new Dictionary<string, string> { { "id", id } })).Wait();
+                Assert.Equal(HttpStatusCode.OK, client.GetAsync("/Document/Download/" + id).Result.StatusCode);
+
                 Assert.Contains("\"success\":true", AdminScreen.Post(client, "/Document/DeleteTempFile", "id", id));
                 Assert.Equal(HttpStatusCode.Found, client.GetAsync("/Document/Download/" + id).Result.StatusCode);
             }
