@@ -140,6 +140,9 @@ namespace CaldeTec.Web.Controllers
         [HttpPost]
         public ActionResult Edit(BonusDetailModel model)
         {
+            if (!_permissionService.Authorize(StandardPermissionProvider.ManageBonus))
+                return AccessDeniedView();
+
             _bonusDetailModelFactory.LoadBonusDetailModel(model);
 
             if (!ModelState.IsValid)
