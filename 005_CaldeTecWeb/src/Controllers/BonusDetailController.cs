@@ -351,6 +351,9 @@ namespace CaldeTec.Web.Controllers
         [HttpGet]
         public ActionResult AddNewBonusType(int bonusId)
         {
+            if (!_permissionService.Authorize(StandardPermissionProvider.ManageBonus))
+                return AccessDeniedView();
+
             var model = new BonusDetailModel();
             var bonus = _bonusService.GetBonusById(bonusId);
             model.BonusId = bonusId;
@@ -362,6 +365,8 @@ namespace CaldeTec.Web.Controllers
         [HttpPost]
         public ActionResult AddNewBonusType(BonusDetailModel model)
         {
+            if (!_permissionService.Authorize(StandardPermissionProvider.ManageBonus))
+                return AccessDeniedView();
 
             var duplicateData = _bonusDetailService.Get(x =>
                     x.BonusId == model.BonusId &&
@@ -424,6 +429,9 @@ namespace CaldeTec.Web.Controllers
         [HttpPost]
         public ActionResult UpdateBonusUpperBoundValue(PortionAmountUpperBoundUpdateModel model)
         {
+            if (!_permissionService.Authorize(StandardPermissionProvider.ManageBonus))
+                return Content(string.Format(_localizationService.GetResource("Web.Common.NoAccess"), "ManageBonus"));
+
             var bonusDetail = _bonusDetailService.GetBonusDetailById(model.BonusDetailId);
 
             if (bonusDetail == null || bonusDetail.IsDeleted)
