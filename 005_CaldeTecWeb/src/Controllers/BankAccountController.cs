@@ -463,6 +463,11 @@ namespace CaldeTec.Web.Controllers
         [HttpPost]
         public ActionResult AllBankAccounts(int bankId, bool addSelectBankItem, bool addAllItem)
         {
+            // The bank account drop-down of the invoice screens also reads this list.
+            if (!_permissionService.Authorize(StandardPermissionProvider.ManageBankAccounts)
+                && !_permissionService.Authorize(StandardPermissionProvider.ManageInvoice))
+                return Content(string.Format(_localizationService.GetResource("Web.Common.NoAccess"), "ManageBankAccounts"));
+
             var result = _bankAccountService.GetAllBankAccounts(bankId: bankId, pageSize: Int32.MaxValue).Select(m => new SelectListItemModel()
             {
                 Id = m.Id.ToString(),
