@@ -401,7 +401,8 @@ namespace CaldeTec.Web.Controllers
         }
         public ActionResult GetAllTransportVehicles(int? companyId=default)
         {
-            var _pcompanyId = companyId.HasValue ? companyId.Value : _workContext.CurrentUser.CompanyId;
+            // Only system admins and operational users may ask for another company's vehicles.
+            var _pcompanyId = companyId.HasValue && (_workContext.CurrentUser.IsSystemAdmin() || _workContext.CurrentUser.IsOperational()) ? companyId.Value : _workContext.CurrentUser.CompanyId;
             var data = _transportVehicleService.GetAllTransportVehicles(companyId: _pcompanyId, showDeleted: false).Select(x =>
             new SelectListItemModel
             {
