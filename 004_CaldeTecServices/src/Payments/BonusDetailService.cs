@@ -51,11 +51,15 @@ namespace CaldeTec.Services.Payments
         {
             var query = _bonusDetailRepository.Table;
 
-            // Unlike bonus amounts, isDeleted false adds no filter, so deleted and non-deleted
-            // rows both come back; true limits the result to deleted rows.
+            // As for bonus amounts, isDeleted false limits the result to non-deleted rows;
+            // true limits it to deleted rows.
             if (isDeleted)
             {
                 query = query.Where(x => x.IsDeleted);
+            }
+            else
+            {
+                query = query.Where(x => !x.IsDeleted);
             }
 
             if (bonusTypeId != null)
