@@ -39,6 +39,9 @@ namespace CaldeTec.Web.Tests
                 AdminScreen.Get(client, "/BankAccount/EditBankAccount/" + id);
                 Assert.Contains(Saved, AdminScreen.Post(client, "/BankAccount/EditBankAccount", DestinationScreenTests.Join(new[] { "Id", id }, account.Select((v, i) => i == 3 ? v + "E" : v).Concat(new[] { "save", "" }).ToArray())));
                 Assert.Contains(name + "E", AdminScreen.Post(client, "/BankAccount/AllBankAccounts", "bankId", bank, "addSelectBankItem", "false", "addAllItem", "false"));
+                string email;
+                using (var other = AdminScreen.Register(out email)) // a registered company's user has no bank account or invoice permission
+                    Assert.DoesNotContain(name + "E", AdminScreen.Post(other, "/BankAccount/AllBankAccounts", "bankId", bank, "addSelectBankItem", "false", "addAllItem", "false"));
                 AdminScreen.Post(client, "/BankAccount/BankAccountDelete?bankId=" + bank, "id", id);
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/BankAccount/BankAccountList?bankId=" + bank));
                 Assert.Contains(":true", AdminScreen.Post(client, "/BankAccount/DeleteItem", "id", bank));
