@@ -34,6 +34,11 @@ namespace CaldeTec.Web.Tests
                 var plate = "34O" + DateTime.UtcNow.Ticks % 100000;
                 AssignNewVehicle(client, order, plate, name);
                 Assert.Contains("\"TransportVehiclePlateNumber\":\"" + plate + "\"", AdminScreen.Post(client, "/TransportOrder/TransportOrderVehicleList", "transportOrderId", order));
+                // the vehicle feed gives the vehicles of another company (1, the administrator's) to the administrator alone
+                Assert.Contains(plate, AdminScreen.Post(client, "/TransportOrder/GetAllTransportVehicles", "companyId", "1"));
+                string email;
+                using (var other = AdminScreen.Register(out email))
+                    Assert.DoesNotContain(plate, AdminScreen.Post(other, "/TransportOrder/GetAllTransportVehicles", "companyId", "1"));
 
                 var task = AdminScreen.IdOfRow(AdminScreen.Post(client, "/ScheduleTask/TaskList", "size", "50"), "\"Name\":\"Send UETDS notifications\"");
                 client.GetAsync("/ScheduleTask/RunNow/" + task).Wait();
