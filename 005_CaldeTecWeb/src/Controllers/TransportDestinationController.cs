@@ -140,7 +140,7 @@ namespace CaldeTec.Web.Controllers
         [HttpPost, ActionName("List"), FormValueRequired("exportexcel-all")]
         public ActionResult ExportExcelAll(TransportDestinationListModel model)
         {
-            if (!_permissionService.Authorize(StandardPermissionProvider.ManageTransportVehicles))
+            if (!_permissionService.Authorize(StandardPermissionProvider.ManageTransportDestinations))
                 return AccessDeniedView();
 
             var transportDestinations = _transportDestinationService.GetAllTransportDestinations(companyId: _workContext.CurrentUser.CompanyId,
