@@ -291,14 +291,14 @@ namespace CaldeTec.Web.Controllers
             }
 
             // These are the same manager restriction and filters as the grid, so the export
-            // matches what the user has filtered.
+            // matches what the user has filtered. As in the grid, the model is prepared first, so
+            // AvailableLoadingTransportDestinations holds the manager's own loading points and not
+            // posted values.
+            _transportVehicleModelFactory.PrepareTransportVehicleListModel(model);
             int[] availableLoadingTransportDestinationIds = null;
 
             if (_workContext.CurrentUser.IsWarehouseManager(true) || _workContext.CurrentUser.IsRegionManager(true))
             {
-                // The export's model is bound from the posted form and is not prepared here. For
-                // managers, the restriction can only come from
-                // AvailableLoadingTransportDestinations values that were posted.
                 availableLoadingTransportDestinationIds = model.AvailableLoadingTransportDestinations
                     .Where(x => !string.IsNullOrEmpty(x.Value))
                     .Select(x => Convert.ToInt32(x.Value))
