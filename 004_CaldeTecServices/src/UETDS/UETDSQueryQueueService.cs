@@ -86,8 +86,12 @@ namespace CaldeTec.Services.UETDS
             {
                 throw new ArgumentNullException("uetdsQueryQueue");
             }
+            // The default is a soft delete: the flag is saved and the row stays; only a hard delete
+            // removes it.
+            uetdsQueryQueue.IsDeleted = true;
             _uetdsQueryQueueRepository.Update(uetdsQueryQueue);
-            _uetdsQueryQueueRepository.Delete(uetdsQueryQueue);
+            if (isHardDelete)
+                _uetdsQueryQueueRepository.Delete(uetdsQueryQueue);
         }
 
         /// <summary>
