@@ -216,10 +216,9 @@ namespace CaldeTec.Web.Controllers
             UETDSLoadType entity = _uETDSLoadTypeService.Get(x => x.Id == model.Id).FirstOrDefault();
             if (entity == null || entity.IsDeleted)
             { return RedirectToAction("List"); }
-            // This check does not exclude the entry being edited, so saving with its code and name
-            // unchanged finds the entry itself and is rejected as a duplicate. Soft-deleted
-            // entries also count here.
-            if (_uETDSLoadTypeService.Get(x => x.LoadTypeCode == model.LoadTypeCode && x.LoadTypeName == model.LoadTypeName).FirstOrDefault() != null)
+            // The entry being edited is left out, so saving with its code and name unchanged is
+            // not rejected as a duplicate of itself. Soft-deleted entries also count here.
+            if (_uETDSLoadTypeService.Get(x => x.Id != model.Id && x.LoadTypeCode == model.LoadTypeCode && x.LoadTypeName == model.LoadTypeName).FirstOrDefault() != null)
             {
                 ModelState.AddModelError("", _localizationService.GetResource("Web.UETDSLoadType.Fields.Data.Exists"));
             }
