@@ -170,9 +170,9 @@ namespace CaldeTec.Web.Controllers
             if (!_permissionService.Authorize(StandardPermissionProvider.ManageUETDSNotifications))
                 return AccessDeniedView();
 
-            // This lookup does not filter on IsDeleted, so a soft-deleted entry with the same code
-            // and name still blocks creating a new one.
-            var entity = _uETDSLoadTypeService.Get(x => x.LoadTypeCode == model.LoadTypeCode && x.LoadTypeName == model.LoadTypeName).FirstOrDefault();
+            // Soft-deleted entries are left out, so a deleted entry's code and name can be used
+            // again.
+            var entity = _uETDSLoadTypeService.Get(x => !x.IsDeleted && x.LoadTypeCode == model.LoadTypeCode && x.LoadTypeName == model.LoadTypeName).FirstOrDefault();
             if (entity != null)
             {
                 ModelState.AddModelError("", _localizationService.GetResource("Web.UETDSLoadType.Fields.Data.Exists"));
@@ -217,8 +217,8 @@ namespace CaldeTec.Web.Controllers
             if (entity == null || entity.IsDeleted)
             { return RedirectToAction("List"); }
             // The entry being edited is left out, so saving with its code and name unchanged is
-            // not rejected as a duplicate of itself. Soft-deleted entries also count here.
-            if (_uETDSLoadTypeService.Get(x => x.Id != model.Id && x.LoadTypeCode == model.LoadTypeCode && x.LoadTypeName == model.LoadTypeName).FirstOrDefault() != null)
+            // not rejected as a duplicate of itself; soft-deleted entries are left out too.
+            if (_uETDSLoadTypeService.Get(x => x.Id != model.Id && !x.IsDeleted && x.LoadTypeCode == model.LoadTypeCode && x.LoadTypeName == model.LoadTypeName).FirstOrDefault() != null)
             {
                 ModelState.AddModelError("", _localizationService.GetResource("Web.UETDSLoadType.Fields.Data.Exists"));
             }
