@@ -203,16 +203,16 @@ namespace CaldeTec.Web.Controllers
                     return RedirectToAction("List");
                 }
                 SuccessNotification(_localizationService.GetResource("Web.UETDSTransportNotificationStatus.Success.EntityUpdatedSuccessfully"), true);
+                _userActivityService.InsertActivity(SystemActivityLogTypes.UETDSTransportNotificationStatusUpdate.SystemKeyword, _localizationService.GetResource("ActivityLog.UETDSTransportNotificationStatus.Update"), uetdsTransportNotificationStatus.Id);
 
-                // "Save and continue" redirects back to the edit page, and this path returns
-                // before the activity log entry below is written.
+                // "Save and continue" redirects back to the edit page, after the activity log entry
+                // above is written.
                 if (continueEditing)
                 {
                     SaveSelectedTabIndex();
                     return RedirectToAction("Edit", new { id = model.Id });
                 }
 
-                _userActivityService.InsertActivity(SystemActivityLogTypes.UETDSTransportNotificationStatusUpdate.SystemKeyword, _localizationService.GetResource("ActivityLog.UETDSTransportNotificationStatus.Update"), uetdsTransportNotificationStatus.Id);
                 // The view is re-rendered from the saved entity, so it shows the trimmed values
                 // rather than the posted ones.
                 return View(uetdsTransportNotificationStatus.ToModel<UETDSTransportNotificationStatus, UETDSTransportNotificationStatusModel>());
