@@ -10,6 +10,7 @@ using CaldeTec.Core.Infrastructure.DependencyManagement;
 using CaldeTec.Services.CronJobs;
 using CaldeTec.Services.Tasks;
 using CaldeTec.Services.TransportOrders.Abstract;
+using CaldeTec.Services.UETDS;
 using CaldeTec.Web.Infrastructure.Observers;
 using Melritor.Observer.Concrete;
 using Quartz;
@@ -52,6 +53,11 @@ namespace CaldeTec.Tasks.Tests
             TaskEngine.Execute("UPDATE TransportOrder SET TransportOrderStatusId = 6 WHERE Id = 100; UPDATE UETDSQueryQueue SET RetryNumber = 0, UETDSProcessTypeId = 3, TransportNotificationStatusId = 1 WHERE Id = 100");
             TaskEngine.RunNow("CaldeTec.Web.Infrastructure.Tasks.UETDSQueryQueueSendTask");
             Assert.Equal(1L, Count("SELECT COUNT(*) FROM UETDSQueryQueue WHERE Id = 100 AND TransportNotificationStatusId = 5 AND IsDeleted = 1"));
+
+            // deleting the queue row through its service keeps the row, flagged
+            var queueService = EngineContext.Current.Resolve<IUETDSQueryQueueService>();
+            queueService.DeleteUETDSQueryQueue(queueService.Get(x => x.Id == 100).First());
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM UETDSQueryQueue WHERE Id = 100 AND IsDeleted = 1"));
         }
 
         [Fact]
