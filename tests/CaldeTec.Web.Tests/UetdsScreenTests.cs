@@ -27,8 +27,12 @@ namespace CaldeTec.Web.Tests
                 AdminScreen.Get(client, "/UETDSLoadType/Edit/" + id);
                 Assert.Contains(Saved, AdminScreen.Post(client, "/UETDSLoadType/Edit", "Id", id, "LoadTypeCode", "13", "LoadTypeName", name + "E", "save", ""));
                 Assert.Contains("\"LoadTypeName\":\"" + name + "E\"", AdminScreen.Post(client, "/UETDSLoadType/UETDSLoadTypeDataList", "SearchName", name));
+                // an edit that keeps the code and name is saved
+                Assert.Contains(Saved, AdminScreen.Post(client, "/UETDSLoadType/Edit", "Id", id, "LoadTypeCode", "13", "LoadTypeName", name + "E", "save", ""));
                 Assert.Contains("\"isSuccess\":true", AdminScreen.Post(client, "/UETDSLoadType/DeleteItem", "id", id));
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/UETDSLoadType/UETDSLoadTypeDataList", "SearchName", name));
+                // the deleted load type's code and name can be created again
+                Assert.Contains(Saved, AdminScreen.Post(client, "/UETDSLoadType/Create", "LoadTypeCode", "13", "LoadTypeName", name + "E", "save", ""));
             }
         }
 
