@@ -58,6 +58,13 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains(Saved, AdminScreen.Post(client, "/UETDSTransportNotificationStatus/Create", "StatusName", name, "StatusColorCode", "#00aa00", "save", ""));
                 var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/UETDSTransportNotificationStatus/UETDSTransportNotificationStatusDataList", "SearchName", name), "\"StatusName\":\"" + name + "\"");
                 var fields = AdminScreen.FormOf(AdminScreen.Get(client, "/UETDSTransportNotificationStatus/Edit/" + id), "uetdstransportnotificationstatus-form");
+                // an edit saved with save-and-continue is logged
+                Func<int> logged = () => int.Parse(System.Text.RegularExpressions.Regex.Match(AdminScreen.Post(client, "/Report/ListActivityLogReport", "page", "1", "size", "1", "SearchUserId", "1"), "\"Total\":(\\d+)").Groups[1].Value);
+                var before = logged();
+                AdminScreen.Set(fields, "save-continue", "");
+                Assert.Contains(Saved, client.PostAsync("/UETDSTransportNotificationStatus/Edit", new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
+                Assert.Equal(before + 1, logged());
+                fields.RemoveAll(f => f.Key == "save-continue");
                 AdminScreen.Set(fields, "StatusName", name + "E");
                 AdminScreen.Set(fields, "save", "");
                 Assert.Contains("value=\"" + name + "E\"", client.PostAsync("/UETDSTransportNotificationStatus/Edit", new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
