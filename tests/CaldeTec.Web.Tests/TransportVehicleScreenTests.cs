@@ -43,6 +43,11 @@ namespace CaldeTec.Web.Tests
 
                 var export = client.PostAsync("/TransportVehicle/List", new FormUrlEncodedContent(new[] { Pair("SearchVehiclePlateNumber", plate), Pair("exportexcel-all", "") })).Result;
                 Assert.Equal("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", export.Content.Headers.ContentType.MediaType);
+                // a warehouse manager posting no loading points exports only the vehicles of the manager's own
+                var own = "Manager" + DateTime.UtcNow.Ticks;
+                using (var manager = NewManager(client, own, DestinationScreenTests.NewDestination(client, own, true, false)))
+                using (var workbook = new OfficeOpenXml.ExcelPackage(manager.PostAsync("/TransportVehicle/List", new FormUrlEncodedContent(new[] { Pair("SearchVehiclePlateNumber", plate), Pair("exportexcel-all", "") })).Result.Content.ReadAsStreamAsync().Result))
+                    Assert.DoesNotContain(workbook.Workbook.Worksheets[1].Cells, c => plate.Equals(c.Value));
 
                 var account = Regex.Match(AdminScreen.Post(client, "/CurrentAccount/InsertCurrentAccount", "Name", plate + "A", "NationalId", "11111111111", "Address1", "Adres"), "\"Id\":(\\d+)").Groups[1].Value;
                 var warehouse = form.Find(f => f.Key == "SelectedRegisteredWarehouseId").Value;
@@ -214,6 +219,39 @@ namespace CaldeTec.Web.Tests
         internal static System.Collections.Generic.KeyValuePair<string, string> Pair(string name, string value)
         {
             return new System.Collections.Generic.KeyValuePair<string, string>(name, value);
+        }
+
+        /// <summary>
+        /// A warehouse manager of the administrator's company, signed in, whose only loading point is the one given and
+        /// whose only rights besides system access are the vehicles' (a new role)
+        /// </summary>
+        internal static HttpClient NewManager(HttpClient admin, string name, string loadingPoint)
+        {
+            var role = AdminScreen.FormOf(AdminScreen.Get(admin, "/UserManagement/RoleCreate"), "role-form");
+            AdminScreen.Set(role, "Name", name);
+            AdminScreen.Set(role, "SystemName", name);
+            admin.PostAsync("/UserManagement/RoleCreate", new FormUrlEncodedContent(role)).Wait();
+            var roleId = AdminScreen.IdOfRow(AdminScreen.Post(admin, "/UserManagement/RoleList", "page", "1", "size", "100"), "\"Name\":\"" + name + "\"");
+            var acl = AdminScreen.FormOf(AdminScreen.Get(admin, "/UserManagement/Acl"), "acl-form");
+            acl.Add(Pair("allow_" + roleId, "ManageTransportVehicles"));
+            admin.PostAsync("/UserManagement/Acl", new FormUrlEncodedContent(acl)).Wait();
+
+            var email = name.ToLowerInvariant() + "@caldetec.local";
+            var html = AdminScreen.Get(admin, "/UserManagement/Create");
+            var user = AdminScreen.FormOf(html, "user-form");
+            AdminScreen.Set(user, "SelectedUserRoleIds", roleId);
+            user.Add(Pair("SelectedUserRoleIds", Regex.Match(html, "<option value=\"(\\d+)\">WarehouseManager<").Groups[1].Value));
+            AdminScreen.Set(user, "CompanyId", "1");
+            AdminScreen.Set(user, "AuthorizedTransportDestinationIds", loadingPoint);
+            AdminScreen.Set(user, "Email", email);
+            AdminScreen.Set(user, "FirstName", "depo");
+            AdminScreen.Set(user, "LastName", name);
+            AdminScreen.Set(user, "MobilePhone", "5321234567");
+            AdminScreen.Set(user, "FormattedMobilePhone", "5321234567");
+            AdminScreen.Set(user, "Password", "Secret123");
+            AdminScreen.Set(user, "save", "");
+            Assert.Equal("/UserManagement/List", admin.PostAsync("/UserManagement/Create", new FormUrlEncodedContent(user)).Result.Headers.Location?.OriginalString);
+            return AdminScreen.SignedIn(email, "Secret123");
         }
 
         /// <summary>
