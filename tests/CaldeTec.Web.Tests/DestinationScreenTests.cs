@@ -69,6 +69,9 @@ namespace CaldeTec.Web.Tests
                 var export = client.PostAsync("/TransportDestination/List", new FormUrlEncodedContent(new Dictionary<string, string> { { "SearchDestinationName", name }, { "exportexcel-all", "" } })).Result;
                 Assert.Equal(HttpStatusCode.OK, export.StatusCode);
                 Assert.Equal(new byte[] { 0x50, 0x4b }, new ArraySegment<byte>(export.Content.ReadAsByteArrayAsync().Result, 0, 2));
+                // a user with the vehicle rights but not the destination rights gets no export
+                using (var manager = TransportVehicleScreenTests.NewManager(client, "Manager" + DateTime.UtcNow.Ticks, id))
+                    Assert.Contains("id=\"access-denied\"", manager.PostAsync("/TransportDestination/List", new FormUrlEncodedContent(new Dictionary<string, string> { { "exportexcel-all", "" } })).Result.Content.ReadAsStringAsync().Result);
 
                 Assert.Contains("\"isDone\":true", AdminScreen.Post(client, "/TransportDestination/DeleteItem", "id", id));
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/TransportDestination/TransportDestinationList", "SearchDestinationName", name));
