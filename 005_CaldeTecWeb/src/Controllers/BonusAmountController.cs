@@ -7,6 +7,7 @@ using CaldeTec.Core.Domain.Payments;
 using CaldeTec.Services.Localization;
 using CaldeTec.Services.Logging;
 using CaldeTec.Services.Payments;
+using CaldeTec.Services.Security;
 using CaldeTec.Web.Models.Payments;
 
 namespace CaldeTec.Web.Controllers
@@ -25,17 +26,20 @@ namespace CaldeTec.Web.Controllers
         private readonly IBonusAmountService _bonusAmountService;
         private readonly ILocalizationService _localizationService;
         private readonly IUserActivityService _userActivityService;
+        private readonly IPermissionService _permissionService;
 
         #endregion
 
         #region Constructors
         public BonusAmountController(IBonusAmountService bonusAmountService,
             ILocalizationService localizationService,
-            IUserActivityService userActivityService)
+            IUserActivityService userActivityService,
+            IPermissionService permissionService)
         {
             _bonusAmountService = bonusAmountService;
             _localizationService = localizationService;
             _userActivityService = userActivityService;
+            _permissionService = permissionService;
         }
 
         #endregion
@@ -44,6 +48,9 @@ namespace CaldeTec.Web.Controllers
         [HttpPost]
         public ActionResult UpdateBonusAmountValue(PortionAmountUpdateModel model)
         {
+            if (!_permissionService.Authorize(StandardPermissionProvider.ManageBonus))
+                return Json(new { correct = false, status = 403, message = string.Format(_localizationService.GetResource("Web.Common.NoAccess"), "ManageBonus") });
+
             if (model.AmountValue <= 0)
             {
                 return Json(new { correct = false, status = 422, message = _localizationService.GetResource("Web.BonusAmount.Operations.Errors.BonusAmountValue.CannotBeLowerOrEqualThanZero") });
@@ -111,6 +118,9 @@ namespace CaldeTec.Web.Controllers
         [HttpPost]
         public ActionResult UpdateBonusAmountExpireDate(ExpireDateUpdateModel model)
         {
+            if (!_permissionService.Authorize(StandardPermissionProvider.ManageBonus))
+                return Json(new { correct = false, status = 403, message = string.Format(_localizationService.GetResource("Web.Common.NoAccess"), "ManageBonus") });
+
             DateTime updatedExpireDate = DateTime.Now;
 
             if (!model.IsRemoveExpireDate)
