@@ -89,13 +89,14 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains("true", AdminScreen.Post(client, "/Bonus/DeleteBonusDetail", "bonusdetailid", second));
                 Assert.DoesNotContain("/BonusDetail/Edit/" + second + "\"", AdminScreen.Get(client, "/Bonus/Detail/" + bonus));
 
-                // a registered company's user, without the bonus permission, changes no detail
+                // a registered company's user, without the bonus permission, changes no detail nor amount
                 string email;
                 using (var other = AdminScreen.Register(out email))
                 {
                     Assert.Contains("id=\"access-denied\"", other.PostAsync("/BonusDetail/Edit", new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
                     Assert.Contains("id=\"access-denied\"", other.PostAsync("/BonusDetail/AddNewBonusType", new FormUrlEncodedContent(add)).Result.Content.ReadAsStringAsync().Result);
                     Assert.Contains("ManageBonus", AdminScreen.Post(other, "/BonusDetail/UpdateBonusUpperBoundValue", "BonusDetailId", detail, "UpperBoundLimit", "30"));
+                    Assert.Contains("ManageBonus", AdminScreen.Post(other, "/BonusAmount/UpdateBonusAmountValue", "CurrentAmountId", amount, "AmountValue", "126"));
                 }
             }
         }
