@@ -1098,7 +1098,8 @@ namespace CaldeTec.Web.Controllers
                 return AccessDeniedView();
 
             var userRole = _userService.GetUserRoleById(id);
-            if (userRole == null)
+            //without the user roles permission only the roles of the user's own company are there to delete
+            if (userRole == null || (!_permissionService.Authorize(StandardPermissionProvider.ManageUserRoles) && userRole.CompanyId != _workContext.CurrentUser.CompanyId))
                 return Content(_localizationService.GetResource("Web.UserRoles.NotFound"));
 
             if (_userService.GetAllUsers(companyId: _workContext.CurrentUser.CompanyId, userRoleIds: new int[] { userRole.Id }).FirstOrDefault() == null)
@@ -1129,7 +1130,8 @@ namespace CaldeTec.Web.Controllers
             {
                 var userRole = _userService.GetUserRoleById(id);
 
-                if (userRole != null)
+                //without the user roles permission only the roles of the user's own company are there to delete
+                if (userRole != null && (_permissionService.Authorize(StandardPermissionProvider.ManageUserRoles) || userRole.CompanyId == _workContext.CurrentUser.CompanyId))
                 {
                     if (_userService.GetAllUsers(companyId: _workContext.CurrentUser.CompanyId, userRoleIds: new int[] { userRole.Id }).FirstOrDefault() == null)
                     {
