@@ -1102,7 +1102,7 @@ namespace CaldeTec.Web.Controllers
             if (userRole == null || (!_permissionService.Authorize(StandardPermissionProvider.ManageUserRoles) && userRole.CompanyId != _workContext.CurrentUser.CompanyId))
                 return Content(_localizationService.GetResource("Web.UserRoles.NotFound"));
 
-            if (_userService.GetAllUsers(companyId: _workContext.CurrentUser.CompanyId, userRoleIds: new int[] { userRole.Id }).FirstOrDefault() == null)
+            if (_userService.GetAllUsers(userRoleIds: new int[] { userRole.Id }).FirstOrDefault() == null)
             {
                 var userRoleName = userRole.Name;
                 _userService.DeleteUserRole(userRole);
@@ -1133,7 +1133,7 @@ namespace CaldeTec.Web.Controllers
                 //without the user roles permission only the roles of the user's own company are there to delete
                 if (userRole != null && (_permissionService.Authorize(StandardPermissionProvider.ManageUserRoles) || userRole.CompanyId == _workContext.CurrentUser.CompanyId))
                 {
-                    if (_userService.GetAllUsers(companyId: _workContext.CurrentUser.CompanyId, userRoleIds: new int[] { userRole.Id }).FirstOrDefault() == null)
+                    if (_userService.GetAllUsers(userRoleIds: new int[] { userRole.Id }).FirstOrDefault() == null)
                     {
                         var userRoleName = userRole.Name;
                         _userService.DeleteUserRole(userRole);
