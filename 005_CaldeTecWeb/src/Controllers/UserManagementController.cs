@@ -1009,8 +1009,8 @@ namespace CaldeTec.Web.Controllers
                 return AccessDeniedView();
 
             var userRole = _userService.GetUserRoleById(id);
-            if (userRole == null)
-            //no role found with the specified id
+            if (userRole == null || (!_permissionService.Authorize(StandardPermissionProvider.ManageUserRoles) && userRole.CompanyId != _workContext.CurrentUser.CompanyId))
+            //no role found with the specified id (without the user roles permission, among the own company's roles)
             return RedirectToAction(_workContext.CurrentUser.IsSystemAdmin() ? "Roles" : "CompanyRoles");
 
             var model = userRole.ToModel<UserRole, UserRoleModel>();
@@ -1029,8 +1029,8 @@ namespace CaldeTec.Web.Controllers
                 return AccessDeniedView();
 
             var userRole = _userService.GetUserRoleById(model.Id);
-            if (userRole == null)
-            //No user role found with the specified id
+            if (userRole == null || (!_permissionService.Authorize(StandardPermissionProvider.ManageUserRoles) && userRole.CompanyId != _workContext.CurrentUser.CompanyId))
+            //No user role found with the specified id (without the user roles permission, among the own company's roles)
             return RedirectToAction(_workContext.CurrentUser.IsSystemAdmin() ? "Roles" : "CompanyRoles");
 
             if (ModelState.IsValid)
