@@ -173,7 +173,7 @@ namespace CaldeTec.Web.Controllers
                     ModelState.AddModelError("", String.Format(_localizationService.GetResource("Web.Users.Fields.IDNumber.Exists"), user.GetFullName()));
             }
 
-            if (_companyService.GetCompanyById(model.CompanyId.Value) == null)
+            if (model.CompanyId.HasValue && _companyService.GetCompanyById(model.CompanyId.Value) == null)
                 ModelState.AddModelError("", _localizationService.GetResource("Web.Users.Fields.Company.NotFound"));
 
             //validate UserRoles
@@ -402,7 +402,7 @@ namespace CaldeTec.Web.Controllers
                     ModelState.AddModelError("", String.Format(_localizationService.GetResource("Web.Users.Fields.IDNumber.Exists"), otherUser.GetFullName()));
             }
 
-            if (_companyService.GetCompanyById(model.CompanyId.Value) == null)
+            if (model.CompanyId.HasValue && _companyService.GetCompanyById(model.CompanyId.Value) == null)
                 ModelState.AddModelError("", _localizationService.GetResource("Web.Users.Fields.Company.NotFound"));
 
             model.IsTruckDriver = newRoles.Any(a => a.SystemName == SystemUserRoleNames.Driver);
