@@ -176,6 +176,11 @@ namespace CaldeTec.Web.Controllers
             if (model.CompanyId.HasValue && _companyService.GetCompanyById(model.CompanyId.Value) == null)
                 ModelState.AddModelError("", _localizationService.GetResource("Web.Users.Fields.Company.NotFound"));
 
+            //as on the company's user screens, a user who manages his company's users keeps them in his own company
+            if (!_workContext.CurrentUser.IsSystemAdmin() && _permissionService.Authorize(StandardPermissionProvider.ManageCompanyUsers)
+                && model.CompanyId != _workContext.CurrentUser.CompanyId)
+                ModelState.AddModelError("", _localizationService.GetResource("Web.Users.Fields.Company.NotFound"));
+
             //validate UserRoles
             var allRoles = _userService.GetAllUserRoles(showHidden: true);
 
@@ -403,6 +408,11 @@ namespace CaldeTec.Web.Controllers
             }
 
             if (model.CompanyId.HasValue && _companyService.GetCompanyById(model.CompanyId.Value) == null)
+                ModelState.AddModelError("", _localizationService.GetResource("Web.Users.Fields.Company.NotFound"));
+
+            //as on the company's user screens, a user who manages his company's users keeps them in his own company
+            if (!_workContext.CurrentUser.IsSystemAdmin() && _permissionService.Authorize(StandardPermissionProvider.ManageCompanyUsers)
+                && model.CompanyId != _workContext.CurrentUser.CompanyId)
                 ModelState.AddModelError("", _localizationService.GetResource("Web.Users.Fields.Company.NotFound"));
 
             model.IsTruckDriver = newRoles.Any(a => a.SystemName == SystemUserRoleNames.Driver);
