@@ -811,6 +811,15 @@ namespace CaldeTec.Web.Controllers
         [HttpPost, GridAction(EnableCustomBinding = true)]
         public ActionResult ListActivityLog(GridCommand command, int userId)
         {
+            if ((!_permissionService.Authorize(StandardPermissionProvider.ManageUsers)) && (!_permissionService.Authorize(StandardPermissionProvider.ManageCompanyUsers)))
+                return AccessDeniedView();
+
+            //the log of a user that the user's detail screen shows
+            var user = _userService.GetUserById(userId);
+            if (user == null || (!_workContext.CurrentUser.IsSystemAdmin() && _permissionService.Authorize(StandardPermissionProvider.ManageCompanyUsers)
+                && user.CompanyId != _workContext.CurrentUser.CompanyId))
+                return Content(_localizationService.GetResource("Web.Users.NotFound"));
+
             var activityLog = _userActivityService.GetAllActivities(null, null,
                 userId, 0, command.Page - 1, command.PageSize);
             var gridModel = new GridModel<UserModel.ActivityLogModel>
