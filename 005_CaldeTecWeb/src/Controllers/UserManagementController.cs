@@ -845,9 +845,15 @@ namespace CaldeTec.Web.Controllers
         [HttpPost, GridAction(EnableCustomBinding = true)]
         public ActionResult CompanyUserCreditTransactionList(GridCommand command, int? userId)
         {
+            if ((!_permissionService.Authorize(StandardPermissionProvider.ManageUsers)) && (!_permissionService.Authorize(StandardPermissionProvider.ManageCompanyUsers)))
+                return AccessDeniedView();
+
             if (!userId.HasValue) userId = _workContext.CurrentUser.Id;
 
-            if (_userService.GetUserById(userId.Value) == null)
+            //the transactions of a user that the user's detail screen shows
+            var user = _userService.GetUserById(userId.Value);
+            if (user == null || (!_workContext.CurrentUser.IsSystemAdmin() && _permissionService.Authorize(StandardPermissionProvider.ManageCompanyUsers)
+                && user.CompanyId != _workContext.CurrentUser.CompanyId))
                 return Content(_localizationService.GetResource("Web.Users.NotFound"));
 
             string sortedColumn = null;
