@@ -1380,8 +1380,12 @@ namespace CaldeTec.Web.Controllers
             bool success = false;
             string message = string.Empty;
             var driverModel = new DriverUserModel();
+            //the driver box of the vehicle and order screens, for the drivers of the user's own company
+            if (!_permissionService.Authorize(StandardPermissionProvider.ManageTransportVehicles) && !_permissionService.Authorize(StandardPermissionProvider.ManageTransportOrders))
+                return Json(new { success = success, message = _localizationService.GetResource("web.common.no.access"), driverModel = driverModel });
+
             var driver = _driverService.GetDriverByUserId(userid);
-            if (driver != null)
+            if (driver != null && (_workContext.CurrentUser.IsSystemAdmin() || driver.User.CompanyId == _workContext.CurrentUser.CompanyId))
             {
                 driverModel = driver.ToModel<Driver, DriverUserModel>();
                 success = true;
