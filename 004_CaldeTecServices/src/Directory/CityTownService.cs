@@ -388,14 +388,12 @@ namespace CaldeTec.Services.Directory
 
             if (cityId != null && cityId > 0)
             {
-                // The city is resolved by its code, and the first city with that code supplies the
-                // Id used to filter towns.
+                // The requested city's Id is used to filter towns.
                 var _city = GetCityById(cityId.Value);
-                var _existCity = _city == null ? null : _cityRepository.Table.FirstOrDefault(x => x.CityCode == _city.CityCode);
-                // When no city is found for the code, no city filter is applied and towns from all
+                // When no city is found for the id, no city filter is applied and towns from all
                 // cities are returned.
-                if (_existCity != null)
-                    query = query.Where(x => x.CityId == _existCity.Id);
+                if (_city != null)
+                    query = query.Where(x => x.CityId == _city.Id);
             }
 
             if (!String.IsNullOrWhiteSpace(townName))
