@@ -35,6 +35,13 @@ namespace CaldeTec.Web.Tests
                 AdminScreen.Post(client, "/Country/TownInsert?cityId=" + cityId, "TownName", "Town" + name, "TownCode", name.Substring(name.Length - 10));
                 Assert.Contains("\"TownName\":\"Town" + name + "\"", AdminScreen.Post(client, "/Country/TownList?cityId=" + cityId));
                 Assert.Contains("id=\"town-grid\"", AdminScreen.Get(client, "/Country/Edit/" + id + "?cityId=" + cityId));
+                // two cities without a code list their own towns
+                foreach (var other in new[] { "A", "B" })
+                {
+                    var otherId = AdminScreen.IdOfRow(AdminScreen.Post(client, "/Country/CityInsert?countryId=" + id, "CityName", other + "City" + name, "DisplayOrder", "2"), "\"CityName\":\"" + other + "City" + name + "\"");
+                    AdminScreen.Post(client, "/Country/TownInsert?cityId=" + otherId, "TownName", other + "Town" + name);
+                    Assert.Contains("\"TownName\":\"" + other + "Town" + name + "\"", AdminScreen.Post(client, "/Country/TownList?cityId=" + otherId));
+                }
 
                 AdminScreen.Post(client, "/Country/CountryDelete", "id", id);
                 Assert.DoesNotContain(name, AdminScreen.Post(client, "/Country/CountryList", "SearchName", name));
