@@ -13,12 +13,14 @@ namespace CaldeTec.Data.Migrations
             AddColumn("dbo.UETDSQueryQueue", "CreatedOn", c => c.DateTime(nullable: false));
             AddColumn("dbo.UETDSQueryQueue", "FirstQueryRunDate", c => c.DateTime());
             AddColumn("dbo.UETDSQueryQueue", "IsDeleted", c => c.Boolean(nullable: false));
+            Sql("UPDATE dbo.UETDSQueryQueue SET CreatedOn = QueryAddedDate");
             DropColumn("dbo.UETDSQueryQueue", "QueryAddedDate");
         }
         
         public override void Down()
         {
             AddColumn("dbo.UETDSQueryQueue", "QueryAddedDate", c => c.DateTime(nullable: false));
+            Sql("UPDATE dbo.UETDSQueryQueue SET QueryAddedDate = CreatedOn");
             DropColumn("dbo.UETDSQueryQueue", "IsDeleted");
             DropColumn("dbo.UETDSQueryQueue", "FirstQueryRunDate");
             DropColumn("dbo.UETDSQueryQueue", "CreatedOn");
