@@ -404,7 +404,7 @@ namespace CaldeTec.Web.Controllers
                     TransferTypeId = transferType?.Id,
                     TransportVehicleTypeId = model.TransportVehicleTypeId,
                     TransportVehicleCategoryId = model.TransportVehicleCategoryId,
-                    Description = $"{model.TRansportDestinationName}, {transferType.TransferTypeName}, {transportVehicleType.VehicleTypeDescription}",
+                    Description = $"{model.TRansportDestinationName}, {transferType?.TransferTypeName}, {transportVehicleType.VehicleTypeDescription}",
                     CreatedUserId = _workContext.CurrentUser.Id,
                     CreatedOn = DateTime.Now
                 };
