@@ -88,6 +88,10 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains("/BonusDetail/Edit/" + second, AdminScreen.Get(client, "/Bonus/Detail/" + bonus));
                 Assert.Contains("true", AdminScreen.Post(client, "/Bonus/DeleteBonusDetail", "bonusdetailid", second));
                 Assert.DoesNotContain("/BonusDetail/Edit/" + second + "\"", AdminScreen.Get(client, "/Bonus/Detail/" + bonus));
+                // a bonus type added with no transfer type chosen is created all the same
+                AdminScreen.Set(add, "TransferTypeId", "");
+                added = client.PostAsync("/BonusDetail/AddNewBonusType", new FormUrlEncodedContent(add)).Result;
+                Assert.True(added.Headers.Location != null, added.Content.ReadAsStringAsync().Result);
 
                 // a registered company's user, without the bonus permission, changes no detail nor amount
                 string email;
