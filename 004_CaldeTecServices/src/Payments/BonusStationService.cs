@@ -131,9 +131,15 @@ namespace CaldeTec.Services.Payments
             System.Linq.IQueryable<BonusStation> records = _bonusStationRepository.Table;
 
 
-            if (!showDeleted)
+            // Deleted rows are hidden unless showDeleted or isDeleted is set; isDeleted lists the
+            // deleted rows only.
+            if (!showDeleted && !isDeleted)
             {
                 records = records.Where(x => !x.IsDeleted);
+            }
+            if (isDeleted)
+            {
+                records = records.Where(x => x.IsDeleted);
             }
 
             if (customerId != null && customerId.Value > 0)
