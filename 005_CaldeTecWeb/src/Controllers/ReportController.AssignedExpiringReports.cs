@@ -49,11 +49,11 @@
                 var _loadingType = transportRequestDestinationTypeList.FirstOrDefault(x => x.IsLoadingDestination);
                 var _unloadingType = transportRequestDestinationTypeList.FirstOrDefault(x => x.IsUnloadingDestination);
 
-                // The grid's Page starts at 1 and the service's page index starts at 0, hence the
-                // minus one.
-                var _transportOrders = _reportService.GetAllVehicleAssignedTransportOrders(model.SearchCompanyCategoryId, model.SearchCompanyId, model.SearchDateFrom, model.SearchDateTo, null, command.Page - 1, command.PageSize);
-                // The projection is deferred and runs again each time data is enumerated,
-                // including during sorting and JSON serialisation.
+                // All matching orders are loaded (the service's default single page), so the sort
+                // below covers every result before the grid's page is cut.
+                var _transportOrders = _reportService.GetAllVehicleAssignedTransportOrders(model.SearchCompanyCategoryId, model.SearchCompanyId, model.SearchDateFrom, model.SearchDateTo, null);
+                // The projection is deferred and runs each time data is enumerated; the paging
+                // below lists it once, after the sort.
                 var data = _transportOrders.Select(x =>
                 {
                     var item = new AssignedVehiclesReportModel()
@@ -91,8 +91,7 @@
                     return item;
                 });
 
-                // Sorting runs in memory on the rows of the current page only, after the service
-                // has already paged, so it orders within that page and not across all results.
+                // Sorting runs in memory over all matching rows, before the page is taken.
                 if (command.SortDescriptors.Count > 0)
                 {
                     // Only the first sort descriptor is applied; any further grid sort columns are
@@ -114,9 +113,10 @@
                     }
                 }
 
+                // The grid's Page starts at 1 and the page index starts at 0, hence the minus one.
                 var gridModel = new GridModel<AssignedVehiclesReportModel>
                 {
-                    Data = data,
+                    Data = new PagedList<AssignedVehiclesReportModel>(data.ToList(), command.Page - 1, command.PageSize),
                     Total = _transportOrders.TotalCount
                 };
 
