@@ -147,7 +147,9 @@
                 var _loadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(null, true, null, true, pageSize: Int32.MaxValue).FirstOrDefault();
                 var _unloadingType = _transportRequestDestinationService.GetAllTransportRequestDestinationTypes(null, null, true, true, pageSize: Int32.MaxValue).FirstOrDefault();
 
-                var _transportRequests = _reportService.GetAllExpiringTransportRequests(model.SearchCompanyCategoryId, model.SearchCompanyId, model.SearchDateFrom, model.SearchDateTo, pageIndex: command.Page - 1, pageSize: command.PageSize);
+                // All matching requests are loaded, so the sort below covers every result before
+                // the grid's page is cut.
+                var _transportRequests = _reportService.GetAllExpiringTransportRequests(model.SearchCompanyCategoryId, model.SearchCompanyId, model.SearchDateFrom, model.SearchDateTo);
                 var data = _transportRequests.Select(x =>
                 {
                     var item = new ExpiringRequestsReportModel()
@@ -202,7 +204,7 @@
 
                 var gridModel = new GridModel<ExpiringRequestsReportModel>
                 {
-                    Data = data,
+                    Data = new PagedList<ExpiringRequestsReportModel>(data.ToList(), command.Page - 1, command.PageSize),
                     Total = _transportRequests.TotalCount
                 };
 
