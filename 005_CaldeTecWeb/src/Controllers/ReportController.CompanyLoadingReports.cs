@@ -123,41 +123,40 @@ namespace CaldeTec.Web.Controllers
                 if (model.IsSearchingByLoading)
                 {
                     customerReport.LoadingDestinationId = model.SearchLoadingDestinationId;
-                    transportOrders = _transportOrderService.GetAllTransportOrders(
+                    transportOrders = (transportOrders ?? _transportOrderService.GetAllTransportOrders(
                                                                 companyId: _workContext.CurrentUser.CompanyId,
                                                                 transportOrderDateFrom: model.SearchDateFrom,
                                                                 transportOrderDateTo: model.SearchDateTo,
                                                                 pageIndex: 0,
                                                                 pageSize: int.MaxValue
-                                                                ).Where(x => x.TransportRequest.TransportRequestDestinations.OrderBy(y => y.TransportationRouteSequence).Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination).FirstOrDefault()?.TransportDestinationId == model.SearchLoadingDestinationId);
+                                                                )).Where(x => x.TransportRequest.TransportRequestDestinations.OrderBy(y => y.TransportationRouteSequence).Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsLoadingDestination).FirstOrDefault()?.TransportDestinationId == model.SearchLoadingDestinationId);
                 }
 
                 if (model.IsSearchingByUnloading)
                 {
                     customerReport.UnloadingDestinationId = model.SearchUnloadingDestinationId;
-                    transportOrders = _transportOrderService.GetAllTransportOrders(
+                    transportOrders = (transportOrders ?? _transportOrderService.GetAllTransportOrders(
                                                                 companyId: _workContext.CurrentUser.CompanyId,
                                                                 transportOrderDateFrom: model.SearchDateFrom,
                                                                 transportOrderDateTo: model.SearchDateTo,
                                                                 pageIndex: 0,
                                                                 pageSize: int.MaxValue
-                                                                ).Where(x => x.TransportRequest.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination).FirstOrDefault() != null && x.TransportRequest.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination).Any(y => y.TransportDestinationId == model.SearchUnloadingDestinationId));
+                                                                )).Where(x => x.TransportRequest.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination).FirstOrDefault() != null && x.TransportRequest.TransportRequestDestinations.Where(y => !y.IsDeleted && y.TransportRequestDestinationType.IsUnloadingDestination).Any(y => y.TransportDestinationId == model.SearchUnloadingDestinationId));
                 }
 
 
-                // Each filter block replaces transportOrders instead of narrowing it, so when
-                // several search modes are set only the last matching block (company, then
-                // unloading, then loading, then city) decides the result.
+                // Each filter block narrows the orders the blocks before it kept, or loads them
+                // when it is the first, so the city, place and company filters all apply together.
                 if (model.SearchCompanyId.HasValue && model.SearchCompanyId != 0)
                 {
                     customerReport.CompanyId = model.SearchCompanyId;
-                    transportOrders = _transportOrderService.GetAllTransportOrders(
+                    transportOrders = (transportOrders ?? _transportOrderService.GetAllTransportOrders(
                                                                 companyId: _workContext.CurrentUser.CompanyId,
                                                                 transportOrderDateFrom: model.SearchDateFrom,
                                                                 transportOrderDateTo: model.SearchDateTo,
                                                                 pageIndex: 0,
                                                                 pageSize: int.MaxValue
-                                                                ).Where(x => x.CarrierCompanyId == model.SearchCompanyId);
+                                                                )).Where(x => x.CarrierCompanyId == model.SearchCompanyId);
                 }
 
                 // If IsSearching is true but no filter block ran, transportOrders is still null
