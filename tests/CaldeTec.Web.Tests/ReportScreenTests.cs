@@ -63,7 +63,8 @@ namespace CaldeTec.Web.Tests
             using (var client = AdminScreen.SignedIn())
             {
                 var name = "Tor" + (System.DateTime.Now.Ticks % 100000000).ToString("00000000");
-                var order = TransportOrderScreenTests.NewOrder(client, name);
+                var town = DirectoryScreenTests.NewTown(client);
+                var order = TransportOrderScreenTests.NewOrder(client, name, town);
                 var number = TransportOrderScreenTests.Number(client, order);
                 var list = AdminScreen.Post(client, "/Report/TransportOrderReportList", "page", "1", "size", "1000", "SearchOrderDateFrom", System.DateTime.Today.ToString("yyyy-MM-dd"));
                 Assert.Matches("\"TransportOrderNumber\":\"" + number + "\"[^}]*\"CarrierCompanyName\":\"[^\"]+\"", list);
@@ -79,6 +80,22 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains("carrier=1", grid);
                 Assert.Contains("\"Total\":0", AdminScreen.Post(client, grid, "page", "1", "size", "10"));
                 Assert.Contains(number, AdminScreen.Post(client, "/Report/CustomerReportDetailList?customerCompanyId=2", "page", "1", "size", "1000"));
+
+                // the loading report keeps the city when a carrier is chosen too, so another city's order of the same carrier is not counted
+                var other = TransportOrderScreenTests.NewOrder(client, name + "B");
+                Assert.Matches("\"TransportOrdersCount\":1[,}]", AdminScreen.Post(client, "/Report/LoadingReportList", "IsSearching", "true", "IsSearchingByCity", "true",
+                    "SearchCountryId", town[0], "SearchCityId", town[1], "SearchCompanyId", "1"));
+
+                // a sorted column orders all rows before the page is cut: the first page of one row is the newest order or request, or not, by direction
+                TransportOrderScreenTests.AssignNewVehicle(client, order, "34T" + System.DateTime.UtcNow.Ticks % 100000, name);
+                TransportOrderScreenTests.AssignNewVehicle(client, other, "34U" + System.DateTime.UtcNow.Ticks % 100000, name + "B");
+                TransportRequestScreenTests.NewSpotRequest(client, name + "S");
+                var request = TransportRequestScreenTests.NewSpotRequest(client, name + "T");
+                foreach (var sorted in new[] { new[] { "AssignedVehiclesReportList", "TransportOrderId", other }, new[] { "ExpiringRequestsReportList", "TransportRequestId", request } })
+                {
+                    Assert.Contains("\"" + sorted[1] + "\":" + sorted[2] + ",", AdminScreen.Post(client, "/Report/" + sorted[0], "page", "1", "size", "1", "orderBy", sorted[1] + "-desc"));
+                    Assert.DoesNotContain("\"" + sorted[1] + "\":" + sorted[2] + ",", AdminScreen.Post(client, "/Report/" + sorted[0], "page", "1", "size", "1", "orderBy", sorted[1] + "-asc"));
+                }
             }
         }
 
