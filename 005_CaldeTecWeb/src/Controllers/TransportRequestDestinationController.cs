@@ -378,7 +378,7 @@ namespace CaldeTec.Web.Controllers
                                 && x.TransportRequestDestinationTypeId == unloadingDestinationType.Id
                                 && x.TransportationRouteSequence > _trdMaterial.TransportRequestDestination.TransportationRouteSequence)
                                 .Select(x => x.TransportRequestDestinationMaterials.FirstOrDefault(m => m.LoadingTransportRequestDestinationMaterialId == model.Id))
-                                .FirstOrDefault();
+                                .FirstOrDefault(m => m != null);
                     if (remaining != null)
                     {
                         remaining.OrderWeight = remainingWeight;
