@@ -273,7 +273,12 @@ namespace CaldeTec.Web.Controllers
                 return Content(string.Format(_localizationService.GetResource("Web.Common.NoAccess"), "ManageTransportRequestDestinationMaterials"));
             }
 
-            this.InsertTransportRequestDestinationMaterial(model);
+            //a failed insert answers the grid with its message, as the other grid actions do
+            dynamic inserted = ((JsonResult)this.InsertTransportRequestDestinationMaterial(model)).Data;
+            if (!inserted.Success)
+            {
+                return Content((string)inserted.Message);
+            }
             SuccessNotification(_localizationService.GetResource("Web.TransportRequests.Destinations.Materials.Insert"));
 
             return TransportRequestDestinationMaterialList(command, transportRequestDestinationId);
