@@ -26,10 +26,9 @@ namespace CaldeTec.Web.Validators.Transport
 					// Every loading type is loaded at once (pageSize int.MaxValue) and searched in
 					// memory.
 					var loadingTypes = transportRequestDestinationService.GetAllLoadingTypes(pageIndex: 0, pageSize: int.MaxValue);
-					// The comparison is exact and case-sensitive. The model's own id is not
-					// excluded, so saving an existing loading type with its unchanged code is
-					// reported as a duplicate.
-					return loadingTypes.FirstOrDefault(x => x.UetdsCode == uetdsCode) == null;
+					// The comparison is exact and case-sensitive. The model's own id is
+					// excluded, so an existing loading type saved with its unchanged code passes.
+					return loadingTypes.FirstOrDefault(x => x.UetdsCode == uetdsCode && x.Id != model.Id) == null;
 				}).WithMessage(localizationService.GetResource("Web.Transport.LoadingTypes.Fields.UetdsCode.Exists"));
 		}
 	}
