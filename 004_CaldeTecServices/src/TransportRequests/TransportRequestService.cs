@@ -8,6 +8,7 @@ using CaldeTec.Core.Domain.Users;
 using CaldeTec.Core.Caching;
 using CaldeTec.Services.Events;
 using CaldeTec.Services.Configuration;
+using CaldeTec.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -68,7 +69,11 @@ namespace CaldeTec.Services.TransportRequests
         private readonly ICacheManager _cacheManager;
         private readonly IEventPublisher _eventPublisher;
         private readonly ISettingService _settingService;
+        private readonly IDbContext _dbContext;
+        private readonly IDataProvider _dataProvider;
         private readonly TransportSettings _transportSettings;
+
+        private static readonly object _transportRequestNumberLock = new object();
 
         #endregion
 
@@ -83,7 +88,7 @@ namespace CaldeTec.Services.TransportRequests
             IRepository<TransportRequestFileType> transportRequestFileTypeRepository,
             IRepository<TransportOrderStatus> transportOrderStatusRepository,
             ICacheManager cacheManager, IEventPublisher eventPublisher, ISettingService settingService,
-            TransportSettings transportSettings)
+            IDbContext dbContext, IDataProvider dataProvider, TransportSettings transportSettings)
         {
             this._transportRequestRepository = transportRequestRepository;
             this._transportRequestInviteeRepository = transportRequestInviteeRepository;
@@ -96,6 +101,8 @@ namespace CaldeTec.Services.TransportRequests
             this._cacheManager = cacheManager;
             this._eventPublisher = eventPublisher;
             this._settingService = settingService;
+            this._dbContext = dbContext;
+            this._dataProvider = dataProvider;
             this._transportSettings = transportSettings;
         }
 
@@ -223,10 +230,19 @@ namespace CaldeTec.Services.TransportRequests
         /// </summary>
         public string GetCurrentTransportRequestNumber()
         {
-            // Each call reads the next counter value from TransportSettings and persists the
-            // increment through ISettingService. The returned number is the one for the current
-            // call, not a preview.
-            int currentNumber = _transportSettings.TransportRequestNumber;
+            lock (_transportRequestNumberLock)
+            {
+            // Each call reads the next counter value from the stored setting, inside the lock and
+            // again from the database: the settings of this request were loaded when it began, and
+            // another request may have issued numbers since. It persists the increment through
+            // ISettingService, whose cache is cleared first so that a setting row stored since is
+            // updated, not added twice. The returned number is the one for the current call, not a
+            // preview.
+            var nameParameter = _dataProvider.GetParameter();
+            nameParameter.ParameterName = "name";
+            nameParameter.Value = "transportsettings.transportrequestnumber";
+            var storedNumber = _dbContext.SqlQuery<string>("SELECT Value FROM Setting WHERE Name = @name", nameParameter).FirstOrDefault();
+            int currentNumber = storedNumber != null ? Convert.ToInt32(storedNumber) : _transportSettings.TransportRequestNumber;
             // The number is "IH", the two-digit year and month of today, then the stored counter
             // padded to six digits. A counter of 42 gives "IH", then yyMM, then "000042". A
             // counter above 999999 prints in full, so the number just grows longer. The counter
@@ -236,9 +252,11 @@ namespace CaldeTec.Services.TransportRequests
             // The counter is advanced and saved before the number is returned, so every call uses
             // up a number even if the caller never stores a request with it.
             _transportSettings.TransportRequestNumber = currentNumber + 1;
+            _settingService.ClearCache();
             _settingService.SaveSetting(_transportSettings);
 
             return transportRequestNumber;
+            }
         }
 
         /// <summary>
