@@ -23,6 +23,7 @@ using CaldeTec.Services.Messages;
 using CaldeTec.Services.Security;
 using CaldeTec.Services.Tasks;
 using CaldeTec.Services.TransportOrders.Abstract;
+using CaldeTec.Services.TransportRequests;
 using CaldeTec.Services.Users;
 using OfficeOpenXml;
 using Xunit;
@@ -103,6 +104,14 @@ namespace CaldeTec.Services.Tests
         public void FirstTransportOrderNumberOfTheMonthIsOne()
         {
             Assert.Equal($"TE{DateTime.Today:yy}{DateTime.Today:MM}000001", Resolve<ITransportOrderService>().GetCurrentTransportOrderNumber());
+        }
+
+        [Fact]
+        public void RequestsBegunTogetherGetDifferentTransportRequestNumbers()
+        {
+            var first = Resolve<ITransportRequestService>();
+            var second = Resolve<ITransportRequestService>();
+            Assert.NotEqual(first.GetCurrentTransportRequestNumber(), second.GetCurrentTransportRequestNumber());
         }
 
         [Fact]
