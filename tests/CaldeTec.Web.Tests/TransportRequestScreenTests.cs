@@ -147,12 +147,27 @@ namespace CaldeTec.Web.Tests
 
                 Assert.Contains("\"Success\":true", AdminScreen.Post(client, "/TransportRequestDestination/InsertTransportRequestDestinationMaterial", "TransportRequestDestinationId", loading, "MaterialGroupId", field("MaterialGroupId"),
                     "MaterialProductGroupId", field("MaterialProductGroupId"), "MaterialId", field("MaterialId"), "TransportTypeId", "1", "LoadingTypeId", "1", "PalletCount", "5", "OrderWeight", "3"));
+                Assert.Contains("Web.TransportRequestDestinationMaterial.Fields.OrderWeight.LessThanOrEqualToMaxTonnage", AdminScreen.Post(client, "/TransportRequestDestination/TransportRequestDestinationMaterialInsert",
+                    "TransportRequestDestinationId", loading, "MaterialGroupId", field("MaterialGroupId"), "MaterialProductGroupId", field("MaterialProductGroupId"), "MaterialId", field("MaterialId"),
+                    "TransportTypeId", "1", "LoadingTypeId", "1", "PalletCount", "5", "OrderWeight", "30")); // the grid's insert over the tonnage: the failure it shows
                 Assert.Matches("\"Success\":false,\"Message\":\"[^\"]+\"", AdminScreen.Post(client, "/TransportRequestDestination/InsertUnloadingTransportRequestDestinationMaterial?transportRequestDestinationId=" + unloading,
                     "Id", "0", "destinationMaterialIds", "0")); // the loading-list form with no row chosen: the failure it shows
                 var waiting = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportRequestDestination/TransportRequestDestinationMaterialLoadingList", "transportRequestDestinationId", unloading), "\"OrderWeight\":3");
                 Assert.Contains("\"Success\":true", AdminScreen.Post(client, "/TransportRequestDestination/InsertUnloadingTransportRequestDestinationMaterial", "transportRequestDestinationId", unloading, "destinationMaterialIds", waiting));
                 Assert.Contains("\"Total\":0", AdminScreen.Post(client, "/TransportRequestDestination/TransportRequestDestinationMaterialLoadingList", "transportRequestDestinationId", unloading));
                 Assert.Contains("\"Total\":2", AdminScreen.Post(client, "/TransportRequestDestination/TransportRequestDestinationMaterialList", "transportRequestDestinationId", unloading));
+
+                // a second material unloaded at a later destination of its own takes the loading material's new weight
+                var other = NewSpotRequest(client, "Weigh" + DateTime.UtcNow.Ticks);
+                var otherLoading = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportRequest/TransportRequestDestinationList", "transportRequestId", other), "\"TransportRequestDestinationTypeId\":2");
+                var later = DestinationScreenTests.NewDestination(client, name + "X", false, true);
+                var second = "Weigh" + DateTime.UtcNow.Ticks;
+                NewMaterial(client, second, otherLoading, later);
+                var loaded = AdminScreen.Post(client, "/TransportRequestDestination/TransportRequestDestinationMaterialList", "transportRequestDestinationId", otherLoading);
+                AdminScreen.Post(client, "/TransportRequestDestination/TransportRequestDestinationMaterialUpdate?transportRequestDestinationId=" + otherLoading, "Id", AdminScreen.IdOfRow(loaded, "\"MaterialName\":\"" + second),
+                    "MaterialId", Regex.Match(loaded, "\"MaterialId\":(\\d+),\"MaterialName\":\"" + second).Groups[1].Value, "OrderWeight", "7", "StandardPalletWeightKg", "20", "StandardPrice", "100");
+                Assert.Contains("\"OrderWeight\":7", AdminScreen.Post(client, "/TransportRequestDestination/TransportRequestDestinationMaterialList", "transportRequestDestinationId",
+                    AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportRequest/TransportRequestDestinationList", "transportRequestId", other), "\"TransportDestinationId\":" + later + ",")));
             }
         }
 
