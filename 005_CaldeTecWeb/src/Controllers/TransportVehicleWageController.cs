@@ -213,10 +213,10 @@ namespace CaldeTec.Web.Controllers
             if (transportVehicleWage == null || transportVehicleWage.IsDeleted)
                 return RedirectToAction("List");
 
-            // On edit, any other record with the same type, region, category and vehicle is a
-            // clash, whatever its effective date. This is stricter than the date-aware check in
-            // Create. Id != model.Id keeps the record from clashing with itself.
-            var wgVehicle = _transportVehicleWageService.GetAllTransportVehicleWages(model.TransportVehicleTypeId, model.RegionId,model.TransportVehicleCategoryId,model.TransportVehicleId)?.FirstOrDefault(x => x.Id != model.Id);
+            // On edit, another record with the same type, region, category and vehicle is a clash
+            // only when it also has the same effective date, as in Create. Id != model.Id keeps the
+            // record from clashing with itself.
+            var wgVehicle = _transportVehicleWageService.GetAllTransportVehicleWages(model.TransportVehicleTypeId, model.RegionId,model.TransportVehicleCategoryId,model.TransportVehicleId)?.FirstOrDefault(x => x.Id != model.Id && x.EffectiveDate.ToShortDateString() == model.EffectiveDate?.ToShortDateString());
             if (wgVehicle != null)
                 ModelState.AddModelError("", _localizationService.GetResource("Web.TransportVehicleWage.Fields.Data.Exists"));
 
