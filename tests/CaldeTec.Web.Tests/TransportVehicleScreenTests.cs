@@ -132,6 +132,8 @@ namespace CaldeTec.Web.Tests
                 Assert.Contains("Web.TransportVehicleWage.Fields.EffectiveDate.Required", AdminScreen.Post(client, "/TransportVehicleWage/Create", "TransportVehicleId", vehicle, "EffectiveDate", "", "Wage", "31000", "save", ""));
                 var id = AdminScreen.IdOfRow(AdminScreen.Post(client, "/TransportVehicleWage/TransportVehicleWageList", "SearchVehiclePlateNumber", plate), "\"TransportVehiclePlate\":\"" + plate + "\"");
                 Assert.Contains("name=\"save-new\"", AdminScreen.Get(client, "/TransportVehicleWage/Edit/" + id));
+                // a second wage of the vehicle on another effective date leaves the first one editable
+                Assert.Contains(Saved, AdminScreen.Post(client, "/TransportVehicleWage/Create", "TransportVehicleId", vehicle, "EffectiveDate", DateTime.Today.AddDays(2).ToString("yyyy-MM-dd"), "Wage", "31000", "save", ""));
                 Assert.Contains(Saved, AdminScreen.Post(client, "/TransportVehicleWage/Edit", "Id", id, "TransportVehicleId", vehicle, "EffectiveDate", date, "Wage", "32000", "save", ""));
                 Assert.Contains("\"Wage\":32000", AdminScreen.Post(client, "/TransportVehicleWage/TransportVehicleWageList", "SearchVehiclePlateNumber", plate));
                 var export = client.PostAsync("/TransportVehicleWage/List", new FormUrlEncodedContent(new[] { Pair("SearchVehiclePlateNumber", plate), Pair("exportexcel-all", "") })).Result;
