@@ -64,8 +64,8 @@ namespace CaldeTec.Web.Factories.Concrete
            TransportOrderStandartExpenseModel model,
            TransportOrderStandartExpense transportOrderStandartExpense)
         {
-            // Destinations are read once and split by IsLoadingDestination, so each destination
-            // appears in exactly one of the two lists.
+            // Destinations are read once. Those flagged for loading make the loading list, the rest
+            // and those flagged for unloading the unloading list, so one flagged for both is in both.
             var destinations = _transportDestinationService.GetAllTransportDestinations();
             // Text reads as "CODE - Name (Town / City)"; a blank CustomerLocationCode drops the
             // prefix, so "A1", "Depot", "North", "Ankara" gives "A1 - Depot (North / Ankara)".
@@ -83,7 +83,7 @@ namespace CaldeTec.Web.Factories.Concrete
             // id is 0, which the model treats as no choice.
             model.AvailableLoadingDestinations.Insert(0, new SelectListItem() { Selected = model.ParentTransportDestinationId == 0, Text = _localizationService.GetResource("Web.Common.All"), Value = "" });
 
-            model.AvailableUnloadingDestinations = destinations.Where(a => !a.IsLoadingDestination).Select(x => new SelectListItem()
+            model.AvailableUnloadingDestinations = destinations.Where(a => !a.IsLoadingDestination || a.IsUnloadingDestination).Select(x => new SelectListItem()
             {
                 Selected = model.TransportDestinationId == x.Id,
                 Text = string.Format("{0}{1} ({2} / {3})",
