@@ -138,13 +138,14 @@ namespace CaldeTec.Web.Tests
             {
                 Assert.Contains("action=\"/TransportOrder/InsertFromStandartExpenseTemplate\"", AdminScreen.Get(client, "/TransportOrder/StandartExpense"));
                 var name = "Standard" + DateTime.UtcNow.Ticks;
-                var loading = DestinationScreenTests.NewDestination(client, name + "L", true, false);
+                var loading = DestinationScreenTests.NewDestination(client, name + "L", true, true);
                 var unloading = DestinationScreenTests.NewDestination(client, name + "U", false, true, loading);
                 var type = VehicleScreenTests.NewVehicleType(client, name);
                 var create = AdminScreen.Get(client, "/TransportOrder/CreateStandartExpense");
                 var fields = new[] { "ParentTransportDestinationId", loading, "TransportDestinationId", unloading, "TransportVehicleTypeId", type, "TransportVehicleCategoryId", "1",
                     "ExpenseTypeId", NewExpenseType(client, name), "ExpenseAmount", "300", "ValidityStart", DateTime.Today.ToString("yyyy-MM-dd"), "ValidityEnd", DateTime.Today.AddYears(1).ToString("yyyy-MM-dd"), "save", "" };
                 Assert.Contains("name=\"ExpenseTypeId\"", create);
+                Assert.Matches("(?s)name=\"TransportDestinationId\"((?!</select>).)*<option value=\"" + loading + "\"", create);
                 Assert.Matches("(?s)name=\"ExpenseTypeId\"((?!</select>).)*</select> <span class=\"field-validation-error\">", AdminScreen.Post(client, "/TransportOrder/CreateStandartExpense", DestinationScreenTests.Join(new[] { "ExpenseTypeId", "" }, fields)));
                 Assert.Contains(Saved, AdminScreen.Post(client, "/TransportOrder/CreateStandartExpense", fields));
                 Assert.Contains("Web.TransportOrderStandartExpense.Exists", AdminScreen.Post(client, "/TransportOrder/CreateStandartExpense", fields));
